@@ -1,0 +1,174 @@
+using UnityEngine;
+
+public class Attack : FSMState<Animal>
+{
+	private float riseTimer;
+
+	private float riseDuration;
+
+	private Quaternion targetRotation = Quaternion.identity;
+
+	private Quaternion startRotation = Quaternion.identity;
+
+	private float riseHeight;
+
+	private int step;
+
+	private Vector3 startPosition;
+
+	public Attack(Animal animal)
+	{
+		base.Prop_0 = animal;
+	}
+
+	/// <summary>
+	/// Timing is taken from the camera clip "attackCamera_" plus resName, so that clip must exist
+	/// on the camera's Animation. The level end and the blood effect both use its length.
+	/// </summary>
+	public void AttackFailure()
+	{
+		Player player = SingletonDontDestoryUnity<GameManger>.Prop_0.Player_0;
+		player.NearWeapon_0.SetState(2);
+		base.Prop_0.SetPlayAnimSpeed(1f);
+		float num = 3.5f;
+		SingletonDontDestoryUnity<GameManger>.Prop_0.Player_0.Boolean_1 = true;
+		// The camera is parented to the animal's head so the camera clip plays relative to the
+		// attacking animal.
+		SingletonUnity<PlayerCamera>.Prop_0.transform.parent = base.Prop_0.HeadTransform;
+		player.PlayCameraAnim(base.Prop_0.AnimalData_0);
+		num = SingletonUnity<PlayerCamera>.Prop_0.GetComponent<Animation>()["attackCamera_" + base.Prop_0.AnimalData_0.resName].length;
+		SingletonDontDestoryUnity<GameManger>.Prop_0.LevelManager_0.SetLevelEnd(LevelManager.LevelState.Lost, num);
+		this.PlayerDieFX(num);
+	}
+
+	public void AttackSucceed()
+	{
+		SingletonDontDestoryUnity<GameManger>.Prop_0.Player_0.NearWeapon_0.SetState(1);
+		this.PlayNearKill();
+		SingletonUnity<GameInUIManager>.Prop_0.SetState(GameInUIManager.State.GamePlayState);
+		this.step = 2;
+	}
+
+	public override void Enter(int stateId)
+	{
+		base.Prop_0.Boolean_7 = true;
+		base.Prop_0.PlayAnim(AnimationType.AttackIng, 0.2f);
+		this.step = 0;
+		PlayerCamera camera = SingletonUnity<PlayerCamera>.Prop_0;
+		SingletonUnity<PlayerCamera>.Prop_0.LookAtAnimalPart(base.Prop_0.HeadTransform.position, base.Prop_0.AnimalData_0.attackStartTime + 0.1f);
+		camera.SetCameraState(PlayerCamera.State.Attack);
+		SingletonDontDestoryUnity<GameManger>.Prop_0.Player_0.ShowNearWeapon(true);
+		// Rise target is camera height minus the animal's Vector3_1 height minus 1.2. For example
+		// a camera at 3.0 and an animal at 0.5 gives 1.3.
+		this.riseHeight = camera.transform.position.y - base.Prop_0.Vector3_1.y - 1.2f;
+		this.riseTimer = 0f;
+		this.riseDuration = base.Prop_0.AnimalData_0.attackStartTime;
+		Vector3 v = SingletonUnity<PlayerCamera>.Prop_0.transform.position - base.Prop_0.Vector3_1;
+		v.y = 0f;
+		this.targetRotation = Quaternion.LookRotation(v);
+		this.startRotation = base.Prop_0.transform.rotation;
+		this.startPosition = base.Prop_0.Vector3_1;
+		SingletonDontDestoryUnity<GameManger>.Prop_0.StartAttack(base.Prop_0);
+	}
+
+	public override void Exit(int stateId)
+	{
+	}
+
+	public void KillHit()
+	{
+		base.Prop_0.NotifyNearKill();
+		base.Prop_0.SpecialProcessingHit(true);
+	}
+
+	public void PlayerDieFX(float duration)
+	{
+		string text = "FX/BloodEffect";
+		GameObject gameObject = SingletonUnity<PoolManager>.Prop_0.ActiveGameObject(text);
+		if (gameObject != null)
+		{
+			gameObject.SetActiveRecursively(true);
+			BloodEffect component = gameObject.GetComponent<BloodEffect>();
+			// Effect timings scale with duration. For example 2s gives 0, 0.7, 1.6 and 2.5; the
+			// object is recycled at 3s, after the effect ends.
+			component.SetTime(0f, duration * 0.35f, duration * 0.8f, duration + 0.5f);
+			this.RecyleObject(duration + 1f, gameObject, text);
+		}
+	}
+
+	public void PlayNearKill()
+	{
+		this.KillHit();
+	}
+
+	private void RecyleObject(float delay, GameObject effect, string path)
+	{
+		SingletonUnity<PoolManager>.Prop_0.Destory(effect, path, delay);
+	}
+
+	public void ReturnAnimaSpeed()
+	{
+		float num = base.Prop_0.AnimalData_0.attackEndTime - base.Prop_0.AnimalData_0.attackStartTime;
+		// NumButton minus 1 hang intervals span the remaining attack clip. With NumButton at 1 or
+		// less, the speed stays at 1.
+		float num2 = SingletonDontDestoryUnity<GameManger>.Prop_0.LevelManager_0.LevelData_0.attackHangTime * (float)(SingletonDontDestoryUnity<GameManger>.Prop_0.NumButton - 1);
+		float playAnimSpeed = 1f;
+		if (num2 > 0f)
+		{
+			playAnimSpeed = num / num2;
+		}
+		base.Prop_0.SetPlayAnimSpeed(playAnimSpeed);
+	}
+
+	public override void Update()
+	{
+		switch (this.step)
+		{
+		case 0:
+		{
+			// Until attackStartTime, the animal rises and turns toward the camera over
+			// riseDuration, clamped to 0–1.
+			if (base.Prop_0.AnimationState_0.time < base.Prop_0.AnimalData_0.attackStartTime)
+			{
+				this.riseTimer += Time.deltaTime;
+				float value = this.riseTimer / this.riseDuration;
+				float value2 = Mathf.Clamp01(value);
+				Vector3 vector_ = base.Prop_0.Vector3_1;
+				vector_.y = this.startPosition.y + Mathf.Lerp(0f, this.riseHeight, value2);
+				base.Prop_0.transform.position = vector_;
+				base.Prop_0.transform.rotation = Quaternion.Slerp(this.startRotation, this.targetRotation, value2);
+			}
+			else
+			{
+				float num = base.Prop_0.AnimalData_0.attackEndTime - base.Prop_0.AnimalData_0.attackStartTime;
+				float num2 = SingletonDontDestoryUnity<GameManger>.Prop_0.LevelManager_0.LevelData_0.attackHangTime;
+				// The Drink prop doubles the hang time, which slows the clip.
+				if (SingletonDontDestoryUnity<GameManger>.Prop_0.Player_0.IsUseProp(Player.PropType.Drink))
+				{
+					num2 *= 2f;
+				}
+				if (SingletonUnity<GameHelperManager>.Prop_0.GetAttackState())
+				{
+					// When the helper reports attack state, the animation is frozen instead of
+					// being stretched.
+					base.Prop_0.SetPlayAnimSpeed(0f);
+				}
+				else
+				{
+					// Speed is the attack clip length divided by the total hang time. For example
+					// 1.0s over 0.5×4 gives 0.5.
+					num2 *= (float)SingletonDontDestoryUnity<GameManger>.Prop_0.NumButton;
+					float playAnimSpeed = num / num2;
+					base.Prop_0.SetPlayAnimSpeed(playAnimSpeed);
+				}
+				this.step = 1;
+			}
+			SingletonUnity<PlayerCamera>.Prop_0.UpdateLookAtAnimalPart(base.Prop_0.HeadTransform.transform.position);
+			break;
+		}
+		case 1:
+			SingletonUnity<PlayerCamera>.Prop_0.UpdateLookAtAnimalPart(base.Prop_0.HeadTransform.transform.position);
+			break;
+		}
+	}
+}

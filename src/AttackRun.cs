@@ -1,0 +1,207 @@
+using UnityEngine;
+
+public class AttackRun : FSMState<Animal>
+{
+	public enum AttackState
+	{
+		AttackRun,
+		AttackWaiting
+	}
+
+	private AttackRun.AttackState attackState;
+
+	private Adjustor[] adjustors = new Adjustor[3];
+
+	private float attackDistance = 2.2f;
+
+	private float lookStartTime;
+
+	private float remainTime;
+
+	private int moveStep;
+
+	private int attackStep;
+
+	private Transform cameraTransform;
+
+	public AttackRun.AttackState CurrentAttackState
+	{
+		get
+		{
+			return this.attackState;
+		}
+		set
+		{
+			this.attackState = value;
+		}
+	}
+
+	public AttackRun(Animal animal)
+	{
+		base.Prop_0 = animal;
+	}
+
+	public override void Enter(int stateId)
+	{
+		Node nearWithCameraNode = this.GetNearWithCameraNode();
+		// When a better node exists and AnimGo succeeds, steering goes by node first (moveStep 0);
+		// otherwise the animal navigates straight at the target.
+		if (nearWithCameraNode != null && nearWithCameraNode != base.Prop_0.Node_1)
+		{
+			if (!base.Prop_0.AnimGo(0, nearWithCameraNode))
+			{
+				this.adjustors[0] = null;
+				base.Prop_0.SettingMovePar(0, new TargetNavigation(base.Prop_0));
+				this.adjustors[1] = null;
+				this.adjustors[2] = null;
+				this.moveStep = 1;
+			}
+			else
+			{
+				this.adjustors[0] = null;
+				this.adjustors[1] = null;
+				this.adjustors[2] = null;
+				this.moveStep = 0;
+			}
+		}
+		else
+		{
+			this.adjustors[0] = null;
+			base.Prop_0.SettingMovePar(0, new TargetNavigation(base.Prop_0));
+			this.adjustors[1] = null;
+			this.adjustors[2] = null;
+			this.moveStep = 1;
+		}
+		base.Prop_0.SetAdjustor(this.adjustors);
+		base.Prop_0.Boolean_1 = true;
+		base.Prop_0.Boolean_10 = false;
+		base.Prop_0.PlayAnim(AnimationType.Run, WrapMode.Loop, 0.333f);
+		this.CurrentAttackState = AttackRun.AttackState.AttackRun;
+		this.cameraTransform = SingletonUnity<PlayerCamera>.Prop_0.transform;
+		this.attackStep = 0;
+		this.attackDistance = base.Prop_0.AnimalData_0.attackDistanceFromCamera;
+	}
+
+	public override void Enter(int stateId, object[] args)
+	{
+		int num = (int)args[0];
+		if (num == 1)
+		{
+			base.Prop_0.SettingMovePar(0);
+			base.Prop_0.PlayAnim(AnimationType.Run, WrapMode.Loop, 0.333f);
+		}
+	}
+
+	private void EnterAttackWaiting()
+	{
+		base.Prop_0.PlayAnim(AnimationType.Idle1, WrapMode.Loop, 0.5f);
+		base.Prop_0.Boolean_7 = true;
+	}
+
+	public override void Exit(int stateId)
+	{
+	}
+
+	public Node GetNearWithCameraNode()
+	{
+		Node node = null;
+		System.Collections.Generic.List<Node> nodes = ListedUnity<Node>.List_0;
+		// Starts at float.MaxValue. Returns null when no node has bool_0 set.
+		float num = 3.40282347E+38f;
+		Vector3 position = SingletonUnity<PlayerCamera>.Prop_0.transform.position;
+		for (int i = 0; i < nodes.Count; i++)
+		{
+			Node node2 = nodes[i];
+			if (node2.bool_0)
+			{
+				Vector3 vector = position - node2.transform.position;
+				float sqrMagnitude = vector.sqrMagnitude;
+				if (num > sqrMagnitude)
+				{
+					num = sqrMagnitude;
+					node = node2;
+				}
+			}
+		}
+		return node;
+	}
+
+	/// <summary>
+	/// Waits if any animal already has Boolean_5 set; otherwise moves to state 7.
+	/// </summary>
+	public void IsStartAttacking()
+	{
+		System.Collections.Generic.List<Animal> animals = ListedUnity<Animal>.List_0;
+		for (int i = 0; i < animals.Count; i++)
+		{
+			if (animals[i].Boolean_5)
+			{
+				this.CurrentAttackState = AttackRun.AttackState.AttackWaiting;
+				this.EnterAttackWaiting();
+				return;
+			}
+		}
+		base.SetState(7);
+	}
+
+	public override void Notify(int eventId, object[] args)
+	{
+		// Event 2 switches to state 10 only before the camera lock-on starts.
+		if (eventId == 2 && this.attackStep == 0)
+		{
+			base.SetState(10);
+		}
+	}
+
+	public override void Update()
+	{
+		AttackRun.AttackState state = this.CurrentAttackState;
+		if (state == AttackRun.AttackState.AttackRun)
+		{
+			if (this.moveStep == 0)
+			{
+				if (base.Prop_0.Node_0 != null && base.Prop_0.Node_1 == base.Prop_0.Node_0)
+				{
+					this.adjustors[0] = null;
+					base.Prop_0.SettingMovePar(0, new TargetNavigation(base.Prop_0));
+					this.adjustors[1] = null;
+					this.adjustors[2] = null;
+					base.Prop_0.SetAdjustor(this.adjustors);
+					this.moveStep = 1;
+				}
+			}
+			else if (this.moveStep == 1)
+			{
+				Vector3 position = this.cameraTransform.position;
+				// The range check uses the XZ plane only, so height differences are ignored.
+				if (VectorXZ.SqrMagnitude((VectorXZ)(base.Prop_0.Vector3_1 - position)) <= this.attackDistance * this.attackDistance)
+				{
+					this.IsStartAttacking();
+				}
+				if (this.attackStep < 2)
+				{
+					Vector3 position2 = this.cameraTransform.position;
+					float num = VectorXZ.Distance((VectorXZ)base.Prop_0.Vector3_1, (VectorXZ)position2);
+					// Seconds until the animal is within range at speed Single_10. For example 5 −
+					// 2.2 at 2.8 gives 1.0, so lock-on starts now.
+					this.remainTime = (num - this.attackDistance) / base.Prop_0.Single_10;
+					if (this.remainTime <= 1f && this.attackStep == 0)
+					{
+						SingletonUnity<PlayerCamera>.Prop_0.LookAttackAnimal(base.Prop_0.HeadTransform.position, this.remainTime * 0.7f);
+						SingletonUnity<PlayerCamera>.Prop_0.SetCameraState(PlayerCamera.State.AttackRun);
+						this.lookStartTime = this.remainTime;
+						this.attackStep = 1;
+						SingletonDontDestoryUnity<GameManger>.Prop_0.Player_0.StartAttack();
+					}
+					else if (this.remainTime < this.lookStartTime * 0.5f && this.attackStep == 1)
+					{
+						this.attackStep = 2;
+						Player player = SingletonDontDestoryUnity<GameManger>.Prop_0.Player_0;
+						player.AttackChangeSightTurnState(this.lookStartTime * 0.2f);
+						player.ChangeWeapon(this.lookStartTime * 0.2f);
+					}
+				}
+			}
+		}
+	}
+}

@@ -1,0 +1,825 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+
+
+
+/// <summary>
+/// Singleton that owns a fixed pool of ten AudioSources and a list of timed events (fades, delays,
+/// repeating cues, pitch slides) stepped once per frame in Update.
+/// </summary>
+public class AudioManager : SingletonDontDestoryUnity<AudioManager>
+{
+    public AudioClip[] audioClip_0;
+
+    private const int SourceCount = 10;
+
+    private const int MaxLoadedAssets = 10;
+
+    private bool isPaused;
+
+    private Transform cameraTransform;
+
+    public static string string_0 = "animalMenu";
+
+    public static string string_1 = "UI_success";
+
+    public static string string_2 = "UI_fail";
+
+    public static string string_3 = "player_fs_catwalk_3";
+
+    public static string string_4 = "Animal_bite";
+
+    public static string string_5 = "Melee_use";
+
+    public static string string_6 = "Animal_attack";
+
+    public static string string_7 = "UI_timeup";
+
+    public static string string_8 = "Sight_use";
+
+    public static string string_9 = "UI_weapon_IR";
+
+    public static string string_10 = "Animal_attack_button";
+
+    public static string string_11 = "Player_drink";
+
+    public static string string_12 = "Rocket_blast";
+
+    public static string string_13 = "Rocket_shot_loop";
+
+    public static string string_14 = "bgm_drivehunt";
+
+    public static string string_15 = "bgm_animal_run1";
+
+    public static string string_16 = "bgm_animal_run2";
+
+    public static string string_17 = "bgm_gethigh";
+
+    public static string string_18 = "UI_weapon_equip";
+
+    public static string string_19 = "UI_weapon_select";
+
+    public static string string_20 = "UI_weapon_upgrade";
+
+    public static string string_21 = "UI_weapon_purchase";
+
+    public static string string_22 = "bullet_time";
+
+    public static string string_23 = "bullet_fly";
+
+    public static string string_24 = "Bullet_hit";
+
+    public static string string_25 = "UI_levelup";
+
+    public static string string_26 = "UI_pack_dpen";
+
+    private Dictionary<string, AudioClip> clipMap = new Dictionary<string, AudioClip>();
+
+    private List<AssetBase> loadedAssets = new List<AssetBase>();
+
+    private List<AudioSource> audioSources = new List<AudioSource>();
+
+    private List<AudioEvent> activeEvents = new List<AudioEvent>();
+
+    private List<AudioEvent> eventPool = new List<AudioEvent>();
+
+    private List<bool> resumeFlags = new List<bool>();
+
+    private float last_update_audio_time;
+
+    /// <summary>
+    /// Pooled record for one timed effect. float_5 is the running timer and float_4 the target
+    /// span; float_2 and float_3 hold fade-in and fade-out, or start and end pitch for PitchOut.
+    /// </summary>
+    public class AudioEvent
+    {
+        public string string_0;
+
+        public AudioSource audioSource_0;
+
+        public float float_0;
+
+        public float float_1 = 1f;
+
+        public float float_2;
+
+        public float float_3;
+
+        public float float_4;
+
+        public float float_5;
+
+        public AudioEventType audioEventType_0;
+
+        /// <summary>
+        /// bool_0 is the loop flag passed back when a delayed or repeating cue finally plays;
+        /// bool_1 picks PlayMusic (true) or PlaySound (false).
+        /// </summary>
+        public bool bool_0;
+
+        public bool bool_1;
+    }
+
+    public enum AudioEventType
+    {
+        FadeOut,
+        FadeIn,
+        DelayIn,
+        DelayOut,
+        Clock,
+        PitchOut
+    }
+
+    /// <summary>
+    /// Keeps loadedAssets in most-recently-used order: a known asset moves to the end, and a new
+    /// one may evict the oldest first.
+    /// </summary>
+    public void AddClipsLoad(AssetBase asset)
+    {
+        int num = this.loadedAssets.IndexOf(asset);
+        if (num != -1)
+        {
+            this.loadedAssets.RemoveAt(num);
+        }
+        else
+        {
+            // Eviction runs only when more than 10 are already held, so the list can grow to 12
+            // before the oldest is unloaded.
+            if (this.loadedAssets.Count > 10)
+            {
+                this.loadedAssets[0].UnLoad(true);
+                this.loadedAssets.RemoveAt(0);
+            }
+        }
+        this.loadedAssets.Add(asset);
+    }
+
+    protected override void Awake()
+    {
+        base.Awake();
+        if (SingletonDontDestoryUnity<AudioManager>.Boolean_0)
+        {
+            this.InitSources();
+            this.InitClips();
+        }
+        // Runs on every instance, even one that fails the singleton check, and throws if no camera
+        // is tagged MainCamera.
+        this.cameraTransform = Camera.main.transform;
+    }
+
+    /// <summary>
+    /// Removes only DelayIn events; the index advances only when nothing was removed, so no entry
+    /// is skipped after RemoveAt shifts the list.
+    /// </summary>
+    public void CanCelDelay()
+    {
+        int num = 0;
+        while (num < this.activeEvents.Count)
+        {
+            AudioEvent item = this.activeEvents[num];
+            if (item.audioEventType_0 == AudioEventType.DelayIn)
+            {
+                this.activeEvents.RemoveAt(num);
+                this.RecyleAudioEvent(item);
+            }
+            else
+            {
+                num++;
+            }
+        }
+    }
+
+    /// <summary>
+    /// Removes at most one FadeOut tied to this source, so a reused source is not stopped by a fade
+    /// left over from its last clip.
+    /// </summary>
+    public void DeleteFadeOut(AudioSource source)
+    {
+        for (int i = 0; i < this.activeEvents.Count; i++)
+        {
+            if (this.activeEvents[i].audioEventType_0 == AudioEventType.FadeOut && source == this.activeEvents[i].audioSource_0)
+            {
+                this.RecyleAudioEvent(this.activeEvents[i]);
+                this.activeEvents.RemoveAt(i);
+                break;
+            }
+        }
+    }
+
+    /// <summary>
+    /// Takes from the pool when it can, else allocates; callers must set every field they rely on
+    /// because recycled events keep their old values.
+    /// </summary>
+    public AudioEvent GetAudioEvent()
+    {
+        AudioEvent result = null;
+        if (this.eventPool.Count > 0)
+        {
+            result = this.eventPool[0];
+            this.eventPool.RemoveAt(0);
+            return result;
+        }
+        return new AudioEvent();
+    }
+
+    /// <summary>
+    /// Returns the first idle source. If all ten are busy, slot 9 is stopped and reused, so the
+    /// last slot is the one that gets cut off.
+    /// </summary>
+    public AudioSource GetAudioSource()
+    {
+        AudioSource result = null;
+        int count = this.audioSources.Count;
+        for (int i = 0; i < count; i++)
+        {
+            if (!this.audioSources[i].isPlaying)
+            {
+                result = this.audioSources[i];
+                break;
+            }
+        }
+        if (result == null)
+        {
+            Debug.LogWarning("Audios Has Max");
+            // Hard-coded 9 assumes the pool holds exactly SourceCount (10) sources.
+            result = this.audioSources[9];
+            result.Stop();
+        }
+        this.DeleteFadeOut(result);
+        return result;
+    }
+
+    /// <summary>
+    /// Gets the clips.
+    /// </summary>
+    /// <returns>The clips.</returns>
+    /// <param name="clipName">Name.</param>
+    public AudioClip GetClips(string clipName)
+    {
+        AudioClip result = null;
+        if (string.IsNullOrEmpty(clipName))
+        {
+            return null;
+        }
+
+        // Clips from audioClip_0 are looked up first; others come from AssetManager, and the clip
+        // loaded there is not added to clipMap, so later calls repeat the asset lookup.
+        if (this.clipMap.TryGetValue(clipName, out result))
+        {
+            return result;
+        }
+        AssetBase asset = SingletonDontDestoryUnity<AssetManager>.Prop_0.GetAsset(clipName);
+        if (asset == null)
+        {
+            Debug.LogWarning("Audios Has NO" + clipName);
+            return null;
+        }
+        if (!asset.Boolean_4)
+        {
+            asset.Load();
+            this.AddClipsLoad(asset);
+        }
+        return asset.LoadAsset(clipName) as AudioClip;
+    }
+
+    /// <summary>
+    /// On a duplicate clip name, the first entry in audioClip_0 wins.
+    /// </summary>
+    private void InitClips()
+    {
+        for (int i = 0; i < this.audioClip_0.Length; i++)
+        {
+            string name = this.audioClip_0[i].name;
+            if (!this.clipMap.ContainsKey(name))
+            {
+                this.clipMap.Add(name, this.audioClip_0[i]);
+            }
+        }
+    }
+
+    private void InitSources()
+    {
+        for (int i = 0; i < 10; i++)
+        {
+            GameObject gameObject = new GameObject();
+            gameObject.name = "Audios_" + i;
+            AudioSource audioSource = gameObject.AddComponent<AudioSource>();
+            // DontSave keeps the runtime-created source objects out of saved scenes; OnDestroy
+            // removes them explicitly.
+            gameObject.hideFlags = HideFlags.DontSave;
+            audioSource.playOnAwake = false;
+            // Full spread with linear rolloff; together with UpdateAudioPos pinning the sources to
+            // the camera, playback stays at close to full level.
+            audioSource.spread = 360f;
+            audioSource.rolloffMode = AudioRolloffMode.Linear;
+            this.audioSources.Add(audioSource);
+            this.resumeFlags.Add(false);
+        }
+    }
+
+    protected override void OnDestroy()
+    {
+        for (int i = 0; i < this.audioSources.Count; i++)
+        {
+            UnityEngine.Object.DestroyImmediate(this.audioSources[i].gameObject);
+        }
+        base.OnDestroy();
+    }
+
+    // 暂停
+    public void Pause()
+    {
+        // Only sources that were playing and looping are marked for Resume; one-shot clips stay
+        // paused. The flags are never cleared, so a source marked once is restarted on every later
+        // Resume.
+        this.isPaused = true;
+        for (int i = 0; i < this.audioSources.Count; i++)
+        {
+            if (this.audioSources[i].isPlaying && this.audioSources[i].loop)
+            {
+                this.resumeFlags[i] = true;
+            }
+            this.audioSources[i].Pause();
+        }
+    }
+
+    public void PauseMusic()
+    {
+    }
+
+    public void PauseSound()
+    {
+    }
+
+    public void PlayMusic(string clipName)
+    {
+        this.PlayMusic(clipName, false, 0f, 0f, 0f);
+    }
+
+    public void PlayMusic(string clipName, bool loop)
+    {
+        this.PlayMusic(clipName, loop, 0f, 0f, 0f);
+    }
+
+    public void PlayMusic(string clipName, bool loop, float fadeIn)
+    {
+        this.PlayMusic(clipName, loop, fadeIn, 0f, 0f);
+    }
+
+    public void PlayMusic(string clipName, bool loop, float fadeIn, float fadeOut)
+    {
+        this.PlayMusic(clipName, loop, fadeIn, fadeOut, 0f);
+    }
+
+    public void PlayMusic(string clipName, bool loop, float fadeIn, float fadeOut, float delay)
+    {
+        if (!PlayerDataManager.ReadMusic())
+        {
+            return;
+        }
+        if (string.IsNullOrEmpty(clipName))
+        {
+            return;
+        }
+
+        AudioClip clips = this.GetClips(clipName);
+        if (clips == null)
+        {
+            return;
+        }
+        // A source is taken and stopped at once even when delay > 0, though the delayed play later
+        // takes a source of its own.
+        AudioSource audioSource = this.GetAudioSource();
+        audioSource.clip = clips;
+        audioSource.volume = 1f;
+        audioSource.loop = loop;
+        if (delay > 0f)
+        {
+            AudioEvent audioEvent = this.GetAudioEvent();
+            audioEvent.float_0 = delay;
+            // Music delay is counted in float_5, which starts at 0 here; DelayIn subtracts from
+            // float_5 and fires once it is <= 0, so the music delay ends on the first update.
+            // PlaySound sets float_5 to the delay.
+            audioEvent.float_5 = 0f;
+            audioEvent.string_0 = clipName;
+            audioEvent.float_2 = fadeIn;
+            audioEvent.float_3 = fadeOut;
+            audioEvent.bool_1 = true;
+            audioEvent.bool_0 = loop;
+            audioEvent.audioEventType_0 = AudioEventType.DelayIn;
+            this.activeEvents.Add(audioEvent);
+        }
+        else
+        {
+            if (fadeIn > 0f)
+            {
+                audioSource.volume = 0f;
+                AudioEvent audioEvent2 = this.GetAudioEvent();
+                audioEvent2.float_0 = 0f;
+                audioEvent2.float_4 = fadeIn;
+                audioEvent2.float_5 = 0f;
+                audioEvent2.audioEventType_0 = AudioEventType.FadeIn;
+                audioEvent2.audioSource_0 = audioSource;
+                audioEvent2.bool_1 = true;
+                audioEvent2.bool_0 = loop;
+                this.activeEvents.Add(audioEvent2);
+            }
+            if (fadeOut > 0f)
+            {
+                float length = clips.length;
+                // Turns "fade over the last N seconds" into a fade span. Example: a 10 s clip with
+                // fadeOut 3 gives 7, and the FadeOut event then lowers volume from 1 to 0 over 7
+                // s, starting right away.
+                fadeOut = Mathf.Clamp(length - fadeOut, 0f, length);
+                AudioEvent audioEvent3 = this.GetAudioEvent();
+                audioEvent3.float_0 = 0f;
+                audioEvent3.float_4 = fadeOut;
+                audioEvent3.float_5 = fadeOut;
+                audioEvent3.audioEventType_0 = AudioEventType.FadeOut;
+                audioEvent3.audioSource_0 = audioSource;
+                audioEvent3.bool_1 = true;
+                audioEvent3.bool_0 = loop;
+                this.activeEvents.Add(audioEvent3);
+            }
+            audioSource.Play();
+        }
+    }
+
+    /// <summary>
+    /// Registers a repeating cue. The first play comes after firstDelay, then roughly every
+    /// interval ±2.5 s, until StopAll, since nothing else removes a Clock event.
+    /// </summary>
+    public void PlayMusicClock(string clipName, float fadeIn, float fadeOut, float firstDelay, float interval)
+    {
+        if (!PlayerDataManager.ReadMusic())
+        {
+            return;
+        }
+
+        AudioEvent audioEvent = this.GetAudioEvent();
+        audioEvent.float_4 = interval;
+        audioEvent.float_5 = firstDelay;
+        audioEvent.float_2 = fadeIn;
+        audioEvent.float_3 = fadeOut;
+        audioEvent.audioEventType_0 = AudioEventType.Clock;
+        audioEvent.string_0 = clipName;
+        audioEvent.bool_1 = true;
+        audioEvent.bool_0 = false;
+        this.activeEvents.Add(audioEvent);
+    }
+
+    public void PlaySound(string clipName)
+    {
+        this.PlaySound(clipName, false, 0f, 0f, 0f);
+    }
+
+    public void PlaySound(string clipName, float delay)
+    {
+        this.PlaySound(clipName, false, 0f, 0f, delay);
+    }
+
+    public void PlaySound(string clipName, float fadeIn, float fadeOut)
+    {
+        this.PlaySound(clipName, false, fadeIn, fadeOut, 0f);
+    }
+
+    public void PlaySound(string clipName, bool loop, float fadeIn, float fadeOut, float delay)
+    {
+        if (!PlayerDataManager.ReadSound())
+        {
+            return;
+        }
+
+        AudioClip clips = this.GetClips(clipName);
+        if (clips == null)
+        {
+            return;
+        }
+        AudioSource audioSource = this.GetAudioSource();
+        audioSource.clip = clips;
+        audioSource.volume = 1f;
+        audioSource.loop = loop;
+        if (delay > 0f)
+        {
+            AudioEvent audioEvent = this.GetAudioEvent();
+            audioEvent.float_0 = delay;
+            audioEvent.float_5 = delay;
+            audioEvent.string_0 = clipName;
+            audioEvent.float_2 = fadeIn;
+            audioEvent.float_3 = fadeOut;
+            audioEvent.bool_1 = false;
+            audioEvent.bool_0 = loop;
+            audioEvent.audioEventType_0 = AudioEventType.DelayIn;
+            this.activeEvents.Add(audioEvent);
+        }
+        else
+        {
+            if (fadeIn > 0f)
+            {
+                audioSource.volume = 0f;
+                AudioEvent audioEvent2 = this.GetAudioEvent();
+                audioEvent2.float_0 = 0f;
+                audioEvent2.float_4 = fadeIn;
+                audioEvent2.float_5 = 0f;
+                audioEvent2.audioEventType_0 = AudioEventType.FadeIn;
+                audioEvent2.audioSource_0 = audioSource;
+                audioEvent2.bool_1 = false;
+                audioEvent2.bool_0 = loop;
+                this.activeEvents.Add(audioEvent2);
+            }
+            if (fadeOut > 0f)
+            {
+                float length = clips.length;
+                fadeOut = Mathf.Clamp(length - fadeOut, 0f, length);
+                AudioEvent audioEvent3 = this.GetAudioEvent();
+                audioEvent3.float_0 = 0f;
+                audioEvent3.float_4 = fadeOut;
+                audioEvent3.float_5 = fadeOut;
+                audioEvent3.audioEventType_0 = AudioEventType.FadeOut;
+                audioEvent3.audioSource_0 = audioSource;
+                audioEvent3.bool_1 = false;
+                audioEvent3.bool_0 = loop;
+                this.activeEvents.Add(audioEvent3);
+            }
+            audioSource.Play();
+        }
+    }
+
+    /// <summary>
+    /// Slides pitch from startPitch to endPitch over duration. The chosen source keeps its final
+    /// pitch when later reused, because the other play paths never reset it.
+    /// </summary>
+    public void PlaySoundAdjustPitch(string clipName, float startPitch, float endPitch, float duration)
+    {
+        if (!PlayerDataManager.ReadSound())
+        {
+            return;
+        }
+
+        AudioClip clips = this.GetClips(clipName);
+        if (clips == null)
+        {
+            return;
+        }
+        AudioSource audioSource = this.GetAudioSource();
+        audioSource.clip = clips;
+        audioSource.volume = 1f;
+        if (duration > 0f)
+        {
+            AudioEvent audioEvent = this.GetAudioEvent();
+            audioEvent.float_4 = duration;
+            audioEvent.float_5 = 0f;
+            audioEvent.string_0 = clipName;
+            audioEvent.float_2 = startPitch;
+            audioEvent.float_3 = endPitch;
+            audioEvent.bool_1 = false;
+            audioEvent.audioSource_0 = audioSource;
+            audioEvent.audioEventType_0 = AudioEventType.PitchOut;
+            this.activeEvents.Add(audioEvent);
+        }
+        audioSource.Play();
+    }
+
+    public void PlaySoundOneShot(string clipName, float pitch, float volumeScale)
+    {
+        if (!PlayerDataManager.ReadSound())
+        {
+            return;
+        }
+
+        AudioClip clips = this.GetClips(clipName);
+        if (clips == null)
+        {
+            return;
+        }
+        AudioSource audioSource = this.GetAudioSource();
+        audioSource.clip = clips;
+        audioSource.loop = false;
+        audioSource.pitch = pitch;
+        // PlayOneShot sets the pitch on the shared source; the clip assignment does not drive what
+        // the one-shot plays.
+        audioSource.PlayOneShot(clips, volumeScale);
+    }
+
+    public void PreLoadAudio(List<string> clipNames)
+    {
+    }
+
+    public void RecyleAudioEvent(AudioEvent audioEvent)
+    {
+        this.eventPool.Add(audioEvent);
+    }
+
+    // 继续
+    public void Resume()
+    {
+        this.isPaused = false;
+        for (int i = 0; i < this.resumeFlags.Count; i++)
+        {
+            if (this.resumeFlags[i])
+            {
+                this.audioSources[i].Play();
+            }
+        }
+    }
+
+    public void Stop(string clipName)
+    {
+        for (int i = 0; i < this.audioSources.Count; i++)
+        {
+            // Matches against the lowercased name, unlike the timed overload below, so clip names
+            // with capitals never match here. Only the first matching source is stopped.
+            if (this.audioSources[i].isPlaying && this.audioSources[i].clip.name == clipName.ToLower())
+            {
+                this.audioSources[i].Stop();
+                break;
+            }
+        }
+    }
+
+    public void Stop(string clipName, float fadeTime)
+    {
+        if (fadeTime <= 0f)
+        {
+            this.Stop(clipName);
+            return;
+        }
+        for (int i = 0; i < this.audioSources.Count; i++)
+        {
+            if (this.audioSources[i].isPlaying && this.audioSources[i].clip.name == clipName)
+            {
+                AudioEvent audioEvent = this.GetAudioEvent();
+                audioEvent.string_0 = clipName;
+                audioEvent.float_0 = 0f;
+                audioEvent.float_4 = fadeTime;
+                audioEvent.float_5 = fadeTime;
+                audioEvent.audioEventType_0 = AudioEventType.FadeOut;
+                audioEvent.audioSource_0 = this.audioSources[i];
+                this.activeEvents.Add(audioEvent);
+                break;
+            }
+        }
+    }
+
+    public void StopAll()
+    {
+        for (int i = 0; i < this.audioSources.Count; i++)
+        {
+            this.audioSources[i].Stop();
+        }
+        for (int j = 0; j < this.activeEvents.Count; j++)
+        {
+            AudioEvent item = this.activeEvents[j];
+            this.RecyleAudioEvent(item);
+        }
+        this.activeEvents.Clear();
+    }
+
+    /// <summary>
+    /// Drops every pending event, delays and clocks included, then fades each playing source from
+    /// full volume to zero over fadeTime. fadeTime must be positive, because it is used as a
+    /// divisor.
+    /// </summary>
+    public void StopAll(float fadeTime)
+    {
+        for (int i = 0; i < this.activeEvents.Count; i++)
+        {
+            AudioEvent item = this.activeEvents[i];
+            this.RecyleAudioEvent(item);
+        }
+        this.activeEvents.Clear();
+        for (int j = 0; j < this.audioSources.Count; j++)
+        {
+            if (this.audioSources[j] != null)
+            {
+                if (this.audioSources[j].isPlaying)
+                {
+                    AudioEvent audioEvent = this.GetAudioEvent();
+                    audioEvent.float_0 = 0f;
+                    audioEvent.float_4 = fadeTime;
+                    audioEvent.float_5 = fadeTime;
+                    audioEvent.audioEventType_0 = AudioEventType.FadeOut;
+                    audioEvent.audioSource_0 = this.audioSources[j];
+                    this.activeEvents.Add(audioEvent);
+                }
+            }
+        }
+    }
+
+    /// <summary>
+    /// Keeps every source at the camera's position and rotation each frame, so spatial sound always
+    /// plays at the listener.
+    /// </summary>
+    private void UpdateAudioPos()
+    {
+        this.last_update_audio_time = Time.time;
+        for (int i = 0; i < this.audioSources.Count; i++)
+        {
+            if (this.audioSources[i] != null)
+            {
+                GameObject gameObject = this.audioSources[i].gameObject;
+                if(gameObject != null && this.cameraTransform != null)
+                {
+                    gameObject.transform.position = this.cameraTransform.position;
+                    gameObject.transform.eulerAngles = this.cameraTransform.eulerAngles;
+                }
+            }
+        }
+    }
+
+    public void Update()
+    {
+        this.UpdateAudioPos();
+        // While paused, timers stop, but sources keep following the camera.
+        if (this.activeEvents.Count <= 0 || this.isPaused)
+        {
+            return;
+        }
+        // Entries removed in this loop shift the list down, so the next entry is skipped until the
+        // following frame.
+        for (int i = 0; i < this.activeEvents.Count; i++)
+        {
+            switch (this.activeEvents[i].audioEventType_0)
+            {
+                case AudioEventType.FadeOut:
+                    // Volume is remaining time over total. Example: 7 s total with 3.5 s left
+                    // gives 0.5.
+                    this.activeEvents[i].audioSource_0.volume = Mathf.Clamp01(this.activeEvents[i].float_5 / this.activeEvents[i].float_4);
+                    this.activeEvents[i].float_5 -= Time.deltaTime;
+                    if (this.activeEvents[i].float_5 <= 0f)
+                    {
+                        this.activeEvents[i].audioSource_0.Stop();
+                        AudioEvent item = this.activeEvents[i];
+                        this.activeEvents.RemoveAt(i);
+                        this.RecyleAudioEvent(item);
+                    }
+                    break;
+                case AudioEventType.FadeIn:
+                    this.activeEvents[i].audioSource_0.volume = Mathf.Clamp01(this.activeEvents[i].float_5 / this.activeEvents[i].float_4);
+                    this.activeEvents[i].float_5 += Time.deltaTime;
+                    if (this.activeEvents[i].float_5 >= this.activeEvents[i].float_4)
+                    {
+                        AudioEvent item2 = this.activeEvents[i];
+                        this.activeEvents.RemoveAt(i);
+                        this.RecyleAudioEvent(item2);
+                    }
+                    break;
+                case AudioEventType.DelayIn:
+                    this.activeEvents[i].float_5 -= Time.deltaTime;
+                    if (this.activeEvents[i].float_5 <= 0f)
+                    {
+                        AudioEvent audioEvent = this.activeEvents[i];
+                        this.activeEvents.RemoveAt(i);
+                        this.RecyleAudioEvent(audioEvent);
+                        if (audioEvent.bool_1)
+                        {
+                            // The delay argument is 0 so the replay plays at once instead of
+                            // queueing a new delay.
+                            this.PlayMusic(audioEvent.string_0, audioEvent.bool_0, audioEvent.float_2, audioEvent.float_3, 0f);
+                        }
+                        else
+                        {
+                            this.PlaySound(audioEvent.string_0, audioEvent.bool_0, audioEvent.float_2, audioEvent.float_3, 0f);
+                        }
+                    }
+                    break;
+                case AudioEventType.Clock:
+                    this.activeEvents[i].float_5 -= Time.deltaTime;
+                    if (this.activeEvents[i].float_5 <= 0f)
+                    {
+                        AudioEvent audioEvent2 = this.activeEvents[i];
+                        // Rearmed with jitter: an interval of 10 gives the next play between 7.5
+                        // and 12.5 s later.
+                        this.activeEvents[i].float_5 = this.activeEvents[i].float_4 + UnityEngine.Random.Range(-2.5f, 2.5f);
+                        if (this.activeEvents[i].bool_1)
+                        {
+                            this.PlayMusic(audioEvent2.string_0, audioEvent2.bool_0, audioEvent2.float_2, audioEvent2.float_3, 0f);
+                        }
+                        else
+                        {
+                            this.PlaySound(audioEvent2.string_0, audioEvent2.bool_0, audioEvent2.float_2, audioEvent2.float_3, 0f);
+                        }
+                    }
+                    break;
+                case AudioEventType.PitchOut:
+                    {
+                        AudioEvent item3 = this.activeEvents[i];
+                        item3.float_5 += Time.deltaTime;
+                        float num = item3.float_5 / item3.float_4;
+                        if (num >= 1f)
+                        {
+                            num = 1f;
+                            this.activeEvents.RemoveAt(i);
+                            this.RecyleAudioEvent(item3);
+                        }
+                        // Applied even on the final frame after removal, so the last pitch is
+                        // exactly endPitch.
+                        item3.audioSource_0.pitch = Mathf.Lerp(item3.float_2, item3.float_3, num);
+                        break;
+                    }
+            }
+        }
+    }
+}

@@ -1,0 +1,261 @@
+using System;
+using UnityEngine;
+
+
+/// <summary>
+/// Flight state. The bird climbs, then levels off while speeding up, alternating flapping and
+/// gliding. Its heading is steered by random pulls, and it is destroyed once past leaveTime and
+/// more than 160 units from its start.
+/// </summary>
+public class BirdFly : FSMState<Animal>
+{
+    private float targetDistance = 30f;
+
+    private float orbitRadius = 20f;
+
+    private float orbitSpeed = 0.1f;
+
+    private float climbDuration;
+
+    private float accelerateDuration;
+
+    private float startClimbSpeed;
+
+    private float startForwardSpeed;
+
+    private float endClimbSpeed;
+
+    private float endForwardSpeed;
+
+    private float flyTime;
+
+    private float idleTime;
+
+    private float nextDirectionTime;
+
+    private float headingVelocity;
+
+    private float soundTimer;
+
+    private float minFlapTime = 2f;
+
+    private float maxFlapTime = 8f;
+
+    private float animTimer;
+
+    private float minGlideTime = 2f;
+
+    private float maxGlideTime = 4f;
+
+    private float leaveTime;
+
+    public float float_20 = 5f;
+
+    public float float_21 = 2f;
+
+    private Vector3 flyDirection = Vector3.one;
+
+    private Vector3 velocity;
+
+    private Vector3 startPosition = Vector3.zero;
+
+    private bool isGliding;
+
+    public BirdFly(Animal animal)
+    {
+        this.Prop_0 = animal;
+    }
+
+    public override void Enter(int stateId)
+    {
+        this.flyTime = 0f;
+        this.startPosition = this.Prop_0.Vector3_1;
+        this.Prop_0.transform.Rotate(Vector3.up * UnityEngine.Random.Range(-180, 180), Space.World);
+        // Each bird gets its own randomized speed profile; Lerp blends start to end values over
+        // climbDuration and accelerateDuration.
+        this.climbDuration = 3f * UnityEngine.Random.Range(0.5f, 1.5f);
+        this.accelerateDuration = 8f * UnityEngine.Random.Range(0.75f, 1.25f);
+        this.startClimbSpeed = 3f * UnityEngine.Random.Range(0.85f, 1.25f);
+        this.startForwardSpeed = 0.35f * UnityEngine.Random.Range(0.8f, 1.2f);
+        this.endClimbSpeed = 0.35f * UnityEngine.Random.Range(0.5f, 1.5f);
+        this.endForwardSpeed = 4.5f * UnityEngine.Random.Range(0.5f, 1.5f);
+        this.animTimer = UnityEngine.Random.Range(this.minFlapTime, this.maxFlapTime);
+        this.PlayFlyAnim();
+        this.leaveTime = Time.time + UnityEngine.Random.Range(12f, 18f);
+        this.nextDirectionTime = 0f;
+        this.headingVelocity = 0f;
+    }
+
+    /// <summary>
+    /// Event 1 is treated as the bird being shot: it plays the death sound and switches to state 9,
+    /// passing the current velocity for BirdDie.
+    /// </summary>
+    public override void Notify(int eventId, params object[] args)
+    {
+        if (eventId == 1)
+        {
+            SingletonDontDestoryUnity<AudioManager>.Prop_0.PlaySound(this.Prop_0.AnimalAudioData_0.animalDieAudio);
+            object[] array = new object[]
+            {
+                this.velocity
+            };
+            this.Prop_0.StateMachine_0.SetState(9, array);
+        }
+    }
+
+    public void PlayBirdSound()
+    {
+        this.soundTimer -= Time.deltaTime;
+        if (this.soundTimer <= 0f)
+        {
+            this.soundTimer = UnityEngine.Random.Range(5f, 9f);
+            if (UnityEngine.Random.Range(0, 100) < 20)
+            {
+                SingletonDontDestoryUnity<AudioManager>.Prop_0.PlaySound(this.Prop_0.AnimalAudioData_0.animalRunAudio);
+            }
+        }
+    }
+
+    private void PlayFlyAnim()
+    {
+        this.Prop_0.PlayAnim(AnimationType.fly, WrapMode.Loop, 0.33f);
+        float num = 3.25f;
+        float num2 = 11.25f;
+        // Maps endForwardSpeed from the 3.25..11.25 range to an animation speed of 0.65..1.4, so
+        // faster birds flap faster.
+        this.Prop_0.SetPlayAnimSpeed(MathUtil.ClampScale(this.endForwardSpeed, num, num2, 0.65f, 1.4f));
+    }
+
+    private void StartGliding()
+    {
+        if (!this.isGliding)
+        {
+            this.isGliding = true;
+            this.Prop_0.PlayAnim(AnimationType.Glide, WrapMode.Loop, 0.33f);
+        }
+    }
+
+    private void StopGliding()
+    {
+        if (this.isGliding)
+        {
+            this.isGliding = false;
+            this.PlayFlyAnim();
+            this.animTimer = UnityEngine.Random.Range(this.minFlapTime, this.maxFlapTime);
+        }
+    }
+
+    public override void Update()
+    {
+        if (this.flyTime >= this.nextDirectionTime)
+        {
+            UpdateDirection(this.leaveTime, this.leaveTime + 30f);
+            this.nextDirectionTime = this.flyTime + UnityEngine.Random.Range(2f, 4f);
+        }
+        this.UpdateBird();
+    }
+
+    private void UpdateBird()
+    {
+        this.flyTime += Time.deltaTime;
+        this.velocity = Vector3.zero;
+        // velocity is rebuilt from zero each frame, so it holds only the current climb plus
+        // forward speed. BirdDie inherits exactly this value.
+        this.velocity.y = Mathf.Lerp(this.startClimbSpeed, this.endClimbSpeed, Mathf.Clamp01(this.flyTime / this.climbDuration));
+        Vector3 vector = this.Prop_0.transform.forward;
+        vector.y = 0f;
+        vector *= Mathf.Lerp(this.startForwardSpeed, this.endForwardSpeed, Mathf.Clamp01(this.flyTime / this.accelerateDuration));
+        this.velocity += vector;
+        this.Prop_0.transform.position += this.velocity * Time.deltaTime;
+        float num = MathUtil.Heading(this.flyDirection);
+        float y = this.Prop_0.transform.rotation.eulerAngles.y;
+        num = Mathf.SmoothDampAngle(y, num, ref this.headingVelocity, 2f);
+        float num2 = MathUtil.RotationDir(y, num);
+        // Bank angle is ten times the turn size. The sign is dropped, so the bird rolls the same
+        // way whichever way it turns.
+        float z = (num2 <= 0f) ? (-num2 * 10f) : (num2 * 10f);
+        Quaternion quaternion = Quaternion.AngleAxis(num, Vector3.up) * Quaternion.AngleAxis(z, Vector3.forward);
+        if (quaternion != this.Prop_0.transform.rotation)
+        {
+            this.Prop_0.transform.rotation = quaternion;
+        }
+        this.UpdateBirdAnim();
+        this.PlayBirdSound();
+        // 25600 is 160 squared, compared with SqrMagnitude to avoid a square root.
+        if (Time.time > this.leaveTime && Vector3.SqrMagnitude(this.startPosition - this.Prop_0.Vector3_1) > 25600f)
+        {
+            AnimalFactroy.Prop_0.DestroyAnimal(this.Prop_0);
+        }
+    }
+
+    private void UpdateBirdAnim()
+    {
+        if (this.isGliding)
+        {
+            this.animTimer -= Time.deltaTime;
+            if (this.animTimer <= 0f)
+            {
+                this.StopGliding();
+                return;
+            }
+        }
+        else
+        {
+            // Gliding starts only after the climb phase has ended.
+            if (this.flyTime > this.climbDuration)
+            {
+                this.animTimer -= Time.deltaTime;
+                if (this.animTimer <= 0f)
+                {
+                    this.StartGliding();
+                    this.animTimer = UnityEngine.Random.Range(this.minGlideTime, this.maxGlideTime);
+                }
+            }
+        }
+    }
+
+    private void UpdateDirection(float biasEndTime, float orbitEndTime)
+    {
+        // Starts from Vector3.one; Heading later uses only the summed direction, so this base
+        // gives a fixed diagonal pull.
+        this.flyDirection = Vector3.one;
+        if (biasEndTime > Time.time)
+        {
+            Vector3 a = SingletonUnity<PlayerCamera>.Prop_0.transform.position - this.Prop_0.transform.position;
+            a.y = 0f;
+            this.targetDistance = a.magnitude;
+            if (this.targetDistance > 0.5f)
+            {
+                this.flyDirection += a.normalized;
+            }
+        }
+        // Both camera pulls apply until biasEndTime: one toward the camera, one toward a point
+        // circling it at radius 20. orbitEndTime is not read.
+        if (biasEndTime > Time.time)
+        {
+            Vector3 zero = Vector3.zero;
+            Vector3 position = SingletonUnity<PlayerCamera>.Prop_0.transform.position;
+            zero.x = Mathf.Cos(Time.time * this.orbitSpeed);
+            zero.z = Mathf.Sin(Time.time * this.orbitSpeed);
+            position += zero * this.orbitRadius;
+            Vector3 b = position - this.Prop_0.transform.position;
+            b.y = 0f;
+            this.targetDistance = b.magnitude;
+            if (this.targetDistance > 0.5f)
+            {
+                this.flyDirection += b.normalized;
+            }
+        }
+        float radians = UnityEngine.Random.value * 2 * Mathf.PI;
+        // A random point 1000 units from the camera adds a strong pull outward in a random
+        // direction, which is what carries the bird away after leaveTime.
+        Vector3 outterCirlclePos = SingletonUnity<PlayerCamera>.Prop_0.transform.position + new Vector3(Mathf.Cos(radians), 0f, Mathf.Sin(radians)) * 1000f;
+        Vector3 b2 = outterCirlclePos - this.Prop_0.transform.position;
+        b2.y = 0f;
+        this.targetDistance = b2.magnitude;
+        if (this.targetDistance > 0.5f)
+        {
+            this.flyDirection += b2.normalized;
+        }
+    }
+}

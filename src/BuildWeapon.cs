@@ -1,0 +1,6 @@
+/// <summary>
+/// Declares no members or behaviour of its own.
+/// </summary>
+public class BuildWeapon
+{
+}

@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public class DecorateClose : MonoBehaviour
+{
+
+    // Use this for initialization
+    void Start()
+    {
+        // Level decorations are hidden only while a level is loaded and it plays in SnapShot mode.
+        LevelManager lm = SingletonDontDestoryUnity<GameManger>.Prop_0.LevelManager_0;
+       
+        if(lm!=null&&lm.LevelData_0.animType==AnimationPlayStyle.SnapShot)
+        {
+            gameObject.SetActiveRecursively(false);
+        }
+    }
+}

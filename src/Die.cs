@@ -1,0 +1,200 @@
+using System;
+using UnityEngine;
+
+public class Die : FSMState<Animal>
+{
+    public Die(Animal animal)
+    {
+        Prop_0 = animal;
+    }
+
+    /// <summary>
+    /// The previous state picks the death animation. Every choice falls back to DeathFront or
+    /// RunDeath when the model lacks the side variant.
+    /// </summary>
+    public override void Enter(Int32 nextState)
+    {
+        // drop is reset on each entry, so only the Attack path schedules a recycle.
+        drop = false;
+        Prop_0.Boolean_7 = true;
+        Animal.AnimalState state = (Animal.AnimalState)nextState;
+        switch (state)
+        {
+            case Animal.AnimalState.Idle:
+            case Animal.AnimalState.Walk:
+            case Animal.AnimalState.Hit:
+            case Animal.AnimalState.Stun:
+                {
+                    // Hits on Head or Neck return 0 and are treated as shot kills. Any other body
+                    // part is treated as a capture.
+                    Int32 intHitTpye = GetHitType();
+                    if (intHitTpye != 0)
+                    {
+                        //抓捕
+                        if (isMiddle())
+                        {
+                            Prop_0.PlayAnim(AnimationType.DeathFront, 0.2f);
+                        }
+                        else if (isFront())
+                        {
+                            if (Prop_0.HasAnim(AnimationType.DeathLeft))
+                            {
+                                Prop_0.PlayAnim(AnimationType.DeathLeft, 0.2f);
+                            }
+                            else
+                            {
+                                Prop_0.PlayAnim(AnimationType.DeathFront, 0.2f);
+                            }
+                        }
+                        else
+                        {
+                            if (Prop_0.HasAnim(AnimationType.DeathRight))
+                            {
+                                Prop_0.PlayAnim(AnimationType.DeathRight, 0.2f);
+                            }
+                            else
+                            {
+                                Prop_0.PlayAnim(AnimationType.DeathFront, 0.2f);
+                            }
+                        }
+                    }
+                    else
+                    {
+                        //射杀
+                        if (!isFront())
+                        {
+                            if (Prop_0.HasAnim(AnimationType.DeathRight))
+                            {
+                                Prop_0.PlayAnim(AnimationType.DeathRight, 0.2f);
+                            }
+                            else
+                            {
+                                Prop_0.PlayAnim(AnimationType.DeathFront, 0.2f);
+                            }
+                        }
+                        else
+                        {
+                            if (Prop_0.HasAnim(AnimationType.DeathLeft))
+                            {
+                                Prop_0.PlayAnim(AnimationType.DeathLeft, 0.2f);
+                            }
+                            else
+                            {
+                                Prop_0.PlayAnim(AnimationType.DeathFront, 0.2f);
+                            }
+                        }
+                    }
+                    
+                }
+                break;
+            case Animal.AnimalState.Alert:
+                if (Prop_0.HasAnim(AnimationType.VigilanceToDeath))
+                {
+                    Prop_0.PlayAnim(AnimationType.VigilanceToDeath, 0.2f);
+                }
+                else
+                {
+                    Prop_0.PlayAnim(AnimationType.RunDeath, 0.2f);
+                }
+                break;
+            case Animal.AnimalState.Flee:
+            case Animal.AnimalState.AttackRun:
+                {
+                    int hitType = GetHitType();
+                    if (hitType!=0)//抓捕
+                    {
+                        Prop_0.PlayAnim(AnimationType.RunDeath, 0.2f);
+                    }
+                    else//射击
+                    {
+                        if (!isFront())
+                        {
+                            if (Prop_0.HasAnim(AnimationType.RunDeathHeadRight))
+                            {
+                                Prop_0.PlayAnim(AnimationType.RunDeathHeadRight, 0.2f);
+                            }
+                            else
+                            {
+                                Prop_0.PlayAnim(AnimationType.RunDeath, 0.2f);
+                            }
+                        }
+                        else
+                        {
+                            if (Prop_0.HasAnim(AnimationType.RunDeathHeadLeft))
+                            {
+                                Prop_0.PlayAnim(AnimationType.RunDeathHeadLeft, 0.2f);
+                            }
+                            else
+                            {
+                                Prop_0.PlayAnim(AnimationType.RunDeath, 0.2f);
+                            }
+                        }
+
+                    }
+   
+                }
+                break;
+            case Animal.AnimalState.Attack:
+                drop = true;
+                Prop_0.PlayAnim(AnimationType.AttackDie, 0.2f);
+                break;
+        }
+    }
+
+    private int GetHitType() { 
+        //1.分抓和射杀
+        Animal.ShotInfo shotInfo = Prop_0.GetLastShotInfo(false);
+        // BodyName must be non-null. CompareTo is ordinal by culture, so case matters.
+        if (shotInfo.bodyData_0.BodyName.CompareTo("Head") != 0 && shotInfo.bodyData_0.BodyName.CompareTo("Neck") != 0)
+        {
+            return 1;//抓捕死
+        }
+       return  0;//射击死
+    }
+
+    /// <summary>
+    /// 判断相机在动物的正面还是侧面（左或右）
+    /// </summary>
+    /// <returns></returns>
+    private bool isFront()
+    {
+        Vector3 cameraPos = SingletonUnity<PlayerCamera>.Prop_0.transform.position;
+        // A negative dot means the camera lies on the animal's right side. Here isFront means
+        // camera-right, not facing.
+        Vector3 flatCameraAndAnimal = Prop_0.Vector3_1 - cameraPos;
+        Vector3 animalRoght = Prop_0.transform.right;
+        return Vector3.Dot(flatCameraAndAnimal, animalRoght)<0;
+    }
+
+    /// <summary>
+    /// 屏幕中间
+    /// </summary>
+    /// <returns></returns>
+    private bool isMiddle()
+    {
+        Vector3 cameraPos = SingletonUnity<PlayerCamera>.Prop_0.transform.position;
+        Vector3 flatCameraAndAnimal = cameraPos - Prop_0.Vector3_1;
+        flatCameraAndAnimal.Normalize();
+        Vector3 animalForword = Prop_0.transform.forward;
+        // The dot of unit vectors is above 0.7, so the camera is within about 45 degrees of the
+        // animal's forward direction.
+        return  Vector3.Dot(flatCameraAndAnimal, animalForword) >0.7f;
+    }
+
+    bool drop;
+    public override void Update()
+    {
+        // The shadow removal runs every frame once the animation has ended. drop ensures the
+        // recycle happens only once.
+        if (Prop_0.IsAnimDone())
+        {
+            //关闭动物下的影子
+            SingletonUnity<ViewManager>.Prop_0.RemoveDieShadow(Prop_0);
+            if (drop)
+            {
+                drop = false;
+                Prop_0.RecyleNearKillAnimal(1.5f);
+            }
+        }
+    }
+}

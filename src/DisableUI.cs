@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class DisableUI : MonoBehaviour {
+	
+	// Use this for initialization
+	void OnEnable () {
+		// This check runs on each enable, so the object hides itself again whenever it is
+		// re-enabled on low-end devices.
+		if(Singleton<PerformanceManager>.Prop_0.GetCurrentPerFormanceLevel () <= PerformanceLevel.Low)
+			gameObject.SetActiveRecursively(false);
+	}
+}

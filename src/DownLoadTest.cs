@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// This class is empty and has no behaviour.
+/// </summary>
+public class DownLoadTest : MonoBehaviour {
+}

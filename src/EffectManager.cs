@@ -1,0 +1,184 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Plays pooled effects in answer to game messages; handlers are added in Start and removed in
+/// OnDestroy, and the two lists must stay matched.
+/// </summary>
+public class EffectManager : SingletonUnity<EffectManager>
+{
+    private GameObject currentFireEffect;
+    private Dictionary<string, string> impactEffects = new Dictionary<string, string>();
+    /// <summary>
+    /// Only Untagged and Water have entries; any other tag falls back to the ground impact in
+    /// onEnvironmentHit.
+    /// </summary>
+    private string[] groundTags = new string[] { "Untagged", "Water", "Stone", "Sand", "Grassland" };
+
+    private void Init()
+    {
+        this.impactEffects.Add("Untagged", "Environment/groundImpact");
+        this.impactEffects.Add("Water", "Environment/water_bullet_impact");
+        // Effects are skipped entirely below PerformanceLevel.LOW.
+        if (Singleton<PerformanceManager>.Prop_0.GetCurrentPerFormanceLevel() >= PerformanceLevel.LOW)
+        {
+            SingletonUnity<PoolManager>.Prop_0.PreLoadGameObject(this.impactEffects["Untagged"], 1);
+        }
+    }
+
+    public void onAnimalHit(Animal animal, List<Animal.HitResult> hitResults, bool fastPlayback)
+    {
+        if ((Singleton<PerformanceManager>.Prop_0.GetCurrentPerFormanceLevel() >= PerformanceLevel.LOW) && (hitResults != null))
+        {
+            int index = 0;
+            Vector3 showBloodHitPoint = Animal.GetShowBloodHitPoint(hitResults);
+            string path = "AnimalHitFx/Blood_FX";
+            GameObject effect = SingletonUnity<PoolManager>.Prop_0.ActiveGameObject(path);
+            if (effect != null)
+            {
+                effect.transform.position = showBloodHitPoint;
+                effect.transform.forward = SingletonUnity<PlayerCamera>.Prop_0.transform.position - showBloodHitPoint;
+                effect.SetActiveRecursively(true);
+                ParticleSystem[] componentsInChildren = effect.GetComponentsInChildren<ParticleSystem>();
+                // Fast playback runs the particles six times faster; the speed is set both ways
+                // because pooled objects keep their last value.
+                if (fastPlayback)
+                {
+                    for (index = 0; index < componentsInChildren.Length;)
+                    {
+                        componentsInChildren[index].playbackSpeed = 6f;
+                        index++;
+                    }
+                }
+                else
+                {
+                    for (index = 0; index < componentsInChildren.Length;)
+                    {
+                        componentsInChildren[index].playbackSpeed = 1f;
+                        index++;
+                    }
+                }
+                // Each pooled effect is handed back to the pool after the delay under the same
+                // path it was taken by.
+                this.RecyleObject(0.7f, effect, path);
+            }
+        }
+    }
+
+    protected override void OnDestroy()
+    {
+        base.OnDestroy();
+        Messager.action_0 -= new Action<Animal, List<Animal.HitResult>, bool>(this.onAnimalHit);
+        Messager.action_3 -= new Action<RaycastHit>(this.onEnvironmentHit);
+        Messager.action_6 -= new Action<Weapon, bool, Vector3>(this.OnWeaponEffect);
+        Messager.action_7 -= new Action<Weapon, Vector3>(this.OnStartRocket);
+        Messager.action_8 -= new Action<Vector3, string>(this.OnExplosion);
+    }
+
+    public void onEnvironmentHit(RaycastHit hit)
+    {
+        if (Singleton<PerformanceManager>.Prop_0.GetCurrentPerFormanceLevel() >= PerformanceLevel.LOW)
+        {
+            string objectName = null;
+            string tag = hit.collider.gameObject.tag;
+            if (!this.impactEffects.TryGetValue(tag, out objectName))
+            {
+                objectName = "Environment/groundImpact";
+            }
+            GameObject gameObject = SingletonUnity<PoolManager>.Prop_0.ActiveGameObject(objectName);
+            if (gameObject != null)
+            {
+                // Lifted 5 cm off the surface so the impact is not hidden inside it.
+                gameObject.transform.position = hit.point + new Vector3(0f, 0.05f, 0f);
+                gameObject.SetActiveRecursively(true);
+                this.RecyleObject(0.7f, gameObject, objectName);
+            }
+        }
+    }
+
+    public void OnExplosion(Vector3 position, string effectName)
+    {
+        // Stops the rocket flight sound before the explosion sound plays.
+        SingletonDontDestoryUnity<AudioManager>.Prop_0.Stop(AudioManager.string_13);
+        GameObject gameObject = SingletonUnity<PoolManager>.Prop_0.ActiveGameObject(effectName);
+        if (gameObject != null)
+        {
+            gameObject.transform.position = position;
+            gameObject.SetActiveRecursively(true);
+            this.RecyleObject(2f, gameObject, effectName);
+            SingletonDontDestoryUnity<AudioManager>.Prop_0.PlaySound(AudioManager.string_12);
+        }
+        // Every animal is alerted, even when no effect could be taken from the pool.
+        this.SetFlee();
+    }
+
+    public void OnStartRocket(Weapon weapon, Vector3 target)
+    {
+        string objectName = "WeaponBullets/rocket";
+        GameObject rocket = SingletonUnity<PoolManager>.Prop_0.ActiveGameObject(objectName);
+        if (rocket != null)
+        {
+            rocket.transform.parent = weapon.BulletTransform;
+            rocket.transform.localPosition = Vector3.zero;
+            rocket.transform.localEulerAngles = Vector3.zero;
+            rocket.SetActiveRecursively(true);
+            rocket.GetComponent<RocketControl>().Init(weapon, weapon.BulletTransform.position, target);
+            SingletonDontDestoryUnity<AudioManager>.Prop_0.PlaySound(AudioManager.string_13);
+        }
+    }
+
+    public void OnWeaponEffect(Weapon weapon, bool stop, Vector3 target)
+    {
+        if (Singleton<PerformanceManager>.Prop_0.GetCurrentPerFormanceLevel() >= PerformanceLevel.LOW)
+        {
+            string objectName = "WeaponFire/" + weapon.WeaponData_0.weaponfireName;
+            if (stop)
+            {
+                if (this.currentFireEffect != null)
+                {
+                    // Returned at once; the recycle queued when it started is also still pending.
+                    this.RecyleObject(0f, this.currentFireEffect, objectName);
+                }
+                this.currentFireEffect = null;
+            }
+            else if (!weapon.Boolean_0 || (weapon.SightType_0 == SightType.NORMAL))
+            {
+                GameObject gameObject = SingletonUnity<PoolManager>.Prop_0.ActiveGameObject(objectName);
+                if (gameObject != null)
+                {
+                    gameObject.transform.parent = weapon.BulletTransform;
+                    gameObject.transform.localPosition = Vector3.zero;
+                    gameObject.transform.localEulerAngles = Vector3.zero;
+                    gameObject.SetActiveRecursively(true);
+                    this.currentFireEffect = gameObject;
+                    this.RecyleObject(0.7f, gameObject, objectName);
+                }
+            }
+        }
+    }
+
+    private void RecyleObject(float delay, GameObject target, string objectName)
+    {
+        SingletonUnity<PoolManager>.Prop_0.Destory(target, objectName, delay);
+    }
+
+    private void SetFlee()
+    {
+        List<Animal> list = ListedUnity<Animal>.List_0;
+        for (int i = 0; i < list.Count; i++)
+        {
+            list[i].Notify(NotifierEvent.DirectDetection, null);
+        }
+    }
+
+    private void Start()
+    {
+        Messager.action_0 += new Action<Animal, List<Animal.HitResult>, bool>(this.onAnimalHit);
+        Messager.action_3 += new Action<RaycastHit>(this.onEnvironmentHit);
+        Messager.action_6 += new Action<Weapon, bool, Vector3>(this.OnWeaponEffect);
+        Messager.action_7 += new Action<Weapon, Vector3>(this.OnStartRocket);
+        Messager.action_8 += new Action<Vector3, string>(this.OnExplosion);
+        this.Init();
+    }
+}

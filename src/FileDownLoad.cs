@@ -1,0 +1,216 @@
+using System;
+using System.ComponentModel;
+using System.IO;
+using System.Net;
+using UnityEngine;
+
+/// <summary>
+/// Downloads one URL to a file on a background worker, reading 1 KB at a time and exposing progress
+/// as 0..1.
+/// </summary>
+public class FileDownLoad
+{
+    private Action onFinished;
+
+    private BackgroundWorker worker;
+
+    private bool isDownloading;
+
+    private byte[] buffer;
+
+    private float progress;
+
+    private const int DefaultTimeout = 30000;
+
+    private int timeout = 30000;
+
+    private long downloadedBytes;
+
+    private long totalBytes;
+
+    private string url;
+
+    private string savePath;
+
+    private string error;
+
+    private WebRequest request;
+
+    private WebResponse response;
+
+    public FileDownLoad()
+    {
+        Boolean_0 = false;
+        String_0 = string.Empty;
+        Single_0 = 0f;
+        // -1 marks the total size as unknown until the response headers arrive.
+        Int64_0 = -1L;
+        buffer = new byte[1024];
+        downloadedBytes = 0L;
+    }
+
+    public void CancelDownLoad()
+    {
+        if (Boolean_0)
+        {
+            Boolean_0 = false;
+            if ((object)worker != null && worker.IsBusy)
+            {
+                worker.CancelAsync();
+            }
+
+            request = null;
+            // This only drops the worker reference; a read already in progress keeps running until
+            // its next cancellation check.
+            Destory();
+        }
+
+        Single_0 = 0f;
+    }
+
+    public void Destory()
+    {
+        worker = null;
+    }
+
+    public void DoDownLoadWork(object sender, DoWorkEventArgs e)
+    {
+        BackgroundWorker backgroundWorker = sender as BackgroundWorker;
+        try
+        {
+            request = WebRequest.Create(url);
+            request.Timeout = timeout;
+            response = request.GetResponse();
+            Stream responseStream = response.GetResponseStream();
+            FileStream fileStream = new FileStream(savePath, FileMode.Create);
+            try
+            {
+                // ContentLength is -1 when the server sends no length, so the loop below never
+                // runs and the file stays empty.
+                Int64_0 = response.ContentLength;
+                // The loop also ends on a zero-length read, so a body shorter than announced does
+                // not hang.
+                while (downloadedBytes < Int64_0)
+                {
+                    if (backgroundWorker.CancellationPending)
+                    {
+                        // Returning from inside the try still runs the finally block below, so the
+                        // streams are closed on cancel as well.
+                        e.Cancel = true;
+                        return;
+                    }
+
+                    int read = responseStream.Read(buffer, 0, 1024);
+                    if (read <= 0)
+                    {
+                        break;
+                    }
+
+                    downloadedBytes += read;
+                    fileStream.Write(buffer, 0, read);
+                    int percentProgress = 0;
+                    if (downloadedBytes > 0)
+                    {
+                        // Float math keeps large sizes from overflowing; for example 512 of 2048
+                        // bytes gives 25.
+                        percentProgress = (int) ((float) downloadedBytes / (float) Int64_0 * 100f);
+                    }
+
+                    backgroundWorker.ReportProgress(percentProgress);
+                }
+            }
+            finally
+            {
+                fileStream.Close();
+                responseStream.Close();
+                response.Close();
+            }
+        }
+        catch (Exception ex)
+        {
+            Debug.Log(((object) ex).ToString());
+            // Errors are only recorded here; DownLoadFinish runs as usual, so callers must check
+            // String_0 to tell failure from success.
+            String_0 = ((object) ex).ToString();
+        }
+    }
+
+    public void DownLoadFile(string fileUrl, string filePath)
+    {
+        DownLoadFile(fileUrl, filePath, DefaultTimeout);
+    }
+
+    public void DownLoadFile(string fileUrl, string filePath, int timeoutMilliseconds)
+    {
+        // Only one download runs at a time; further calls are ignored until the current one
+        // finishes or is cancelled.
+        if (Boolean_0)
+        {
+            return;
+        }
+
+        url = fileUrl;
+        // The target folder is created first so that FileMode.Create does not fail on a missing
+        // directory.
+        if (!Directory.Exists(Path.GetDirectoryName(filePath)))
+        {
+            Directory.CreateDirectory(Path.GetDirectoryName(filePath));
+        }
+
+        Debug.Log("DownLoadFile");
+        savePath = filePath;
+        timeout = timeoutMilliseconds;
+        // The byte counter is reset so an earlier transfer does not count toward the new one's
+        // progress.
+        downloadedBytes = 0L;
+        worker = new BackgroundWorker();
+        Boolean_0 = true;
+        worker.DoWork += DoDownLoadWork;
+        worker.ProgressChanged += DownLoadProgressChanged;
+        worker.RunWorkerCompleted += DownLoadFinish;
+        worker.WorkerReportsProgress = true;
+        worker.WorkerSupportsCancellation = true;
+        worker.RunWorkerAsync();
+    }
+
+    public void DownLoadFinish(object sender, RunWorkerCompletedEventArgs e)
+    {
+        Debug.Log("DownLoad Ok!!!!");
+        if (onFinished != null)
+        {
+            onFinished();
+        }
+
+        Boolean_0 = false;
+    }
+
+    public void DownLoadProgressChanged(object sender, ProgressChangedEventArgs e)
+    {
+        // Converts the worker's 0..100 percent into the 0..1 range; for example 25 becomes 0.25.
+        Single_0 = e.ProgressPercentage * 0.01f;
+    }
+
+    public bool Boolean_0
+    {
+        get { return isDownloading; }
+        private set { isDownloading = value; }
+    }
+
+    public long Int64_0
+    {
+        get { return totalBytes; }
+        private set { totalBytes = value; }
+    }
+
+    public float Single_0
+    {
+        get { return progress; }
+        private set { progress = value; }
+    }
+
+    public string String_0
+    {
+        get { return error; }
+        set { error = value; }
+    }
+}

@@ -1,0 +1,190 @@
+using System.Collections;
+using UnityEngine;
+
+/// <summary>
+/// Flee state: the animal runs toward a random level node, plain or wounded, and leaves the level
+/// once it is inside that node.
+/// </summary>
+public class Flee : FSMState<Animal>
+{
+    private bool isHitReacting;
+
+    private bool hasExited;
+
+    public Flee(Animal animal)
+    {
+        Prop_0 = animal;
+    }
+
+    private void CollisionEvent(Animal self, Animal other, VectorXZ direction)
+    {
+    }
+
+    public override void Enter(int previousState)
+    {
+        isHitReacting = false;
+        Node[] levelNodes = Singleton<NodeManager>.Prop_0.GetLevelNodes(Prop_0.Int32_0, 0);
+        // Random.Range with int arguments excludes the maximum, so the index stays in bounds; an
+        // empty node list would throw here.
+        Node node = levelNodes[Random.Range(0, levelNodes.Length)];
+        if (Prop_0.Boolean_0)
+        {
+            // If no route to the chosen node is found, the call is repeated with 0 in place of the
+            // node.
+            if (!Prop_0.AnimGo(Prop_0.Int32_0, 2, node))
+            {
+                Prop_0.AnimGo(Prop_0.Int32_0, 2, 0);
+            }
+        }
+        else if (!Prop_0.AnimGo(Prop_0.Int32_0, 0, node))
+        {
+            Prop_0.AnimGo(Prop_0.Int32_0, 0, 0);
+        }
+
+        Adjustor[] adjustors = new Adjustor[3];
+        adjustors[0] = null;
+        // The collision radius is twice Single_6, checked against every listed animal.
+        ObjectAdjustor objectAdjustor = new ObjectAdjustor(Prop_0.Single_6 * 2f, ListedUnity<Animal>.List_0);
+        objectAdjustor.SetOnCollision(CollisionEvent);
+        adjustors[1] = objectAdjustor;
+        adjustors[2] = null;
+        Prop_0.SetAdjustor(adjustors);
+        Prop_0.Boolean_1 = true;
+        // Coming from state 5, the blend is shorter at 0.2 and Single_9 is taken from Single_13.
+        if (previousState == 5)
+        {
+            Prop_0.PlayAnim(!Prop_0.Boolean_0 ? AnimationType.Run : AnimationType.WoundWalk, WrapMode.Loop, 0.2f);
+            Prop_0.Single_9 = Prop_0.Single_13;
+        }
+        else
+        {
+            Prop_0.PlayAnim(!Prop_0.Boolean_0 ? AnimationType.Run : AnimationType.WoundWalk, WrapMode.Loop, 0.3f);
+        }
+
+        hasExited = false;
+    }
+
+    public override void Enter(int previousState, object[] args)
+    {
+        int mode = (int) args[0];
+        // Mode 1 only resets movement settings and the animation; it keeps the current route and
+        // adjustors.
+        if (mode == 1)
+        {
+            if (Prop_0.Boolean_0)
+            {
+                Prop_0.SettingMovePar(2);
+            }
+            else
+            {
+                Prop_0.SettingMovePar(0);
+            }
+
+            Prop_0.PlayAnim(!Prop_0.Boolean_0 ? AnimationType.Run : AnimationType.WoundWalk, WrapMode.Loop, 0.3f);
+            return;
+        }
+
+        isHitReacting = false;
+        VectorXZ direction = (VectorXZ) args[1];
+        Node[] levelNodes = Singleton<NodeManager>.Prop_0.GetLevelNodes(Prop_0.Int32_0, 0);
+        Node node = levelNodes[Random.Range(0, levelNodes.Length)];
+        Prop_0.AnimGo(Prop_0.Int32_0, 0, node, direction);
+        Adjustor[] adjustors = new Adjustor[3];
+        adjustors[0] = null;
+        ObjectAdjustor objectAdjustor = new ObjectAdjustor(Prop_0.Single_6 * 2f, ListedUnity<Animal>.List_0);
+        objectAdjustor.SetOnCollision(CollisionEvent);
+        adjustors[1] = objectAdjustor;
+        adjustors[2] = null;
+        Prop_0.SetAdjustor(adjustors);
+        Prop_0.Boolean_1 = true;
+        Prop_0.PlayAnim(!Prop_0.Boolean_0 ? AnimationType.Run : AnimationType.WoundWalk, WrapMode.Loop, 0.3f);
+        hasExited = false;
+    }
+
+    public override void Exit(int nextState)
+    {
+        Prop_0.Boolean_7 = true;
+    }
+
+    private bool isFront()
+    {
+        Vector3 position = SingletonUnity<PlayerCamera>.Prop_0.transform.position;
+        Vector3 vector = Prop_0.Vector3_1 - position;
+        Vector3 forward = Prop_0.transform.forward;
+        return Vector3.Dot(vector, forward) > 0f;
+    }
+
+    public override void Notify(int eventId, object[] args)
+    {
+        if (eventId == 1)
+        {
+            // Update resumes the loop animation once 80% of the hit reaction has played.
+            isHitReacting = true;
+            if (Prop_0.AnimationType_0 != AnimationType.Run)
+            {
+                Prop_0.PlayAnim(AnimationType.WoundedWalkHitReact);
+            }
+            else if (Prop_0.Boolean_0)
+            {
+                Prop_0.PlayAnim(AnimationType.RunHitToWounded);
+                // A hit during a wounded run switches movement to the wounded set, matching the
+                // animation change.
+                Prop_0.SettingMovePar(2);
+            }
+            else
+            {
+                Prop_0.PlayAnim(AnimationType.RunToHitReactToRun);
+            }
+        }
+        else if (eventId == 2)
+        {
+            SetState(10);
+        }
+    }
+
+    private IEnumerator NotifyOtherIdleFlee()
+    {
+        yield return new WaitForSeconds(3.5f);
+        if (Prop_0.Boolean_6 && !Prop_0.Boolean_4)
+        {
+            Prop_0.Flee(0, VectorXZ.VectorXZ_1);
+        }
+    }
+
+    public override void Update()
+    {
+        // Because && binds tighter than ||, Boolean_7 alone is enough to return to state 0.
+        if (Prop_0.Boolean_10 && Prop_0.Single_9 == 0f || Prop_0.Boolean_7)
+        {
+            SetState(0);
+        }
+
+        if (isHitReacting && Prop_0.AnimationState_0.normalizedTime > 0.8f)
+        {
+            if (Prop_0.Boolean_0)
+            {
+                Prop_0.PlayAnim(AnimationType.WoundWalk, WrapMode.Loop, 0.2f);
+            }
+            else
+            {
+                Prop_0.PlayAnim(AnimationType.Run, WrapMode.Loop, 0.2f);
+            }
+
+            isHitReacting = false;
+        }
+
+        // The exit runs once, when the animal is within 0.6 of its target node; hasExited stops a
+        // second destroy.
+        if (!(Prop_0.Node_0 !=
+              null) || !Prop_0.Node_0.ContainInside((VectorXZ) Prop_0.Vector3_1, 0.6f) ||
+            hasExited)
+        {
+            return;
+        }
+
+        hasExited = true;
+        Prop_0.SetNode(null);
+        Messager.onAnimalExited(Prop_0);
+        Singleton<AnimalFactroy>.Prop_0.DestroyAnimal(Prop_0);
+    }
+}

@@ -1,0 +1,55 @@
+using UnityEngine;
+
+/// <summary>
+/// Opens the drink or battery shop when the in-game UI enters its buy state.
+/// </summary>
+public class GameBuyControl : MonoBehaviour
+{
+    private int buyType;
+
+    private void EnterState(GameInUIManager.State state)
+    {
+        if (state == GameInUIManager.State.GameBuyState)
+        {
+            buyType = SingletonUnity<GameInUIManager>.Prop_0.int_0;
+            SingletonUnity<UITopMenu>.Prop_0.SetEnableOptions(false);
+            // int_0 picks the item: 0 means drink and any other value means battery.
+            if (buyType == 0)
+            {
+                SingletonUnity<UITopMenu>.Prop_0.ClickGameInBuyDrink();
+            }
+            else
+            {
+                SingletonUnity<UITopMenu>.Prop_0.ClickGameInBuyBattery();
+            }
+        }
+    }
+
+    private void OnDisable()
+    {
+        if (SingletonUnity<GameInUIManager>.Boolean_0)
+        {
+            GameInUIManager obj = SingletonUnity<GameInUIManager>.Prop_0;
+            // Remove must match the delegate added in OnEnable; without it the disabled object
+            // would keep getting state changes.
+            obj.action_0 = (System.Action<GameInUIManager.State>) System.Delegate.Remove(obj.action_0,
+                new System.Action<GameInUIManager.State>(EnterState));
+        }
+    }
+
+    private void OnEnable()
+    {
+        // If the UI manager does not exist yet when enabled, no subscription is made and this
+        // panel never reacts.
+        if (SingletonUnity<GameInUIManager>.Boolean_0)
+        {
+            GameInUIManager obj = SingletonUnity<GameInUIManager>.Prop_0;
+            obj.action_0 = (System.Action<GameInUIManager.State>) System.Delegate.Combine(obj.action_0,
+                new System.Action<GameInUIManager.State>(EnterState));
+        }
+    }
+
+    private void Update()
+    {
+    }
+}

@@ -1,0 +1,103 @@
+using UnityEngine;
+
+public class GameInPreviewControl : MonoBehaviour {
+     public UILabel RewardUILabel;
+    /// <summary>
+    /// 显示物体信息Label
+    /// </summary>
+    public UILabel ObjectShowLabel;
+    /// <summary>
+    /// 开始按钮
+    /// </summary>
+    public GameObject UIPreviewButton;
+
+    /// <summary>
+    /// The player is created in Awake so that Start and other scripts can already use it.
+    /// </summary>
+    void Awake() {
+        SingletonDontDestoryUnity<GameManger>.Prop_0.CreaterPlayer();
+    }
+
+    //检测帮助，并进入游戏场景
+    private void CheckGameHelper()
+    {
+        // With the truck helper active, the showcase tutorial is shown; otherwise the feature view
+        // is shown.
+        if ( SingletonUnity<GameHelperManager>.Prop_0.GetHelperState(GameHelperManager.HelpState.TRUCK_STATE))
+        {
+            SingletonUnity<GameInUIManager>.Prop_0.bool_1 = true;
+            SingletonUnity<GameHelperManager>.Prop_0.ShowHelpState(GameHelperManager.HELPINDEXSTATE.TRUCK_SHOW_CASE_STATE, false);
+        }
+        else
+        {
+            SingletonDontDestoryUnity<GameManger>.Prop_0.showFeatureView(1);
+        }
+    }
+    /// <summary>
+    /// 开始游戏
+    /// </summary>
+    public void ClickStart() {
+        // The tutorial pointing hand is hidden before the level starts.
+        if (SingletonUnity<GameHelperManager>.Prop_0.GetHelperState(GameHelperManager.HelpState.TRUCK_STATE)) {
+            SingletonUnity<GameHelperManager>.Prop_0.SetHandEnable(false);
+        }
+        SingletonDontDestoryUnity<GameManger>.Prop_0.StartLevel();
+        SingletonDontDestoryUnity<GameManger>.Prop_0.DisableFeatureView();
+    }
+    private void EnterState(GameInUIManager.State state) {
+        if (state == GameInUIManager.State.GameShowCaseState) {
+            
+        }
+    }
+    private void OnDisable() {
+        if (SingletonUnity<GameInUIManager>.Boolean_0) {
+            GameInUIManager uiManager = SingletonUnity<GameInUIManager>.Prop_0;
+            uiManager.action_0 = (System.Action<GameInUIManager.State>)System.Delegate.Remove(uiManager.action_0, new System.Action<GameInUIManager.State>(EnterState));
+        }
+    }
+    private void OnEnable() {
+        if (SingletonUnity<GameInUIManager>.Boolean_0) {
+            GameInUIManager uiManager = SingletonUnity<GameInUIManager>.Prop_0;
+            uiManager.action_0 = (System.Action<GameInUIManager.State>)System.Delegate.Combine(uiManager.action_0, new System.Action<GameInUIManager.State>(EnterState));
+        }
+    }
+    /// <summary>
+    /// 显示当前这么获取奖励
+    /// </summary>
+    public void ShowObjectInfo() {
+        LevelManager levelmanager = SingletonDontDestoryUnity<GameManger>.Prop_0.LevelManager_0;
+        ObjectShowLabel.text = StringUtil.GetObjectInfoStr(levelmanager);
+        RewardUILabel.text = levelmanager.LevelData_0.bounsValue.ToString();
+    }
+
+    void Start() {
+        LevelManager levelmanager = SingletonDontDestoryUnity<GameManger>.Prop_0.LevelManager_0;
+        //表示不是直接进入状态，就需要显示这个界面
+        if (levelmanager.LevelData_0.animType != LevelData.AnimaType.none) {
+            StartCaseCamera();
+            ShowObjectInfo();
+            CheckGameHelper();
+        }
+        else {
+            SingletonDontDestoryUnity<GameManger>.Prop_0.StartLevel();
+        }
+        SingletonDontDestoryUnity<GameManger>.Prop_0.FlurrySend(GameManger.GameInEvent, "level_enter",levelmanager.LevelData_0.missionMode.ToString());
+    }
+    /// <summary>
+    /// 开始游戏的时候有个摄像移动
+    /// </summary>
+    public void StartCaseCamera() {
+        SingletonUnity<PlayerCamera>.Prop_0.StartShowCase();
+    }
+
+    void Update() {
+        // Any touch or left click starts the level unless the truck tutorial is active, since it
+        // controls the start then.
+        if (!SingletonUnity<GameHelperManager>.Prop_0.GetHelperState(GameHelperManager.HelpState.TRUCK_STATE)) {
+            // Update runs every frame, so a held touch can call ClickStart more than once.
+            if (Input.touchCount > 0 || Input.GetMouseButtonDown(0)) {
+                ClickStart();
+            }
+        }    
+    }
+}

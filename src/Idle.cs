@@ -1,0 +1,164 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class Idle : FSMState<Animal>
+{
+    private	bool		mIdleTime;
+    private	float		mTimeStart;
+
+    public	Idle(Animal animal)
+    {
+        Animal 	= animal;
+    }
+
+    public override void Enter(int prevState)
+    {
+        Animal.PlayAnim(AnimationType.Idle1, WrapMode.ClampForever).speed = UnityEngine.Random.Range(0.9f, 1.1f);
+		UnityEngine.Debug.Log("PlayAnim(AnimationType.Idle1, WrapMode.ClampForever)============"		
+			+ Animal.PlayAnim(AnimationType.Idle1, WrapMode.ClampForever)+"base.Prop_0____________"+Animal);
+		UnityEngine.Debug.Log("base.Prop_0.PlayAnim(AnimationType.Idle1, WrapMode.ClampForever).speed2222222"
+			+ Animal.PlayAnim(AnimationType.Idle1, WrapMode.ClampForever).speed);
+		mTimeStart = Time.time;
+        Animal.IsAttackPlayer = false;
+        mIdleTime = false;
+
+		// Reseeds the global Unity random generator on every idle entry, which affects every
+		// caller of UnityEngine.Random.
+		UnityEngine.Random.seed = (int)DateTime.UtcNow.Ticks;
+    }
+
+    public	override	void	Enter(int prevState,params object[] objectData)
+    {	
+        Animal.PlayAnim((AnimationType)(int)objectData[0], WrapMode.ClampForever).speed = UnityEngine.Random.Range(0.9f, 1.1f);
+		mTimeStart = Time.time;
+		Animal.IsAttackPlayer = false;
+        mIdleTime = false;
+    }
+	
+	public override void Exit(int nextState)
+	{
+
+	}
+	
+	bool	isNearWithOther()
+	{
+		int	tcount	=	0;
+		// Animals in a node only check their node's list; others check every listed animal.
+		List<Animal>	tlist	=	Animal.Node ==null ?ListedUnity<Animal>.List :Animal.Node.AnimalList;
+
+        tcount = 0;
+		for(;tcount < tlist.Count;tcount ++)
+		{
+			if(tlist[tcount] != Animal)
+			{
+				Vector3	difvec	=	tlist[tcount].EyepositionCaculte - Animal.EyepositionCaculte;
+				float	lenth	=	difvec.sqrMagnitude;
+				// Counts as near when eye positions are closer than 75% of the summed radii;
+				// squared values avoid a square root, e.g. radii 2 and 2 give a limit of 3,
+				// compared as 9.
+				float	tradis	=	(tlist[tcount].Radius + Animal.Radius)*0.75f;
+				float	vv		=	tradis*tradis;
+				
+				if(lenth < vv)
+				{
+					return	true;	
+				}
+			}
+		}
+		
+		return	false;
+	}
+	
+	public override void Notify(int message,params object[] objectData)
+	{
+		switch(message)
+		{
+			case 0:
+			{
+				SetState(2);
+			}break;
+			case 1:
+			{
+				SetState(4);
+			}break;
+			case 2:
+			{
+				SetState(10);
+			}break;
+		}
+	}
+
+	void PlayAnim(AnimationType animationType)
+    {
+        Animal.PlayAnim(animationType, WrapMode.ClampForever).speed = UnityEngine.Random.Range(0.9f, 1.1f);
+		mTimeStart = Time.time;
+        Animal.IsAttackPlayer = false;
+    }
+
+	public override void Update()
+	{
+		if(isNearWithOther())
+		{
+			object[]	objectData	=	new object[1]{new WalkNavigation(Animal)};
+			SetState(1,objectData);
+		}
+		else
+        {
+            // Range max is exclusive: 3 picks cases 0 to 2 and never starts a walk; 4 adds case 3.
+            int random = 3;
+            if (!Animal.mEnableIdle4 && !Animal.isShowCaseAnimal) random = 4;
+		    // After a variant idle finishes, Idle1 plays once before another random pick.
+		    if (mIdleTime)
+		    {
+		        if (Animal.IsAnimDone())
+		        {
+                    PlayAnim(AnimationType.Idle1);
+		            mIdleTime = false;
+		        }
+		    }
+		    else
+		    {
+		        switch (UnityEngine.Random.Range(0,random))
+		        {
+		            case 0:
+		            {
+		                if (Animal.IsAnimDone())
+		                {
+                            PlayAnim(AnimationType.Idle2);
+		                    mIdleTime = true;
+		                }
+		            }
+		                break;
+                    case 1:
+                        {
+                            if (Animal.IsAnimDone())
+                            {
+                                PlayAnim(AnimationType.Idle3);
+                                mIdleTime = true;
+                            }
+                        }
+                        break;
+                    case 2:
+                        {
+                            if (Animal.IsAnimDone())
+                            {
+                                PlayAnim(AnimationType.Idle4);
+                                mIdleTime = true;
+                            }
+                        }
+                        break;
+		            case 3:
+		            {
+		                if (Animal.IsAnimDone())
+		                {
+                            object[] objectData = new object[1] { new WalkNavigation(Animal) };
+                            SetState(1, objectData);
+		                }
+		            }
+		                break;
+		        }
+		    }
+		}
+	}
+}

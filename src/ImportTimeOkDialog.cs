@@ -1,0 +1,32 @@
+using UnityEngine;
+using System;
+
+public class ImportTimeOkDialog : UiDialog
+{
+    public GameObject box2;
+
+    /// <summary>
+    /// data[1] must be a string; data[0] is not read here.
+    /// </summary>
+    public override void    InitDialog(Action<object> onYes, Action<object> onNo, params object[] data)
+    {
+        base.InitDialog(onYes, onNo, data);
+        LabelTitlel.text = (string)data[1];   
+       
+        SingletonDontDestoryUnity<AudioManager>.Instance.PlaySound(AudioManager.tipsShow);
+    }
+
+    void Start()
+    {
+        // Low performance levels hide box2.
+        if ((int) Singleton<PerformanceManager>.Instance.GetCurrentPerFormanceLevel() < 1)
+        {
+            box2.SetActiveRecursively(false);
+        }
+    }
+
+    public override void ClickYes()
+    {
+        base.ClickYes();
+    }
+}

@@ -1,0 +1,221 @@
+using System.Collections.Generic;
+
+/// <summary>
+/// Dijkstra search over waypoint nodes, where a traverse cost of float.MaxValue means no link.
+/// Returns nodes from start to goal, or null if the goal is unreachable.
+/// </summary>
+public static class NavPath
+{
+	/// <summary>
+	/// Inserts before the first entry with a lower cost, keeping descending order. Ties go after
+	/// existing equal entries.
+	/// </summary>
+	private static void AddSortList(List<NavPath.PathNode> pathNodes, NavPath.PathNode pathNode)
+	{
+		for (int i = 0; i < pathNodes.Count; i++)
+		{
+			if (pathNodes[i].cost < pathNode.cost)
+			{
+				pathNodes.Insert(i, pathNode);
+				return;
+			}
+		}
+		pathNodes.Add(pathNode);
+	}
+
+	/// <summary>
+	/// Walks the parent chain twice, once to count and once to fill from the back, so the array
+	/// runs from the start node to endNode.
+	/// </summary>
+	private static Node[] BulidPath(NavPath.PathNode endNode)
+	{
+		int count = 0;
+		NavPath.PathNode current = endNode;
+		while (current != null)
+		{
+			count++;
+			current = current.parent;
+		}
+		Node[] nodeArray = new Node[count];
+		for (NavPath.PathNode i = endNode; i != null; i = i.parent)
+		{
+			count--;
+			nodeArray[count] = i.node;
+		}
+		return nodeArray;
+	}
+
+	public static Node[] GetPath(Node startNode, Node endNode)
+	{
+		return NavPath.GetPath(ListedUnity<Node>.List_0, startNode, endNode);
+	}
+
+	public static Node[] GetPath(Node startNode, int targetId)
+	{
+		return NavPath.GetPath(ListedUnity<Node>.List_0, startNode, targetId);
+	}
+
+	/// <summary>
+	/// Same search as the endNode overload, but it stops at the first settled node whose Int32_0
+	/// equals targetId, which is the cheapest one to reach.
+	/// </summary>
+	public static Node[] GetPath(List<Node> allNodes, Node startNode, int targetId)
+	{
+		Dictionary<Node, int> nodes = new Dictionary<Node, int>();
+		List<NavPath.PathNode> pathNodes = new List<NavPath.PathNode>();
+		// The start node is settled (1) at cost 0. Every other node begins unsettled (0) with its
+		// direct cost from start and start as parent.
+		NavPath.PathNode pathNode = new NavPath.PathNode(startNode, 0f, null);
+		nodes.Add(startNode, 1);
+		pathNodes.Add(pathNode);
+		for (int i = 0; i < allNodes.Count; i++)
+		{
+			if (allNodes[i] != startNode)
+			{
+				float single = float.MaxValue;
+				single = startNode.GetTraverseCost(allNodes[i]);
+				NavPath.PathNode pathNode1 = new NavPath.PathNode(allNodes[i], single, pathNode);
+				pathNodes.Add(pathNode1);
+				// A node listed twice in allNodes makes Dictionary.Add throw.
+				nodes.Add(allNodes[i], 0);
+			}
+		}
+		// Each pass settles the cheapest unsettled node, and with <= the last of equal costs wins.
+		// There are at most allNodes.Count - 1 passes.
+		for (int j = 1; j < allNodes.Count; j++)
+		{
+			NavPath.PathNode pathNode2 = null;
+			int num = -1;
+			float single1 = float.MaxValue;
+			for (int k = 0; k < allNodes.Count; k++)
+			{
+				if (nodes.TryGetValue(pathNodes[k].node, out num) && num == 0 && pathNodes[k].cost <= single1)
+				{
+					single1 = pathNodes[k].cost;
+					pathNode2 = pathNodes[k];
+				}
+			}
+			nodes[pathNode2.node] = 1;
+			if (pathNode2.node.Int32_0 == targetId && pathNode2.cost < float.MaxValue)
+			{
+				return NavPath.BulidPath(pathNode2);
+			}
+			for (int l = 0; l < allNodes.Count; l++)
+			{
+				if (nodes.TryGetValue(allNodes[l], out num) && num == 0 && pathNode2.cost < float.MaxValue && pathNode2.node.GetTraverseCost(allNodes[l]) < float.MaxValue)
+				{
+					float newCost = pathNode2.cost + pathNode2.node.GetTraverseCost(allNodes[l]);
+					int index = NavPath.IsInclude(pathNodes, allNodes[l]);
+					NavPath.PathNode pathNode3 = pathNodes[index];
+					if (newCost < pathNode3.cost)
+					{
+						pathNode3.cost = newCost;
+						pathNode3.parent = pathNode2;
+						// The improved entry moves to the end of the list, so entries are always
+						// looked up by node through IsInclude, never by a stored index.
+						pathNodes.RemoveAt(index);
+						pathNodes.Add(pathNode3);
+					}
+				}
+			}
+		}
+		return null;
+	}
+
+	/// <summary>
+	/// Copies the region's nodes into a new list before searching.
+	/// </summary>
+	public static Node[] GetPath(int regionIndex, Node startNode, Node endNode)
+	{
+		return NavPath.GetPath(new List<Node>(Singleton<NodeManager>.Prop_0.GetRegionIndexNodes(regionIndex)), startNode, endNode);
+	}
+
+	public static Node[] GetPath(List<Node> allNodes, Node startNode, Node endNode)
+	{
+		Dictionary<Node, int> nodes = new Dictionary<Node, int>();
+		List<NavPath.PathNode> pathNodes = new List<NavPath.PathNode>();
+		NavPath.PathNode pathNode = new NavPath.PathNode(startNode, 0f, null);
+		nodes.Add(startNode, 1);
+		pathNodes.Add(pathNode);
+		for (int i = 0; i < allNodes.Count; i++)
+		{
+			if (allNodes[i] != startNode)
+			{
+				float single = float.MaxValue;
+				single = startNode.GetTraverseCost(allNodes[i]);
+				NavPath.PathNode pathNode1 = new NavPath.PathNode(allNodes[i], single, pathNode);
+				pathNodes.Add(pathNode1);
+				nodes.Add(allNodes[i], 0);
+			}
+		}
+		for (int j = 1; j < allNodes.Count; j++)
+		{
+			NavPath.PathNode pathNode2 = null;
+			int num = -1;
+			float single1 = float.MaxValue;
+			for (int k = 0; k < allNodes.Count; k++)
+			{
+				if (nodes.TryGetValue(pathNodes[k].node, out num) && num == 0 && pathNodes[k].cost <= single1)
+				{
+					single1 = pathNodes[k].cost;
+					pathNode2 = pathNodes[k];
+				}
+			}
+			nodes[pathNode2.node] = 1;
+			if (pathNode2.node == endNode && pathNode2.cost < float.MaxValue)
+			{
+				return NavPath.BulidPath(pathNode2);
+			}
+			for (int l = 0; l < allNodes.Count; l++)
+			{
+				if (nodes.TryGetValue(allNodes[l], out num) && num == 0 && pathNode2.cost < float.MaxValue && pathNode2.node.GetTraverseCost(allNodes[l]) < float.MaxValue)
+				{
+					float newCost = pathNode2.cost + pathNode2.node.GetTraverseCost(allNodes[l]);
+					int index = NavPath.IsInclude(pathNodes, allNodes[l]);
+					NavPath.PathNode pathNode3 = pathNodes[index];
+					if (newCost < pathNode3.cost)
+					{
+						pathNode3.cost = newCost;
+						pathNode3.parent = pathNode2;
+						pathNodes.RemoveAt(index);
+						pathNodes.Add(pathNode3);
+					}
+				}
+			}
+		}
+		return null;
+	}
+
+	public static Node[] GetPath(int regionIndex, Node startNode, int targetId)
+	{
+		return NavPath.GetPath(new List<Node>(Singleton<NodeManager>.Prop_0.GetRegionIndexNodes(regionIndex)), startNode, targetId);
+	}
+
+	private static int IsInclude(List<NavPath.PathNode> pathNodes, Node node)
+	{
+		for (int i = 0; i < pathNodes.Count; i++)
+		{
+			if (pathNodes[i].node == node)
+			{
+				return i;
+			}
+		}
+		return -1;
+	}
+
+	private class PathNode
+	{
+		public Node node;
+
+		public float cost;
+
+		public NavPath.PathNode parent;
+
+		public PathNode(Node node, float cost, NavPath.PathNode parent)
+		{
+			this.node = node;
+			this.cost = cost;
+			this.parent = parent;
+		}
+	}
+}

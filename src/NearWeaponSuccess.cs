@@ -1,0 +1,67 @@
+using System.Runtime.CompilerServices;
+using UnityEngine;
+
+public class NearWeaponSuccess : FSMState<NearWeapon>
+{
+	private float animationLength;
+
+	private float bloodDelay;
+
+	public NearWeaponSuccess(NearWeapon nearWeapon)
+	{
+		base.Prop_0 = nearWeapon;
+	}
+
+	/// <summary>
+	/// The blood effect is scheduled for 0.15 seconds after entry.
+	/// </summary>
+	public override void Enter(int previousState)
+	{
+		this.bloodDelay = 0.15f;
+		this.animationLength = base.Prop_0.GetComponent<Animation>()["SuccessfulCounter"].length;
+		base.Prop_0.GetComponent<Animation>().Play("SuccessfulCounter");
+	}
+
+	public void PlayBloodFx()
+	{
+		// Shown only above performance level pflv1. The pooled effect is returned after 1.5
+		// seconds.
+		if (Singleton<PerformanceManager>.Prop_0.GetCurrentPerFormanceLevel() > PerformanceManager.PerFormanceLevel.pflv1)
+		{
+			string str = "FX/AnimalBloodEffect";
+			GameObject gameObject = SingletonUnity<PoolManager>.Prop_0.ActiveGameObject(str);
+			if (gameObject != null)
+			{
+				gameObject.SetActiveRecursively(true);
+				this.RecyleObject(1.5f, gameObject, str);
+			}
+		}
+	}
+
+	private void RecyleObject(float delay, GameObject target, string poolName)
+	{
+		SingletonUnity<PoolManager>.Prop_0.Destory(target, poolName, delay);
+	}
+
+	/// <summary>
+	/// Once the clip stops, control goes back to the player and to the play camera, and the weapon
+	/// moves to state 3.
+	/// </summary>
+	public override void Update()
+	{
+		if (!base.Prop_0.GetComponent<Animation>().isPlaying)
+		{
+			SingletonDontDestoryUnity<GameManger>.Prop_0.Player_0.FinishAttackState();
+			SingletonDontDestoryUnity<GameManger>.Prop_0.Player_0.ShowNearWeapon(false);
+			SingletonUnity<PlayerCamera>.Prop_0.SetCameraState(PlayerCamera.State.Play);
+			SetState(3);
+		}
+		this.bloodDelay -= Time.deltaTime;
+		if (this.bloodDelay <= 0f)
+		{
+			this.PlayBloodFx();
+			// Setting MaxValue keeps the effect from firing again until the next Enter.
+			this.bloodDelay = float.MaxValue;
+		}
+	}
+}

@@ -1,0 +1,121 @@
+using UnityEngine;
+
+/// <summary>
+/// Two-page shop paged by sliding anchors. A relativeOffset of 1 is one full screen width.
+/// </summary>
+public class UIBuyCoins : MonoBehaviour
+{
+    public UIAnchor[] BuyConisItemAnchor;
+    float mTempW = 0;
+    int mCurrentPage = 0;
+    int mChangeState = 0;
+    public UILabel[] ValueLabels;
+    public UILabel[] PriceLabels;
+    string[] BuyDiamondPrice = { "$1.99", "$4.99", "$9.99", "$19.99", "$49.99", "$99.99" };
+
+    int[] BuyMoneyPrice =
+    {
+        50,130,300,650,1700,3500
+    };
+
+    int[] BuyMoneyValue = 
+    { 
+        6000,15600,36000,78000 ,204000,480000
+    };
+
+    void OnEnable()
+    {
+        for (int i = 0; i < ValueLabels.Length; i++)
+        {
+            ValueLabels[i].text = PlayerDataManager.BuyDiamondValue[i].ToString();
+        }
+    }
+
+    public void ClickDiamondByObject(GameObject obj)
+    {
+        // Button names look like "ButtonOne3", and the number is 1-based.
+        int Id = int.Parse(obj.name.Replace("ButtonOne", string.Empty));
+    }
+
+    public void ClickMoneyByObject(GameObject obj)
+    {
+        int Id = int.Parse(obj.name.Replace("ButtonOne", string.Empty));
+        // A result of 1 means diamonds were spent, and only then are coins granted.
+        int result = PlayerDataManager.UseCoinsTwo(BuyMoneyPrice[Id-1]);
+        if (result == 1)
+        {
+            PlayerDataManager.AddCoinsOne(BuyMoneyValue[Id-1]);
+        }
+    }
+
+    public void ClickLeft()
+    {
+        mTempW = BuyConisItemAnchor[mCurrentPage].relativeOffset.x;
+        // Places the other page one screen to the right so it slides in as the current one leaves
+        // left.
+        BuyConisItemAnchor[1 - mCurrentPage].relativeOffset = new Vector2(1f + mTempW, 0);
+        mChangeState = -1;
+    }
+
+    public void ClickRight()
+    {
+        mTempW = BuyConisItemAnchor[mCurrentPage].relativeOffset.x;
+        BuyConisItemAnchor[1 - mCurrentPage].relativeOffset = new Vector2( -1f + mTempW, 0);
+        mChangeState = 1;
+    }
+
+    public void OpenDialog(int Me)
+    {
+        mChangeState = 0;
+
+        mCurrentPage = Me;
+        NGUITools.SetActive(this.gameObject, true);
+
+        // Only pages 0 and 1 are valid, since 1 - mCurrentPage picks the other page.
+        BuyConisItemAnchor[mCurrentPage].relativeOffset = Vector2.zero;
+        BuyConisItemAnchor[1 - mCurrentPage].relativeOffset = new Vector2(1f, 0);
+    }
+
+    public void CloseDialog()
+    {
+        NGUITools.SetActive(this.gameObject, false);
+    }
+
+    void LateUpdate()
+    {
+        switch (mChangeState)
+        {
+            case -1:
+                // RealTime ignores timeScale, so a slide takes 0.5 s even while the game is
+                // paused.
+                mTempW -= RealTime.deltaTime * 2f;
+                if (mTempW < -1f)
+                {
+                    mChangeState = 0;
+                    mTempW = -1f;
+                }
+                BuyConisItemAnchor[mCurrentPage].relativeOffset = new Vector2(mTempW, 0f);
+                BuyConisItemAnchor[1 - mCurrentPage].relativeOffset = new Vector2(1f + mTempW, 0);
+                if (mChangeState == 0)
+                {
+                    // Swaps the page only after the slide has finished.
+                    mCurrentPage = 1 - mCurrentPage;
+                }
+                break;
+            case 1:
+                mTempW += RealTime.deltaTime * 2f;
+                if (mTempW > 1f)
+                {
+                    mChangeState = 0;
+                    mTempW = 1f;
+                }
+                BuyConisItemAnchor[mCurrentPage].relativeOffset = new Vector2(mTempW, 0f);
+                BuyConisItemAnchor[1 - mCurrentPage].relativeOffset = new Vector2(mTempW - 1f, 0);
+                if (mChangeState == 0)
+                {
+                    mCurrentPage = 1 - mCurrentPage;
+                }
+                break;
+        }
+    }
+}

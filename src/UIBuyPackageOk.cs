@@ -1,0 +1,59 @@
+using UnityEngine;
+
+/// <summary>
+/// Popup confirming a bought package.
+/// </summary>
+public class UIBuyPackageOk : MonoBehaviour {
+
+    public UILabel NameLabel;
+    PackageData packageData;
+    public Transform ChildTrans;
+    public UILabel buttonLabel;
+    public void ClickView()
+    {
+        SingletonUnity<MenuUIManager>.Prop_0.RemoveDialog(8);
+        Destroy(this.gameObject);
+    }
+
+    public void InitPackInfo(PackageData packge)
+    {
+        packageData = packge;
+        string pack_prefab_name = packge.packageName;
+        // Weapon-only packages have no package name, so the weapon's display name and prefab name
+        // are used.
+        if (string.IsNullOrEmpty(pack_prefab_name))
+        {
+            pack_prefab_name = packge.weaponName;
+            WeaponData weaponData = DataManager.GetWeaponTableData(pack_prefab_name).WeaponData_1;
+            NameLabel.text = weaponData.GetGunDisplayName();
+        }
+        else
+        {
+            NameLabel.text = packge.packageName;
+        }
+
+        if (string.IsNullOrEmpty(packge.weaponName))
+        {
+            buttonLabel.text = LocalizationText.GetLocalizeTextByKey("BtnOk");
+        }
+        else
+        {
+            buttonLabel.text = LocalizationText.GetLocalizeTextByKey("BtnView");
+        }
+        // Loads "PackageIcon/<name>_Package". A missing prefab makes Instantiate fail.
+        GameObject packInstance = Instantiate(Resources.Load("PackageIcon/" + pack_prefab_name + "_Package")) as GameObject;
+        packInstance.transform.parent = ChildTrans;
+        packInstance.transform.localScale = Vector3.one;
+        packInstance.transform.localPosition = Vector3.zero;
+        SingletonDontDestoryUnity<AudioManager>.Prop_0.PlaySound(AudioManager.soundUI_Click);
+    }
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+}

@@ -1,0 +1,70 @@
+using UnityEngine;
+
+/// <summary>
+/// Exit confirmation dialog.
+/// </summary>
+public class UICloseDialog : MonoBehaviour {
+
+    bool isISACReady;
+    float zhuanhuanTime = 0f;
+    int zhuanhuanType = -1;
+
+    public void ClickMoreGame()
+    {
+        SingletonDontDestoryUnity<GameManger>.Prop_0.DisableFullScreenExit();
+        // Destroy is deferred to the end of the frame, so the calls after it still run.
+        Destroy(this.gameObject);
+        SingletonUnity<MenuUIManager>.Prop_0.RemoveDialog(6);
+        SingletonDontDestoryUnity<GameManger>.Prop_0.DirectToMoreGame();
+    }
+
+    public void ClickNo()
+    {
+        SingletonDontDestoryUnity<GameManger>.Prop_0.DisableFullScreenExit();
+        Destroy(this.gameObject);
+        SingletonUnity<MenuUIManager>.Prop_0.RemoveDialog(6);
+    }
+
+    public void ClickYes()
+    {
+        // Saves before quitting so progress is kept.
+        PlayerDataManager.Save();
+        Application.Quit();
+    }
+
+    public void CloseScreen()
+    {
+        zhuanhuanType = 0;   
+    }
+
+    void ShowExitScreen()
+    {
+        isISACReady = SingletonDontDestoryUnity<GameManger>.Prop_0.IsFulScreenSmallReady();
+        zhuanhuanType = -1;
+        zhuanhuanTime = 0f;
+    }
+
+    // Use this for initialization
+    void Start () {
+        gameObject.name = "UICloseDialog";
+        ShowExitScreen();
+	}
+	
+	// Update is called once per frame
+    
+	void Update () {
+        // Escape is ignored after CloseScreen or while the full-screen item is ready.
+        if (zhuanhuanType == 0)
+        {
+            return;
+        }
+        if (isISACReady)
+        {
+            return;
+        }
+        if (Input.GetKeyDown(KeyCode.Escape))
+        {
+            ClickNo();
+        }
+	}
+}

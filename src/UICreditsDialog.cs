@@ -1,0 +1,13 @@
+using UnityEngine;
+
+/// <summary>
+/// Credits popup, dialog id 10.
+/// </summary>
+public class UICreditsDialog : MonoBehaviour {
+
+    public void ClickClose()
+    {
+        Destroy(this.gameObject);
+        SingletonUnity<MenuUIManager>.Prop_0.RemoveDialog(10);
+    }
+}

@@ -1,0 +1,1191 @@
+using UnityEngine;
+using System.Collections.Generic;
+using System.Text;
+
+public class UIShowMissionMenu : MonoBehaviour
+{
+	public UIShowMissionInfo uiShowMissionInfoScript;
+	public UISprite[] RegionTipsSprite;
+    public UILabel LeftRegionName;
+	public GameObject[] SpritEffect;
+	public GameObject[] SpritEffect2;
+	public UISprite[] SpriteIcon;
+	public UISprite[] SpriteLockIcon;
+	public UISprite[] SpriteGameProgress;
+	public GameObject UILeftGameObject;
+	public GameObject UIRightGameObject;
+	public UIAnchor[] MapItem;
+	public GameObject UIContinueObject;
+	public GameObject UIShowMissionInfoGameObject;
+	public GameObject UnlockInfo;
+	public GameObject ButtonDowload;
+	public UILabel ButtonInfoLabel;
+	public GameObject DownLoad;
+	public UILabel DownLoadInfo;
+	public UISprite DownLoadProgress;
+	public UILabel RegionName;
+	public UILabel RegionLableInfo;
+	public GameObject[] MapBk;
+	public GameObject[] HuntModeParents;
+	public GameObject[] Map;
+	public GameObject[] UnLockInfoIcon;
+	public GameObject[] UnLockDownloadInfoIcon;
+	public UILabel[] UnLockInfoLable;
+	public UISprite[] HuntModebkSprite;
+	public UILabel[] HuntModeInfo;
+	public enum State
+	{
+		OK,
+		DownLoading,
+		CheckIng,
+		Failure,
+	}
+	public PerformanceManager.PerformanceLevel NeedLevel = PerformanceManager.PerformanceLevel.Low;
+    private int lastRegionTipsIndex = -1;
+
+	private int regionCout;
+	private int currentIndex;
+	private int currentDownLoad = -1;
+	private int ClickCurrentIndex;
+	private float effectoffset;
+	private Dictionary<string, Texture> MapTexture;
+	private int currentPage;
+
+	private List<AssetBase> assets;
+	private Dictionary<string, List<AssetBase>> assetsPack;
+	private Dictionary<string, int> DownLoadChk = new Dictionary<string, int>();
+	private bool isUnlocks;
+	private int arr;
+	private List<RegionData> regionData;
+	private bool isDown = false;
+	private bool[] isUnlock = new bool[4];
+	private bool outItem;
+	private bool outItem2;
+
+	private UISprite[] RegionTipsSpriteClone;
+	private static State state = State.OK;
+
+	/// <summary>
+	/// One row per region position and one column per hunt mode slot. UpdateCurrentMap uses these
+	/// as the anchor offsets of the four mode buttons on the current map page.
+	/// </summary>
+	private Vector2 [][] offset ={ new Vector2[]{new Vector2 (-0.00003673794f, -0.08501048f), new Vector2 (-0.00003680667f, -0.08501069f),new Vector2 (-0.00003673794f, -0.08501048f), new Vector2 (-0.00003673794f, -0.08501048f)},
+		new Vector2[]{new Vector2 (-0.07f, -0.08500533f), new Vector2 (0.03f, -0.13f),new Vector2 (0.1f, -0.05f), new Vector2 (-0.00003038011f, -0.08500554f)},
+		new Vector2[]{new Vector2 (-0.00003673794f, -0.08501048f), new Vector2 (-0.00003680667f, -0.08501069f),new Vector2 (-0.00003673794f, -0.08501048f), new Vector2 (-0.00003673794f, -0.08501048f)},
+		new Vector2[]{new Vector2 (-0.00003673794f, -0.08501048f), new Vector2 (-0.00003680667f, -0.08501069f),new Vector2 (-0.00003673794f, -0.08501048f), new Vector2 (-0.00003673794f, -0.08501048f)}};
+	private List<AssetBase> assetList = new List<AssetBase>();
+	private StringBuilder builder = new StringBuilder(512);
+	private string defaultMap = "mainmission_map";
+
+	/// <summary>
+	/// Subscribes to the menu state events, which OnDestroy removes again. RegionTipsSpriteClone
+	/// keeps the inspector order of the page dots, because ChangeRegionTips rewrites
+	/// RegionTipsSprite by position.
+	/// </summary>
+	private void Awake()
+	{
+		SingletonUnity<MenuUIManager>.Prop_0.ExitState += this.ExitState;
+		SingletonUnity<MenuUIManager>.Prop_0.EnterFourParmState += this.EnterState1;
+		int num = this.RegionTipsSprite.Length;
+		this.RegionTipsSpriteClone = new UISprite[num];
+		for (int i = 0; i < num; i++)
+		{
+			this.RegionTipsSpriteClone[i] = this.RegionTipsSprite[i];
+		}
+	}
+
+	public void Cancel(object o)
+	{
+		List<RegionData> currentLevel = DataManager.GetRegionDataList();
+		string name = PlayerDataManager.GetCurrentRegionName();
+		int index = -1;
+		for (int i = 0; i < currentLevel.Count; i++)
+		{
+			if (currentLevel[i].RegionName == name)
+			{
+				index = i;
+				break;
+			}
+		}
+		++index;
+		string tips = currentLevel[index].RegionName;
+	}
+	/// <summary>
+	/// Keeps the screen awake while a download runs. Otherwise the timeout goes back to 60 seconds.
+	/// </summary>
+	private void SetScreenNeverSleep (bool NeedNeverSleep)
+	{
+		if (NeedNeverSleep) {
+			Screen.sleepTimeout = SleepTimeout.NeverSleep;
+		} else {
+			Screen.sleepTimeout = 60;
+		}
+	}
+	/// <summary>
+	/// assetsPack holds every asset list UpdateRegionInfo started or prepared, keyed by region.
+	/// This cancels each of them and forgets all in-flight markers. ExitState and OnDisable call it
+	/// so no download outlives the menu.
+	/// </summary>
+	public void CancelAllDownLoad()
+	{
+		if (assetsPack != null)
+		{
+			foreach (KeyValuePair<string, List<AssetBase>> p in assetsPack)
+			{
+				if (p.Value != null)
+				{
+					if (SingletonDontDestoryUnity<AssetManager>.Boolean_0)
+					{
+						SingletonDontDestoryUnity<AssetManager>.Prop_0.CancelDownLoad(p.Value);
+					}
+				}
+			}
+		}
+		DownLoadChk.Clear();
+	}
+
+	/// <summary>
+	/// Only 2 to 4 regions have page dots. Any other count hides all of them. With 2 regions the
+	/// middle two dots are used and remapped to indices 0 and 1, so UpdateRegionTips can still
+	/// index by region. With 3 regions the fourth dot is hidden.
+	/// </summary>
+	private void ChangeRegionTips(int count)
+	{
+		int num = RegionTipsSpriteClone.Length;
+		for (int i = 0; i < num; i++)
+		{
+			RegionTipsSprite[i] = RegionTipsSpriteClone[i];
+			RegionTipsSpriteClone[i].enabled = true;
+		}
+
+		if (count < 2 || count > 4)
+		{
+			for (int i = 0; i < num; i++)
+			{
+				RegionTipsSprite[i] = RegionTipsSpriteClone[i];
+				RegionTipsSpriteClone[i].enabled = false;
+			}
+			Debug.LogWarning("Region COut erro!");
+		}
+
+		if (count == 2)
+		{
+			RegionTipsSpriteClone[0].enabled = false;
+			RegionTipsSpriteClone[3].enabled = false;
+			RegionTipsSprite[0] = RegionTipsSpriteClone[1];
+			RegionTipsSprite[1] = RegionTipsSpriteClone[2];
+		}
+		else if (count == 3)
+		{
+			RegionTipsSpriteClone[3].enabled = false;
+		}
+	}
+
+	/// <summary>
+	/// Acts as a toggle. The DownLoadChk key for the region decides whether this starts or cancels,
+	/// and the button text and screen sleep follow that.
+	/// </summary>
+	public void ClickDownLoad()
+	{
+		string name = regionData[ClickCurrentIndex].RegionName;
+		if (!DownLoadChk.ContainsKey(name))
+		{
+			isDown = true;
+			SingletonDontDestoryUnity<AssetManager>.Prop_0.DownLoadRegionFiles(assets,DownLoadFinish,true,name);
+			DownLoadChk.Add(name,1);
+			ButtonInfoLabel.text = "CANCEL";
+			SetScreenNeverSleep(true);
+		}
+		else
+		{
+			SingletonDontDestoryUnity<AssetManager>.Prop_0.CancelDownLoad(assets);
+			DownLoadChk.Remove(name);
+			ButtonInfoLabel.text = "DOWNLOAD";
+			isDown = false;
+			SetScreenNeverSleep(false);
+		}
+	}
+
+	private void CancelClick(object obj)
+	{
+
+		string name = regionData[ClickCurrentIndex].RegionName;
+		DownLoadChk.Remove(name);
+		ButtonInfoLabel.text = "DOWNLOAD";
+		isDown = false;
+		SetScreenNeverSleep (false);
+	}
+
+	/// <summary>
+	/// The menu owns two map pages (MapItem, MapBk, Map and so on, indexed by currentIndex 0 or 1).
+	/// Each page has four mode slots, so per-slot arrays are read at slot + currentIndex * 4.
+	/// Moving to a region swaps which page is shown and refills it.
+	/// </summary>
+	public void ClickLeft()
+	{
+		// arr == 0 blocks a new slide while one is running. outItem2 blocks paging while the shot
+		// tutorial is active.
+		if (arr == 0 && !outItem2 && ClickCurrentIndex > 0)
+		{
+			effectoffset = MapItem[currentIndex].relativeOffset.x;
+			// The incoming page is parked one screen width to the left of the current page's
+			// offset. Setting arr to 1 then makes LateUpdate slide it to 0.
+			MapItem[1-currentIndex].relativeOffset = new Vector2(-1 + effectoffset, 0);
+			arr = 1;
+			currentIndex = 1 - currentIndex;
+			// currentPage must follow the page swap before UpdateRegionInfo, because that method
+			// writes the effect and icon slots at i + currentPage.
+			currentPage = currentIndex * 4;
+			ClickCurrentIndex--;
+			if (ClickCurrentIndex < 0)
+			{
+				ClickCurrentIndex = regionCout - 1;
+			}
+
+			string name = regionData[ClickCurrentIndex].RegionName;
+			UpdateEffect(ClickCurrentIndex);
+
+			UpdateRegionInfo(name);
+			InitClickChanegRegion();
+		}
+	}
+
+	public void ClickRight()
+	{
+		if (arr == 0 && !outItem2 && ClickCurrentIndex < regionCout - 1)
+		{
+			effectoffset = MapItem[currentIndex].relativeOffset.x;
+			// The incoming page is parked one width to the right, and arr = -1 slides it in toward
+			// 0.
+			MapItem[1-currentIndex].relativeOffset = new Vector2(1 + effectoffset, 0);
+			arr = -1;
+			currentIndex = 1 - currentIndex;
+			currentPage = currentIndex * 4;
+			ClickCurrentIndex++;
+			if (ClickCurrentIndex > regionCout - 1)
+			{
+				ClickCurrentIndex = 0;
+			}
+
+			string name = regionData[ClickCurrentIndex].RegionName;
+
+			UpdateEffect(ClickCurrentIndex);
+			UpdateRegionInfo(name);
+			InitClickChanegRegion();
+		}
+	}
+	/// <summary>
+	/// When the shot tutorial step is active, the selected mode slot is highlighted only while it
+	/// is handed to the helper panel. Paging is then locked through outItem2.
+	/// </summary>
+	void CheckGameHelper()
+	{
+		outItem = false;
+		outItem2 = false;
+
+		if (SingletonUnity<GameHelperManager>.Prop_0.GetHelperState(GameHelperManager.HelpState.SHOT_STATE))
+		{
+
+			outItem2 = true;
+
+			SingletonUnity<UITopMenu>.Prop_0.showIndex = 2;
+
+			int cSelectMission = currentPage + PlayerDataManager.GetCurrentSelectMission(PlayerDataManager.GetCurrentRegionName());
+
+			NGUITools.SetActive(SpritEffect [cSelectMission], true);
+
+			SingletonUnity<GameHelperManager>.Prop_0.AddPanel(HuntModeParents[cSelectMission], 14);
+
+			NGUITools.SetActive(SpritEffect [cSelectMission], false);
+
+			SingletonUnity<GameHelperManager>.Prop_0.ShowHelpState(GameHelperManager.HELPINDEXSTATE.SHOT_STATE_CLICK_STATE, false);
+		}
+		else
+		{
+			SingletonDontDestoryUnity<GameManger>.Prop_0.showFeatureView(0);
+		}
+	}
+	/// <summary>
+	/// Each mode handler ignores taps during a page slide (arr != 0). It also ignores taps on the
+	/// mode already selected, on a mode with no level data and on a locked mode. The previous
+	/// slot's effect is turned off before the saved selection changes, so only one effect stays
+	/// lit.
+	/// </summary>
+	public void ClickSelectMissionA()
+	{
+		if (arr == 0)
+		{
+			int currentSelectMission = PlayerDataManager.GetCurrentSelectMission(PlayerDataManager.GetCurrentRegionName());
+
+			if (currentSelectMission != 0 && UIShowMissionInfo.levelData_0[0] != null && isUnlock[0] == true && outItem == false)
+			{
+				SpritEffect [currentSelectMission + currentPage].SetActive(false);
+
+				PlayerDataManager.SetCurrentSelectMission(PlayerDataManager.GetCurrentRegionName(), 0);
+				currentSelectMission = 0;
+				if (isUnlocks)
+				{
+					uiShowMissionInfoScript.ShowMissionInfo(currentSelectMission);
+				}
+				SpritEffect [currentSelectMission + currentPage].SetActive(true);
+			}
+
+			if (SingletonUnity<GameHelperManager>.Prop_0.IsHelpIndexState(GameHelperManager.HELPINDEXSTATE.SHOT_STATE_CLICK_STATE))
+			{
+				if (PlayerDataManager.GetCurrentUseWeapon() != PlayerDataManager.GetDefaultWeapon())
+				{
+					SingletonUnity<GameHelperManager>.Prop_0.AddPanel(UIContinueObject, 14);
+					SingletonUnity<GameHelperManager>.Prop_0.ShowHelpState(GameHelperManager.HELPINDEXSTATE.SHOT_STATE_EQUIP_WEAPON_GO_HUNTING_STATE);
+					SingletonUnity<UITopMenu>.Prop_0.showIndex = 2;
+				}
+				else
+				{
+					SingletonUnity<GameHelperManager>.Prop_0.AddPanel(UIContinueObject, 14);
+					SingletonUnity<GameHelperManager>.Prop_0.ShowHelpState(GameHelperManager.HELPINDEXSTATE.SHOT_STATE_RETURN_MAIN_HUNTING_MENU_STATE, false);
+					SingletonUnity<UITopMenu>.Prop_0.showIndex = 2;
+				}
+
+				SpritEffect [currentSelectMission + currentPage].SetActive(true);
+			}
+		}
+	}
+
+	public void ClickSelectMissionB()
+	{
+		if (arr == 0)
+		{
+			int currentSelectMission = PlayerDataManager.GetCurrentSelectMission(PlayerDataManager.GetCurrentRegionName());
+
+			if (currentSelectMission != 1 && UIShowMissionInfo.levelData_0[1] != null && isUnlock[1] == true && outItem == false)
+			{
+				SpritEffect [currentSelectMission + currentPage].SetActive(false);
+				PlayerDataManager.SetCurrentSelectMission(PlayerDataManager.GetCurrentRegionName(), 1);
+				currentSelectMission = 1;
+				if (isUnlocks)
+				{
+					uiShowMissionInfoScript.ShowMissionInfo(currentSelectMission);
+				}
+				SpritEffect [currentSelectMission + currentPage].SetActive(true);
+				if (PlayerDataManager.GetChangeMissionModeTips() && PlayerDataManager.GetPlayerLevel() >= 3)
+				{
+					SingletonUnity<GameHelperManager>.Prop_0.ShowHelpState(GameHelperManager.HELPINDEXSTATE.CHANGE_MISSION_TIPS_STATE);
+					SingletonUnity<UITopMenu>.Prop_0.showIndex = 2;
+					PlayerDataManager.SaveChangeMissionModeTips();
+				}
+			}
+			else
+			{
+				if (!isUnlock[1])
+				{
+					// The "*" in the localized text is replaced with the unlock level.
+					SingletonUnity<MenuUIManager>.Prop_0.Toast(LocalizationText.GetLocalizeTextByKey("UnlockLevel").Replace("*", "3"), 3);
+				}
+			}
+		}
+	}
+
+	public void ClickSelectMissionC()
+	{
+		if (arr == 0)
+		{
+			int currentSelectMission = PlayerDataManager.GetCurrentSelectMission(PlayerDataManager.GetCurrentRegionName());
+
+			if (currentSelectMission != 2 && UIShowMissionInfo.levelData_0[2] != null && isUnlock[2] == true)
+			{
+				SpritEffect [currentSelectMission + currentPage].SetActive(false);
+				PlayerDataManager.SetCurrentSelectMission(PlayerDataManager.GetCurrentRegionName(), 2);
+				currentSelectMission = 2;
+				if (isUnlocks)
+				{
+					uiShowMissionInfoScript.ShowMissionInfo(currentSelectMission);
+				}
+				SpritEffect [currentSelectMission + currentPage].SetActive(true);
+
+				if (PlayerDataManager.GetChangeMissionModeTips() && PlayerDataManager.GetPlayerLevel() >= 3)
+				{
+					SingletonUnity<GameHelperManager>.Prop_0.ShowHelpState(GameHelperManager.HELPINDEXSTATE.CHANGE_MISSION_TIPS_STATE);
+					SingletonUnity<UITopMenu>.Prop_0.showIndex = 2;
+					PlayerDataManager.SaveChangeMissionModeTips();
+				}
+			}
+			else
+			{
+				if (!isUnlock[2])
+				{
+					            SingletonUnity<MenuUIManager>.Prop_0.Toast(LocalizationText.GetLocalizeTextByKey("UnlockLevel").Replace("*", "3"), 3);
+				}
+			}
+		}
+	}
+
+	public void ClickSelectMissionD()
+	{
+		if (arr == 0)
+		{
+			int currentSelectMission = PlayerDataManager.GetCurrentSelectMission(PlayerDataManager.GetCurrentRegionName());
+
+			if (currentSelectMission != 3 && UIShowMissionInfo.levelData_0[3] != null && isUnlock[3] == true && outItem == false)
+			{
+				SpritEffect [currentSelectMission + currentPage].SetActive(false);
+				PlayerDataManager.SetCurrentSelectMission(PlayerDataManager.GetCurrentRegionName(), 3);
+				currentSelectMission = 3;
+				if (isUnlocks)
+				{
+					uiShowMissionInfoScript.ShowMissionInfo(currentSelectMission);
+				}
+				SpritEffect [currentSelectMission + currentPage].SetActive(true);
+			}
+			else
+			{
+				if (!isUnlock[3])
+				{
+					SingletonUnity<MenuUIManager>.Prop_0.Toast(LocalizationText.GetLocalizeTextByKey("UnlockLevel").Replace("*", "4"), 3);
+				}
+			}
+		}
+	}
+
+	/// <summary>
+	/// This callback can arrive for any pack started from this menu, not only the region on screen.
+	/// The display is refreshed only when packageName matches the shown region. The DownLoadChk
+	/// entry is always cleared on success.
+	/// </summary>
+	public void DownLoadFinish(AssetManager.PackDownLoadState packDownLoadState_0, string packageName)
+	{
+		string name = regionData[ClickCurrentIndex].RegionName;
+
+		if (packDownLoadState_0 == AssetManager.PackDownLoadState.OK)
+		{
+			if (packageName == name)
+			{
+				UpdateRegionInfo(name);
+			}
+
+			DownLoadChk.Remove(packageName);
+			SetScreenNeverSleep(false);
+		}
+		else if (packDownLoadState_0 == AssetManager.PackDownLoadState.FAIL)
+		{
+			// A failure on the shown region keeps its DownLoadChk entry and asks the player.
+			// YesClick restarts the download, relying on that entry still being present.
+			// CancelClick removes it. A failure on a region that is not shown is dropped silently.
+			if (packageName == name)
+			{
+				object[] obj = new object[]{0};
+				SingletonUnity<MenuUIManager>.Prop_0.OpenDialog(YesClick, CancelClick, obj);
+			}
+			else
+			{
+				DownLoadChk.Remove(packageName);
+				SetScreenNeverSleep(false);
+			}
+		}
+	}
+
+	/// <summary>
+	/// The order matters here. isUnlock must be filled before UpdateRegionInfo, because
+	/// InitIconShow reads it. regionData must be loaded before GetIndex and ChangeRegionTips. The
+	/// page state (currentIndex, currentPage, arr) is reset before the region is drawn into page 0,
+	/// with page 1 parked one width to the right.
+	/// </summary>
+	void EnterState1(MenuUIManager.UIState uistate_0, MenuUIManager.UIState uistate_1, object o_0, object o_1)
+	{
+		if (uistate_0 == MenuUIManager.UIState.ShowMissionState)
+		{
+			this.UpdateUnlockState();
+			
+			string name = PlayerDataManager.GetCurrentRegionName();
+			this.regionData = DataManager.GetRegionDataList();
+			this.regionCout = this.regionData.Count;
+			
+			this.ChangeRegionTips(this.regionCout);
+			this.ClickCurrentIndex = this.GetIndex(name);
+			this.InitClickChanegRegion();
+			this.currentPage = 0;
+			this.currentIndex = 0;
+			this.arr = 0;
+			this.UpdateRegionInfo(name);
+			this.MapItem[this.currentIndex].relativeOffset = Vector2.zero;
+			this.MapItem[1 - this.currentIndex].relativeOffset = new Vector2(1f, 0);
+			
+			this.UpdateEffect(this.ClickCurrentIndex);
+			SingletonUnity<UITopMenu>.Prop_0.SetEnableOptions(false);
+			this.IsNewMissionUnlockTips();
+			
+			this.CheckGameHelper();
+		}
+	}
+
+	private void ExitState(MenuUIManager.UIState uistate_0, int int_4)
+	{
+		if (uistate_0 == MenuUIManager.UIState.ShowMissionState)
+		{
+			CancelAllDownLoad();
+			SetScreenNeverSleep (false);
+
+			SingletonDontDestoryUnity<GameManger>.Prop_0.DisableFeatureView();
+		}
+	}
+
+	/// <summary>
+	/// Returns -1 when the name is not in regionData. Callers treat that as the first region or as
+	/// hiding the left arrow.
+	/// </summary>
+	private int GetIndex(string name)
+	{
+		for (int i = 0; i < regionData.Count; i++)
+		{
+			if (regionData[i].RegionName == name)
+			{
+				return i;
+			}
+		}
+
+		return -1;
+	}
+
+	public void GoNext()
+	{
+		SingletonUnity<MenuUIManager>.Prop_0.SetState1(MenuUIManager.UIState.ShowWeaponState);
+	}
+
+	/// <summary>
+	/// A null levelData means no mission of that mode is left. The icon then uses the last level of
+	/// the mode, is greyed out and gets a completion or mode label. The sprite is chosen from the
+	/// level's own mode, game mode and target animal, in that priority.
+	/// </summary>
+	private void IconSetting(UISprite iconBk, UISprite iconSprite, UILabel modeLabel, LevelData levelData, LevelData.MissionMode missionMode, bool isUnlock, UISprite lockSprite)
+	{
+		bool isOk = false;
+		if (levelData == null)
+		{
+			List<LevelData> list = DataManager.GetLevelDataList(regionData[ClickCurrentIndex].RegionName, missionMode);
+			levelData = list[list.Count - 1];
+
+			isOk = true;
+		}
+
+		if (lockSprite != null)
+		{
+			if (!isUnlock)
+			{
+				lockSprite.enabled = true;
+			}
+			else
+			{
+				lockSprite.enabled = false;
+			}
+		}
+
+		if (isOk || !isUnlock)
+		{
+			iconBk.color = new Color(0.4f, 0.4f, 0.4f);
+
+			if (missionMode == LevelData.MissionMode.RandomMode)
+			{
+				modeLabel.text = LocalizationText.GetLocalizeTextByKey("BountyHunt");
+			}
+			else if (missionMode == LevelData.MissionMode.LevelMode)
+			{
+				if (isUnlock)
+				{
+					modeLabel.text = LocalizationText.GetLocalizeTextByKey("MissionComplete");
+				}
+				else
+				{
+					modeLabel.text = LocalizationText.GetLocalizeTextByKey("TrialsHunt");
+				}
+			}
+			else if (missionMode == LevelData.MissionMode.SpecialMode)
+			{
+				if (!isUnlock)
+				{
+					if (levelData.missionMode == LevelData.MissionMode.SpecialMode)
+					{
+						modeLabel.text = LocalizationText.GetLocalizeTextByKey("DangerousHunt");
+					}
+					else
+					{
+						modeLabel.text = LocalizationText.GetLocalizeTextByKey("ChallengeHunt");
+					}
+				}
+			}
+			else if (missionMode == LevelData.MissionMode.ChallengeMode)
+			{
+				modeLabel.text = LocalizationText.GetLocalizeTextByKey("ChallengeHunt");
+			}
+		}
+		else
+		{
+			if (missionMode == LevelData.MissionMode.RandomMode)
+			{
+				modeLabel.text = LocalizationText.GetLocalizeTextByKey("BountyHunt");
+			}
+			else if (missionMode == LevelData.MissionMode.LevelMode)
+			{
+				modeLabel.text = LocalizationText.GetLocalizeTextByKey("TrialsHunt");
+			}
+			else if (missionMode == LevelData.MissionMode.SpecialMode)
+			{
+				if (levelData.missionMode == LevelData.MissionMode.SpecialMode)
+				{
+					modeLabel.text = LocalizationText.GetLocalizeTextByKey("DangerousHunt");
+				}
+				else
+				{
+					modeLabel.text = LocalizationText.GetLocalizeTextByKey("ChallengeHunt");
+				}
+			}
+			else if (missionMode == LevelData.MissionMode.ChallengeMode)
+			{
+				modeLabel.text = LocalizationText.GetLocalizeTextByKey("ChallengeHunt");
+			}
+			iconBk.color = new Color(1.0f, 1.0f, 1.0f);
+		}
+
+		AnimalData target = DataManager.GetAnimData(levelData.target);
+		if (levelData.missionMode == LevelData.MissionMode.SpecialMode)
+		{
+			iconBk.spriteName = "icon_gun2";
+		}
+		else if (levelData.gameMode == LevelData.GameMode.Motion_Hunt_Mode || levelData.gameMode == LevelData.GameMode.Motion_Wave_Mode)
+		{
+			iconBk.spriteName = "icon_car";
+		}
+		else if (target.attackChance > 0)
+		{
+			iconBk.spriteName = "icon_bear";
+		}
+		else if (target.animalType == AnimalData.AnimalType.FieldType)
+		{
+			iconBk.spriteName = "icon_bird";
+		}
+		else if (levelData.gameMode == LevelData.GameMode.Stand_Hunt_Mode)
+		{
+			iconBk.spriteName = "icon_lu1";
+		}
+		else
+		{
+			iconBk.spriteName = "icon_lu2";
+		}
+	}
+
+	/// <summary>
+	/// The arrows are hidden at both ends because ClickLeft and ClickRight do not move past the
+	/// first or last region.
+	/// </summary>
+	public void InitClickChanegRegion()
+	{
+		if (ClickCurrentIndex <= 0)
+		{
+			NGUITools.SetActive(UILeftGameObject, false);
+		}
+		else
+		{
+			NGUITools.SetActive(UILeftGameObject, true);
+		}
+
+		if (ClickCurrentIndex >= regionCout - 1)
+		{
+			NGUITools.SetActive(UIRightGameObject, false);
+		}
+		else
+		{
+			NGUITools.SetActive(UIRightGameObject, true);
+		}
+	}
+
+	/// <summary>
+	/// Slot order is fixed: 0 is LevelMode, 1 and 2 are RandomMode and 3 is SpecialMode.
+	/// </summary>
+	void InitIconShow()
+	{		
+		IconSetting(SpriteIcon [0 + currentPage], HuntModebkSprite [0 + currentPage], HuntModeInfo [0 + currentPage], UIShowMissionInfo.levelData_0 [0], LevelData.MissionMode.LevelMode, isUnlock [0], SpriteLockIcon [0 + currentPage]);
+		IconSetting(SpriteIcon [1 + currentPage], HuntModebkSprite [1 + currentPage], HuntModeInfo [1 + currentPage], UIShowMissionInfo.levelData_0 [1], LevelData.MissionMode.RandomMode, isUnlock [1], SpriteLockIcon [1 + currentPage]);
+		IconSetting(SpriteIcon [2 + currentPage], HuntModebkSprite [2 + currentPage], HuntModeInfo [2 + currentPage], UIShowMissionInfo.levelData_0 [2], LevelData.MissionMode.RandomMode, isUnlock [2], SpriteLockIcon [2 + currentPage]);
+		IconSetting(SpriteIcon [3 + currentPage], HuntModebkSprite [3 + currentPage], HuntModeInfo [3 + currentPage], UIShowMissionInfo.levelData_0 [3], LevelData.MissionMode.SpecialMode, isUnlock [3], SpriteLockIcon [3 + currentPage]);
+	}
+
+	/// <summary>
+	/// Outside the tutorial every type passes. Inside it, the helper's current type must be at
+	/// least this type, whereas isGameHelpeOk requires an exact match.
+	/// </summary>
+	private bool isGameHelpeGreateOk(int type)
+	{
+		bool isOk = false;
+		if (!outItem2)
+		{
+			isOk = true;
+		}
+		else
+		{
+			if (SingletonUnity<GameHelperManager>.Prop_0.mType >= type)
+			{
+				isOk = true;
+			}
+			else
+			{
+				isOk = false;
+			}
+		}
+
+		return isOk;
+	}
+
+	private bool isGameHelpeOk(int type)
+	{
+		bool isOk = false;
+		if (!outItem2)
+		{
+			isOk = true;
+		}
+		else
+		{
+			if (SingletonUnity<GameHelperManager>.Prop_0.mType == type)
+			{
+				isOk = true;
+			}
+			else
+			{
+				isOk = false;
+			}
+		}
+		return isOk;
+	}
+
+	/// <summary>
+	/// Offered once per region, and never for the last region. It appears when no LevelMode mission
+	/// is left in the current region. Accepting pages right through Yes.
+	/// </summary>
+	public void IsNewMissionUnlockTips()
+	{
+		List<RegionData> currentLevel = DataManager.GetRegionDataList();
+		string name = PlayerDataManager.GetCurrentRegionName();
+		string lastRegionName = currentLevel[currentLevel.Count - 1].RegionName;
+		if (name != lastRegionName)
+		{
+			LevelData level = SingletonDontDestoryUnity<GameManger>.Prop_0.LevelManager_0.GetCurrentMissionByMode(name, LevelData.MissionMode.LevelMode);
+			if (PlayerDataManager.GetCurrentRegionTips(name) == false && level == null)
+			{
+				object[] obj = new object[]{1};
+				SingletonUnity<MenuUIManager>.Prop_0.OpenDialog(Yes, Cancel, obj);
+
+				PlayerDataManager.SetCurrentRegionTipsOk(name);
+			}
+		}
+	}
+
+	/// <summary>
+	/// Drives the page slide that ClickLeft and ClickRight start. arr is -1 to slide left, 1 to
+	/// slide right and 0 when idle, so switching on arr + 1 gives cases 0 and 2. effectoffset moves
+	/// 2 units per second, so a full screen width of 1 takes half a second. For example, at 60 fps
+	/// each frame moves about 0.033.
+	/// </summary>
+	private void LateUpdate()
+	{
+		switch (arr + 1)
+		{
+		case 0:
+			{
+				effectoffset -= RealTime.deltaTime * 2.0f;
+				// Clamping to -1 and setting arr back to 0 ends the slide, which unblocks the
+				// click handlers that check arr == 0.
+				if (effectoffset < -1)
+				{
+					arr = 0;
+					effectoffset = -1;
+				}
+				// The incoming page (1 - currentIndex, from before the swap) is at effectoffset
+				// and the outgoing page sits one width to its right, so the two pages stay edge to
+				// edge.
+				MapItem[1 - currentIndex].relativeOffset = new Vector2(effectoffset, 0);
+				MapItem[currentIndex].relativeOffset = new Vector2(1 + effectoffset, 0);
+				break;
+			}
+		case 2:
+			{
+				effectoffset +=  RealTime.deltaTime  * 2.0f;
+				if (effectoffset > 1)
+				{
+					arr = 0;
+					effectoffset = 1;
+				}
+				// Mirror of the left slide: the outgoing page sits one width to the left of the
+				// incoming one.
+				MapItem[1 - currentIndex].relativeOffset = new Vector2(effectoffset, 0);
+				MapItem[currentIndex].relativeOffset = new Vector2(effectoffset - 1, 0);
+				break;
+			}
+		default:
+			break;
+		}
+	}
+	private void OnDestroy()
+	{
+		if (SingletonUnity<MenuUIManager>.Boolean_0)
+		{
+			SingletonUnity<MenuUIManager>.Prop_0.ExitState -= this.ExitState;
+			SingletonUnity<MenuUIManager>.Prop_0.EnterFourParmState -= this.EnterState1;
+		}
+
+		if (MapTexture != null)
+		{
+			foreach (KeyValuePair<string, Texture> p in MapTexture)
+			{
+				Resources.UnloadAsset(p.Value);
+			}
+			MapTexture.Clear();
+		}
+		assetList.Clear();
+	}
+
+	void OnDisable()
+	{
+		CancelAllDownLoad();
+		SetScreenNeverSleep(false);
+	}
+
+	/// <summary>
+	/// Sizes are converted from bytes to MB for the label. The fill is the downloaded share, for
+	/// example 12.5 of 50 MB gives 0.25.
+	/// </summary>
+	public void ShowLabel(UILabel ul, UISprite us)
+	{
+		if (assets != null)
+		{
+			builder.Length = 0;
+			
+			float total = SingletonDontDestoryUnity<AssetManager>.Prop_0.GetToTalSize(assets) / (1024f * 1024f);
+			float down = SingletonDontDestoryUnity<AssetManager>.Prop_0.GetToTalProgress(assets) / (1024f * 1024f);
+			builder.AppendFormat("{0:F1}MB / {1:F1}MB", down, total);
+
+			ul.text = builder.ToString();
+			us.fillAmount = down / total;
+		}
+	}
+
+	private void Update()
+	{
+		if (isDown)
+		{
+			ShowLabel(DownLoadInfo, DownLoadProgress);
+		}
+	}
+
+	private void UpdateCurrentMap(string regionName, int currentIndex)
+	{
+		Texture temp = null;
+
+		UpdateMapTexture(regionName);
+
+		if (MapTexture.TryGetValue(regionName, out temp))
+		{
+			UIStretch stretch = MapBk[currentIndex].GetComponent<UIStretch>();
+			
+			if (MapBk[currentIndex].GetComponent<UITexture>() != null)
+			{
+				MapBk[currentIndex].GetComponent<UITexture>().mainTexture = temp;
+			}
+			
+			if (stretch != null)
+			{
+				// The stretch width is derived from the screen aspect on a 480 high base, scaled
+				// by 0.555 and floored. For example, at 1920x1080: 1.778 * 480 = 853.3, times
+				// 0.555 is 473.6, floored to 473. A 1024 wide texture then gets a relativeSize.x
+				// of about 2.16. The height is always divided by 400.
+				float num = ((float) Screen.width / Screen.height) * 480;
+				num = Mathf.FloorToInt(num * 0.555f);
+				float height = 400;
+				stretch.relativeSize = new Vector2(temp.width / num, temp.height / height);
+				stretch.enabled = true;
+			}
+		}
+
+		// Only the anchors of the page being filled (four slots from currentIndex * 4) are moved.
+		// A region that is not found uses the first offset row.
+		int t = currentIndex * 4;
+		int index = GetIndex(regionName);
+		if (index < 0)
+		{
+			index = 0;
+		}
+		for (int i = 0; i < HuntModeParents.Length / 2; i++)
+		{
+			UIAnchor ancher = HuntModeParents[t + i].GetComponent<UIAnchor>();
+			if (ancher != null)
+			{
+				ancher.relativeOffset = offset[index][i];
+				ancher.enabled = true;
+			}
+		}
+	}
+
+	private void UpdateEffect(int index)
+	{
+		UpdateRegionTips(index);
+
+		for (int i = 0; i < SpritEffect2.Length; i++)
+		{
+			SpritEffect2[i].SetActive(false);
+		}
+		SpritEffect2[index].SetActive(true);
+	}
+
+	private void UpdateGameProgress(string mission, int mapIndex)
+	{
+		SpriteGameProgress[mapIndex * 2].fillAmount = LevelManager.GetCurrentMissionProgress(mission, LevelData.MissionMode.LevelMode);
+	}
+
+	/// <summary>
+	/// Map textures are cached per region name, so each one is loaded from its asset only once.
+	/// OnDestroy unloads every cached texture.
+	/// </summary>
+	private void UpdateMapTexture(string regioName)
+	{
+		if (MapTexture == null)
+		{
+			MapTexture = new Dictionary<string, Texture>();
+		}
+		
+		if (MapTexture.ContainsKey(regioName) == false)
+		{
+			string name = DataManager.GetRegionList(regioName)[0];
+			// Devices below NeedLevel always get the shared default map. A region whose map asset
+			// is missing also falls back to it.
+			if (Singleton<PerformanceManager>.Prop_0.GetCurrentPerFormanceLevel() < NeedLevel)
+			{
+				name = defaultMap;
+			}
+
+			AssetBase asset = SingletonDontDestoryUnity<AssetManager>.Prop_0.GetAsset(name);
+			if (asset == null)
+			{
+				asset = SingletonDontDestoryUnity<AssetManager>.Prop_0.GetAsset(defaultMap);
+			}
+
+			if (asset != null)
+			{
+				if (asset.Boolean_4 == false)
+				{
+					asset.Load();
+				}
+				
+				Texture temp = asset.LoadAsset(name) as Texture;
+				if (temp != null)
+				{
+					MapTexture.Add(regioName, temp);
+				}
+				// The asset is unloaded with false after the texture is pulled out, so the cached
+				// Texture stays usable.
+				asset.UnLoad(false);
+				asset = null;
+			}
+		}
+	}
+
+	/// <summary>
+	/// isUnlocks is set only when the region is unlocked and its files pass RegionFileCheck. The
+	/// mode click handlers refresh the mission info only in that case. The assets field is
+	/// overwritten by RegionFileCheck and becomes the list that the download and progress methods
+	/// act on.
+	/// </summary>
+	public void UpdateRegionInfo(string name)
+	{
+		RegionData regionData = DataManager.GetRegionData(name);
+
+		isUnlocks = false;
+
+		for (int i = 0; i < SpritEffect.Length; i++)
+		{
+			SpritEffect[i].SetActive(false);
+		}
+
+		if (PlayerDataManager.GetCurrentRegionState(name))
+		{
+			if (SingletonDontDestoryUnity<AssetManager>.Prop_0.RegionFileCheck(name, out assets))
+			{
+				isUnlocks = true;
+
+				NGUITools.SetActive(UnlockInfo, false);
+				NGUITools.SetActive(UnLockInfoIcon[currentIndex], false);
+				NGUITools.SetActive(UnLockDownloadInfoIcon[currentIndex], false);
+				NGUITools.SetActive(Map[currentIndex], true);
+				NGUITools.SetActive(UIShowMissionInfoGameObject, true);
+
+				// string_40 remembers the last region written, so SetCurrentRegion runs only when
+				// the region actually changes.
+				if (name != PlayerDataManager.string_40)
+				{
+					PlayerDataManager.SetCurrentRegion(name);
+					PlayerDataManager.string_40 = name;
+				}
+
+				uiShowMissionInfoScript.InitMission(name);
+
+				uiShowMissionInfoScript.ShowMissionInfo(PlayerDataManager.GetCurrentSelectMission(name));
+
+				// Only the four slots of the current page are touched. The effect of the saved
+				// selected mode is lit.
+				for (int i = 0; i < SpritEffect.Length / 2; i++)
+				{
+					if (i != PlayerDataManager.GetCurrentSelectMission(name))
+					{
+						SpritEffect[i + currentPage].SetActive(false);
+					}
+					else
+					{
+						SpritEffect[i + currentPage].SetActive(true);
+					}
+				}
+
+				InitIconShow();
+
+				UpdateGameProgress(name, currentIndex);
+			}
+			else
+			{
+				NGUITools.SetActive(Map[currentIndex], false);
+				NGUITools.SetActive(UIShowMissionInfoGameObject, false);
+				NGUITools.SetActive(UnlockInfo, true);
+				NGUITools.SetActive(UnLockInfoIcon[currentIndex], false);
+				NGUITools.SetActive(UnLockDownloadInfoIcon[currentIndex], true);
+				RegionName.text = regionData.RegionName;
+				RegionLableInfo.text = regionData.Tips;
+
+				if (name != PlayerDataManager.string_40)
+				{
+					PlayerDataManager.SetCurrentRegion(name);
+					PlayerDataManager.string_40 = name;
+					uiShowMissionInfoScript.InitMission(name);
+				}
+
+				// An unlocked region without its files starts downloading as soon as it is shown,
+				// unless a download for it is already marked in DownLoadChk.
+				if (!DownLoadChk.ContainsKey(regionData.RegionName))
+				{
+					SingletonDontDestoryUnity<AssetManager>.Prop_0.DownLoadRegionFiles(assets,DownLoadFinish,true,regionData.RegionName);
+					DownLoadChk.Add(regionData.RegionName,1);
+					ButtonInfoLabel.text = "CANCEL";
+					isDown = true;
+					SetScreenNeverSleep(true);
+				}
+				else
+				{
+					ButtonInfoLabel.text = "CANCEL";
+					isDown = true;
+				}
+				ShowLabel(DownLoadInfo, DownLoadProgress);
+				if (assetsPack == null)
+				{
+					assetsPack = new Dictionary<string, List<AssetBase>>();
+				}
+				// Recorded so CancelAllDownLoad can later cancel this region's pack. The first
+				// list stored for a name is kept.
+				if (!assetsPack.ContainsKey(name))
+				{
+					assetsPack.Add(name, assets);
+				}
+			}
+		}
+		else
+		{
+			if (SingletonDontDestoryUnity<AssetManager>.Prop_0.RegionFileCheck(name, out assets))
+			{
+				NGUITools.SetActive(UnLockDownloadInfoIcon[currentIndex], false);
+				NGUITools.SetActive(Map[currentIndex], false);
+				NGUITools.SetActive(UIShowMissionInfoGameObject, false);
+				NGUITools.SetActive(UnlockInfo, true);
+				NGUITools.SetActive(DownLoad, false);
+				NGUITools.SetActive(ButtonDowload, false);
+				NGUITools.SetActive(UnLockInfoIcon[currentIndex], true);
+				RegionName.text = regionData.RegionName;
+				RegionLableInfo.text = regionData.Tips;
+				// A locked region names the previous region as the one whose trials must be
+				// finished.
+				string last = this.regionData[ClickCurrentIndex - 1].RegionName;
+				UnLockInfoLable[currentIndex].text = "You must finish all Trials of Hunter  for " + last + " Hunter First.";
+			}
+			else
+			{
+				NGUITools.SetActive(UnLockDownloadInfoIcon[currentIndex], false);
+				NGUITools.SetActive(Map[currentIndex], false);
+				NGUITools.SetActive(UIShowMissionInfoGameObject, false);
+				NGUITools.SetActive(UnLockInfoIcon[currentIndex], true);
+				NGUITools.SetActive(UnlockInfo, true);
+				if (!DownLoadChk.ContainsKey(regionData.RegionName))
+				{
+					isDown = true;
+					ButtonInfoLabel.text = "DOWNLOAD";
+				}
+				else
+				{
+					ButtonInfoLabel.text = "CANCEL";
+					isDown = true;
+				}
+				ShowLabel(DownLoadInfo, DownLoadProgress);
+				RegionName.text = regionData.RegionName;
+				RegionLableInfo.text = regionData.Tips;
+				string last = this.regionData[ClickCurrentIndex - 1].RegionName;
+				UnLockInfoLable[currentIndex].text = "You must finish all Trials of Hunter  for " + last + " Hunter First.";
+
+				if (assetsPack == null)
+				{
+					assetsPack = new Dictionary<string, List<AssetBase>>();
+				}
+				if (!assetsPack.ContainsKey(name))
+				{
+					assetsPack.Add(name, assets);
+				}
+			}
+		}
+	}
+
+	/// <summary>
+	/// lastRegionTipsIndex starts at -1, meaning no dot is highlighted yet. Only the previously
+	/// highlighted dot is reset.
+	/// </summary>
+	private void UpdateRegionTips(int index)
+	{
+		if (index != lastRegionTipsIndex)
+		{    
+			if (lastRegionTipsIndex != -1)
+			{
+				RegionTipsSprite[lastRegionTipsIndex].spriteName = "page0";
+			}
+			RegionTipsSprite[index].spriteName = "page1";
+			lastRegionTipsIndex = index;
+
+			LeftRegionName.text = regionData[index].RegionName + " Hunter";
+		}
+	}
+
+	/// <summary>
+	/// The level thresholds here must match the numbers shown in the lock toasts of the mode
+	/// handlers.
+	/// </summary>
+	private void UpdateUnlockState()
+	{
+		isUnlock[0] = true;
+		isUnlock[1] = PlayerDataManager.GetPlayerLevel() >= 3;
+		isUnlock[2] = PlayerDataManager.GetPlayerLevel() >= 3;
+		isUnlock[3] = PlayerDataManager.GetPlayerLevel() >= 4;
+	}
+
+	public void Yes(object o)
+	{
+		ClickRight();
+	}
+
+	/// <summary>
+	/// Retry after a failed download. The DownLoadChk entry kept by DownLoadFinish is reused, so
+	/// nothing is added here.
+	/// </summary>
+	private void YesClick(object obj)
+	{
+		string name = regionData[ClickCurrentIndex].RegionName;
+		isDown = true;
+		SingletonDontDestoryUnity<AssetManager>.Prop_0.DownLoadRegionFiles(assets,DownLoadFinish,true,name);
+		ButtonInfoLabel.text = "CANCEL";
+		SetScreenNeverSleep(true);
+	}
+}

@@ -1,0 +1,403 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Shows the equipped weapon's stats and 3D model for the ShowWeaponState screen, runs the
+/// new-player shop guide and offers the next region once the current one is cleared.
+/// </summary>
+public class UIShowWeaponMenu : MonoBehaviour
+{
+	public GameObject uiContainer;
+	public UILabel DamageLabel;
+	public UILabel MaxPowerLabel;
+	public UILabel StableLabel;
+	public UILabel magzineLabel;
+	public UILabel qualityLabel;
+	public UIShowMissionInfo uiShowMIssionInfoScript;
+	public DrawLine DrawLineOne;
+	public DrawLine DrwaLineTwo;
+	public UIShopWeaponShowMenu uIShowWeaponMenu;
+	public GameObject WeaponStoreGameObject;
+	public GameObject GoHuntingGameObject;
+	public GameObject UpgradeTipsGameObject;
+	public UILabel carItem1Label;
+	public UILabel carItem2Label;
+	public UILabel nightVisionItem1Label;
+	public UILabel nightVisionItem2Label;
+
+	private string spareText;
+
+	private bool spareFlag;
+
+	private WeaponTableData currentWeaponData;
+
+	private int pressedTarget;
+
+	private GameObject spareObject;
+
+	private bool spareFlag2;
+
+	private string currentWeaponName;
+
+	private Vector3 weaponPosition = new Vector3(-3.12f, 0.74f, 1.4f);
+
+	private Vector3 weaponRotation = new Vector3(0f, -135f, 90f);
+
+	private int activeFingerId = -1;
+
+	/// <summary>
+	/// Subscribes without checking that the MenuUIManager instance exists, unlike UISpecialOffers;
+	/// OnDestroy removes both handlers so a destroyed menu is not called back.
+	/// </summary>
+	private void Awake()
+	{
+		MenuUIManager exitManager = SingletonUnity<MenuUIManager>.Prop_0;
+		exitManager.ExitState += ExitState;
+		MenuUIManager enterManager = SingletonUnity<MenuUIManager>.Prop_0;
+		enterManager.EnterFourParmState = (Action<MenuUIManager.UIState, MenuUIManager.UIState, object, object>)Delegate.Combine(enterManager.EnterFourParmState, new Action<MenuUIManager.UIState, MenuUIManager.UIState, object, object>(EnterState1));
+	}
+
+	private void Start()
+	{
+		if (!uiContainer.activeSelf)
+		{
+			uiContainer.SetActive(true);
+		}
+	}
+
+	/// <summary>
+	/// Dialog callback for declining the next-region offer; it finds the next region's name but
+	/// changes no state.
+	/// </summary>
+	public void Cancel(object dialogData)
+	{
+		List<RegionData> regionDataList = DataManager.GetRegionDataList();
+		string currentRegionName = PlayerDataManager.GetCurrentRegionName();
+		int num = -1;
+		for (int i = 0; i < regionDataList.Count; i++)
+		{
+			if (regionDataList[i].RegionName == currentRegionName)
+			{
+				num = i;
+				break;
+			}
+		}
+		// If the current region is not in the list, num goes from -1 to 0 and the first region is
+		// used; if it is the last one, the index equals Count and the lookup throws.
+		num++;
+		string regionName = regionDataList[num].RegionName;
+	}
+
+	/// <summary>
+	/// Picks the guide step from the tutorial state: a player still holding the default weapon is
+	/// pointed at the weapon store, anyone else is sent hunting.
+	/// </summary>
+	private void CheckGameHelper()
+	{
+		if (SingletonUnity<GameHelperManager>.Prop_0.GetHelperState(GameHelperManager.HelpState.SHOT_STATE))
+		{
+			if (SingletonUnity<GameHelperManager>.Prop_0.IsHelpIndexState(GameHelperManager.HELPINDEXSTATE.SHOT_STATE_RETURN_MAIN_HUNTING_MENU_STATE))
+			{
+				if (PlayerDataManager.GetCurrentUseWeapon() == PlayerDataManager.GetDefaultWeapon())
+				{
+					SingletonUnity<GameHelperManager>.Prop_0.AddPanel(WeaponStoreGameObject, 14);
+					SingletonUnity<GameHelperManager>.Prop_0.ShowHelpState(GameHelperManager.HELPINDEXSTATE.SHOT_STATE_GO_WEAPON_STORE_STATE);
+				}
+				else
+				{
+					SingletonUnity<GameHelperManager>.Prop_0.RemovePanel(WeaponStoreGameObject, 10);
+					SingletonUnity<GameHelperManager>.Prop_0.AddPanel(GoHuntingGameObject, 14);
+					SingletonUnity<GameHelperManager>.Prop_0.ShowHelpState(GameHelperManager.HELPINDEXSTATE.SHOT_STATE_EQUIP_WEAPON_GO_HUNTING_STATE);
+				}
+				// Every SHOT_STATE branch sets the same top-menu value, so all three paths leave
+				// the top menu in one state.
+				SingletonUnity<UITopMenu>.Prop_0.int_5 = 2;
+			}
+			else if (PlayerDataManager.GetCurrentUseWeapon() != PlayerDataManager.GetDefaultWeapon())
+			{
+				SingletonUnity<UITopMenu>.Prop_0.int_5 = 2;
+				SingletonUnity<GameHelperManager>.Prop_0.RemovePanel(WeaponStoreGameObject, 10);
+				SingletonUnity<GameHelperManager>.Prop_0.AddPanel(GoHuntingGameObject, 14);
+				SingletonUnity<GameHelperManager>.Prop_0.ShowHelpState(GameHelperManager.HELPINDEXSTATE.SHOT_STATE_EQUIP_WEAPON_GO_HUNTING_STATE);
+			}
+			else
+			{
+				SingletonUnity<UITopMenu>.Prop_0.int_5 = 2;
+				SingletonUnity<GameHelperManager>.Prop_0.ShowHelpState(GameHelperManager.HELPINDEXSTATE.SHOT_STATE_SELECT_MISSSION_STATE);
+			}
+		}
+		else if (!uiShowMIssionInfoScript.missionRequireManager.Boolean_0 || !PlayerDataManager.GetUpgradeHelpTips())
+		{
+			if (!ShowSpecialOffer())
+			{
+			}
+		}
+	}
+
+	/// <summary>
+	/// Opens the weapon shop only when press and release hit the same layer-13 object, so a drag
+	/// off the model cancels the click.
+	/// </summary>
+	private void Click3DEvent()
+	{
+		if (Application.platform == RuntimePlatform.Android)
+		{
+			if (Input.touchCount > 0)
+			{
+				Touch[] touches = Input.touches;
+				for (int i = 0; i < touches.Length; i++)
+				{
+					// The touch is ignored if NGUI already consumed it or either menu is not
+					// ready, and only the first qualifying finger is tracked until it lifts.
+					if (touches[i].phase == TouchPhase.Began && ! UICamera.UseTouch(touches[i].fingerId) && SingletonUnity<MenuUIManager>.Prop_0.Boolean_1 && SingletonUnity<UITopMenu>.Prop_0.Boolean_1 && activeFingerId == -1 && isClickGameObject(touches[i].position, out pressedTarget))
+					{
+						activeFingerId = touches[i].fingerId;
+					}
+					// Canceled is handled like Ended so a lost touch cannot leave activeFingerId
+					// stuck and block later taps.
+					if (touches[i].phase == TouchPhase.Ended || touches[i].phase == TouchPhase.Canceled)
+					{
+						if (touches[i].fingerId == activeFingerId)
+						{
+							int layer;
+							if (pressedTarget != 0 && isClickGameObject(touches[i].position, out layer) && pressedTarget == layer && pressedTarget == 1)
+							{
+								ClickWeaponsButton();
+							}
+							pressedTarget = 0;
+							activeFingerId = -1;
+						}
+					}
+				}
+			}
+		}
+		else
+		{
+			// The raycast here is run for its out parameter, which records the pressed target; the
+			// empty body is not needed for that.
+			if (Input.GetMouseButtonDown(0) && ! (UICamera.lastHit.collider != null) && ! isClickGameObject(Input.mousePosition, out pressedTarget))
+			{
+			}
+			if (Input.GetMouseButtonUp(0))
+			{
+				int layer2;
+				if (pressedTarget != 0 && isClickGameObject(Input.mousePosition, out layer2) && pressedTarget == layer2 && pressedTarget == 1)
+				{
+					ClickWeaponsButton();
+				}
+				// Cleared on every release so a later release without a fresh press cannot trigger
+				// the shop.
+				pressedTarget = 0;
+			}
+		}
+	}
+
+	public void ClickUpgradeButton()
+	{
+		LevelData levelData = uiShowMIssionInfoScript.missionRequireManager.LevelData_0;
+		SingletonUnity<MenuUIManager>.Prop_0.SetState1(MenuUIManager.UIState.ShopWeaponUpgradeState, null, 0);
+	}
+
+	public void ClickWeaponsButton()
+	{
+		SingletonUnity<MenuUIManager>.Prop_0.SetState1(MenuUIManager.UIState.ShopMenuState);
+	}
+
+	public void ClikcNextButton()
+	{
+		SingletonUnity<MenuUIManager>.Prop_0.SetState1(MenuUIManager.UIState.ShowMissionState);
+	}
+
+	private void CreateWeapon()
+	{
+		SingletonUnity<MenuUIManager>.Prop_0.CreateWeapon(currentWeaponData, weaponPosition, weaponRotation, 1f);
+	}
+
+	/// <summary>
+	/// Runs only on entering ShowWeaponState: it rebuilds the screen first, then starts the guide,
+	/// which reads the weapon the rebuild may have reset.
+	/// </summary>
+	private void EnterState1(MenuUIManager.UIState newState, MenuUIManager.UIState oldState, object firstParam, object secondParam)
+	{
+		if (newState == MenuUIManager.UIState.ShowWeaponState)
+		{
+			Init();
+			CheckGameHelper();
+			SingletonUnity<UITopMenu>.Prop_0.SetEnableOptions(false);
+		}
+	}
+
+	private void ExitState(MenuUIManager.UIState state, int param)
+	{
+		MenuUIManager.UIState uIState = state;
+		if (uIState == MenuUIManager.UIState.ShowWeaponState && Singleton<PerformanceManager>.Prop_0.GetCurrentPerFormanceLevel() > PerformanceManager.PlantformQuality.EVeryLow)
+		{
+			DrawLineOne.CloseLiner();
+			DrwaLineTwo.CloseLiner();
+		}
+	}
+
+	/// <summary>
+	/// Resets input tracking, falls back to the default weapon if the equipped one's asset cannot
+	/// load, then fills mission and weapon info before spawning the model.
+	/// </summary>
+	private void Init()
+	{
+		pressedTarget = 0;
+		activeFingerId = -1;
+		currentWeaponName = PlayerDataManager.GetCurrentUseWeapon();
+		currentWeaponData = DataManager.GetWeaponTableData(currentWeaponName);
+		// If the asset is missing, the saved choice is reset so the model and stats come from a
+		// weapon that can load.
+		if (!SingletonDontDestoryUnity<AssetManager>.Prop_0.IsCanLoadAsset(currentWeaponData.WeaponData_1.weaponName))
+		{
+			PlayerDataManager.SetDefaultUseWeapon();
+			currentWeaponName = PlayerDataManager.GetCurrentUseWeapon();
+			currentWeaponData = DataManager.GetWeaponTableData(currentWeaponName);
+		}
+		SingletonUnity<UITopMenu>.Prop_0.SetEnableOptions(false);
+		PlayerDataManager.string_40 = PlayerDataManager.GetCurrentRegionName();
+		uiShowMIssionInfoScript.InitMission(PlayerDataManager.GetCurrentRegionName());
+		uiShowMIssionInfoScript.ShowMissionInfo(PlayerDataManager.GetCurrentSelectMission(PlayerDataManager.GetCurrentRegionName()));
+		ShowWeaponInfo();
+		CreateWeapon();
+		// Runs last, after the mission info has been set up for the current region.
+		IsNewMissionUnlockTips();
+	}
+
+	/// <summary>
+	/// Maps hit layers to targets: layer 13 gives 1 (weapon model) and layer 14 gives 2; anything
+	/// else gives 0 and false.
+	/// </summary>
+	private bool isClickGameObject(Vector3 screenPosition, out int target)
+	{
+		RaycastHit hitInfo = default(RaycastHit);
+		target = 0;
+		int num = 13;
+		int num2 = 14;
+		if (Raycast(screenPosition, out hitInfo))
+		{
+			if (hitInfo.collider.gameObject.layer == num)
+			{
+				target = 1;
+				return true;
+			}
+			if (hitInfo.collider.gameObject.layer == num2)
+			{
+				target = 2;
+				return true;
+			}
+		}
+		return false;
+	}
+
+	/// <summary>
+	/// Offers the move to the next region once, when no level-mode mission is left in the current
+	/// region; the last region never offers it.
+	/// </summary>
+	public void IsNewMissionUnlockTips()
+	{
+		List<RegionData> regionDataList = DataManager.GetRegionDataList();
+		string currentRegionName = PlayerDataManager.GetCurrentRegionName();
+		string regionName = regionDataList[regionDataList.Count - 1].RegionName;
+		if (!(currentRegionName != regionName))
+		{
+			return;
+		}
+		LevelData currentMissionByMode = SingletonDontDestoryUnity<GameManger>.Prop_0.LevelManager_0.GetCurrentMissionByMode(currentRegionName, LevelData.MissionMode.LevelMode);
+		if (!PlayerDataManager.GetCurrentRegionTips(currentRegionName) && currentMissionByMode == null)
+		{
+			// The tip is marked as shown before the dialog opens, so it does not appear again even
+			// if the player declines.
+			PlayerDataManager.SetCurrentRegionTipsOk(currentRegionName);
+			object[] dialogParams = new object[1] { 1 };
+			SingletonUnity<MenuUIManager>.Prop_0.OpenDialog(Yes, Cancel, dialogParams);
+		}
+	}
+
+	private void OnDestroy()
+	{
+		if (SingletonUnity<MenuUIManager>.Boolean_0)
+		{
+			MenuUIManager exitManager = SingletonUnity<MenuUIManager>.Prop_0;
+			exitManager.ExitState = (Action<MenuUIManager.UIState, int>)Delegate.Remove(exitManager.ExitState, new Action<MenuUIManager.UIState, int>(ExitState));
+			MenuUIManager enterManager = SingletonUnity<MenuUIManager>.Prop_0;
+			enterManager.EnterFourParmState = (Action<MenuUIManager.UIState, MenuUIManager.UIState, object, object>)Delegate.Remove(enterManager.EnterFourParmState, new Action<MenuUIManager.UIState, MenuUIManager.UIState, object, object>(EnterState1));
+		}
+	}
+
+	private bool Raycast(Vector3 screenPosition, out RaycastHit hit)
+	{
+		// The ray length is the camera's depth range and it uses the camera's culling mask, so it
+		// only hits objects this camera renders.
+		return Physics.Raycast(Camera.main.ScreenPointToRay(screenPosition), out hit, Camera.main.farClipPlane - Camera.main.nearClipPlane, Camera.main.cullingMask);
+	}
+
+	private bool ShowSpecialOffer()
+	{
+		return false;
+	}
+
+	public void ShowWeaponInfo()
+	{
+		DamageLabel.text = currentWeaponData.WeaponData_1.damage.ToString();
+		MaxPowerLabel.text = currentWeaponData.WeaponData_1.maxPower.ToString();
+		// Stability is shown as the complement of shake: a Shake of 0.2 gives "80 %" under "p0"
+		// formatting.
+		StableLabel.text = (1f - currentWeaponData.WeaponData_1.Shake).ToString("p0");
+		magzineLabel.text = currentWeaponData.WeaponData_1.magazineCapacity.ToString();
+		qualityLabel.text = currentWeaponData.WeaponData_1.Quality.ToString("p0");
+		WeaponData truckData = DataManager.GetWeaponTableData(PlayerDataManager.GetCurrentUseTruck()).WeaponData_1;
+		carItem1Label.text = (1f - truckData.shock).ToString("p0");
+		carItem2Label.text = (1f - truckData.frequency).ToString("p0");
+		WeaponData visionData = DataManager.GetWeaponTableData(PlayerDataManager.GetCurrentUseVision()).WeaponData_1;
+		// Battery values are replaced with N/A while the thermal tutorial is running.
+		if (SingletonUnity<GameHelperManager>.Prop_0.GetHelperState(GameHelperManager.HelpState.THERMAL_STATE))
+		{
+			nightVisionItem1Label.text = "N/A";
+			nightVisionItem2Label.text = "N/A";
+		}
+		else
+		{
+			nightVisionItem1Label.text = visionData.batteryLife + "s";
+			nightVisionItem2Label.text = visionData.PutOnTime + "s";
+		}
+	}
+
+	private IEnumerator StartShowSpecilaOffer(float delay)
+	{
+		yield return new WaitForSeconds(delay);
+		if (!ShowSpecialOffer())
+		{
+		}
+	}
+
+	private void Update()
+	{
+		Click3DEvent();
+	}
+
+	/// <summary>
+	/// Moves the player to the region after the current one and opens the mission screen; index
+	/// bounds are the same as in Cancel.
+	/// </summary>
+	public void Yes(object dialogData)
+	{
+		List<RegionData> regionDataList = DataManager.GetRegionDataList();
+		string currentRegionName = PlayerDataManager.GetCurrentRegionName();
+		int num = -1;
+		for (int i = 0; i < regionDataList.Count; i++)
+		{
+			if (regionDataList[i].RegionName == currentRegionName)
+			{
+				num = i;
+				break;
+			}
+		}
+		num++;
+		PlayerDataManager.SetCurrentRegion(regionDataList[num].RegionName);
+		SingletonUnity<MenuUIManager>.Prop_0.SetState1(MenuUIManager.UIState.ShowMissionState);
+	}
+}

@@ -1,0 +1,100 @@
+using UnityEngine;
+
+/// <summary>
+/// Revive dialog: a summoner from stock, or 10 gems, restarts the current level.
+/// </summary>
+public class UIUseSummoner : MonoBehaviour
+{
+	public UILabel LevelInfo;
+
+	public GameObject UiContainer1;
+	public UILabel Container1LabelInfo;
+	public GameObject UiContainer2;
+	public UILabel showPriceLable;
+
+	public UIUseSummoner()
+	{
+	}
+
+	public void ClickBuyUse()
+	{
+        // A negative result is the shortage in gems; the toast in OpenBuyCoinDialog does not use
+        // its value.
+        int lessGems = PlayerDataManager.UseCoinsTwo(10);
+        if (lessGems < 0)
+        {
+            SingletonUnity<UITopMenu>.Prop_0.OpenBuyCoinDialog(1, -lessGems);
+            // Hides options again after the shortage toast, since the dialog stays open.
+            SingletonUnity<UITopMenu>.Prop_0.SetEnableOptions(false);
+        }
+        else
+        {
+            SingletonUnity<UITopMenu>.Prop_0.CloseDialog();
+            Singleton<AchievementManager>.Prop_0.AddAchievementSummoner();
+
+            LevelData curLevelData = SingletonDontDestoryUnity<GameManger>.Prop_0.LevelManager_0.LevelData_0;
+            string scenceName = curLevelData.ScenceName;
+            // Flags the restart as a revive; the level name is kept in String_0 while the scene
+            // loads.
+            PlayerDataManager.SetUseAgain(true);
+            SingletonDontDestoryUnity<GameManger>.Prop_0.String_0 = scenceName;
+            SingletonDontDestoryUnity<GameManger>.Prop_0.UnloadResources();
+            SingletonDontDestoryUnity<GameManger>.Prop_0.FlurrySend(GameManger.string_10, GameManger.string_16, curLevelData.LevelName);
+            // Goes through the "Empty" scene so the unloaded resources are freed before the level
+            // loads again.
+            Application.LoadLevel("Empty");
+        }
+	}
+
+	public void ClickCancel()
+	{
+	    SingletonUnity<UITopMenu>.Prop_0.CloseDialog();
+	    SingletonUnity<GameInUIManager>.Prop_0.SetState(GameInUIManager.State.GameOverState);
+	}
+
+	public void ClickUse()
+	{
+		SingletonUnity<UITopMenu>.Prop_0.CloseDialog();
+		
+		PlayerDataManager.UseSummoner();
+		Singleton<AchievementManager>.Prop_0.AddAchievementSummoner();
+
+        LevelData curLevelData =   SingletonDontDestoryUnity<GameManger>.Prop_0.LevelManager_0.LevelData_0;
+		string scenceName = curLevelData.ScenceName;
+		PlayerDataManager.SetUseAgain(true);
+		SingletonDontDestoryUnity<GameManger>.Prop_0.String_0 = scenceName;
+		SingletonDontDestoryUnity<GameManger>.Prop_0.UnloadResources();
+		SingletonDontDestoryUnity<GameManger>.Prop_0.FlurrySend(GameManger.string_10, GameManger.string_15, curLevelData.LevelName);
+		Application.LoadLevel("Empty");
+	}
+
+    public void CloseDialog()
+    {
+		NGUITools.SetActive(this.gameObject, false);
+    }
+
+	public void OpenDialog()
+    {
+		NGUITools.SetActive(this.gameObject, true);
+		// Shows exactly one container: stock count when summoners remain, the gem price otherwise.
+		// The other container is never switched back on here, so reopening after the count changes
+		// can leave both hidden.
+		if(PlayerDataManager.GetSummoner() > 0)
+		{
+			Container1LabelInfo.text="x "+PlayerDataManager.GetSummoner()+LocalizationText.GetLocalizeTextByKey("Left");
+			NGUITools.SetActive(UiContainer2, false);
+		}else
+		{
+			NGUITools.SetActive(UiContainer1, false);
+		}
+		ShowInfo();
+    }
+
+	private void ShowInfo()
+	{
+		LevelManager levelManager = SingletonDontDestoryUnity<GameManger>.Prop_0.LevelManager_0;
+		LevelInfo.text = StringUtil.GetPlayingObjectInfoStr(levelManager);
+		// Must match the 10 gems charged in ClickBuyUse.
+		showPriceLable.text=10+"";
+	}
+}

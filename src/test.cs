@@ -1,0 +1,26 @@
+using UnityEngine;
+
+/// <summary>
+/// Runs in the editor too, so ticking testT rotates the object without entering play mode.
+/// </summary>
+[ExecuteInEditMode]
+public class test : MonoBehaviour
+{
+    public bool testT;
+    public float rate;
+    public Vector3 delta;
+	// Use this for initialization
+	void Start ()
+	{
+	    DontDestroyOnLoad(this.gameObject);
+	}
+	
+	// Update is called once per frame
+	void Update ()
+	{
+        if (testT)
+        {
+            transform.rotation = Quaternion.Lerp(Quaternion.identity, Quaternion.Euler(0, 0, 90), rate);
+        }
+	}
+}
