@@ -92,7 +92,7 @@ public class AchievementData
             // The "*" in the localized text becomes the target of the next tier to claim. With
             // getGrade -1 (nothing claimed) that is index 0, and the clamp keeps it at the top
             // tier once every tier is claimed.
-            return text.Replace("*", GradeValue[Mathf.Clamp(getGrade + 1, 0, 2)].ToString());
+            return text.Replace("*", GradeValue[Mathf.Clamp(getGrade + 1, 0, achievementGradeCount - 1)].ToString());
         }
     }
 

@@ -60,7 +60,7 @@ public class AchievementItem : MonoBehaviour
             }
 
             manager.UpdateGetList(0.6f);
-            SingletonDontDestoryUnity<AudioManager>.Prop_0.PlaySound(AudioManager.CLAIM_INFO);
+            SingletonDontDestoryUnity<AudioManager>.Prop_0.PlaySound(AudioManager.string_1);
         }
     }
 
@@ -89,7 +89,7 @@ public class AchievementItem : MonoBehaviour
                 break;
             case AchievementData.RewardType.DRINK:
                 //奖励为冷却饮料
-                spriteName = "icon_coolant";
+                spriteName = "icon_boom";
                 break;
             case AchievementData.RewardType.SUMMONER:
                 //奖励为召唤神符
@@ -97,7 +97,7 @@ public class AchievementItem : MonoBehaviour
                 break;
             case AchievementData.RewardType.BATTERY:
                 //奖励为爽炸电池
-                spriteName = "icon_boom";
+                spriteName = "icon_coolant";
                 break;
         }
         rewardIconSprite.spriteName = spriteName;

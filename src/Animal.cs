@@ -706,7 +706,7 @@ public class Animal : ListedUnity<Animal>
                 if (x.Raycast(ray_0, out raycastHit, float.MaxValue))
                 {
                     HitResult item2 = new HitResult();
-                    item2.BodyName = "Anlter";
+                    item2.BodyName = "Antler";
                     SkinnedCollisionHelper.HitInfo antlerHitInfo;
                     antlerHitInfo = new SkinnedCollisionHelper.HitInfo();
                     antlerHitInfo.float_0 = raycastHit.distance;
@@ -1150,11 +1150,12 @@ public class Animal : ListedUnity<Animal>
         // ratio.
         killValue = originKillValue = animalData.GetAnimalHealth(levelData.organName);
         HitState = 0;
-        float scale = animalData.scale;
+        // Relative to the scale already applied, so a reused animal is not scaled twice.
+        float scale = animalData.scale / transform.localScale.x;
         // Collision and spacing sizes scale with the model so larger animals keep more room.
         if (scale != 1f)
         {
-            transform.localScale = new Vector3(scale, scale, scale);
+            transform.localScale = Vector3.one * animalData.scale;
             emptyRadius *= scale;
             height *= scale;
             radius *= scale;
@@ -1343,7 +1344,7 @@ public class Animal : ListedUnity<Animal>
     public void InitView()
     {
         // Shadows and breathing are skipped on low performance and for birds.
-        if (Singleton<PerformanceManager>.Prop_0.GetCurrentPerFormanceLevel() != PerformanceManager.LEVEL.LOW)
+        if (Singleton<PerformanceManager>.Prop_0.GetCurrentPerFormanceLevel() != PerformanceManager.PerformanceLevel.Low)
         {
             if (SingletonUnity<ViewManager>.Boolean_0 && this.animalData.animalType != AnimalData.AnimalType.Bird)
             {
@@ -1967,5 +1968,35 @@ public class Animal : ListedUnity<Animal>
             base.transform.forward = value.toVector3(0f);
         }
     }
+
+    // The names that the other files use for the values above.
+    public bool Boolean_0 { get { return HasLegShot; } }
+    public bool Boolean_1 { get { return isAttackingPlayer; } set { isAttackingPlayer = value; } }
+    public bool IsAttackPlayer { get { return isAttackingPlayer; } set { isAttackingPlayer = value; } }
+    public bool Boolean_4 { get { return IsFleeing; } }
+    public bool Boolean_5 { get { return IsAttackOrGameEnd; } }
+    public bool Boolean_6 { get { return isAlive; } set { isAlive = value; } }
+    public bool Boolean_7 { get { return isMoveLocked; } set { isMoveLocked = value; } }
+    public bool Boolean_10 { get { return isBraking; } set { isBraking = value; } }
+    public bool mEnableIdle4 { get { return isStay; } }
+    public int Int32_0 { get { return hitState; } set { hitState = value; } }
+    public float Single_0 { get { return spawnTime; } }
+    public float Single_1 { get { return killTime; } }
+    public float Single_6 { get { return radius; } set { radius = value; } }
+    public float Single_7 { get { return height; } set { height = value; } }
+    public float Single_8 { get { return emptyRadius; } set { emptyRadius = value; } }
+    public float Single_9 { get { return speed; } set { speed = value; } }
+    public float Single_10 { get { return referenceSpeed; } }
+    public float Single_13 { get { return maxSpeed; } }
+    public Vector3 Vector3_1 { get { return Position; } set { Position = value; } }
+    public Vector3 EyepositionCaculte { get { return HeadPosition; } }
+    public Node Node_0 { get { return NavigationNode; } }
+    public Node Node_1 { get { return lastNode; } }
+    public AnimationState AnimationState_0 { get { return currentAnimState; } }
+    public AnimationType AnimationType_0 { get { return currentAnimType; } }
+    public AnimalData AnimalData_0 { get { return animalData; } }
+    public AnimalAudioData AnimalAudioData_0 { get { return animalAudioData; } }
+    public StateMachine<Animal> StateMachine_0 { get { return stateMachine; } }
+    public FSMState<Animal> FSMState_0 { get { return stateMachine.FSMState_0; } }
 }
 /*===============================动物 end===========================*/

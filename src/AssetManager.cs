@@ -127,13 +127,13 @@ public class AssetManager : SingletonDontDestoryUnity<AssetManager>
 	}
 
 	/// <summary>
-	/// Waits one frame and then unloads only the first entry of the list.
+	/// Waits one frame and then unloads every entry of the list.
 	/// </summary>
 	private IEnumerator DestoryMyList(List<AssetBase> assets)
 	{
 		AssetBase assetBase = null;
 		yield return null;
-		if (assets.Count > 0)
+		while (assets.Count > 0)
 		{
 			assetBase = assets[0];
 			assets.RemoveAt(0);
@@ -146,7 +146,7 @@ public class AssetManager : SingletonDontDestoryUnity<AssetManager>
 	public List<AssetBase> DownLoadFileCheck()
 	{
 		List<AssetBase> list = new List<AssetBase>();
-		int currentUseWeapon = PlayerDataManager.GetCurrentUseWeapon();
+		string currentUseWeapon = PlayerDataManager.GetCurrentUseWeapon();
 		WeaponTableData weaponTableData = DataManager.GetWeaponTableData(currentUseWeapon);
 		string weaponName = weaponTableData.WeaponData_1.weaponName;
 		if (!this.IsCanLoadAsset(weaponName))
@@ -490,6 +490,14 @@ public class AssetManager : SingletonDontDestoryUnity<AssetManager>
 			{
 				for (int i = 0; i < regionList.Count; i++)
 				{
+					// A name missing from the catalogue cannot be downloaded: it is reported and left
+					// out, so the list holds no null and a region download can finish.
+					AssetBase asset = this.GetAsset(regionList[i]);
+					if (asset == null)
+					{
+						Debug.LogError("Region asset not in the catalogue: " + regionList[i]);
+						continue;
+					}
 					if (!this.IsCanLoadAsset(regionList[i]))
 					{
 						result = false;
@@ -498,9 +506,7 @@ public class AssetManager : SingletonDontDestoryUnity<AssetManager>
 					{
 						assets = new List<AssetBase>();
 					}
-					// GetAsset may return null for names missing from the catalogue, so assets can
-					// contain null entries.
-					assets.Add(this.GetAsset(regionList[i]));
+					assets.Add(asset);
 				}
 			}
 			if (result)

@@ -136,8 +136,12 @@ public class AttackRun : FSMState<Animal>
 		{
 			if (animals[i].Boolean_5)
 			{
-				this.CurrentAttackState = AttackRun.AttackState.AttackWaiting;
-				this.EnterAttackWaiting();
+				// Once waiting, the idle clip is left running.
+				if (this.CurrentAttackState == AttackRun.AttackState.AttackRun)
+				{
+					this.CurrentAttackState = AttackRun.AttackState.AttackWaiting;
+					this.EnterAttackWaiting();
+				}
 				return;
 			}
 		}
@@ -202,6 +206,11 @@ public class AttackRun : FSMState<Animal>
 					}
 				}
 			}
+		}
+		else
+		{
+			// Waiting: the attack starts as soon as no other animal attacks.
+			this.IsStartAttacking();
 		}
 	}
 }

@@ -229,9 +229,9 @@ public class BirdFly : FSMState<Animal>
                 this.flyDirection += a.normalized;
             }
         }
-        // Both camera pulls apply until biasEndTime: one toward the camera, one toward a point
-        // circling it at radius 20. orbitEndTime is not read.
-        if (biasEndTime > Time.time)
+        // The pull toward the camera lasts until biasEndTime, the one toward a point circling it at
+        // radius 20 until orbitEndTime.
+        if (orbitEndTime > Time.time)
         {
             Vector3 zero = Vector3.zero;
             Vector3 position = SingletonUnity<PlayerCamera>.Prop_0.transform.position;

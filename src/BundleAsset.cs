@@ -36,9 +36,9 @@ public class BundleAsset : AssetBase
 			{
 				this.String_0 = this.String_0.Substring(num + 1);
 			}
-			if (this.String_0.Contains(this.string_0))
+			if (this.String_0.Contains(string_0))
 			{
-				this.String_0 = this.String_0.Replace(this.string_0, string.Empty);
+				this.String_0 = this.String_0.Replace(string_0, string.Empty);
 			}
 		}
 	}
@@ -46,24 +46,24 @@ public class BundleAsset : AssetBase
 	/// <summary>
 	/// Builds String_5 (the download path), String_4 (the local path under a four-digit Int32_0
 	/// folder, e.g. 7 -&gt; "0007") and String_3 (the same local path with string_0 removed). When
-	/// AssetManager.bool_0 is set, String_3 points under Application.dataPath instead.
+	/// AssetManager.IsUseLocalVersion is set, String_3 points under Application.dataPath instead.
 	/// </summary>
 	public void GetPathName()
 	{
 		this.String_1 = this.String_1.Replace('\\', '/');
 		this.stringBuilder_0.Length = 0;
-		this.stringBuilder_0.AppendFormat("{0}/{1}/{2}", AssetManager.string_3, AssetManager.string_2, this.String_1);
-		this.String_5 = DownLoadManager.string_0 + this.stringBuilder_0.ToString();
+		this.stringBuilder_0.AppendFormat("{0}/{1}/{2}", AssetManager.VersionFileBaseName, AssetManager.VersionStr, this.String_1);
+		this.String_5 = DownLoadManager.TEST_DOWNLOAD_URL + this.stringBuilder_0.ToString();
 		this.String_5 = this.String_5.Replace(Path.DirectorySeparatorChar, '/');
 		this.stringBuilder_0.Length = 0;
-		this.stringBuilder_0.AppendFormat("{0}/{1}/{2}", AssetManager.string_3, this.Int32_0.ToString("D4"), this.String_1);
+		this.stringBuilder_0.AppendFormat("{0}/{1}/{2}", AssetManager.VersionFileBaseName, this.Int32_0.ToString("D4"), this.String_1);
 		this.String_4 = Path.Combine(Application.persistentDataPath, this.stringBuilder_0.ToString());
-		this.stringBuilder_0 = this.stringBuilder_0.Replace(this.string_0, string.Empty);
+		this.stringBuilder_0 = this.stringBuilder_0.Replace(string_0, string.Empty);
 		this.String_3 = Path.Combine(Application.persistentDataPath, this.stringBuilder_0.ToString());
 		this.String_3 = this.String_3.Replace('/', Path.DirectorySeparatorChar);
-		if (AssetManager.bool_0)
+		if (AssetManager.IsUseLocalVersion)
 		{
-			string text = this.String_1.Replace(this.string_0, string.Empty).Replace("Assets", string.Empty);
+			string text = this.String_1.Replace(string_0, string.Empty).Replace("Assets", string.Empty);
 			this.String_3 = Application.dataPath + text;
 		}
 		// String_3 must be absolute here, or the Uri constructor throws.
@@ -107,7 +107,7 @@ public class BundleAsset : AssetBase
 
 	public override object LoadAsset()
 	{
-		return null;
+		return this.LoadAsset(this.String_0);
 	}
 
 	public override object LoadAsset(string assetName)
@@ -115,7 +115,7 @@ public class BundleAsset : AssetBase
 		object result;
 		try
 		{
-			result = null;
+			result = this.AssetBundle_0.LoadAsset(assetName);
 		}
 		catch (NullReferenceException)
 		{

@@ -35,9 +35,9 @@ public class DailyQuestItem : MonoBehaviour
     {
         missionData = mission;
         index = indx;
-        // The Chinese text is shown only when CurLanguage is Afrikaans. Every other language gets
+        // The Chinese text is shown only when CurLanguage is Chinese. Every other language gets
         // English.
-        if (LocalizationText.CurLanguage == SystemLanguage.Afrikaans)
+        if (LocalizationText.CurLanguage == LocalizationText.GameLanguage.Language_ZH)
         {
             this.MissionDescription.text = this.GetDescriptionZH(this.missionData[0], this.missionData[1]);
         }

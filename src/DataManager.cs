@@ -66,7 +66,7 @@ public class DataManager : SingletonDontDestoryUnity<DataManager>
 	{
 		// Only VeryLow devices lose these two achievement types. The index moves forward only when
 		// nothing was removed, so the element shifted into the gap is still checked.
-		if (Singleton<PerformanceManager>.Prop_0.GetCurrentPerFormanceLevel() == PerformanceManager.PerformanceLevel.VeryLow)
+		if (Singleton<PerformanceManager>.Prop_0.GetCurrentPerFormanceLevel() == PerformanceManager.PerformanceLevel.Lowest)
 		{
 			int index = 0;
 			while (index < list.Count)
@@ -91,7 +91,7 @@ public class DataManager : SingletonDontDestoryUnity<DataManager>
 			// performance level.
 			list[i].Content = list[i].Content.Replace('#', ',');
 		}
-		if (Singleton<PerformanceManager>.Prop_0.GetCurrentPerFormanceLevel() == PerformanceManager.PerformanceLevel.VeryLow)
+		if (Singleton<PerformanceManager>.Prop_0.GetCurrentPerFormanceLevel() == PerformanceManager.PerformanceLevel.Lowest)
 		{
 			int index = 0;
 			while (index < list.Count)
@@ -410,7 +410,7 @@ public class DataManager : SingletonDontDestoryUnity<DataManager>
 			levelDataList = DataReader.LoadImportData<LevelData>("LevelData");
 			// The level trimming runs before the region and name tables are built, because both
 			// tables hold these same trimmed objects.
-			if (Singleton<PerformanceManager>.Prop_0.GetCurrentPerFormanceLevel() == PerformanceManager.PerformanceLevel.VeryLow)
+			if (Singleton<PerformanceManager>.Prop_0.GetCurrentPerFormanceLevel() == PerformanceManager.PerformanceLevel.Lowest)
 			{
 				for (int i = 0; i < levelDataList.Count; i++)
 				{
@@ -421,7 +421,7 @@ public class DataManager : SingletonDontDestoryUnity<DataManager>
 						levelDataList[i].requireTypeFour = string.Empty;
 					}
 					levelDataList[i].attackPlayerValue = -1;
-					if (levelDataList[i].animType == LevelData.AnimType.NORMONAL)
+					if (levelDataList[i].animType == AnimalData.AnimalType.Deer)
 					{
 						// On VeryLow, normal-animal levels are capped at 4 goals and spawns, and
 						// all other levels at 2.
@@ -445,11 +445,11 @@ public class DataManager : SingletonDontDestoryUnity<DataManager>
 			{
 				for (int j = 0; j < levelDataList.Count; j++)
 				{
-					// On Low, only FREE levels keep higher caps: 10 for normal animals and 6 for
+					// On Low, only Wave_Mode (free) levels keep higher caps: 10 for normal animals and 6 for
 					// others. Every other mode is capped at 4.
-					if (levelDataList[j].gameMode == LevelData.GameMode.FREE)
+					if (levelDataList[j].gameMode == LevelData.GameMode.Wave_Mode)
 					{
-						if (levelDataList[j].animType == LevelData.AnimType.NORMONAL)
+						if (levelDataList[j].animType == AnimalData.AnimalType.Deer)
 						{
 							levelDataList[j].goal = Mathf.Min(levelDataList[j].goal, 10);
 						}
@@ -513,7 +513,7 @@ public class DataManager : SingletonDontDestoryUnity<DataManager>
 
 	public static void RegionPerformaceCheck()
 	{
-		if (Singleton<PerformanceManager>.Prop_0.GetCurrentPerFormanceLevel() == PerformanceManager.PerformanceLevel.VeryLow)
+		if (Singleton<PerformanceManager>.Prop_0.GetCurrentPerFormanceLevel() == PerformanceManager.PerformanceLevel.Lowest)
 		{
 			// On VeryLow, only the first region is kept.
 			regionDataList.RemoveRange(1, regionDataList.Count - 1);

@@ -9,7 +9,7 @@ public class DecorateClose : MonoBehaviour
         // Level decorations are hidden only while a level is loaded and it plays in SnapShot mode.
         LevelManager lm = SingletonDontDestoryUnity<GameManger>.Prop_0.LevelManager_0;
        
-        if(lm!=null&&lm.LevelData_0.animType==AnimationPlayStyle.SnapShot)
+        if(lm!=null&&lm.LevelData_0.animType==AnimalData.AnimalType.Bird)
         {
             gameObject.SetActiveRecursively(false);
         }

@@ -145,7 +145,7 @@ public class Die : FSMState<Animal>
         //1.分抓和射杀
         Animal.ShotInfo shotInfo = Prop_0.GetLastShotInfo(false);
         // BodyName must be non-null. CompareTo is ordinal by culture, so case matters.
-        if (shotInfo.bodyData_0.BodyName.CompareTo("Head") != 0 && shotInfo.bodyData_0.BodyName.CompareTo("Neck") != 0)
+        if (shotInfo.bodyData.BodyName.CompareTo("Head") != 0 && shotInfo.bodyData.BodyName.CompareTo("Neck") != 0)
         {
             return 1;//抓捕死
         }

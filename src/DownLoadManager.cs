@@ -38,15 +38,8 @@ public class DownLoadManager : SingletonDontDestoryUnity<DownLoadManager>
 	static DownLoadManager()
 	{
 		DownLoadManager.TEST_DOWNLOAD_URL = "http://cdn.example/";
-			Type typeFromHandle = typeof(WebRequest);
-			// This reads a non-public static field of WebRequest by reflection. It throws if that
-			// runtime lacks the field.
-			FieldInfo field = typeFromHandle.GetField("prefixes", BindingFlags.Static | BindingFlags.NonPublic);
-			System.Collections.Specialized.HybridDictionary hybridDictionary = (System.Collections.Specialized.HybridDictionary)field.GetValue(null);
-			if (!hybridDictionary.Contains("http"))
-			{
-				WebRequest.RegisterPrefix("http", new HttpRequestCreator());
-			}
+			// RegisterPrefix leaves a prefix that is already registered as it is.
+			WebRequest.RegisterPrefix("http", new HttpRequestCreator());
 
         ServicePointManager.ServerCertificateValidationCallback = remoteCertificateValidationCallback_0;
 	

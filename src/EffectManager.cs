@@ -20,8 +20,8 @@ public class EffectManager : SingletonUnity<EffectManager>
     {
         this.impactEffects.Add("Untagged", "Environment/groundImpact");
         this.impactEffects.Add("Water", "Environment/water_bullet_impact");
-        // Effects are skipped entirely below PerformanceLevel.LOW.
-        if (Singleton<PerformanceManager>.Prop_0.GetCurrentPerFormanceLevel() >= PerformanceLevel.LOW)
+        // Effects are skipped entirely below PerformanceLevel.Low.
+        if (Singleton<PerformanceManager>.Prop_0.GetCurrentPerFormanceLevel() >= PerformanceManager.PerformanceLevel.Low)
         {
             SingletonUnity<PoolManager>.Prop_0.PreLoadGameObject(this.impactEffects["Untagged"], 1);
         }
@@ -29,7 +29,7 @@ public class EffectManager : SingletonUnity<EffectManager>
 
     public void onAnimalHit(Animal animal, List<Animal.HitResult> hitResults, bool fastPlayback)
     {
-        if ((Singleton<PerformanceManager>.Prop_0.GetCurrentPerFormanceLevel() >= PerformanceLevel.LOW) && (hitResults != null))
+        if ((Singleton<PerformanceManager>.Prop_0.GetCurrentPerFormanceLevel() >= PerformanceManager.PerformanceLevel.Low) && (hitResults != null))
         {
             int index = 0;
             Vector3 showBloodHitPoint = Animal.GetShowBloodHitPoint(hitResults);
@@ -78,7 +78,7 @@ public class EffectManager : SingletonUnity<EffectManager>
 
     public void onEnvironmentHit(RaycastHit hit)
     {
-        if (Singleton<PerformanceManager>.Prop_0.GetCurrentPerFormanceLevel() >= PerformanceLevel.LOW)
+        if (Singleton<PerformanceManager>.Prop_0.GetCurrentPerFormanceLevel() >= PerformanceManager.PerformanceLevel.Low)
         {
             string objectName = null;
             string tag = hit.collider.gameObject.tag;
@@ -130,7 +130,7 @@ public class EffectManager : SingletonUnity<EffectManager>
 
     public void OnWeaponEffect(Weapon weapon, bool stop, Vector3 target)
     {
-        if (Singleton<PerformanceManager>.Prop_0.GetCurrentPerFormanceLevel() >= PerformanceLevel.LOW)
+        if (Singleton<PerformanceManager>.Prop_0.GetCurrentPerFormanceLevel() >= PerformanceManager.PerformanceLevel.Low)
         {
             string objectName = "WeaponFire/" + weapon.WeaponData_0.weaponfireName;
             if (stop)

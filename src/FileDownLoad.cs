@@ -85,12 +85,12 @@ public class FileDownLoad
             FileStream fileStream = new FileStream(savePath, FileMode.Create);
             try
             {
-                // ContentLength is -1 when the server sends no length, so the loop below never
-                // runs and the file stays empty.
+                // ContentLength is -1 when the server sends no length; the body is then read to its
+                // end.
                 Int64_0 = response.ContentLength;
                 // The loop also ends on a zero-length read, so a body shorter than announced does
                 // not hang.
-                while (downloadedBytes < Int64_0)
+                while (Int64_0 < 0 || downloadedBytes < Int64_0)
                 {
                     if (backgroundWorker.CancellationPending)
                     {
@@ -109,7 +109,7 @@ public class FileDownLoad
                     downloadedBytes += read;
                     fileStream.Write(buffer, 0, read);
                     int percentProgress = 0;
-                    if (downloadedBytes > 0)
+                    if (downloadedBytes > 0 && Int64_0 > 0)
                     {
                         // Float math keeps large sizes from overflowing; for example 512 of 2048
                         // bytes gives 25.

@@ -328,7 +328,7 @@ public class GameEndControl : MonoBehaviour
                 PlayerDataManager.SetGameHelper(GameHelperManager.HelpState.TRUCK_STATE);
             }
             SingletonUnity<UITopMenu>.Prop_0.TopMenuState = UITopMenu.TopMenuGameState.SHOT_NONE_BTN;
-            SingletonUnity<GameInUIManager>.Prop_0.IsHelpUI = true;
+            SingletonUnity<GameInUIManager>.Prop_0.bool_1 = true;
         }
         else if (SingletonUnity<GameHelperManager>.Prop_0.GetHelperState(GameHelperManager.HelpState.SHOT_STATE))
         {
@@ -349,13 +349,13 @@ public class GameEndControl : MonoBehaviour
                 }
             }
             SingletonUnity<UITopMenu>.Prop_0.TopMenuState = UITopMenu.TopMenuGameState.NONE;
-            SingletonUnity<GameInUIManager>.Prop_0.IsHelpUI = false;
+            SingletonUnity<GameInUIManager>.Prop_0.bool_1 = false;
         }
         else if (SingletonUnity<GameHelperManager>.Prop_0.IsHelpIndexState(GameHelperManager.HELPINDEXSTATE.THERMAL_STATE_SHOT_STATE))
         {
             showHelpUI = true;
             SingletonUnity<UITopMenu>.Prop_0.TopMenuState = UITopMenu.TopMenuGameState.SHOT_NONE_BTN;
-            SingletonUnity<GameInUIManager>.Prop_0.IsHelpUI = showHelpUI;
+            SingletonUnity<GameInUIManager>.Prop_0.bool_1 = showHelpUI;
             SingletonUnity<GameHelperManager>.Prop_0.AddPanel(UIWeaponStoreObject, 14);
             SingletonUnity<GameHelperManager>.Prop_0.ShowHelpState(GameHelperManager.HELPINDEXSTATE.THERMAL_STATE_GO_WEAPON_STATE);
             PlayerDataManager.SetGameHelper(GameHelperManager.HelpState.THERMAL_STATE);

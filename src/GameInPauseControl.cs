@@ -43,7 +43,7 @@ public class GameInPauseControl : MonoBehaviour {
         else{
             //调用购买体力
             SingletonUnity<UITopMenu>.Prop_0.ClickBuyEnergy();
-            SingletonDontDestoryUnity<GameManger>.Prop_0.FlurrySend(GameManger.GameInPauseEvent, GameManger.GameInPauseNoBackEvent, PlayerDataManager.GetPlayerLevel().ToString());
+            SingletonDontDestoryUnity<GameManger>.Prop_0.FlurrySend(GameManger.string_17, GameManger.string_20, PlayerDataManager.GetPlayerLevel().ToString());
         }
     }
 
@@ -95,7 +95,7 @@ public class GameInPauseControl : MonoBehaviour {
         SingletonDontDestoryUnity<GameManger>.Prop_0.UnloadResources();
         LevelManager levelmanager = SingletonDontDestoryUnity<GameManger>.Prop_0.LevelManager_0;
         SingletonDontDestoryUnity<GameManger>.Prop_0.String_0 = levelmanager.LevelData_0.ScenceName;
-        SingletonDontDestoryUnity<GameManger>.Prop_0.FlurrySend(GameManger.GameInEvent, "level_pause_retry", levelmanager.LevelData_0.missionMode.ToString());
+        SingletonDontDestoryUnity<GameManger>.Prop_0.FlurrySend(GameManger.string_0, "level_pause_retry", levelmanager.LevelData_0.missionMode.ToString());
         Application.LoadLevel("Empty");
     }
 

@@ -45,7 +45,7 @@ public class GameInPreviewControl : MonoBehaviour {
         SingletonDontDestoryUnity<GameManger>.Prop_0.DisableFeatureView();
     }
     private void EnterState(GameInUIManager.State state) {
-        if (state == GameInUIManager.State.GameShowCaseState) {
+        if (state == GameInUIManager.State.GamePreViewState) {
             
         }
     }
@@ -73,7 +73,7 @@ public class GameInPreviewControl : MonoBehaviour {
     void Start() {
         LevelManager levelmanager = SingletonDontDestoryUnity<GameManger>.Prop_0.LevelManager_0;
         //表示不是直接进入状态，就需要显示这个界面
-        if (levelmanager.LevelData_0.animType != LevelData.AnimaType.none) {
+        if (levelmanager.LevelData_0.animType != AnimalData.AnimalType.Bird) {
             StartCaseCamera();
             ShowObjectInfo();
             CheckGameHelper();
@@ -81,7 +81,7 @@ public class GameInPreviewControl : MonoBehaviour {
         else {
             SingletonDontDestoryUnity<GameManger>.Prop_0.StartLevel();
         }
-        SingletonDontDestoryUnity<GameManger>.Prop_0.FlurrySend(GameManger.GameInEvent, "level_enter",levelmanager.LevelData_0.missionMode.ToString());
+        SingletonDontDestoryUnity<GameManger>.Prop_0.FlurrySend(GameManger.string_0, "level_enter",levelmanager.LevelData_0.missionMode.ToString());
     }
     /// <summary>
     /// 开始游戏的时候有个摄像移动

@@ -380,7 +380,7 @@ public class GameManger : SingletonDontDestoryUnity<GameManger>
             if (levelState != LevelManager.LevelState.SUCCESS)
             {
                 PlayerDataManager.AddGameFaiure();
-                if (Singleton<PerformanceManager>.Prop_0.GetCurrentPerFormanceLevel() != PerformanceManager.PerFormanceLevel.Low && (this.LevelManager_0.LevelData_0.LevelName == PlayerDataManager.string_43 || this.LevelManager_0.LevelData_0.LevelName == PlayerDataManager.string_44 || this.LevelManager_0.LevelData_0.LevelName == PlayerDataManager.string_45))
+                if (Singleton<PerformanceManager>.Prop_0.GetCurrentPerFormanceLevel() != PerformanceManager.PerformanceLevel.Low && (this.LevelManager_0.LevelData_0.LevelName == PlayerDataManager.string_43 || this.LevelManager_0.LevelData_0.LevelName == PlayerDataManager.string_44 || this.LevelManager_0.LevelData_0.LevelName == PlayerDataManager.string_45))
                 {
                     SingletonUnity<GameInUIManager>.Prop_0.SetState(GameInUIManager.State.GameHelpOverState);
                 }
@@ -466,7 +466,7 @@ public class GameManger : SingletonDontDestoryUnity<GameManger>
     }
     public void OnLevelEnd(LevelManager.LevelState levelState)
     {
-        if (Singleton<PerformanceManager>.Prop_0.GetCurrentPerFormanceLevel() == PerformanceManager.PerFormanceLevel.Low)
+        if (Singleton<PerformanceManager>.Prop_0.GetCurrentPerFormanceLevel() == PerformanceManager.PerformanceLevel.Low)
         {
             this.UnloadResources();
             base.StartCoroutine(this.WaitShow(levelState));
@@ -512,7 +512,7 @@ public class GameManger : SingletonDontDestoryUnity<GameManger>
                     }
                     else
                     {
-                        PlayerDataManager.AddConisTwo(PlayerDataManager.BuyDiamondValue[i]);
+                        PlayerDataManager.AddConisTwo(PlayerDataManager.BuyDiamondValue[i - 6]);
                     }
                     PlayerDataManager.Save();
                 }

@@ -16,6 +16,7 @@ public class Hit : FSMState<Animal>
 	private	int			mHitState		=	0;
 
     private bool mIsPlayTurning;
+    private Animal Animal { get { return Prop_0; } set { Prop_0 = value; } }
 	
 	public Hit(Animal animal)
 	{
@@ -41,11 +42,11 @@ public class Hit : FSMState<Animal>
 			Vector3 targetVec = Vector3.Cross(Animal.transform.forward, tdirection);
 			if (targetVec.y < 0)
 			{	
-                Animal.PlayAnim(AnimationType.HitTurn, WrapMode.ClampForever, 0.2f);
+                Animal.PlayAnim(AnimationType.TurnLeft, WrapMode.ClampForever, 0.2f);
 			}
 			else
 			{
-                Animal.PlayAnim(AnimationType.HitTurn, WrapMode.ClampForever, 0.2f);
+                Animal.PlayAnim(AnimationType.TurnRight, WrapMode.ClampForever, 0.2f);
 			}
 
 			// Scales playback so the turn clip ends when the rotation does; a 1 s clip over 0.5 s
@@ -58,7 +59,7 @@ public class Hit : FSMState<Animal>
 		}
 		else
 		{
-			if( Animal.IsWondering)
+			if( Animal.HasLegShot)
 			{
 				Animal.PlayAnim(AnimationType.HitToWound);
 			}
@@ -79,7 +80,7 @@ public class Hit : FSMState<Animal>
 	{
 		for(int i = 0;i<ListedUnity<Animal>.List.Count;i ++)
 		{	
-			if(ListedUnity<Animal>.List[i].AlreadyHitPlayer)
+			if(ListedUnity<Animal>.List[i].IsAttackOrGameEnd)
 			{	
 				return false;
 			}
@@ -140,7 +141,7 @@ public class Hit : FSMState<Animal>
 		else
 		{
 			// Leaves once the hit clip is 80% done.
-			if( Animal.AnimationState.normalizedTime > 0.80f )
+			if( Animal.CurrentAnimState.normalizedTime > 0.80f )
 			{
 				SetState(3);
 			}

@@ -4,12 +4,11 @@ using UnityEngine;
 
 
     /// <summary>
-    /// Create always returns null, so any request routed through this creator gets no request
-    /// object.
+    /// Makes the runtime's HTTP request for an "http" address.
     /// </summary>
     public class HttpRequestCreator : IWebRequestCreate
     {
         public System.Net.WebRequest Create (Uri uri){
-            return null;
+            return WebRequest.CreateHttp(uri);
         }
     }

@@ -6,6 +6,7 @@ public class Idle : FSMState<Animal>
 {
     private	bool		mIdleTime;
     private	float		mTimeStart;
+    private Animal Animal { get { return Prop_0; } set { Prop_0 = value; } }
 
     public	Idle(Animal animal)
     {
@@ -15,10 +16,6 @@ public class Idle : FSMState<Animal>
     public override void Enter(int prevState)
     {
         Animal.PlayAnim(AnimationType.Idle1, WrapMode.ClampForever).speed = UnityEngine.Random.Range(0.9f, 1.1f);
-		UnityEngine.Debug.Log("PlayAnim(AnimationType.Idle1, WrapMode.ClampForever)============"		
-			+ Animal.PlayAnim(AnimationType.Idle1, WrapMode.ClampForever)+"base.Prop_0____________"+Animal);
-		UnityEngine.Debug.Log("base.Prop_0.PlayAnim(AnimationType.Idle1, WrapMode.ClampForever).speed2222222"
-			+ Animal.PlayAnim(AnimationType.Idle1, WrapMode.ClampForever).speed);
 		mTimeStart = Time.time;
         Animal.IsAttackPlayer = false;
         mIdleTime = false;
@@ -45,7 +42,7 @@ public class Idle : FSMState<Animal>
 	{
 		int	tcount	=	0;
 		// Animals in a node only check their node's list; others check every listed animal.
-		List<Animal>	tlist	=	Animal.Node ==null ?ListedUnity<Animal>.List :Animal.Node.AnimalList;
+		List<Animal>	tlist	=	Animal.LastNode ==null ?ListedUnity<Animal>.List :Animal.LastNode.List_1;
 
         tcount = 0;
 		for(;tcount < tlist.Count;tcount ++)

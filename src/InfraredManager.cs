@@ -173,7 +173,7 @@ public class InfraredManager : MonoBehaviour
 
 	private void OnDisable()
 	{
-		Messager.OnUseNVG -= new Action<bool>(this.SetInfrared);
+		Messager.action_9 -= new Action<bool>(this.SetInfrared);
 	}
 
 	private void OnEnable()
@@ -185,7 +185,7 @@ public class InfraredManager : MonoBehaviour
 			base.enabled = false;
 			return;
 		}
-		Messager.OnUseNVG += new Action<bool>(this.SetInfrared);
+		Messager.action_9 += new Action<bool>(this.SetInfrared);
 		this.dyingInfrared = false;
 	}
 

@@ -92,8 +92,6 @@ public class Interpolate
         this.step = 0f;
         this.valueInterpolated = _startPoint;
         this.sizeToShift = endPoint - startPoint;
-        // InterpTo replaces whatever curve the constructor chose with a linear clamp.
-        func = Mathf.Clamp01;
     }
 
     public float GetValue()

@@ -24,9 +24,9 @@ public class NearWeaponSuccess : FSMState<NearWeapon>
 
 	public void PlayBloodFx()
 	{
-		// Shown only above performance level pflv1. The pooled effect is returned after 1.5
+		// Shown only above the Lowest performance level. The pooled effect is returned after 1.5
 		// seconds.
-		if (Singleton<PerformanceManager>.Prop_0.GetCurrentPerFormanceLevel() > PerformanceManager.PerFormanceLevel.pflv1)
+		if (Singleton<PerformanceManager>.Prop_0.GetCurrentPerFormanceLevel() > PerformanceManager.PerformanceLevel.Lowest)
 		{
 			string str = "FX/AnimalBloodEffect";
 			GameObject gameObject = SingletonUnity<PoolManager>.Prop_0.ActiveGameObject(str);

@@ -40,9 +40,9 @@ public class UIBuyCoins : MonoBehaviour
     public void ClickMoneyByObject(GameObject obj)
     {
         int Id = int.Parse(obj.name.Replace("ButtonOne", string.Empty));
-        // A result of 1 means diamonds were spent, and only then are coins granted.
+        // A result of 0 or more means diamonds were spent, and only then are coins granted.
         int result = PlayerDataManager.UseCoinsTwo(BuyMoneyPrice[Id-1]);
-        if (result == 1)
+        if (result >= 0)
         {
             PlayerDataManager.AddCoinsOne(BuyMoneyValue[Id-1]);
         }

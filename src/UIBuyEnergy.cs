@@ -16,7 +16,7 @@ public class UIBuyEnergy : MonoBehaviour {
 	
 	public void ClickBuyEnergy()
     {
-        SingletonDontDestoryUnity<GameManger>.Prop_0.FlurrySend(GameManger.EVENT_USEENERGY, GameManger.PARAM_OPENSHOP, PlayerDataManager.GetPlayerLevel().ToString()); 
+        SingletonDontDestoryUnity<GameManger>.Prop_0.FlurrySend(GameManger.string_17, GameManger.string_22, PlayerDataManager.GetPlayerLevel().ToString()); 
         // Costs 15 diamonds. A negative result is the shortfall, which is passed on to the coin
         // dialog.
         int result = PlayerDataManager.UseCoinsTwo(15);
@@ -24,13 +24,13 @@ public class UIBuyEnergy : MonoBehaviour {
         {
             // Type 1 opens the diamond shop.
             SingletonUnity<UITopMenu>.Prop_0.OpenBuyCoinDialog(1, -result);
-            SingletonDontDestoryUnity<GameManger>.Prop_0.FlurrySend(GameManger.EVENT_USEENERGY, GameManger.PARAM_BUYCOINS, PlayerDataManager.GetPlayerLevel().ToString()); 
+            SingletonDontDestoryUnity<GameManger>.Prop_0.FlurrySend(GameManger.string_17, GameManger.string_21, PlayerDataManager.GetPlayerLevel().ToString()); 
         }
         else
         {
             PlayerDataManager.AddFullEnergy();
             SingletonUnity<UITopMenu>.Prop_0.CloseDialog();
-            SingletonDontDestoryUnity<GameManger>.Prop_0.FlurrySend(GameManger.EVENT_USEENERGY, GameManger.PARAM_USEDIAMOND, PlayerDataManager.GetPlayerLevel().ToString()); 
+            SingletonDontDestoryUnity<GameManger>.Prop_0.FlurrySend(GameManger.string_17, GameManger.string_23, PlayerDataManager.GetPlayerLevel().ToString()); 
         }
     }
 

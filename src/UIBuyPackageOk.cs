@@ -45,7 +45,7 @@ public class UIBuyPackageOk : MonoBehaviour {
         packInstance.transform.parent = ChildTrans;
         packInstance.transform.localScale = Vector3.one;
         packInstance.transform.localPosition = Vector3.zero;
-        SingletonDontDestoryUnity<AudioManager>.Prop_0.PlaySound(AudioManager.soundUI_Click);
+        SingletonDontDestoryUnity<AudioManager>.Prop_0.PlaySound(AudioManager.string_26);
     }
 	// Use this for initialization
 	void Start () {

@@ -16,7 +16,7 @@ public class UIFiveStarDialog : MonoBehaviour {
         // Records that the player accepted, so the prompt is not shown again.
         PlayerDataManager.SetShowFiveStarState(1);
         SingletonDontDestoryUnity<GameManger>.Prop_0.DirectToMarket();
-        SingletonDontDestoryUnity<GameManger>.Prop_0.FlurrySend(GameManger.EVENT_RATE);
+        SingletonDontDestoryUnity<GameManger>.Prop_0.FlurrySend(GameManger.string_34);
     }
 
     public void CloseDialog()

@@ -31,13 +31,13 @@ public class UIGameInBuy : MonoBehaviour {
                 PlayerDataManager.AddDrink(1);
                 SingletonUnity<GameInUIManager>.Prop_0.SendGameInUIMessage("ClickUseDrink");
                 Debug.Log("11111111111111111111SingletonUnity<GameInUIManager>.Prop_0.SendGameInUIMessage");
-                SingletonDontDestoryUnity<GameManger>.Prop_0.FlurrySend(GameManger.EVENT_GAMEIN, GameManger.PARAM_BUYDRINK, mCurrentLevelData.LevelName);
+                SingletonDontDestoryUnity<GameManger>.Prop_0.FlurrySend(GameManger.string_10, GameManger.string_14, mCurrentLevelData.LevelName);
            }
             else
             {
                 PlayerDataManager.AddBattery(1);
                 SingletonUnity<GameInUIManager>.Prop_0.SendGameInUIMessage("ClickUseBattery");
-                SingletonDontDestoryUnity<GameManger>.Prop_0.FlurrySend(GameManger.EVENT_GAMEIN, GameManger.PARAM_BUYBATTERY, mCurrentLevelData.LevelName);
+                SingletonDontDestoryUnity<GameManger>.Prop_0.FlurrySend(GameManger.string_10, GameManger.string_12, mCurrentLevelData.LevelName);
             }
         }
     }

@@ -21,7 +21,7 @@ public class UILoading : MonoBehaviour
 
     void EnterMainMenu()
     {
-        SingletonDontDestoryUnity<AudioManager>.Prop_0.PlayMusic(AudioManager.BG_MUSIC_MENU, true, 1f);
+        SingletonDontDestoryUnity<AudioManager>.Prop_0.PlayMusic(AudioManager.string_0, true, 1f);
         SingletonUnity<MenuUIManager>.Prop_0.SetState1(MenuUIManager.UIState.MainMenuState);
     }
 

@@ -35,6 +35,6 @@ public class UIPlayerLevelUp : MonoBehaviour {
 	public void PlayEffect()
 	{
 		GetComponent<Animation>().Play();
-		AudioManager.Prop_0.PlaySound(AudioManager.levelUp);
+		AudioManager.Prop_0.PlaySound(AudioManager.string_25);
 	}
 }

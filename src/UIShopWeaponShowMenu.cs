@@ -211,12 +211,12 @@ public class UIShopWeaponShowMenu : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The button shows only for a trial-eligible weapon the player does not own (state 1), and
+	/// The button shows only for a trial-eligible weapon the player does not own (state below 1), and
 	/// only while both that weapon's own count and the global refresh count are above zero.
 	/// </summary>
 	public void HideShowTryBtn()
 	{
-		if (tryItemNameList.Contains(currentWeaponName) && PlayerDataManager.GetWeaponState(this.currentWeaponName) != 1L)
+		if (tryItemNameList.Contains(currentWeaponName) && PlayerDataManager.GetWeaponState(this.currentWeaponName) < 1L)
 		{
 			if (PlayerPrefs.GetInt(currentWeaponName + "TryTimes") <= 0 || RefreshMgr.Instance.GetLeftRefreshTimes() <= 0)
 			{
@@ -466,7 +466,7 @@ public class UIShopWeaponShowMenu : MonoBehaviour
 	{
 
 		DropTryItem();
-		if (PlayerDataManager.GetWeaponState(this.currentWeaponName) == 1L)
+		if (PlayerDataManager.GetWeaponState(this.currentWeaponName) > 0L)
 			return;
 
 
@@ -661,7 +661,7 @@ public class UIShopWeaponShowMenu : MonoBehaviour
 		// on) or that arrive while this menu is inactive.
 		if (asset.String_0 == this.currentWeaponTable.WeaponData_1.weaponName && base.gameObject != null && base.gameObject.active)
 		{
-			if (asset.ErrorCode_0 == DownLoadManager.ErrorCode.Successful)
+			if (asset.ErrorCode_0 == DownLoadManager.ErrorCode.OK)
 			{
 				SingletonUnity<MenuUIManager>.Prop_0.ShopCreateWeapon(this.currentWeaponTable, this.weaponPosition, this.weaponRotation, 1f);
 				if (this.IsCanBuy())

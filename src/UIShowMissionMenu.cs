@@ -454,7 +454,7 @@ public class UIShowMissionMenu : MonoBehaviour
 	{
 		string name = regionData[ClickCurrentIndex].RegionName;
 
-		if (packDownLoadState_0 == AssetManager.PackDownLoadState.OK)
+		if (packDownLoadState_0 == AssetManager.PackDownLoadState.SUCCEED)
 		{
 			if (packageName == name)
 			{
@@ -656,11 +656,11 @@ public class UIShowMissionMenu : MonoBehaviour
 		{
 			iconBk.spriteName = "icon_bear";
 		}
-		else if (target.animalType == AnimalData.AnimalType.FieldType)
+		else if (target.animalType == AnimalData.AnimalType.Bird)
 		{
 			iconBk.spriteName = "icon_bird";
 		}
-		else if (levelData.gameMode == LevelData.GameMode.Stand_Hunt_Mode)
+		else if (levelData.gameMode == LevelData.GameMode.Hunt_Mode)
 		{
 			iconBk.spriteName = "icon_lu1";
 		}

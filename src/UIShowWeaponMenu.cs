@@ -232,7 +232,7 @@ public class UIShowWeaponMenu : MonoBehaviour
 	private void ExitState(MenuUIManager.UIState state, int param)
 	{
 		MenuUIManager.UIState uIState = state;
-		if (uIState == MenuUIManager.UIState.ShowWeaponState && Singleton<PerformanceManager>.Prop_0.GetCurrentPerFormanceLevel() > PerformanceManager.PlantformQuality.EVeryLow)
+		if (uIState == MenuUIManager.UIState.ShowWeaponState && Singleton<PerformanceManager>.Prop_0.GetCurrentPerFormanceLevel() > PerformanceManager.PerformanceLevel.Lowest)
 		{
 			DrawLineOne.CloseLiner();
 			DrwaLineTwo.CloseLiner();

@@ -38,6 +38,10 @@ public class UITopMenu : SingletonUnity<UITopMenu>
     public UIMissionTips uimissionTips_0;
 
     public int int_5;
+    public int state { get { return int_5; } set { int_5 = value; } }
+    public int showIndex { get { return int_5; } set { int_5 = value; } }
+    public TopMenuGameState TopMenuState { get { return (TopMenuGameState)int_5; } set { int_5 = (int)value; } }
+    public enum TopMenuGameState { NONE = 0, SHOT_NONE_BTN = 2 }
 
     private bool wasOptionsActive;
     private bool isInfoInited;

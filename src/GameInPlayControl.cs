@@ -1,0 +1,228 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// The play screen (GameInUIManager.gameObject_0): pause, scope, shot, reload, thermal, coolant
+/// (battery) and stun grenade (drink) buttons, the time, mission and magazine labels, the
+/// thermal battery of the sight panel and the tutorial hints of a level. The buttons are wired
+/// here, so the view leaves their onClick empty. UIGameInBuy sends "ClickUseDrink" and
+/// "ClickUseBattery" after a purchase.
+/// </summary>
+public class GameInPlayControl : MonoBehaviour
+{
+    public UIButton PauseButton;
+    public UIButton ScopeButton;
+    public UIButton ShotButton;
+    public UIButton ReloadButton;
+    public UIButton InfraredButton;
+    public UIButton BatteryButton;
+    public UIButton DrinkButton;
+    public UILabel TimeLabel;
+    public UILabel ObjectLabel;
+    public UILabel BulletLabel;
+
+    private int shownKills = -1;
+    private int helpStep;
+    private int helpKills;
+    private bool batteryTipsShown;
+
+    private void Start()
+    {
+        EventDelegate.Add(this.PauseButton.onClick, this.ClickPause);
+        EventDelegate.Add(this.ScopeButton.onClick, this.ClickScope);
+        EventDelegate.Add(this.ShotButton.onClick, this.ClickShot);
+        EventDelegate.Add(this.ReloadButton.onClick, this.ClickReload);
+        EventDelegate.Add(this.InfraredButton.onClick, this.ClickInfrared);
+        EventDelegate.Add(this.BatteryButton.onClick, this.ClickUseBattery);
+        EventDelegate.Add(this.DrinkButton.onClick, this.ClickUseDrink);
+    }
+
+    private Player Player_0
+    {
+        get { return SingletonDontDestoryUnity<GameManger>.Prop_0.Player_0; }
+    }
+
+    public void ClickPause()
+    {
+        SingletonUnity<GameInUIManager>.Prop_0.ClickBackState();
+    }
+
+    public void ClickScope()
+    {
+        this.Player_0.SetSight(!this.Player_0.Weapon_0.Boolean_0);
+    }
+
+    public void ClickShot()
+    {
+        this.Player_0.Fire();
+    }
+
+    public void ClickReload()
+    {
+        this.Player_0.Weapon_0.Reload();
+    }
+
+    /// <summary>
+    /// Turns the thermal view on or off; with an overheated battery the coolant is offered.
+    /// </summary>
+    public void ClickInfrared()
+    {
+        Sight sight = this.Player_0.Weapon_0.Sight_0;
+        if (SingletonUnity<ViewManager>.Prop_0.ViewMode_0 == InfraredManager.ViewMode.Infrared)
+        {
+            sight.SetInfrared(false);
+        }
+        else if (sight.Boolean_0 && sight.Single_4 <= 0f)
+        {
+            this.ClickUseBattery();
+        }
+        else
+        {
+            sight.SetInfrared(true);
+        }
+    }
+
+    public void ClickUseBattery()
+    {
+        if (PlayerDataManager.UseBattery())
+        {
+            this.Player_0.UseProp(Player.PropType.Battery);
+        }
+        else
+        {
+            this.OpenBuy(1);
+        }
+    }
+
+    public void ClickUseDrink()
+    {
+        if (PlayerDataManager.UseDrink())
+        {
+            this.Player_0.UseProp(Player.PropType.Drink);
+        }
+        else
+        {
+            this.OpenBuy(0);
+        }
+    }
+
+    /// <summary>
+    /// None left: the in-game shop for it (0 drink, 1 battery) pauses the level.
+    /// </summary>
+    private void OpenBuy(int type)
+    {
+        SingletonUnity<GameInUIManager>.Prop_0.SetState(GameInUIManager.State.GameBuyState);
+        if (type == 0)
+        {
+            SingletonUnity<UITopMenu>.Prop_0.ClickGameInBuyDrink();
+        }
+        else
+        {
+            SingletonUnity<UITopMenu>.Prop_0.ClickGameInBuyBattery();
+        }
+    }
+
+    private void Update()
+    {
+        Player player = this.Player_0;
+        if (player == null)
+        {
+            return;
+        }
+        LevelManager levelManager = SingletonDontDestoryUnity<GameManger>.Prop_0.LevelManager_0;
+        int seconds = Mathf.CeilToInt(levelManager.Single_0);
+        this.TimeLabel.text = (seconds / 60) + ":" + (seconds % 60).ToString("00");
+        if (this.shownKills != levelManager.Int32_0)
+        {
+            this.shownKills = levelManager.Int32_0;
+            this.ObjectLabel.text = StringUtil.GetPlayingObjectInfoStr(levelManager);
+        }
+        Weapon weapon = player.Weapon_0;
+        this.BulletLabel.text = weapon.Boolean_1 ? LocalizationText.GetLocalizeTextByKey("BtnReload") : weapon.Int32_0 + "/" + weapon.WeaponData_0.magazineCapacity;
+        GameObject sightPanel = SingletonUnity<GameInUIManager>.Prop_0.gameObject_4;
+        GameInSightUIControl sightUI = sightPanel.GetComponent<GameInSightUIControl>();
+        if (sightUI != null && sightPanel.active)
+        {
+            sightUI.InfraredSlider.value = weapon.Sight_0.Single_4;
+            sightUI.SetBatteryState(weapon.Sight_0.Single_4 > 0f);
+        }
+        this.UpdateHelp(weapon, levelManager);
+    }
+
+    /// <summary>
+    /// Tutorial hints: look around then shoot (truck), open the sight (shot), turn the thermal view
+    /// on then shoot (thermal), and the coolant once the goggles overheat.
+    /// </summary>
+    private void UpdateHelp(Weapon weapon, LevelManager levelManager)
+    {
+        GameHelperManager help = SingletonUnity<GameHelperManager>.Prop_0;
+        bool infrared = SingletonUnity<ViewManager>.Prop_0.ViewMode_0 == InfraredManager.ViewMode.Infrared;
+        if (help.GetHelperState(GameHelperManager.HelpState.TRUCK_STATE))
+        {
+            if (this.helpStep == 0)
+            {
+                help.ShowHelpState(GameHelperManager.HELPINDEXSTATE.TRUCK_LOOK_TURN_STATE);
+                this.helpStep = 1;
+            }
+            else if (levelManager.Int32_0 > this.helpKills && levelManager.CurrentLeveState == LevelManager.LevelState.NONE)
+            {
+                this.helpKills = levelManager.Int32_0;
+                help.ShowHelpState(GameHelperManager.HELPINDEXSTATE.TRUCK_SHOT_NEXT_STATE);
+                this.helpStep = 1;
+            }
+            else if (this.helpStep == 1 && this.IsAnimalInView())
+            {
+                help.SetTargetObject(this.ShotButton.gameObject);
+                help.ShowHelpState(GameHelperManager.HELPINDEXSTATE.TRUCK_SHOT_STATE);
+                this.helpStep = 2;
+            }
+        }
+        else if (help.GetHelperState(GameHelperManager.HelpState.SHOT_STATE))
+        {
+            if (this.helpStep == 0 && !weapon.Boolean_0)
+            {
+                help.SetTargetObject(this.ScopeButton.gameObject);
+                help.ShowHelpState(GameHelperManager.HELPINDEXSTATE.SHOT_STATE_OPEN_SIGHT_STATE);
+                this.helpStep = 1;
+            }
+        }
+        else if (help.GetHelperState(GameHelperManager.HelpState.THERMAL_STATE))
+        {
+            if (this.helpStep == 0 && weapon.Boolean_0)
+            {
+                help.SetTargetObject(this.InfraredButton.gameObject);
+                help.ShowHelpState(GameHelperManager.HELPINDEXSTATE.THERMAL_STATE_CLICK_THERMAL);
+                this.helpStep = 1;
+            }
+            else if (this.helpStep == 1 && infrared)
+            {
+                help.ShowHelpState(GameHelperManager.HELPINDEXSTATE.THERMAL_STATE_SHOT_STATE);
+                this.helpStep = 2;
+            }
+        }
+        if (!this.batteryTipsShown && weapon.Boolean_0 && weapon.Sight_0.Boolean_0 && weapon.Sight_0.Single_4 <= 0f && PlayerDataManager.GetBattery() > 0)
+        {
+            this.batteryTipsShown = true;
+            help.SetTargetObject(this.BatteryButton.gameObject);
+            help.ShowHelpState(GameHelperManager.HELPINDEXSTATE.BATTERY_USE_TIPS);
+        }
+    }
+
+    private bool IsAnimalInView()
+    {
+        Camera camera = SingletonUnity<PlayerCamera>.Prop_0.GetComponent<Camera>();
+        List<Animal> animals = ListedUnity<Animal>.List_0;
+        for (int i = 0; i < animals.Count; i++)
+        {
+            if (animals[i].IsAlive && animals[i].gameObject.active)
+            {
+                Vector3 point = camera.WorldToScreenPoint(animals[i].Position);
+                if (point.z > 0f && point.x >= 0f && point.x <= Screen.width && point.y >= 0f && point.y <= Screen.height)
+                {
+                    return true;
+                }
+            }
+        }
+        return false;
+    }
+}

@@ -1,0 +1,6 @@
+public enum InterpolateType
+{
+    EASE_TO,
+    EASE_FROM,
+    EASE_BETWEEN
+}

@@ -1,0 +1,284 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// The main camera of a level (with Camera and Animation). In play a finger or mouse drag turns
+/// the view, slower when zoomed; an attacking animal draws the view to it; the kill camera
+/// follows the bullet of the shot that completes the goal; the show case pans over the scene
+/// before the level starts.
+/// </summary>
+public class PlayerCamera : SingletonUnity<PlayerCamera>
+{
+    public enum State
+    {
+        Play,
+        AttackRun,
+        Attack,
+        LastShow,
+        ShowCase
+    }
+
+    // Degrees per screen pixel at the plain field of view.
+    public float TurnSpeed = 0.15f;
+
+    public float MinPitch = -40f;
+
+    public float MaxPitch = 40f;
+
+    public float ShowCaseSpeed = 8f;
+
+    public float LastShowTime = 1.5f;
+
+    private State state;
+    private Camera cameraComponent;
+    private float defaultFov = 60f;
+    private float yaw;
+    private float pitch;
+    private bool dragging;
+    private Vector3 lastMouse;
+    private Quaternion lookFrom;
+    private Vector3 lookTarget;
+    private float lookTime;
+    private float lookDuration;
+    private Vector3 homePosition;
+    private Quaternion homeRotation;
+    private Animal lastAnimal;
+    private GameObject bullet;
+    private Vector3 bulletFrom;
+    private Vector3 bulletTo;
+    private float lastTime;
+    private float lastFov;
+
+    /// <summary>
+    /// The view direction.
+    /// </summary>
+    public Vector3 Vector3_0
+    {
+        get { return base.transform.forward; }
+    }
+
+    /// <summary>
+    /// The camera position.
+    /// </summary>
+    public Vector3 Vector3_1
+    {
+        get { return base.transform.position; }
+    }
+
+    /// <summary>
+    /// The plain field of view, which the scope divides by its zoom.
+    /// </summary>
+    public float Single_0
+    {
+        get { return this.defaultFov; }
+    }
+
+    /// <summary>
+    /// Aim sway in degrees (the weapon's Shake while aiming, 0 otherwise).
+    /// </summary>
+    public float Single_5 { get; set; }
+
+    protected override void Awake()
+    {
+        base.Awake();
+        this.cameraComponent = base.GetComponent<Camera>();
+        this.defaultFov = this.cameraComponent.fieldOfView;
+        this.homePosition = base.transform.position;
+        this.homeRotation = base.transform.rotation;
+        this.SyncAngles();
+    }
+
+    private void SyncAngles()
+    {
+        this.yaw = base.transform.eulerAngles.y;
+        this.pitch = MathUtil.WrapDegrees(base.transform.eulerAngles.x);
+    }
+
+    public bool IsDoingLastShow()
+    {
+        return this.state == State.LastShow;
+    }
+
+    public void SetCameraState(State newState)
+    {
+        this.state = newState;
+        if (newState == State.Play)
+        {
+            this.SyncAngles();
+        }
+    }
+
+    /// <summary>
+    /// Turns the view to the point over time (an attacking animal's head).
+    /// </summary>
+    public void LookAttackAnimal(Vector3 position, float time)
+    {
+        this.lookFrom = base.transform.rotation;
+        this.lookTarget = position;
+        this.lookTime = 0f;
+        this.lookDuration = time;
+    }
+
+    public void LookAtAnimalPart(Vector3 position, float time)
+    {
+        this.LookAttackAnimal(position, time);
+    }
+
+    public void UpdateLookAtAnimalPart(Vector3 position)
+    {
+        this.lookTarget = position;
+    }
+
+    public void StartShowCase()
+    {
+        this.homePosition = base.transform.position;
+        this.homeRotation = base.transform.rotation;
+        this.SyncAngles();
+        this.state = State.ShowCase;
+    }
+
+    public void EndShowCase()
+    {
+        base.transform.position = this.homePosition;
+        base.transform.rotation = this.homeRotation;
+        this.SetCameraState(State.Play);
+    }
+
+    /// <summary>
+    /// Freezes the animals, hides the play screens and flies after the bullet from the muzzle to
+    /// the hit point along GameManger.BulletMotionCurve; then the animal takes the hit.
+    /// </summary>
+    public void StartLastShow(Animal animal, List<Animal> animals, Animal.ShotInfo shotInfo)
+    {
+        this.homePosition = base.transform.position;
+        this.homeRotation = base.transform.rotation;
+        this.lastAnimal = animal;
+        this.lastTime = 0f;
+        this.lastFov = this.cameraComponent.fieldOfView;
+        this.cameraComponent.fieldOfView = this.defaultFov;
+        this.state = State.LastShow;
+        List<Animal> all = ListedUnity<Animal>.List_0;
+        for (int i = 0; i < all.Count; i++)
+        {
+            if (all[i].IsAlive && all[i].gameObject.active)
+            {
+                all[i].StartLastShow();
+            }
+        }
+        Player player = SingletonDontDestoryUnity<GameManger>.Prop_0.Player_0;
+        this.bulletFrom = player != null ? player.Weapon_0.BulletTransform.position : base.transform.position;
+        this.bulletTo = (shotInfo.hitResults != null && animal.Data.animalType != AnimalData.AnimalType.Bird) ? Animal.GetShowBloodHitPoint(shotInfo.hitResults) : Vector3.zero;
+        if (this.bulletTo == Vector3.zero)
+        {
+            this.bulletTo = animal.HeadPosition;
+        }
+        this.bullet = SingletonUnity<PoolManager>.Prop_0.ActiveGameObject("WeaponFire/InstantBullet");
+        if (this.bullet != null)
+        {
+            MotionBullet motion = this.bullet.GetComponent<MotionBullet>();
+            this.bullet.transform.position = this.bulletFrom;
+            this.bullet.transform.forward = this.bulletTo - this.bulletFrom;
+            this.bullet.SetActiveRecursively(true);
+            motion.speed = Vector3.Distance(this.bulletFrom, this.bulletTo) / this.LastShowTime;
+            motion.lifeTime = this.LastShowTime;
+            motion.Init(this.bulletTo - this.bulletFrom);
+        }
+        SingletonUnity<GameInUIManager>.Prop_0.SetState(GameInUIManager.State.GameLastShowState);
+        SingletonDontDestoryUnity<AudioManager>.Prop_0.PlaySound(AudioManager.string_22);
+        SingletonDontDestoryUnity<AudioManager>.Prop_0.PlaySound(AudioManager.string_23);
+    }
+
+    private void EndLastShow()
+    {
+        base.transform.position = this.homePosition;
+        base.transform.rotation = this.homeRotation;
+        this.cameraComponent.fieldOfView = this.lastFov;
+        this.SetCameraState(State.Play);
+        List<Animal> all = ListedUnity<Animal>.List_0;
+        for (int i = 0; i < all.Count; i++)
+        {
+            if (all[i].isStartLastShow && all[i].IsAlive && all[i].gameObject.active)
+            {
+                all[i].EndLastShow();
+            }
+        }
+        this.lastAnimal.ProcessingHit(true);
+        this.lastAnimal = null;
+        GameInUIManager ui = SingletonUnity<GameInUIManager>.Prop_0;
+        if (ui.State_0 == GameInUIManager.State.GameLastShowState && SingletonDontDestoryUnity<GameManger>.Prop_0.LevelManager_0.CurrentLeveState == LevelManager.LevelState.NONE)
+        {
+            ui.SetState(GameInUIManager.State.GamePlayState);
+        }
+    }
+
+    private void LateUpdate()
+    {
+        Animation cameraAnimation = base.GetComponent<Animation>();
+        if (cameraAnimation != null && cameraAnimation.isPlaying)
+        {
+            // A camera clip (an animal's attack) moves the camera itself.
+            return;
+        }
+        switch (this.state)
+        {
+        case State.Play:
+            this.UpdateTurn();
+            // The sway drifts slowly on two axes, like a breathing hold.
+            float t = Time.time;
+            base.transform.rotation = Quaternion.Euler(this.pitch + Mathf.Sin(t * 0.9f) * this.Single_5, this.yaw + Mathf.Sin(t * 1.3f + 1f) * this.Single_5, 0f);
+            break;
+        case State.AttackRun:
+        case State.Attack:
+            this.lookTime += Time.deltaTime;
+            Quaternion look = Quaternion.LookRotation(this.lookTarget - base.transform.position);
+            base.transform.rotation = Quaternion.Slerp(this.lookFrom, look, this.lookDuration > 0f ? Mathf.Clamp01(this.lookTime / this.lookDuration) : 1f);
+            break;
+        case State.ShowCase:
+            this.yaw += this.ShowCaseSpeed * Time.deltaTime;
+            base.transform.rotation = Quaternion.Euler(this.pitch, this.yaw, 0f);
+            break;
+        case State.LastShow:
+            this.lastTime += Time.deltaTime;
+            float k = Mathf.Clamp01(this.lastTime / this.LastShowTime);
+            AnimationCurve curve = SingletonDontDestoryUnity<GameManger>.Prop_0.BulletMotionCurve;
+            Vector3 along = Vector3.Lerp(this.bulletFrom, this.bulletTo, (curve != null && curve.length > 0) ? curve.Evaluate(k) : k);
+            Vector3 direction = (this.bulletTo - this.bulletFrom).normalized;
+            base.transform.position = along - direction * 1.5f + Vector3.up * 0.3f;
+            base.transform.rotation = Quaternion.LookRotation(this.bulletTo - base.transform.position);
+            if (k >= 1f)
+            {
+                this.EndLastShow();
+            }
+            break;
+        }
+    }
+
+    /// <summary>
+    /// Drags turn the view only in play, while the player may aim and the zoom slider is not held.
+    /// </summary>
+    private void UpdateTurn()
+    {
+        GameInUIManager ui = SingletonUnity<GameInUIManager>.Prop_0;
+        Player player = SingletonDontDestoryUnity<GameManger>.Prop_0.Player_0;
+        bool allowed = ui != null && ui.State_0 == GameInUIManager.State.GamePlayState && player != null && player.Boolean_0;
+        if (allowed && ui.gameObject_4.active)
+        {
+            GameInSightUIControl sight = ui.gameObject_4.GetComponent<GameInSightUIControl>();
+            allowed = sight == null || !sight.uiSightSlider.IsDragSightSlider();
+        }
+        if (!allowed || !Input.GetMouseButton(0))
+        {
+            this.dragging = false;
+            return;
+        }
+        Vector3 mouse = Input.mousePosition;
+        if (this.dragging)
+        {
+            float speed = this.TurnSpeed * this.cameraComponent.fieldOfView / this.defaultFov;
+            this.yaw += (mouse.x - this.lastMouse.x) * speed;
+            this.pitch = Mathf.Clamp(this.pitch - (mouse.y - this.lastMouse.y) * speed, this.MinPitch, this.MaxPitch);
+        }
+        this.dragging = true;
+        this.lastMouse = mouse;
+    }
+}

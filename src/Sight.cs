@@ -1,0 +1,120 @@
+using UnityEngine;
+
+/// <summary>
+/// The scope of the weapon: zoom between Single_2 and Single_1 (the weapon's maxPower), and the
+/// thermal view of the goggles in use, which comes on after their PutOnTime and heats up their
+/// battery (Single_4, 1 = cool) over batteryLife seconds.
+/// </summary>
+public class Sight : MonoBehaviour
+{
+    public enum SightType
+    {
+        Normal,
+        Scope
+    }
+
+    private Weapon weapon;
+    private float maxZoom = 1f;
+    private float minZoom = 1f;
+    private float zoom;
+    private float battery = 1f;
+    private float batteryLife;
+    private float putOnTime;
+    private float infraredTime = -1f;
+
+    public float Single_1
+    {
+        get { return this.maxZoom; }
+    }
+
+    public float Single_2
+    {
+        get { return this.minZoom; }
+    }
+
+    public float Single_3
+    {
+        get { return this.zoom; }
+    }
+
+    public float Single_4
+    {
+        get { return this.battery; }
+        set { this.battery = Mathf.Clamp01(value); }
+    }
+
+    /// <summary>
+    /// True when goggles are in use, so the thermal view can be turned on.
+    /// </summary>
+    public bool Boolean_0
+    {
+        get { return this.batteryLife > 0f; }
+    }
+
+    public void Init(Weapon owner, WeaponData data)
+    {
+        this.weapon = owner;
+        this.maxZoom = Mathf.Max(data.maxPower, this.minZoom);
+        WeaponTableData vision = DataManager.GetWeaponTableData(PlayerDataManager.GetCurrentUseVision());
+        if (vision != null)
+        {
+            this.batteryLife = vision.WeaponData_1.batteryLife;
+            this.putOnTime = vision.WeaponData_1.PutOnTime;
+        }
+    }
+
+    /// <summary>
+    /// amount 0..1 from the minimum to the maximum zoom; apply sets the camera's view now while
+    /// the scope is up (and the plain view when it is down).
+    /// </summary>
+    public void SetZoomAmount(float amount, bool apply)
+    {
+        this.zoom = Mathf.Clamp01(amount);
+        if (apply && SingletonUnity<PlayerCamera>.Boolean_0)
+        {
+            PlayerCamera playerCamera = SingletonUnity<PlayerCamera>.Prop_0;
+            float power = this.weapon.Boolean_0 ? Mathf.Lerp(this.minZoom, this.maxZoom, this.zoom) : 1f;
+            playerCamera.GetComponent<Camera>().fieldOfView = playerCamera.Single_0 / power;
+        }
+    }
+
+    /// <summary>
+    /// Turning the thermal view on needs goggles and a cool battery; it comes after PutOnTime.
+    /// </summary>
+    public bool SetInfrared(bool on)
+    {
+        if (!on)
+        {
+            this.infraredTime = -1f;
+            if (SingletonUnity<ViewManager>.Boolean_0)
+            {
+                SingletonUnity<ViewManager>.Prop_0.SetDefaultMode();
+            }
+            return true;
+        }
+        if (!this.Boolean_0 || this.battery <= 0f)
+        {
+            return false;
+        }
+        this.infraredTime = Time.time + this.putOnTime;
+        return true;
+    }
+
+    private void Update()
+    {
+        if (this.infraredTime >= 0f && Time.time >= this.infraredTime)
+        {
+            this.infraredTime = -1f;
+            SingletonUnity<ViewManager>.Prop_0.SetViewMode(InfraredManager.ViewMode.Infrared);
+        }
+        if (SingletonUnity<ViewManager>.Boolean_0 && SingletonUnity<ViewManager>.Prop_0.ViewMode_0 == InfraredManager.ViewMode.Infrared)
+        {
+            this.battery -= Time.deltaTime / this.batteryLife;
+            if (this.battery <= 0f)
+            {
+                this.battery = 0f;
+                SingletonUnity<ViewManager>.Prop_0.SetDefaultMode();
+            }
+        }
+    }
+}

@@ -1,0 +1,21 @@
+/// <summary>
+/// Plain shared instance of T, made on first use.
+/// </summary>
+public class Singleton<T> where T : class, new()
+{
+    private static T instance;
+
+    public static T Prop_0
+    {
+        get
+        {
+            if (instance == null)
+            {
+                instance = new T();
+            }
+            return instance;
+        }
+    }
+
+    public static T Instance { get { return Prop_0; } }
+}

@@ -1,0 +1,18 @@
+using UnityEngine;
+
+/// <summary>
+/// Heads straight at the player's camera (the attack run).
+/// </summary>
+public class TargetNavigation : Navigation
+{
+    public TargetNavigation(Animal animal) : base(animal)
+    {
+    }
+
+    public override VectorXZ CalculateDirection(Animal animal)
+    {
+        VectorXZ direction = (VectorXZ)(SingletonUnity<PlayerCamera>.Prop_0.transform.position - animal.Vector3_1);
+        direction.Normalize();
+        return direction;
+    }
+}

@@ -1,0 +1,109 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+
+/// <summary>
+/// The achievement screen (AchievementState): one "AchievementItem" row per achievement, the
+/// claimable ones first, and the claim effect.
+/// </summary>
+public class UIAchievementState : MonoBehaviour
+{
+    public UIGrid uiGrid;
+
+    public UIScrollView uiScrollView;
+
+    public GameObject getEffect;
+
+    private List<AchievementItem> items = new List<AchievementItem>();
+
+    private bool isPlaying;
+
+    private void Awake()
+    {
+        SingletonUnity<MenuUIManager>.Prop_0.ExitState += ExitState;
+        SingletonUnity<MenuUIManager>.Prop_0.EnterFourParmState += EnterState1;
+    }
+
+    private void OnDestroy()
+    {
+        if (SingletonUnity<MenuUIManager>.Boolean_0)
+        {
+            SingletonUnity<MenuUIManager>.Prop_0.ExitState -= ExitState;
+            SingletonUnity<MenuUIManager>.Prop_0.EnterFourParmState -= EnterState1;
+        }
+    }
+
+    private void EnterState1(MenuUIManager.UIState state, MenuUIManager.UIState from, object p1, object p2)
+    {
+        if (state == MenuUIManager.UIState.AchievementState)
+        {
+            SingletonUnity<UITopMenu>.Prop_0.SetEnableOptions(false);
+            UpdateList();
+            uiScrollView.ResetPosition();
+        }
+    }
+
+    private void ExitState(MenuUIManager.UIState state, int next)
+    {
+        if (state == MenuUIManager.UIState.AchievementState)
+        {
+            CancelInvoke("UpdateList");
+            for (int i = 0; i < items.Count; i++)
+            {
+                Destroy(items[i].gameObject);
+            }
+            items.Clear();
+        }
+    }
+
+    /// <summary>
+    /// Starts the claim effect at a star of the row; false while the last claim's effect still plays.
+    /// </summary>
+    public bool PlayGetEffect(Transform row, Vector3 starPosition)
+    {
+        if (isPlaying)
+        {
+            return false;
+        }
+        isPlaying = true;
+        getEffect.transform.position = row.TransformPoint(starPosition);
+        getEffect.SetActive(true);
+        return true;
+    }
+
+    /// <summary>
+    /// Sorts the rows again once the claim effect has played.
+    /// </summary>
+    public void UpdateGetList(float delay)
+    {
+        Invoke("UpdateList", delay);
+    }
+
+    private void UpdateList()
+    {
+        isPlaying = false;
+        getEffect.SetActive(false);
+        AchievementManager manager = Singleton<AchievementManager>.Prop_0;
+        List<AchievementData> list = DataManager.GetAchievementList().OrderBy(data => Array.IndexOf(SortOrder, manager.GetAchievementState(data))).ToList();
+        GameObject prefab = Resources.Load("AchievementItem") as GameObject;
+        for (int i = 0; i < list.Count; i++)
+        {
+            if (i == items.Count)
+            {
+                GameObject row = NGUITools.AddChild(uiGrid.gameObject, prefab);
+                row.name = "Item" + i;
+                items.Add(row.GetComponent<AchievementItem>());
+            }
+            items[i].InitItem(list[i], this);
+        }
+        uiGrid.Reposition();
+    }
+
+    private static readonly AchievementManager.AchievementState[] SortOrder =
+    {
+        AchievementManager.AchievementState.WAIT_GET,
+        AchievementManager.AchievementState.IN_PROGRESS,
+        AchievementManager.AchievementState.FINISH
+    };
+}

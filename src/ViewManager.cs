@@ -1,0 +1,47 @@
+using UnityEngine;
+
+/// <summary>
+/// The level's view mode (plain or thermal, told to InfraredManager and InfrarSkyboxManager
+/// through Messager.SetViewMode) and the animals' shadows (CharacterShadow). Added by
+/// UILoadControl.
+/// </summary>
+public class ViewManager : SingletonUnity<ViewManager>
+{
+    private InfraredManager.ViewMode viewMode = InfraredManager.ViewMode.Default;
+
+    public InfraredManager.ViewMode ViewMode_0
+    {
+        get { return this.viewMode; }
+    }
+
+    public void SetViewMode(InfraredManager.ViewMode mode)
+    {
+        if (this.viewMode != mode)
+        {
+            this.viewMode = mode;
+            SingletonDontDestoryUnity<AudioManager>.Prop_0.PlaySound(AudioManager.string_9);
+            Messager.SetViewMode(mode == InfraredManager.ViewMode.Infrared);
+        }
+    }
+
+    public void SetDefaultMode()
+    {
+        this.SetViewMode(InfraredManager.ViewMode.Default);
+    }
+
+    public void RegisterAnimalShadow(Animal animal)
+    {
+        if (SingletonUnity<CharacterShadow>.Boolean_0)
+        {
+            SingletonUnity<CharacterShadow>.Prop_0.RegisterShadow(animal.GetComponentsInChildren<Renderer>(), false);
+        }
+    }
+
+    public void RemoveDieShadow(Animal animal)
+    {
+        if (SingletonUnity<CharacterShadow>.Boolean_0)
+        {
+            SingletonUnity<CharacterShadow>.Prop_0.RemoveShadow(animal.GetComponentsInChildren<Renderer>());
+        }
+    }
+}

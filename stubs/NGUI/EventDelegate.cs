@@ -1,0 +1,58 @@
+// A stand-in for the NGUI library: EventDelegate, a callback or an inspector-wired target.method.
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using UnityEngine;
+
+[Serializable]
+public class EventDelegate
+{
+    public delegate void Callback();
+
+    [SerializeField] private MonoBehaviour mTarget;
+    [SerializeField] private string mMethodName;
+    private Callback mCallback;
+
+    public EventDelegate() { }
+    public EventDelegate(Callback call) { mCallback = call; }
+    public EventDelegate(MonoBehaviour target, string methodName) { mTarget = target; mMethodName = methodName; }
+
+    public bool Execute()
+    {
+        if (mCallback != null) { mCallback(); return true; }
+        if (mTarget == null || string.IsNullOrEmpty(mMethodName)) return false;
+        MethodInfo m = mTarget.GetType().GetMethod(mMethodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
+        if (m == null) return false;
+        m.Invoke(mTarget, null);
+        return true;
+    }
+
+    private bool Same(Callback call) => mCallback != null && mCallback.Equals(call);
+
+    public static void Execute(List<EventDelegate> list)
+    {
+        if (list == null) return;
+        // A copy, so a callback may change the list while it runs.
+        foreach (EventDelegate del in list.ToArray()) del?.Execute();
+    }
+
+    public static EventDelegate Add(List<EventDelegate> list, Callback callback)
+    {
+        // As NGUI: the same callback is not added twice.
+        foreach (EventDelegate del in list) if (del.Same(callback)) return del;
+        EventDelegate added = new EventDelegate(callback);
+        list.Add(added);
+        return added;
+    }
+
+    public static void Set(List<EventDelegate> list, Callback callback)
+    {
+        list.Clear();
+        list.Add(new EventDelegate(callback));
+    }
+
+    public static bool Remove(List<EventDelegate> list, Callback callback)
+    {
+        return list.RemoveAll(d => d.Same(callback)) > 0;
+    }
+}
