@@ -20,7 +20,8 @@ public static class Shell
             else if (options[i] == "--scene") scene = options[i + 1];
             else if (options[i] == "--cdn") cdn = options[i + 1];
         }
-        string root = FindRoot(Directory.GetCurrentDirectory()) ?? FindRoot(AppContext.BaseDirectory);
+        string root = FindRoot(Directory.GetCurrentDirectory()) ?? FindRoot(AppContext.BaseDirectory)
+            ?? FindRoot(typeof(Shell).Assembly.GetCustomAttributes<AssemblyMetadataAttribute>().First(a => a.Key == "ProjectRoot").Value);
         if (root == null) throw new DirectoryNotFoundException("no folder holding Scenes/ above " + Directory.GetCurrentDirectory());
         _ = typeof(GameManger); // loads the Game assembly, whose component types views name
         Directory.CreateDirectory(data);

@@ -15,8 +15,7 @@ public class LocalizationText
 
     /// <summary>
     /// Key to display text for the language loaded by InitText. Keys are case-sensitive, because
-    /// the dictionary uses the default string comparer. Nothing clears it, so a second InitText
-    /// call leaves the old entries in place and fails on the first key that is added again.
+    /// the dictionary uses the default string comparer. InitText clears it first.
     /// </summary>
     public static Dictionary<string, string> dictionary = new Dictionary<string, string>();
 
@@ -27,12 +26,12 @@ public class LocalizationText
     public static TextAsset[] langaugeFiles;
 
     /// <summary>
-    /// Fills the table for CurLanguage. Call it once, after CurLanguage is set and before any
-    /// screen asks for a text. A repeat call, even for the same language, throws ArgumentException
-    /// on the first duplicate key. To switch language, clear the dictionary first.
+    /// Fills the table for CurLanguage, after CurLanguage is set and before any screen asks for a
+    /// text. A repeat call (a game started again in the same process) starts from an empty table.
     /// </summary>
     public static void InitText()
     {
+        dictionary.Clear();
         PutValueInDictionary(CurLanguage);
     }
 

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
 
+// In a view: +UIButton onClick=[{mTarget=@"path/to/screen" mMethodName=ClickPlay}] (the object's first script).
 [Serializable]
 public class EventDelegate
 {

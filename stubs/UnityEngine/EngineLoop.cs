@@ -269,7 +269,7 @@ namespace UnityEngine
             pendingOp = op;
         }
 
-        // Destroys every object not marked DontDestroyOnLoad, then loads Scenes/<name>.view.
+        // Destroys every object not marked DontDestroyOnLoad or HideFlags.DontSave, then loads Scenes/<name>.view.
         static void DoLoad(string name)
         {
             string file = Path.Combine(ProjectRoot, "Scenes", name + ".view");
@@ -278,7 +278,7 @@ namespace UnityEngine
                 Debug.LogError($"Level '{name}' couldn't be loaded because it is not in Scenes/ ({file}).");
                 return;
             }
-            foreach (GameObject root in roots.ToArray()) if (!root.dontDestroy) DestroyNow(root);
+            foreach (GameObject root in roots.ToArray()) if (!root.dontDestroy && root.hideFlags != HideFlags.DontSave) DestroyNow(root);
             Application.loadedLevel = name;
             Time.levelLoadTime = Time.time;
             Enter(ViewLoader.Load(file, null));

@@ -132,8 +132,8 @@ namespace UnityEngine
                 char ch = s[i];
                 if (quoted && ch == '\\' && i + 1 < s.Length) { sb.Append(ch).Append(s[++i]); continue; }
                 if (ch == '"') quoted = !quoted;
-                else if (!quoted && ch == '[') depth++;
-                else if (!quoted && ch == ']') depth--;
+                else if (!quoted && (ch == '[' || ch == '{')) depth++;
+                else if (!quoted && (ch == ']' || ch == '}')) depth--;
                 if (ch == ' ' && !quoted && depth == 0) { if (sb.Length > 0) list.Add(sb.ToString()); sb.Clear(); continue; }
                 sb.Append(ch);
             }
@@ -152,8 +152,8 @@ namespace UnityEngine
                 char ch = s[i];
                 if (quoted && ch == '\\' && i + 1 < s.Length) { sb.Append(ch).Append(s[++i]); continue; }
                 if (ch == '"') quoted = !quoted;
-                else if (!quoted && ch == '[') depth++;
-                else if (!quoted && ch == ']') depth--;
+                else if (!quoted && (ch == '[' || ch == '{')) depth++;
+                else if (!quoted && (ch == ']' || ch == '}')) depth--;
                 if (ch == ';' && !quoted && depth == 0) { list.Add(sb.ToString().Trim()); sb.Clear(); continue; }
                 sb.Append(ch);
             }
@@ -242,6 +242,14 @@ namespace UnityEngine
                 return list;
             }
             if (type == typeof(string) || type == typeof(object)) return Unquote(s);
+            if (s.StartsWith("{") && s.EndsWith("}"))
+            {
+                // {field=value ...}: a [Serializable] object, e.g. an EventDelegate {mTarget=@path mMethodName=Click}.
+                object o = Serial.New(type);
+                foreach (string tok in Tokens(s.Substring(1, s.Length - 2)))
+                    SetPath(o, tok.Substring(0, tok.IndexOf('=')).Split('.'), 0, tok.Substring(tok.IndexOf('=') + 1), ctx);
+                return o;
+            }
             s = Unquote(s);
             if (type == typeof(bool)) return bool.Parse(s);
             if (type.IsEnum) return Enum.Parse(type, s);
