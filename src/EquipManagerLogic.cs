@@ -106,8 +106,39 @@ public class EquipManagerLogic : MonoBehaviour {
 	
 	}
 	
-	void clearTable(){
+	// The cells of the table, children of this object.
+	System.Collections.Generic.List<GameObject> cells = new System.Collections.Generic.List<GameObject> ();
+	const float cellHeight = 100;
 
+	void clearTable(){
+		foreach (GameObject cell in cells) {
+			Destroy (cell);
+		}
+		cells.Clear ();
+	}
+
+	GameObject addCell(GameObject prefab, string name){
+		GameObject cell = Instantiate (prefab) as GameObject;
+		cell.name = name;
+		cell.transform.parent = transform;
+		cell.transform.localScale = new Vector3 (1, 1, 1);
+		cell.transform.localPosition = new Vector3 (0, -cells.Count * cellHeight, 0);
+		cells.Add (cell);
+		return cell;
+	}
+
+	void addItemCell(WeaponConfiguration.ShopItem item, System.Action<WeaponConfiguration.ShopItem> equipAction){
+		EquipTableItemCell cell = addCell (itemCell, item.id).GetComponent<EquipTableItemCell> ();
+		cell.item = item;
+		cell.manager = this;
+		cell.equipAction = equipAction;
+		cell.updateData ();
+	}
+
+	void addCharacterCell(WeaponConfiguration.ShopItem item){
+		EquipTableCharacterCell cell = addCell (characterCell, item.id).GetComponent<EquipTableCharacterCell> ();
+		cell.item = item;
+		cell.manager = this;
 	}
 	
 	/// <summary>
@@ -332,6 +363,10 @@ public class EquipManagerLogic : MonoBehaviour {
 					clearTable ();
 		
 					foreach (UserWeapon weapon in GameZomSetting.GetInstance ().weapons) {
+						EquipTableWeaponCell cell = addCell (weaponCell, weapon.id).GetComponent<EquipTableWeaponCell> ();
+						cell.weapon = weapon;
+						cell.manager = this;
+						cell.updateData ();
 					}
 		
 				}
@@ -385,6 +420,7 @@ public class EquipManagerLogic : MonoBehaviour {
 					clearTable();
 				
 					for(int i=0;i<itemList.Length;i++){
+						addItemCell (itemList[i], OnEquipItem);
 					}
 					
 					
@@ -401,6 +437,7 @@ public class EquipManagerLogic : MonoBehaviour {
 				lastForceSlotName = slotName;
 				
 				for (int i=0; i<grenadeList.Length; i++) {
+					addItemCell (grenadeList[i], OnEquipGrenade);
 				}
 			}
 			
@@ -408,6 +445,7 @@ public class EquipManagerLogic : MonoBehaviour {
 				clearTable ();
 				
 				for (int i=0; i<bulletProofList.Length; i++) {
+					addCharacterCell (bulletProofList[i]);
 				}
 				
 				lastForceSlotName = slotName;
@@ -418,6 +456,7 @@ public class EquipManagerLogic : MonoBehaviour {
 				clearTable ();
 				
 				for (int i=0; i<gloveList.Length; i++) {
+					addCharacterCell (gloveList[i]);
 				}
 				
 				lastForceSlotName = slotName;
@@ -560,6 +599,9 @@ public class EquipManagerLogic : MonoBehaviour {
 	/// </summary>
 	public void UpdateDataInTable(){
 		topBar.SendMessage ("updateUserInfo");
+		foreach (GameObject cell in cells) {
+			cell.SendMessage ("updateData", SendMessageOptions.DontRequireReceiver);
+		}
 		updateItemSprites ();
 		updateGrenadeSprites ();
 	}
@@ -578,6 +620,7 @@ public class EquipManagerLogic : MonoBehaviour {
 			greneradeNumController.setNum(GameZomSetting.GetInstance().getPackItemNum(slot.itemId));
 		}
 		else if (slot.itemId == GameZomSetting.GetInstance ().weaponConfiguration.burnGrenade.id) {
+			greneradeNumController.setNum(GameZomSetting.GetInstance().getPackItemNum(slot.itemId));
 		}
 		else{
 			greneradeNumController.setNum(-1);
@@ -635,11 +678,11 @@ public class EquipManagerLogic : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Runs after an unlock dialog. Index 2 refocuses "item3Slot", re-running the lock check. Index
-	/// 0 or less goes to the second weapon slot.
+	/// Runs after an unlock dialog. Index 2 refocuses "item3Slot", re-running the lock check. A
+	/// negative index goes to the second weapon slot.
 	/// </summary>
 	public void updateUnlockItemSlotForce(int index){
-		if (index > 0) {
+		if (index >= 0) {
 			SetForceSlot(itemSlots[index],"item"+(index+1)+"Slot");
 		} else {
 			resetWeaponSlotSprite();

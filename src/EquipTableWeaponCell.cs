@@ -66,6 +66,7 @@ public class EquipTableWeaponCell : MonoBehaviour {
 	public void updateData () {
 		
 		if (weapon != null) {
+			isEquipBtn = weapon.level > 0;
 			
 			if(manager != null){
 			

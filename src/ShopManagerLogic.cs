@@ -239,18 +239,43 @@ public class ShopManagerLogic : MonoBehaviour
 				topBar.SendMessage ("updateUserInfo");
 		}
 
+		// The cells of the shown tab, children of this object.
+		private System.Collections.Generic.List<Transform> cells = new System.Collections.Generic.List<Transform> ();
+
+		private void addCell (Transform prefab, WeaponConfiguration.ShopItem item, WeaponConfiguration.Payment payment)
+		{
+				Transform cell = (Transform)Instantiate (prefab);
+				cell.name = item != null ? item.id : payment.sku;
+				cell.parent = transform;
+				cell.localScale = new Vector3 (1, 1, 1);
+				cell.localPosition = new Vector3 (0, -cells.Count * 100, 0);
+				cells.Add (cell);
+				ShopTableCell shopCell = cell.GetComponent<ShopTableCell> ();
+				shopCell.manager = this;
+				shopCell.item = item;
+				shopCell.payment = payment;
+				shopCell.updateData ();
+		}
+
 		private void updateTable ()
 		{		
 				Debug.Log ("updateTable:" + currentForce);
+				foreach (Transform cell in cells) {
+						Destroy (cell.gameObject);
+				}
+				cells.Clear ();
 				if (currentForce == Force.CHARACTOR) {
 						for (int x=0; x<characterList.Length; x++) {
+								addCell (characterCell, characterList [x], null);
 						}
 				} else if (currentForce == Force.ITEMS) {
 						for (int x=0; x<itemList.Length; x++) {
+								addCell (itemCell, itemList [x], null);
 						}
 				} else if (currentForce == Force.BAMK) {
 						for (int x=0; x<payments.Length; x++) {					
 								if (payments [x].isAvailable) {
+										addCell (bankCell, null, payments [x]);
 								}			
 						}
 				}

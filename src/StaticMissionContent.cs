@@ -26,13 +26,13 @@ public class StaticMissionContent
         if (lineArray.Length > 2)
         {
             List<Mission> missionList = new List<Mission>();
-            // Row 0 is the header and is skipped; rows with fewer than ten tab fields are dropped
-            // silently.
+            // Row 0 is the header and is skipped; rows with fewer than the sixteen tab fields read
+            // below are dropped silently.
             for (int i = 1; i < lineArray.Length; i++)
             {
                 string lineString = lineArray[i];
                 string[] itemArray = lineArray[i].Split('\t');
-                if (itemArray.Length >= 10)
+                if (itemArray.Length >= 16)
                 {
                     Mission m = new Mission(this.gameSetting);
                     int index = 0;

@@ -31,7 +31,6 @@ public class TopBarLogic : MonoBehaviour
     public bool goBack = true;
 	void Update () 
 	{
-		// canGoBack always returns false here, so Escape never triggers OnBack.
 		if(Input.GetKeyUp(KeyCode.Escape)&& canGoBack() && GameZomSetting.GetInstance().isTutorialsOver && goBack)
 		{
 			OnBack();
@@ -52,7 +51,7 @@ public class TopBarLogic : MonoBehaviour
     }
 
     public bool canGoBack(){
-        return false;
+        return LevelController.GetInstance().hasLastLevel();
     }
 
     public void OnPushToBank()

@@ -10,6 +10,8 @@ public static class GameRun
     public static string Start(string scene = "Main", string data = null)
     {
         data ??= Path.Combine(Path.GetTempPath(), "game_" + Guid.NewGuid().ToString("N"));
+        DataManager.Boolean_1 = false; // tables and session flags are read anew, as in a new process
+        UIMainMenu.bool_0 = false;
         Shell.Start(new[] { "--data", data, "--scene", scene });
         return data;
     }

@@ -1,0 +1,54 @@
+using UnityEngine;
+
+/// <summary>
+/// A story stage ("Story/<story>"): its kind, the zombie types it sends, and its score. The
+/// StoryController starts it and sends it the shots (addShot, addHeadShot) and the deaths
+/// (OnMissionFailed).
+/// </summary>
+public class SFSM_Sniper_Zombie : MonoBehaviour
+{
+    public enum StoryType
+    {
+        Kill,
+        Time
+    }
+
+    public enum StoryEnemyType
+    {
+        Normal,
+        // An NPC to keep alive.
+        Protect
+    }
+
+    public StoryType storyType;
+    public StoryEnemyType storyEnemyType;
+    public string[] zombieTypes;
+    public IStoryController storyController;
+    public StaticMissionContent.Mission mission;
+    public bool isOver;
+    public bool isFailed;
+    public int shots;
+    public int headShots;
+    // Headshot gold earned on this stage, already at the mission's rate.
+    public int gold;
+
+    void addShot()
+    {
+        shots++;
+    }
+
+    void addHeadShot(int headShotGold)
+    {
+        headShots++;
+        gold += headShotGold;
+        GameZomSetting.GetInstance().addGold(headShotGold);
+        GameZomSetting.GetInstance().save();
+    }
+
+    void OnMissionFailed()
+    {
+        isOver = true;
+        isFailed = true;
+        Debug.Log("Mission failed: " + mission.story);
+    }
+}

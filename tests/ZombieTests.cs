@@ -1,0 +1,101 @@
+using UnityEngine;
+using Xunit;
+
+// The zombie-sniper group from its start scene, Equip: a new player has 2000 cash and 30 gold, the
+// M24 in hand and the first item slot open (Resources/Zombie/Configuration.txt).
+public class ZombieTests
+{
+    static GameZomSetting Setting => GameZomSetting.GetInstance();
+
+    static string Equip(params string[] commands)
+    {
+        GameRun.Start("Equip");
+        string output = GameRun.Run("wait 1") + GameRun.Run(commands);
+        Assert.DoesNotContain("error", output);
+        return output;
+    }
+
+    [Fact]
+    public void BuysAndEquipsAWeaponAndAnItemAndASecondRunKeepsThem()
+    {
+        Equip("click Camera/Equip/SVD/Right", "click Camera/BuyConfirm_C/Ok", "click Camera/Equip/SVD/Right",
+            "click Camera/Equip/item1Slot", "click Camera/Equip/freeze/Equip");
+        Assert.Equal(500, Setting.resource.cash);
+        string data = EngineLoop.DataFolder;
+        GameRun.Start("Equip", data);
+        Assert.Equal("SVD", Setting.mainWeapon.id);
+        Assert.Equal("freeze", Setting.playerConfiguration.itemSlots[0].itemId);
+    }
+
+    [Fact]
+    public void BuyingAnItemPackTakesGold()
+    {
+        Equip("click Camera/Equip/item1Slot", "click Camera/Equip/freeze/Buy", "click Camera/ItemBuyConfirm_C/Ok");
+        Assert.Equal(20, PlayerPrefs.GetInt("zom_gold"));
+        Assert.Equal(5, Setting.getPackItemNum("freeze"));
+    }
+
+    [Fact]
+    public void ShortOfGoldTheLuckOfMoneyOfferLeadsToTheBank()
+    {
+        string shown = Equip("click Camera/Equip/M82/Right", "click Camera/BuyConfirm_C/Ok", "show");
+        Assert.Contains("LuckOfMoney(Clone)/label: 70 gold", shown);
+        Assert.Equal(0, Setting.weapons[2].level);
+        GameRun.Run("click Camera/LuckOfMoney(Clone)/Ok", "wait 1");
+        Assert.Equal(ShopManagerLogic.Force.BAMK, GameRun.Find<ShopManagerLogic>().currentForce);
+    }
+
+    [Fact]
+    public void UnlockingASlotPaysAndFocusesIt()
+    {
+        Equip("click Camera/Equip/item2Slot", "click Camera/UnlockConfirm(Clone)/Ok");
+        Assert.Equal(1500, Setting.resource.cash);
+        Assert.Equal(1, Setting.playerConfiguration.itemSlots[1].unlockState);
+        Assert.Equal("item2Slot", GameRun.Find<EquipManagerLogic>().lastForceSlotName);
+    }
+
+    [Fact]
+    public void ComparesTheWeaponInHandWithAnother()
+    {
+        string shown = Equip("click Camera/Equip/M82/Compare", "show");
+        Assert.Contains("Compare(Clone)/Left/stars_0: star\n", shown.Replace("\r", ""));
+        Assert.DoesNotContain("Left/stars_5", shown);
+        Assert.Contains("Compare(Clone)/Right/stars_7: star_empty", shown);
+    }
+
+    [Fact]
+    public void ShopAndBackThenBuyGearThereAndTheBankAnswersUnpaid()
+    {
+        Equip("click Camera/TopBar/Bank", "wait 1", "click Camera/TopBar/Back", "wait 1");
+        Assert.Equal("Equip", Application.loadedLevelName);
+        GameRun.Run("click Camera/TopBar/Bank", "wait 1", "click Camera/Gear", "click Camera/Shop/vest2/Buy", "click Camera/CharacterBuyConfirm(Clone)/Ok",
+            "click Camera/Bank", "click Camera/Shop/gold_60/Buy", "click Camera/BankBuyConfirm(Clone)/Ok");
+        Assert.Equal(5, Setting.resource.gold);
+        Assert.Equal("vest2", Setting.playerConfiguration.bulletProof.itemId);
+        Setting.OnPaySuccess("gold_60");
+        Assert.Equal(65, PlayerPrefs.GetInt("zom_gold"));
+        Assert.True(Setting.playerConfiguration.isRMBPlayer);
+    }
+
+    [Fact]
+    public void StoryMissionLoadsItsStageAndPaysHeadshotGoldAtItsRate()
+    {
+        string shown = Equip("call LevelController.loadMission 1", "wait 1.5", "call StoryController.addHeadShot 10", "show");
+        Assert.Equal("Story1", GameRun.Find<SFSM_Sniper_Zombie>().name);
+        Assert.Contains("headShotLabel: +15", shown);
+        Assert.Equal(45, PlayerPrefs.GetInt("zom_gold"));
+        Assert.Equal(new[] { "Walker", "Crawler" }, Setting.playerConfiguration.meetZombieTypes);
+        GameRun.Run("call StoryController.OnPlayerDie");
+        Assert.True(GameRun.Find<StoryController>().isOver);
+    }
+
+    [Fact]
+    public void TutorialStepShowsItsWordAndEnds()
+    {
+        string shown = Equip("call LevelController.loadMission 0", "wait 1", "show");
+        Assert.Contains("Mask/MM/Word: " + Setting.wordManager.GetWord("m1"), shown);
+        GameRun.Run("click Camera/Mask", "click Camera/Mask", "wait 1");
+        Assert.True(Setting.isTutorialsOver);
+        Assert.False(GameRun.Find<TutorialsUIController>().mm.activeSelf);
+    }
+}
