@@ -31,6 +31,7 @@ public class EquipManagerLogic : MonoBehaviour {
 	public GameObject compareGameObject;
 	
 	public GameObject luckOfMoneyGameObject;
+	public GameObject failRecommendGameObject;
 	
 	public EuiqpItemNumController greneradeNumController;
 	public EuiqpItemNumController [] itemsNumController;
@@ -92,6 +93,16 @@ public class EquipManagerLogic : MonoBehaviour {
 
 		updateGrenadeSprites ();
 	
+		// Back from a failed mission: the popup recommends what LevelController was handed.
+		WeaponConfiguration.FailRecommendItem fItem = LevelController.GetInstance ().transmitObject as WeaponConfiguration.FailRecommendItem;
+		if (fItem != null) {
+			LevelController.GetInstance ().transmitObject = null;
+			GameObject tran = Instantiate (failRecommendGameObject) as GameObject;
+			tran.transform.parent = CameraObject;
+			tran.GetComponent<FailRecommendViewController> ().fItem = fItem;
+			tran.GetComponent<FailRecommendViewController> ().updateGameObject = gameObject;
+			tran.GetComponent<FailRecommendViewController> ().updateData ();
+		}
 	}
 	
 	
@@ -594,6 +605,9 @@ public class EquipManagerLogic : MonoBehaviour {
 		topBar.SendMessage ("updateUserInfo");
 	}
 	
+	// FailRecommendViewController's refresh.
+	public void updateData(){ UpdateDataInTable (); }
+
 	/// <summary>
 	/// Each sub-call also sends updateUserInfo, so the top bar refreshes several times per call.
 	/// </summary>

@@ -50,5 +50,9 @@ public class SFSM_Sniper_Zombie : MonoBehaviour
         isOver = true;
         isFailed = true;
         Debug.Log("Mission failed: " + mission.story);
+        // Back to where the mission was chosen, recommending the first item or gear the player has none of.
+        GameZomSetting setting = GameZomSetting.GetInstance();
+        LevelController.GetInstance().transmitObject = setting.weaponConfiguration.failRecommendItems.Find(f => setting.getPackItemNum(f.item.id) <= 0);
+        LevelController.GetInstance().backLastLevel();
     }
 }

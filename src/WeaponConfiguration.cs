@@ -48,6 +48,8 @@ public class WeaponConfiguration
     public Resource startResource;
     public Resource[] itemSlotPrices;
     public Resource rightWeaponPrice;
+    // What a failed mission recommends, in order.
+    public List<FailRecommendItem> failRecommendItems = new List<FailRecommendItem>();
 
     public WeaponConfiguration(string text)
     {
@@ -76,6 +78,8 @@ public class WeaponConfiguration
                 case "bulletProofs": bulletProofList.Add(new BulletProof { id = id, resource = resource }); break;
                 case "gloves": gloveList.Add(new Glove { id = id, resource = resource, increaseCash = value }); break;
                 case "payments": paymentList.Add(new Payment { sku = id, resource = resource, isAvailable = value != 0 }); break;
+                // Named by the field of an item (value 1, bought in packs) or of gear (value 0), listed after it.
+                case "failRecommendItems": failRecommendItems.Add(new FailRecommendItem { isItem = value != 0, item = (ShopItem)GetType().GetField(id).GetValue(this) }); break;
                 // The single items are named by their field: normalGrenade, timeFreeze, goldenClip ...
                 default: GetType().GetField(item[0]).SetValue(this, new ShopItem { id = id, resource = resource }); break;
             }

@@ -85,8 +85,21 @@ public class ZombieTests
         Assert.Contains("headShotLabel: +15", shown);
         Assert.Equal(45, PlayerPrefs.GetInt("zom_gold"));
         Assert.Equal(new[] { "Walker", "Crawler" }, Setting.playerConfiguration.meetZombieTypes);
-        GameRun.Run("call StoryController.OnPlayerDie");
-        Assert.True(GameRun.Find<StoryController>().isOver);
+    }
+
+    [Fact]
+    public void AFailedMissionRecommendsAPackBackInEquipThenGearShortOfGold()
+    {
+        string[] fail = { "call LevelController.loadMission 1", "wait 1.5", "call StoryController.OnPlayerDie", "wait 1" };
+        string shown = Equip(fail) + GameRun.Run("show");
+        Assert.Equal("Equip", Application.loadedLevelName);
+        Assert.Contains("FailRecommend(Clone)/Num: x5", shown);
+        GameRun.Run("click Camera/FailRecommend(Clone)/Ok");
+        Assert.Equal(5, Setting.getPackItemNum("freeze"));
+        Assert.Equal(20, PlayerPrefs.GetInt("zom_gold"));
+        // freeze owned: the golden clip (40 gold) is next
+        shown = GameRun.Run(fail) + GameRun.Run("click Camera/FailRecommend(Clone)/Ok", "show");
+        Assert.Contains("LuckOfMoney(Clone)/label: 20 gold", shown);
     }
 
     [Fact]
