@@ -351,7 +351,8 @@ public class AssetBase
     }
 
     /// <summary>
-    /// Marks the unpack as finished even on failure, then deletes the downloaded archive.
+    /// Runs on the unpacking worker's thread: deletes the downloaded archive, then marks the unpack
+    /// as finished even on failure; the main loop (DownLoadManager.StartDecompress) waits for that mark.
     /// </summary>
     public void DecompressFinish(bool success)
     {
@@ -359,10 +360,10 @@ public class AssetBase
         {
             this.ErrorCode_0 = DownLoadManager.ErrorCode.Decompress;
         }
-        this.Boolean_0 = true;
         File.Delete(this.String_4);
         this.fileDecompress = null;
         GC.Collect();
+        this.Boolean_0 = true;
     }
 
     /// <summary>
@@ -451,7 +452,8 @@ public class AssetBase
     /// </summary>
     public void OnFinishDownLoad(AssetBase asset)
     {
-        if (!this.ConparisonMd5())
+        // A failed or cancelled download keeps its error: a cancel is reported as one, not as MD5Erro.
+        if (this.ErrorCode_0 == DownLoadManager.ErrorCode.OK && !this.ConparisonMd5())
         {
             asset.ErrorCode_0 = DownLoadManager.ErrorCode.MD5Erro;
         }

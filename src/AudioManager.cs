@@ -629,9 +629,8 @@ public class AudioManager : SingletonDontDestoryUnity<AudioManager>
     {
         for (int i = 0; i < this.audioSources.Count; i++)
         {
-            // Matches against the lowercased name, unlike the timed overload below, so clip names
-            // with capitals never match here. Only the first matching source is stopped.
-            if (this.audioSources[i].isPlaying && this.audioSources[i].clip.name == clipName.ToLower())
+            // Only the first matching source is stopped.
+            if (this.audioSources[i].isPlaying && this.audioSources[i].clip.name == clipName)
             {
                 this.audioSources[i].Stop();
                 break;

@@ -60,6 +60,8 @@ public class Player : MonoBehaviour
         this.nearWeapon = near.GetComponent<NearWeapon>();
         this.nearWeapon.SetState(3);
         this.nearWeapon.SetWeaponVisual(false);
+        // The gun comes up when the level starts (SetWeaponIn).
+        this.SetWeaponVisual(false);
     }
 
     /// <summary>
@@ -196,6 +198,7 @@ public class Player : MonoBehaviour
         this.ready = false;
         base.StopAllCoroutines();
         this.weapon.SetScope(false);
+        this.SetWeaponVisual(false);
     }
 
     public void DestroyWeapon()

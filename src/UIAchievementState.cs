@@ -87,14 +87,17 @@ public class UIAchievementState : MonoBehaviour
         AchievementManager manager = Singleton<AchievementManager>.Prop_0;
         List<AchievementData> list = DataManager.GetAchievementList().OrderBy(data => Array.IndexOf(SortOrder, manager.GetAchievementState(data))).ToList();
         GameObject prefab = Resources.Load("AchievementItem") as GameObject;
+        // New rows each time: a row once shown as finished keeps its reward hidden.
+        for (int i = 0; i < items.Count; i++)
+        {
+            Destroy(items[i].gameObject);
+        }
+        items.Clear();
         for (int i = 0; i < list.Count; i++)
         {
-            if (i == items.Count)
-            {
-                GameObject row = NGUITools.AddChild(uiGrid.gameObject, prefab);
-                row.name = "Item" + i;
-                items.Add(row.GetComponent<AchievementItem>());
-            }
+            GameObject row = NGUITools.AddChild(uiGrid.gameObject, prefab);
+            row.name = "Item" + i;
+            items.Add(row.GetComponent<AchievementItem>());
             items[i].InitItem(list[i], this);
         }
         uiGrid.Reposition();

@@ -52,8 +52,8 @@ public class UIBuyEnergy : MonoBehaviour {
     public void OpenDialog()
     {
         NGUITools.SetActive(this.gameObject, true);
-        // A full bar hides the buy panel. Otherwise mRefreshState 1 lets Update switch the view
-        // once the bar fills.
+        // A full bar hides the buy panel, otherwise it shows it. mRefreshState 1 lets Update switch
+        // the view once the bar fills.
         if (PlayerDataManager.isFullEnergy())
         {
             NGUITools.SetActive(buyEnergyDialog, false);    
@@ -65,6 +65,7 @@ public class UIBuyEnergy : MonoBehaviour {
         }
         else
         {
+            NGUITools.SetActive(buyEnergyDialog, true);
             BuyIcon.enabled = true;
             labelInfo1.text = LocalizationText.GetLocalizeTextByKey("RequireHuntingPass"); 
             labelInfo3.text = string.Empty;

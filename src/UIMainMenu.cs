@@ -89,6 +89,8 @@ public class UIMainMenu : SingletonUnity<UIMainMenu>
 
     public GameObject DailyQuestTips;
 
+    public GameObject DailyQuestPanel;
+
     private Vector3 weaponPosition = new Vector3(-3.155223f, 0.7630245f, 1.417437f);
 
     /// <summary>
@@ -166,19 +168,26 @@ public class UIMainMenu : SingletonUnity<UIMainMenu>
 
     public void ClickMoreGameBtn()
     {
+        SingletonDontDestoryUnity<GameManger>.Prop_0.DirectToMoreGame();
+        SingletonDontDestoryUnity<GameManger>.Prop_0.FlurrySend(GameManger.string_35);
     }
 
     private void OnEnable()
     {
-        DailyQuestTips.SetActive(false);
+        DailyQuestTips.SetActive(DailyQuestManager.ChackGetTips());
     }
 
+    // Opens the daily quest panel, or closes it when it is open (its close button comes here too).
     public void ClickDailyQuestBtn()
     {
+        DailyQuestPanel.SetActive(!DailyQuestPanel.activeSelf);
+        DailyQuestTips.SetActive(DailyQuestManager.ChackGetTips());
     }
 
     public void ClickRate()
     {
+        SingletonDontDestoryUnity<GameManger>.Prop_0.DirectToMarket();
+        SingletonDontDestoryUnity<GameManger>.Prop_0.FlurrySend(GameManger.string_34);
     }
 
     private void GetFreeCoin()
@@ -238,9 +247,9 @@ public class UIMainMenu : SingletonUnity<UIMainMenu>
     private void InitAchievement()
     {
         int achievementState = Singleton<AchievementManager>.Prop_0.GetAchievementState();
+        gameObject_4.SetActiveRecursively(achievementState > 0);
         if (achievementState <= 0)
         {
-            gameObject_4.SetActiveRecursively(false);
             return;
         }
         // Counts above 9 show "!" instead, which keeps the badge to one character.
@@ -276,15 +285,14 @@ public class UIMainMenu : SingletonUnity<UIMainMenu>
                 }
             }
         }
+        // The limited-offer button shows while a timed offer lasts.
+        gameObject_1.SetActiveRecursively(hasLimitedOffer);
     }
 
     private void InitSpecialWeapon()
     {
         bool needChangeSpecialOfferState = PlayerDataManager.NeedChangeSpecialOfferState();
-        if (!needChangeSpecialOfferState)
-        {
-            gameObject_5.SetActiveRecursively(false);
-        }
+        gameObject_5.SetActiveRecursively(needChangeSpecialOfferState);
     }
 
     private void LateUpdate()
@@ -363,12 +371,19 @@ public class UIMainMenu : SingletonUnity<UIMainMenu>
                 SingletonUnity<MenuUIManager>.Prop_0.OpenDialog(null, null, parm);
                 return true;
             }
+            // Nothing to claim today: the offer that asks for a tip is shown instead, once.
+            ShowSpecialOfferTips();
         }
         return false;
     }
 
     private void ShowSpecialOfferTips()
     {
+        PackageData packageData = DataManager.GetTipsPackageData();
+        if (packageData != null)
+        {
+            SingletonUnity<MenuUIManager>.Prop_0.OpenDialog(null, null, 7, packageData);
+        }
     }
 
     private void Start()

@@ -648,11 +648,11 @@ public class UIShopWeaponShowMenu : MonoBehaviour
 
 	/// <summary>
 	/// Called through Invoke 0.1 s after InitItem, so the list centers again once the grid layout
-	/// has settled.
+	/// has settled; the shop may have been left (ExitState drops the selection) by then.
 	/// </summary>
 	private void Delay()
 	{
-		this.centerOnChild.CenterOn(this.selectedItem.transform);
+		if (this.selectedItem != null) this.centerOnChild.CenterOn(this.selectedItem.transform);
 	}
 
 	private void DownLoadFinish(AssetBase asset)
@@ -827,10 +827,10 @@ public class UIShopWeaponShowMenu : MonoBehaviour
 					gameObject.transform.Find("OwnedFlag").gameObject.GetComponent<UISprite>().alpha = 0f;
 					if (weaponData.discountType > -1)
 					{
-						gameObject.transform.Find("Discount").gameObject.GetComponent<UISprite>().alpha = 0f;
-						// "p0" formats the fraction as a whole-number percent, e.g. 0.3 becomes
-						// "30 %", with spacing set by the current culture.
-						gameObject.transform.Find("Discount/Label").gameObject.GetComponent<UILabel>().text = weaponData.discountAmount.ToString("p0") + " off";
+						gameObject.transform.Find("Discount").gameObject.GetComponent<UISprite>().alpha = 1f;
+						// discountAmount is the price factor (UseCoins), so 0.8 shows "20 % off", with
+						// spacing set by the current culture.
+						gameObject.transform.Find("Discount/Label").gameObject.GetComponent<UILabel>().text = (1f - weaponData.discountAmount).ToString("p0") + " off";
 					}
 					else
 					{

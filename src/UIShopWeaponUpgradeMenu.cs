@@ -195,19 +195,19 @@ public class UIShopWeaponUpgradeMenu : MonoBehaviour
             TimeSpan left = waiting.startTime - DateTime.UtcNow;
             costLabel.text = LocalizationText.GetLocalizeTextByKey("ArrivesIn") + string.Format("{0:D2}:{1:D2}:{2:D2}", Math.Max(0, (int)left.TotalHours), Math.Max(0, left.Minutes), Math.Max(0, left.Seconds));
             costIcon.spriteName = "icon_gem";
-            buttonLabel.text = LocalizationText.GetLocalizeTextByKey("SpeedUp", "Speed up");
+            buttonLabel.text = LocalizationText.GetLocalizeTextByKey("BtnSpeedUp");
         }
         else if (level < count)
         {
             WeaponData next = weaponTable.GetUpdateWeaponData(slot, level + 1);
             costLabel.text = (next.cost > 0 ? next.cost : next.cost2).ToString();
             costIcon.spriteName = next.cost > 0 ? "icon_money" : "icon_gem";
-            buttonLabel.text = LocalizationText.GetLocalizeTextByKey("Upgrade", "Upgrade");
+            buttonLabel.text = LocalizationText.GetLocalizeTextByKey("BtnUpgrade");
         }
         else
         {
             costLabel.text = string.Empty;
-            buttonLabel.text = LocalizationText.GetLocalizeTextByKey("Max", "Max");
+            buttonLabel.text = LocalizationText.GetLocalizeTextByKey("UpgradeFinished");
         }
     }
 

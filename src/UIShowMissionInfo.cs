@@ -46,8 +46,7 @@ public class UIShowMissionInfo : MonoBehaviour
         else
         {
             LevelData levelData = missionRequireManager.LevelData_0;
-            // Energy is spent here, before the Boolean_0 branch, so the tips path has already paid
-            // the cost too.
+            // Only a check (checkOnly): SetLevel spends the energy, here or after the tips' accept.
             if (PlayerDataManager.UsePlayerEnergy(levelData.energyCost, true))
             {
                 if (!missionRequireManager.Boolean_0)

@@ -994,6 +994,9 @@ public class UIShowMissionMenu : MonoBehaviour
 		RegionData regionData = DataManager.GetRegionData(name);
 
 		isUnlocks = false;
+		// Only a locked region whose files are there hides the download button and progress.
+		NGUITools.SetActive(DownLoad, true);
+		NGUITools.SetActive(ButtonDowload, true);
 
 		for (int i = 0; i < SpritEffect.Length; i++)
 		{

@@ -23,8 +23,12 @@ public class UISpecilaOfferTipsDialog : MonoBehaviour
 
 	private PackageData packageData;
 
+	// Shows the package's screen, where it is bought.
 	public void ClickBuy()
 	{
+		SingletonUnity<MenuUIManager>.Prop_0.RemoveDialog(7);
+		UnityEngine.Object.Destroy(base.gameObject);
+		SingletonUnity<MenuUIManager>.Prop_0.SetState1(MenuUIManager.UIState.SpecilaPackageInfoState, packageData);
 	}
 
 	public void ClickCancel()

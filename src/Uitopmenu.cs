@@ -188,11 +188,23 @@ public class UITopMenu : SingletonUnity<UITopMenu>
 
     public void ClickBuyDiamond()
     {
-        CytarenSdk.showToast("Coming Soon,please wait!"); 
+        OpenBuyCoins(0);
     }
     public void ClickBuyMoney()
     {
-        CytarenSdk.showToast("Coming Soon,please wait!"); 
+        OpenBuyCoins(1);
+    }
+
+    // The currency shop, id 0: page 0 sells gems for money, page 1 coins for gems.
+    private void OpenBuyCoins(int page)
+    {
+        if (dialogStack.Count == 0 && this.int_5 == 0)
+        {
+            uibuyCoins_0.OpenDialog(page);
+            wasOptionsActive = this.gameObject_0.active;
+            SetEnableOptions(false);
+            dialogStack.Add(0);
+        }
     }
     public void ClickBuyEnergy()
     {

@@ -29,4 +29,25 @@ public static class GameRun
     {
         return EngineLoop.SceneObjects().Where(o => o.activeInHierarchy).Select(o => o.GetComponent<T>()).FirstOrDefault(c => c != null);
     }
+
+    // Downloads run on worker threads in real time: frames are stepped while they work.
+    public static bool Until(Func<bool> done)
+    {
+        for (int i = 0; i < 1000 && !done(); i++)
+        {
+            EngineLoop.Step();
+            System.Threading.Thread.Sleep(5);
+        }
+        return done();
+    }
+
+    // A free port on this machine for a CdnServer.
+    public static int FreePort()
+    {
+        var listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+        listener.Start();
+        int port = ((System.Net.IPEndPoint)listener.LocalEndpoint).Port;
+        listener.Stop();
+        return port;
+    }
 }

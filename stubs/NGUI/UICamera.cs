@@ -30,6 +30,38 @@ public class UICamera : MonoBehaviour
 
     private void OnDisable() { list.Remove(this); }
 
+    // A finger that lands on a collider of the event mask (nearest first) presses that object, as NGUI
+    // does: OnPress(true), OnDrag(delta) while it moves, OnPress(false) when it lifts. The first
+    // enabled UI camera does this; widgets without a collider take only SimulateClick's taps.
+    private void Update()
+    {
+        if (list.Count == 0 || list[0] != this || Input.touchCount == 0) return;
+        Touch finger = Input.touches[0];
+        MouseOrTouch touch = GetTouch(finger.fingerId);
+        Vector2 delta = finger.position - touch.pos;
+        touch.pos = finger.position;
+        if (finger.phase == TouchPhase.Began)
+        {
+            touch.pressed = Physics.Raycast(GetComponent<Camera>().ScreenPointToRay(finger.position), out RaycastHit hit, float.PositiveInfinity, eventReceiverMask.value) ? hit.collider.gameObject : null;
+        }
+        GameObject pressed = touch.pressed;
+        if (pressed == null) return;
+        current = this;
+        currentCamera = GetComponent<Camera>();
+        currentTouchID = finger.fingerId;
+        currentTouch = touch;
+        if (finger.phase == TouchPhase.Began) pressed.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
+        else if (finger.phase == TouchPhase.Moved) pressed.SendMessage("OnDrag", delta, SendMessageOptions.DontRequireReceiver);
+        else
+        {
+            touch.pressed = null;
+            pressed.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
+        }
+        current = null;
+        currentTouch = null;
+        currentTouchID = -100;
+    }
+
     public static MouseOrTouch GetTouch(int id)
     {
         if (!touches.TryGetValue(id, out MouseOrTouch touch)) touches[id] = touch = new MouseOrTouch();

@@ -81,7 +81,7 @@ namespace UnityEngine
         public void SetVector(string propertyName, Vector4 vector) => props[propertyName] = vector;
     }
 
-    // Materials: sharedMaterials as set (a blank one when none); material/materials make per-renderer copies as Unity does.
+    // Materials: sharedMaterials as set (a blank "Diffuse" one when none, as Unity gives); material/materials make per-renderer copies as Unity does.
     public class Renderer : Component
     {
         Material[] shared;
@@ -102,7 +102,7 @@ namespace UnityEngine
         }
         Material[] Shared()
         {
-            if (shared == null || shared.Length == 0) shared = new[] { new Material((Shader)null) { name = "Default-Material" } };
+            if (shared == null || shared.Length == 0) shared = new[] { new Material(Shader.Find("Diffuse")) { name = "Default-Material" } };
             return shared;
         }
 
