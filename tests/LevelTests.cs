@@ -19,9 +19,11 @@ public class LevelTests
         return game.LevelManager_0;
     }
 
+    // The live deer, nearest first (no other stands between the camera and the first).
     private static Animal[] Deer()
     {
-        return ListedUnity<Animal>.List_0.Where(a => a.IsAlive && a.Data.AnimalName == "Deer").ToArray();
+        Vector3 camera = SingletonUnity<PlayerCamera>.Prop_0.transform.position;
+        return ListedUnity<Animal>.List_0.Where(a => a.IsAlive && a.Data.AnimalName == "Deer").OrderBy(a => (a.Position - camera).sqrMagnitude).ToArray();
     }
 
     // Turns the animal broadside to the camera, aims at the part and fires with the HUD's button.
