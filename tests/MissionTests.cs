@@ -11,13 +11,13 @@ public class MissionTests
     [Fact]
     public void ARegionDownloadsThroughTheServerAndItsMissionStarts()
     {
-        int port = FreePort();
+        int port = GameRun.FreePort();
         using CdnServer cdn = new CdnServer(port);
         DownLoadManager.TEST_DOWNLOAD_URL = "http://127.0.0.1:" + port + "/";
         Boot(("region_open_Expert", 1), ("current_region", "Expert"));
         GameRun.Run("click UI Root/MainMenu/Play");
         Assert.Equal("CANCEL", GameRun.Find<UIShowMissionMenu>().ButtonInfoLabel.text);
-        Assert.True(Until(() => GameRun.Find<UIShowMissionInfo>() != null));
+        Assert.True(GameRun.Until(() => GameRun.Find<UIShowMissionInfo>() != null));
         EngineLoop.Step();
         Assert.Equal(1f, GameRun.Find<UIShowMissionMenu>().DownLoadProgress.fillAmount);
         string folder = Path.Combine(Application.persistentDataPath, AssetManager.VersionFileBaseName, "0002", "Regions");
@@ -33,10 +33,10 @@ public class MissionTests
     [Fact]
     public void WithoutTheServerTheFailureDialogShowsAndNothingIsSpent()
     {
-        DownLoadManager.TEST_DOWNLOAD_URL = "http://127.0.0.1:" + FreePort() + "/";
+        DownLoadManager.TEST_DOWNLOAD_URL = "http://127.0.0.1:" + GameRun.FreePort() + "/";
         Boot(("region_open_Master", 1), ("current_region", "Master"));
         GameRun.Run("click UI Root/MainMenu/Play");
-        Assert.True(Until(() => GameRun.Find<UiDialog>() != null));
+        Assert.True(GameRun.Until(() => GameRun.Find<UiDialog>() != null));
         Assert.Null(GameRun.Find<UIShowMissionInfo>());
         Assert.Equal(PlayerDataManager.MaxEnergy, PlayerDataManager.GetPlayerEnergy());
         Assert.Empty(Directory.GetFiles(Path.Combine(Application.persistentDataPath, AssetManager.VersionFileBaseName), "*", SearchOption.AllDirectories));
@@ -95,25 +95,5 @@ public class MissionTests
         PlayerPrefs.Save();
         GameRun.Start(data: data);
         GameRun.Run("wait 5");
-    }
-
-    // Downloads run on worker threads in real time: frames are stepped while they work.
-    private static bool Until(Func<bool> done)
-    {
-        for (int i = 0; i < 1000 && !done(); i++)
-        {
-            EngineLoop.Step();
-            Thread.Sleep(5);
-        }
-        return done();
-    }
-
-    private static int FreePort()
-    {
-        TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-        listener.Start();
-        int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-        listener.Stop();
-        return port;
     }
 }
