@@ -120,28 +120,13 @@ namespace UnityEngine
         internal static Type FindAssetType(string name) => typeof(ViewLoader).Assembly.GetTypes()
             .FirstOrDefault(x => x.Name == name && typeof(Object).IsAssignableFrom(x) && !typeof(Component).IsAssignableFrom(x) && x != typeof(GameObject));
 
-        // Splits on spaces outside quotes and brackets.
-        static List<string> Tokens(string s)
-        {
-            var list = new List<string>();
-            var sb = new StringBuilder();
-            bool quoted = false;
-            int depth = 0;
-            for (int i = 0; i < s.Length; i++)
-            {
-                char ch = s[i];
-                if (quoted && ch == '\\' && i + 1 < s.Length) { sb.Append(ch).Append(s[++i]); continue; }
-                if (ch == '"') quoted = !quoted;
-                else if (!quoted && (ch == '[' || ch == '{')) depth++;
-                else if (!quoted && (ch == ']' || ch == '}')) depth--;
-                if (ch == ' ' && !quoted && depth == 0) { if (sb.Length > 0) list.Add(sb.ToString()); sb.Clear(); continue; }
-                sb.Append(ch);
-            }
-            if (sb.Length > 0) list.Add(sb.ToString());
-            return list;
-        }
+        // Splits on spaces outside quotes and brackets (empty tokens dropped).
+        static List<string> Tokens(string s) => Split(s, ' ').Where(t => t.Length > 0).ToList();
 
-        static List<string> SplitElements(string s)
+        // Splits an array's elements on ';' outside quotes and brackets, trimmed.
+        static List<string> SplitElements(string s) => Split(s, ';').Select(t => t.Trim()).ToList();
+
+        static List<string> Split(string s, char separator)
         {
             var list = new List<string>();
             var sb = new StringBuilder();
@@ -154,10 +139,10 @@ namespace UnityEngine
                 if (ch == '"') quoted = !quoted;
                 else if (!quoted && (ch == '[' || ch == '{')) depth++;
                 else if (!quoted && (ch == ']' || ch == '}')) depth--;
-                if (ch == ';' && !quoted && depth == 0) { list.Add(sb.ToString().Trim()); sb.Clear(); continue; }
+                if (ch == separator && !quoted && depth == 0) { list.Add(sb.ToString()); sb.Clear(); continue; }
                 sb.Append(ch);
             }
-            if (sb.Length > 0 || list.Count > 0) list.Add(sb.ToString().Trim());
+            list.Add(sb.ToString());
             return list;
         }
 
