@@ -168,7 +168,9 @@ public static class Shell
             Vector3 p = camera.WorldToScreenPoint(go.transform.position);
             if (p.z > 0f && p.x >= 0f && p.x <= Screen.width && p.y >= 0f && p.y <= Screen.height)
             {
-                output.WriteLine("object " + go.name + " at " + Mathf.RoundToInt(p.x) + "," + Mathf.RoundToInt(p.y));
+                Animal animal = null; // a dead animal's objects read "object Deer (dead) at ..."
+                for (Transform t = go.transform; t != null && animal == null; t = t.parent) animal = t.GetComponent<Animal>();
+                output.WriteLine("object " + go.name + (animal != null && !animal.IsAlive ? " (dead)" : "") + " at " + Mathf.RoundToInt(p.x) + "," + Mathf.RoundToInt(p.y));
             }
         }
     }

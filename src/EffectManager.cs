@@ -137,8 +137,8 @@ public class EffectManager : SingletonUnity<EffectManager>
             {
                 if (this.currentFireEffect != null)
                 {
-                    // Returned at once; the recycle queued when it started is also still pending.
-                    this.RecyleObject(0f, this.currentFireEffect, objectName);
+                    // Hidden at once; the recycle queued when it started returns it to the pool.
+                    this.currentFireEffect.SetActiveRecursively(false);
                 }
                 this.currentFireEffect = null;
             }

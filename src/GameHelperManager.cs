@@ -3,9 +3,9 @@ using UnityEngine;
 
 /// <summary>
 /// Tutorial driver: shows each step in the HelpDialog, points the hand at the step's button and
-/// lifts that button's panel above the dialog's background. The menu screens and the level UI ask
-/// for most steps; the in-level steps that wait for the player (look around, use thermal, a kill)
-/// are advanced here.
+/// lifts that button's panel above the dialog's background. The screens ask for the steps and
+/// move them on as the player does what they ask; the talk steps that ask for no button move on
+/// here when the screen is tapped.
 /// </summary>
 public class GameHelperManager : SingletonUnity<GameHelperManager>
 {
@@ -78,14 +78,10 @@ public class GameHelperManager : SingletonUnity<GameHelperManager>
         {
             SingletonUnity<MenuUIManager>.Prop_0.ExitState += OnMenuExit;
         }
-        Messager.action_1 += OnAnimalKilled;
-        Messager.action_9 += OnViewMode;
     }
 
     protected override void OnDestroy()
     {
-        Messager.action_1 -= OnAnimalKilled;
-        Messager.action_9 -= OnViewMode;
         if (SingletonUnity<GameInUIManager>.Boolean_0)
         {
             SingletonUnity<GameInUIManager>.Prop_0.action_0 -= OnGameState;
@@ -231,62 +227,39 @@ public class GameHelperManager : SingletonUnity<GameHelperManager>
         HideHelp();
     }
 
+    /// <summary>
+    /// The HUD (GameInPlayControl) leads the steps of a level; the thermal stage opens here with
+    /// the goggles' words. The end screens show their own step (mType is kept for them).
+    /// </summary>
     private void OnGameState(GameInUIManager.State state)
     {
-        if (state == GameInUIManager.State.GamePlayState && (mType == -1 || mType == (int)HELPINDEXSTATE.TRUCK_SHOW_CASE_STATE))
+        if (state == GameInUIManager.State.GamePlayState && mType == -1 && GetHelperState(HelpState.THERMAL_STATE))
         {
-            if (GetHelperState(HelpState.TRUCK_STATE))
-            {
-                ShowHelpState(HELPINDEXSTATE.TRUCK_LOOK_TURN_STATE, 0f, 0f, true);
-            }
-            else if (GetHelperState(HelpState.SHOT_STATE))
-            {
-                ShowHelpState(HELPINDEXSTATE.SHOT_STATE_OPEN_SIGHT_STATE, 0f, 0f, true);
-            }
-            else if (GetHelperState(HelpState.THERMAL_STATE))
-            {
-                ShowHelpState(HELPINDEXSTATE.THERMAL_STATE_GIVE_TIPS);
-            }
+            ShowHelpState(HELPINDEXSTATE.THERMAL_STATE_GIVE_TIPS);
         }
         else if (state == GameInUIManager.State.GameOverState || state == GameInUIManager.State.GamePreOverState || state == GameInUIManager.State.GameHelpOverState)
         {
-            // In-level tips go; the end screen shows its own step (mType is kept for it).
             HideHelp();
-        }
-    }
-
-    private void OnAnimalKilled(Animal animal)
-    {
-        if (IsHelpIndexState(HELPINDEXSTATE.TRUCK_LOOK_TURN_STATE) || IsHelpIndexState(HELPINDEXSTATE.TRUCK_SHOT_STATE))
-        {
-            ShowHelpState(HELPINDEXSTATE.TRUCK_SHOT_NEXT_STATE, 0f, 0f, true);
-        }
-    }
-
-    private void OnViewMode(bool thermal)
-    {
-        if (thermal && (IsHelpIndexState(HELPINDEXSTATE.THERMAL_STATE_GIVE_TIPS) || IsHelpIndexState(HELPINDEXSTATE.THERMAL_STATE_CLICK_THERMAL)))
-        {
-            ShowHelpState(HELPINDEXSTATE.THERMAL_STATE_SHOT_STATE, 0f, 0f, true);
         }
     }
 
     private void Update()
     {
-        // Steps that wait for a tap or a drag on the screen move on when the finger lifts.
-        if (Time.time <= shownTime || !Input.GetMouseButtonUp(0))
+        // Talk steps that ask for no button move on when the finger lifts from the screen.
+        if (Time.time <= shownTime || !Input.GetMouseButtonUp(0) || !helpDialog.gameObject.activeSelf)
         {
             return;
         }
-        if (IsHelpIndexState(HELPINDEXSTATE.TRUCK_LOOK_TURN_STATE))
-        {
-            ShowHelpState(HELPINDEXSTATE.TRUCK_SHOT_STATE, 0f, 0f, true);
-        }
-        else if (IsHelpIndexState(HELPINDEXSTATE.THERMAL_STATE_GIVE_TIPS))
+        if (IsHelpIndexState(HELPINDEXSTATE.THERMAL_STATE_GIVE_TIPS))
         {
             ShowHelpState(HELPINDEXSTATE.THERMAL_STATE_CLICK_THERMAL, 0f, 0f, true);
         }
-        else if (IsHelpIndexState(HELPINDEXSTATE.CHANGE_MISSION_TIPS_STATE) && helpDialog.gameObject.activeSelf)
+        else if (IsHelpIndexState(HELPINDEXSTATE.SHOT_STATE_SELECT_MISSSION_STATE))
+        {
+            // The trials are chosen on the mission screen, which shows the next step.
+            SingletonUnity<MenuUIManager>.Prop_0.SetState1(MenuUIManager.UIState.ShowMissionState);
+        }
+        else if (IsHelpIndexState(HELPINDEXSTATE.CHANGE_MISSION_TIPS_STATE))
         {
             HideHelp();
             SingletonUnity<UITopMenu>.Prop_0.showIndex = 0;

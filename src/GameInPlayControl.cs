@@ -87,6 +87,13 @@ public class GameInPlayControl : MonoBehaviour
         if (PlayerDataManager.UseBattery())
         {
             this.Player_0.UseProp(Player.PropType.Battery);
+            GameHelperManager help = SingletonUnity<GameHelperManager>.Prop_0;
+            if (help.IsHelpIndexState(GameHelperManager.HELPINDEXSTATE.BATTERY_USE_TIPS))
+            {
+                // The coolant tip has been followed.
+                help.SetDialogEnable(false);
+                help.SetHandEnable(false);
+            }
         }
         else
         {
@@ -107,19 +114,13 @@ public class GameInPlayControl : MonoBehaviour
     }
 
     /// <summary>
-    /// None left: the in-game shop for it (0 drink, 1 battery) pauses the level.
+    /// None left: the in-game shop for it (int_0: 0 drink, 1 battery) pauses the level; the buy
+    /// panel's GameBuyControl opens the dialog.
     /// </summary>
     private void OpenBuy(int type)
     {
+        SingletonUnity<GameInUIManager>.Prop_0.int_0 = type;
         SingletonUnity<GameInUIManager>.Prop_0.SetState(GameInUIManager.State.GameBuyState);
-        if (type == 0)
-        {
-            SingletonUnity<UITopMenu>.Prop_0.ClickGameInBuyDrink();
-        }
-        else
-        {
-            SingletonUnity<UITopMenu>.Prop_0.ClickGameInBuyBattery();
-        }
     }
 
     private void Update()
@@ -168,7 +169,7 @@ public class GameInPlayControl : MonoBehaviour
             {
                 this.helpKills = levelManager.Int32_0;
                 help.ShowHelpState(GameHelperManager.HELPINDEXSTATE.TRUCK_SHOT_NEXT_STATE);
-                this.helpStep = 1;
+                this.helpStep = 2;
             }
             else if (this.helpStep == 1 && this.IsAnimalInView())
             {

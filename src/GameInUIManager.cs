@@ -254,6 +254,8 @@ public class GameInUIManager : SingletonUnity<GameInUIManager>
 			NGUITools.SetActive(gameObject_0, true);
 			NGUITools.SetActive(gameObject_4, wasSightActive);
 			NGUITools.SetActive(gameObject_6, false);
+			NGUITools.SetActive(gameObject_5, false);
+			NGUITools.SetActive(gameObject_7, false);
 			InternalEnterState(state_2);
 			break;
 		case State.GamePauseState:

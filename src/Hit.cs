@@ -73,14 +73,14 @@ public class Hit : FSMState<Animal>
 	}
 
 	/// <summary>
-	/// Only one animal attacks at a time: returns false while any listed animal has already hit the
-	/// player.
+	/// Only one animal attacks at a time: returns false while another listed animal charges or
+	/// attacks the player (or the level has ended), so two attackers never run into one spot.
 	/// </summary>
 	public 	bool IsStartAttacking()
 	{
 		for(int i = 0;i<ListedUnity<Animal>.List.Count;i ++)
 		{	
-			if(ListedUnity<Animal>.List[i].IsAttackOrGameEnd)
+			if(ListedUnity<Animal>.List[i].IsAttackEngaged)
 			{	
 				return false;
 			}

@@ -3,8 +3,9 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Pushes the animal away from every other living animal of the list closer than radius, the
-/// harder the closer, and reports each such contact to the collision callback.
+/// Steers the animal aside from every other living animal ahead of it and closer than radius, the
+/// harder the closer, and reports each such contact to the collision callback. Sideways, since a
+/// push straight back would not change the heading of an animal running into another's back.
 /// </summary>
 public class ObjectAdjustor : Adjustor
 {
@@ -25,20 +26,29 @@ public class ObjectAdjustor : Adjustor
 
     public override VectorXZ CalculateDirection(Animal animal)
     {
+        Vector3 forward = animal.Forward.toVector3(0f);
         Vector3 push = Vector3.zero;
         for (int i = 0; i < animals.Count; i++)
         {
             Animal other = animals[i];
-            Vector3 away = animal.Vector3_1 - other.Vector3_1;
-            away.y = 0f;
-            float distance = away.magnitude;
-            // Dead and pooled animals (Boolean_6 false) are no obstacle.
-            if (other == animal || !other.Boolean_6 || distance >= radius || distance <= 0f)
+            Vector3 toOther = other.Vector3_1 - animal.Vector3_1;
+            toOther.y = 0f;
+            float distance = toOther.magnitude;
+            float ahead = Vector3.Dot(toOther, forward);
+            // Dead and pooled animals (Boolean_6 false) are no obstacle, nor is one behind: that one
+            // steers itself.
+            if (other == animal || !other.Boolean_6 || distance >= radius || ahead < 0f)
             {
                 continue;
             }
-            // Full strength at contact, none at radius.
-            Vector3 step = away * ((radius - distance) / (radius * distance));
+            // Away from the side the other is on (to the right when it is dead ahead); full strength
+            // at contact, none at radius.
+            Vector3 side = forward * ahead - toOther;
+            if (side.sqrMagnitude < 1E-06f)
+            {
+                side = Vector3.Cross(Vector3.up, forward);
+            }
+            Vector3 step = side.normalized * ((radius - distance) / radius);
             push += step;
             if (onCollision != null)
             {

@@ -199,6 +199,7 @@ public class Player : MonoBehaviour
         base.StopAllCoroutines();
         this.weapon.SetScope(false);
         this.SetWeaponVisual(false);
+        this.nearWeapon.SetWeaponVisual(false);
     }
 
     public void DestroyWeapon()

@@ -29,6 +29,14 @@ public class PlayerCamera : SingletonUnity<PlayerCamera>
 
     public float LastShowTime = 1.5f;
 
+    // Motion modes: the truck's route (its LookNodes also limit how far the view turns) and speed.
+    public CameraPath truckPath;
+
+    public float TruckSpeed = 2f;
+
+    private float truckTime = -1f;
+    private float[] truckAngles = new float[4];
+
     private State state;
     private Camera cameraComponent;
     private float defaultFov = 60f;
@@ -223,6 +231,7 @@ public class PlayerCamera : SingletonUnity<PlayerCamera>
         {
         case State.Play:
             this.UpdateTurn();
+            this.UpdateTruck();
             // The sway drifts slowly on two axes, like a breathing hold.
             float t = Time.time;
             base.transform.rotation = Quaternion.Euler(this.pitch + Mathf.Sin(t * 0.9f) * this.Single_5, this.yaw + Mathf.Sin(t * 1.3f + 1f) * this.Single_5, 0f);
@@ -251,6 +260,37 @@ public class PlayerCamera : SingletonUnity<PlayerCamera>
             }
             break;
         }
+    }
+
+    /// <summary>
+    /// In play on a Motion mode level the truck drives the route once: the view starts along its
+    /// heading, turns only within the route's angles and bounces with the truck's shock and spring.
+    /// </summary>
+    private void UpdateTruck()
+    {
+        LevelData.GameMode mode = SingletonDontDestoryUnity<GameManger>.Prop_0.LevelManager_0.LevelData_0.gameMode;
+        GameInUIManager ui = SingletonUnity<GameInUIManager>.Prop_0;
+        if (this.truckPath == null || (mode != LevelData.GameMode.Motion_Hunt_Mode && mode != LevelData.GameMode.Motion_Wave_Mode) || ui == null || ui.State_0 != GameInUIManager.State.GamePlayState)
+        {
+            return;
+        }
+        Vector3 position = Vector3.zero;
+        Quaternion rotation = Quaternion.identity;
+        if (this.truckTime < 0f)
+        {
+            this.truckPath.InitCurve(true);
+            this.truckPath.Evaluate(0f, ref position, ref rotation);
+            this.yaw = rotation.eulerAngles.y;
+            this.truckTime = 0f;
+        }
+        this.truckTime = Mathf.Min(1f, this.truckTime + this.TruckSpeed * Time.deltaTime / this.truckPath.Single_0);
+        this.truckPath.Evaluate(this.truckTime, ref position, ref rotation, ref this.truckAngles);
+        WeaponData truck = DataManager.GetWeaponTableData(PlayerDataManager.GetCurrentUseTruck()).WeaponData_1;
+        position.y += this.truckTime < 1f ? Mathf.Sin(Time.time * 30f * truck.frequency) * truck.shock * 0.1f : 0f;
+        base.transform.position = position;
+        Vector3 heading = rotation.eulerAngles;
+        this.yaw = heading.y + Mathf.Clamp(MathUtil.RotationDir(heading.y, this.yaw), -this.truckAngles[0], this.truckAngles[1]);
+        this.pitch = Mathf.Clamp(this.pitch, MathUtil.WrapDegrees(heading.x) - this.truckAngles[2], MathUtil.WrapDegrees(heading.x) + this.truckAngles[3]);
     }
 
     /// <summary>

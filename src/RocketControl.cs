@@ -2,8 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// A fired rocket ("WeaponBullets/rocket"): flies from the muzzle to the target, then blows up
-/// there (Messager.OnExplosion shows ExplosionEffect, an Explosion hurts the animals around) and
-/// goes back to the pool.
+/// there (Messager.OnExplosion: EffectManager shows ExplosionEffect, whose Explosion hurts the
+/// animals around) and goes back to the pool.
 /// </summary>
 public class RocketControl : MonoBehaviour
 {
@@ -41,10 +41,6 @@ public class RocketControl : MonoBehaviour
             return;
         }
         this.flying = false;
-        GameObject blast = new GameObject("Explosion");
-        blast.transform.position = this.target;
-        blast.AddComponent<Explosion>();
-        UnityEngine.Object.Destroy(blast, 1f);
         Messager.OnExplosion(this.target, this.ExplosionEffect);
         SingletonUnity<PoolManager>.Prop_0.DeactiveGameObject("WeaponBullets/rocket", base.gameObject);
     }

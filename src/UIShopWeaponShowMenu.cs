@@ -439,6 +439,7 @@ public class UIShopWeaponShowMenu : MonoBehaviour
 			UpdateLabelInfo(1, null, coinType);
 			if (SingletonUnity<GameHelperManager>.Prop_0.IsHelpIndexState(GameHelperManager.HELPINDEXSTATE.SHOT_STATE_EQUIP_WEAPON_STATE))
 			{
+				SingletonUnity<GameHelperManager>.Prop_0.AddPanel(SingletonUnity<UITopMenu>.Prop_0.gameObject_1, 14);
 				SingletonUnity<GameHelperManager>.Prop_0.ShowHelpState(GameHelperManager.HELPINDEXSTATE.SHOT_STATE_EQUIP_WEAPON_RETURN_STATE);
 				SingletonUnity<UITopMenu>.Prop_0.int_5 = 1;
 			}

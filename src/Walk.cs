@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Walk state: the animal walks along the navigation it is given (a WalkNavigation from Idle) and
-/// goes back to Idle once it has braked to a stop.
+/// Walk state: the animal walks along the navigation it is given (a WalkNavigation from Idle),
+/// steering clear of the others, and goes back to Idle once it has braked to a stop.
 /// </summary>
 public class Walk : FSMState<Animal>
 {
@@ -18,7 +18,10 @@ public class Walk : FSMState<Animal>
 
     public override void Enter(int previousState, params object[] args)
     {
+        // Walkers steer clear of the other animals as fleeing ones do (Flee), so that two do not
+        // end up on one spot.
         Prop_0.SetAdjustorNull();
+        Prop_0.SetAdjustor(new Adjustor[] { null, new ObjectAdjustor(Prop_0.Single_6 * 2f, ListedUnity<Animal>.List_0) });
         Prop_0.SettingMovePar(1, (Navigation)args[0]);
         // The gait follows the ground speed (Animal.UpdateAnimSpeed).
         Prop_0.Boolean_1 = true;
