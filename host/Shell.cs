@@ -11,7 +11,7 @@ public static class Shell
 {
     public static void Start(string[] options)
     {
-        string data = Path.Combine(Directory.GetCurrentDirectory(), "data");
+        string data = "data";
         string scene = "Main";
         string cdn = null;
         for (int i = 0; i + 1 < options.Length; i += 2)
@@ -20,24 +20,13 @@ public static class Shell
             else if (options[i] == "--scene") scene = options[i + 1];
             else if (options[i] == "--cdn") cdn = options[i + 1];
         }
-        string root = FindRoot(Directory.GetCurrentDirectory()) ?? FindRoot(AppContext.BaseDirectory)
-            ?? FindRoot(typeof(Shell).Assembly.GetCustomAttributes<AssemblyMetadataAttribute>().First(a => a.Key == "ProjectRoot").Value);
-        if (root == null) throw new DirectoryNotFoundException("no folder holding Scenes/ above " + Directory.GetCurrentDirectory());
+        // The checkout the host was built from (Host.csproj records it).
+        string root = typeof(Shell).Assembly.GetCustomAttributes<AssemblyMetadataAttribute>().First(a => a.Key == "ProjectRoot").Value;
         _ = typeof(GameManger); // loads the Game assembly, whose component types views name
-        Directory.CreateDirectory(data);
-        EngineLoop.Init(root, Path.GetFullPath(data));
+        EngineLoop.Init(root, data);
         if (cdn != null) DownLoadManager.TEST_DOWNLOAD_URL = cdn;
         EngineLoop.LoadScene(scene);
         EngineLoop.Step();
-    }
-
-    private static string FindRoot(string dir)
-    {
-        for (; dir != null; dir = Path.GetDirectoryName(dir))
-        {
-            if (Directory.Exists(Path.Combine(dir, "Scenes"))) return dir;
-        }
-        return null;
     }
 
     // One command; false on quit or once the game has called Application.Quit.

@@ -88,7 +88,7 @@ public class AchievementItem : MonoBehaviour
                 //奖励为钻石
                 break;
             case AchievementData.RewardType.DRINK:
-                //奖励为冷却饮料
+                // The drink count holds the stun grenades (PackageInfoItem, UIGameInBuy).
                 spriteName = "icon_boom";
                 break;
             case AchievementData.RewardType.SUMMONER:
@@ -96,7 +96,7 @@ public class AchievementItem : MonoBehaviour
                 spriteName = "icon_noname";
                 break;
             case AchievementData.RewardType.BATTERY:
-                //奖励为爽炸电池
+                // The battery count holds the coolant.
                 spriteName = "icon_coolant";
                 break;
         }

@@ -26,7 +26,6 @@ public class SFSM_Sniper_Zombie : MonoBehaviour
     public IStoryController storyController;
     public StaticMissionContent.Mission mission;
     public bool isOver;
-    public bool isFailed;
     public int shots;
     public int headShots;
     // Headshot gold earned on this stage, already at the mission's rate.
@@ -48,7 +47,6 @@ public class SFSM_Sniper_Zombie : MonoBehaviour
     void OnMissionFailed()
     {
         isOver = true;
-        isFailed = true;
         Debug.Log("Mission failed: " + mission.story);
         // Back to where the mission was chosen, recommending the first item or gear the player has none of.
         GameZomSetting setting = GameZomSetting.GetInstance();

@@ -9,7 +9,7 @@ public class SnipUIManager : MonoBehaviour, IUIItemSlotCallback
     public IStoryController storyController;
     public PlayerPropsManager playerPropsManager;
     public CrossHairManager crossHairManager;
-    // Set while the player is short of ammo.
+    // Shakes the ammo label (SnipUIAmmoShake) while set; an inspector value, set by no code.
     public bool showLuckAmmo;
     public GameObject killPanel;
     public GameObject timePanel;

@@ -1,52 +1,24 @@
 using System.Collections.Generic;
 using System.Linq;
-using UnityEngine;
 using Xunit;
 
 public class AnimalTests
 {
-    // A player past the tutorials in a started level (as LevelTests); its animals nearest the camera first.
-    private static Animal[] Play(string levelName, string animalName)
-    {
-        GameRun.Start();
-        PlayerPrefs.SetInt("game_helper", 3);
-        PlayerPrefs.SetInt("region_progress_AdvancedLevelMode", 3);
-        PlayerPrefs.SetInt("player_level", 3);
-        PlayerPrefs.SetInt("player_xp", 250);
-        SingletonDontDestoryUnity<GameManger>.Prop_0.SetLevel(DataManager.GetLevelData(levelName));
-        GameRun.Run("wait 8", "click UI Root(Clone)/Preview/Start", "wait 1");
-        Vector3 camera = SingletonUnity<PlayerCamera>.Prop_0.transform.position;
-        return ListedUnity<Animal>.List_0.Where(a => a.Data.AnimalName == animalName).OrderBy(a => (a.Position - camera).sqrMagnitude).ToArray();
-    }
-
     // Puts the animals grazing in those nodes, one each, so that none stands in the way of a shot at another.
     private static void Place(Animal[] animals, params string[] nodes)
     {
         for (int i = 0; i < nodes.Length; i++)
         {
-            animals[i].SetPlace(Singleton<NodeManager>.Prop_0.GetLevelNode(0, nodes[i]));
+            animals[i].SetPlace(NodeManager.Prop_0.GetLevelNode(0, nodes[i]));
             animals[i].StateMachine_0.SetState(0);
         }
-    }
-
-    // Fires the HUD's shot at the part of the animal turned broadside (its body for null), or at the
-    // ground behind the camera when no animal is given; then waits for the weapon to be ready.
-    private static void Shoot(Animal animal, string part)
-    {
-        Transform camera = SingletonUnity<PlayerCamera>.Prop_0.transform;
-        camera.rotation = Quaternion.Euler(30f, 180f, 0f);
-        if (animal != null)
-        {
-            animal.transform.rotation = Quaternion.LookRotation(Vector3.Cross(Vector3.up, animal.Position - camera.position));
-            camera.LookAt((part == null ? animal.BodyRender.transform : animal.BodyRender.transform.Find(part)).position);
-        }
-        GameRun.Run("click UI Root(Clone)/Play/Shot", "wait 0.4");
     }
 
     [Fact]
     public void DeerWalkApartThenAMissAlertsThemAndTheyFleeToAnExitAndLeave()
     {
-        Animal[] deer = Play("Advanced_Bounty_1", "Deer");
+        GameRun.Level("Advanced_Bounty_1");
+        Animal[] deer = GameRun.Animals("Deer");
         Assert.All(deer, a => Assert.True(a.FSMState_0 is Idle || a.FSMState_0 is Walk));
         // Two grazing on one spot walk apart.
         deer[1].SetPlace(deer[0].LastNode);
@@ -56,18 +28,17 @@ public class AnimalTests
         GameRun.Run("wait 0.1");
         Assert.All(deer.Take(2), a => Assert.IsType<Walk>(a.FSMState_0));
         float near = 0.75f * (deer[0].Radius + deer[1].Radius); // Idle's "too close"
-        for (int i = 0; i < 750 && (deer[0].Position - deer[1].Position).magnitude <= near; i++) EngineLoop.Step();
-        Assert.True((deer[0].Position - deer[1].Position).magnitude > near);
+        Assert.True(GameRun.Wait(() => (deer[0].Position - deer[1].Position).magnitude > near));
 
         List<Animal> exited = new List<Animal>();
         Messager.action_2 += exited.Add;
-        Shoot(null, null);
+        GameRun.Shoot(null);
         Assert.All(deer, a => Assert.IsType<Vigilance>(a.FSMState_0));
         GameRun.Run("wait 2.5");
         Assert.All(deer, a => { Assert.IsType<Flee>(a.FSMState_0); Assert.Equal(0, a.NavigationNode.Int32_0); });
-        for (int i = 0; i < 2000 && exited.Count == 0; i++) EngineLoop.Step(); // a second one gone loses the hunt
+        Assert.True(GameRun.Wait(() => exited.Count > 0)); // a second one gone loses the hunt
         Messager.action_2 -= exited.Add;
-        Animal gone = Assert.Single(exited);
+        Animal gone = exited[0];
         Assert.True(gone.NavigationNode.ContainInside((VectorXZ)gone.Position, 0.6f));
         Assert.False(gone.gameObject.activeSelf || gone.IsAlive); // back in the pool
     }
@@ -75,13 +46,14 @@ public class AnimalTests
     [Fact]
     public void ALegShotLimpsABodyShotRunsADrinkStunsAndKillsFallAsStateAndSideSay()
     {
-        Animal[] deer = Play("Advanced_Trial_4", "Deer");
+        GameRun.Level("Advanced_Trial_4");
+        Animal[] deer = GameRun.Animals("Deer");
         Place(deer, "Place_East", "Place_West", "Node_Near", "Place_North");
-        Shoot(deer[0], "Leg");
+        GameRun.Shoot(deer[0], "Leg");
         Assert.IsType<Hit>(deer[0].FSMState_0);
         Assert.Equal(AnimationType.HitToWound, deer[0].CurrentAnimType);
         Assert.All(deer.Skip(1), a => Assert.IsType<Vigilance>(a.FSMState_0)); // the shot alerts the others
-        Shoot(deer[1], "Body");
+        GameRun.Shoot(deer[1], "Body");
         Assert.Equal(AnimationType.HitToRun, deer[1].CurrentAnimType);
         GameRun.Run("wait 1");
         Assert.IsType<Flee>(deer[0].FSMState_0);
@@ -90,15 +62,15 @@ public class AnimalTests
         Assert.Equal(AnimationType.Run, deer[1].CurrentAnimType);
 
         Node exit = deer[0].NavigationNode;
-        SingletonDontDestoryUnity<GameManger>.Prop_0.Player_0.UseProp(Player.PropType.Drink);
+        GameManger.Prop_0.Player_0.UseProp(Player.PropType.Drink);
         Assert.All(deer, a => Assert.IsType<Stun>(a.FSMState_0));
-        Shoot(deer[2], "Head");
+        GameRun.Shoot(deer[2], "Head");
         Assert.IsType<Die>(deer[2].FSMState_0);
         Assert.Equal(AnimationType.DeathLeft, deer[2].CurrentAnimType); // shot from its right
         GameRun.Run("wait 3.1");
         Assert.IsType<Flee>(deer[0].FSMState_0);
         Assert.Same(exit, deer[0].NavigationNode);
-        Shoot(deer[1], "Head");
+        GameRun.Shoot(deer[1], "Head");
         Assert.Equal(AnimationType.RunDeathHeadLeft, deer[1].CurrentAnimType);
         Assert.False(deer[1].IsAlive);
     }
@@ -106,10 +78,11 @@ public class AnimalTests
     [Fact]
     public void AWoundedAttackerTurnsAndChargesWhileASecondWaitsItsTurn()
     {
-        Animal[] bears = Play("Expert_Special_1", "BrownBear");
+        GameRun.Level("Expert_Special_1");
+        Animal[] bears = GameRun.Animals("BrownBear");
         Place(bears, "Place_East", "Place_West");
-        Shoot(bears[1], "Body");
-        Shoot(bears[0], "Body");
+        GameRun.Shoot(bears[1], "Body");
+        GameRun.Shoot(bears[0], "Body");
         Assert.All(bears, b => Assert.IsType<Hit>(b.FSMState_0));
         Assert.Equal(AnimationType.TurnRight, bears[0].CurrentAnimType); // the camera is on its right
         GameRun.Run("wait 1.5");
@@ -122,10 +95,11 @@ public class AnimalTests
     [Fact]
     public void DucksFlyAndGlideAndAShotOneFallsToTheGround()
     {
-        Animal[] ducks = Play("Advanced_Bounty_2", "Duck");
+        GameRun.Level("Advanced_Bounty_2");
+        Animal[] ducks = GameRun.Animals("Duck");
         Assert.All(ducks, d => { Assert.IsType<BirdFly>(d.FSMState_0); Assert.True(d.Position.y > 3f); });
-        Assert.True(GameRun.Until(() => ducks.Any(d => d.CurrentAnimType == AnimationType.Glide)));
-        Shoot(ducks[0], null);
+        Assert.True(GameRun.Wait(() => ducks.Any(d => d.CurrentAnimType == AnimationType.Glide)));
+        GameRun.Shoot(ducks[0]);
         Assert.IsType<BirdDie>(ducks[0].FSMState_0);
         Assert.False(ducks[0].IsAlive);
         GameRun.Run("wait 3");

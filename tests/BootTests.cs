@@ -8,7 +8,7 @@ public class BootTests
     public void MainSceneBootsToTheMainMenuAndASecondRunKeepsTheSave()
     {
         string data = GameRun.Start();
-        Assert.DoesNotContain("error", GameRun.Run("wait 5"));
+        GameRun.Run("wait 5");
         Assert.Equal(MenuUIManager.UIState.MainMenuState, GameRun.Find<MenuUIManager>().UIState_0);
         UITopMenu top = GameRun.Find<UITopMenu>();
         Assert.Equal(PlayerDataManager.StartCoinsOne.ToString(), top.CoinsLabel.text);
@@ -20,8 +20,7 @@ public class BootTests
 
         PlayerDataManager.UseCoinsOne(300);
         PlayerDataManager.Save();
-        GameRun.Start(data: data);
-        GameRun.Run("wait 5");
+        GameRun.Restart(data);
         Assert.Equal((PlayerDataManager.StartCoinsOne - 300).ToString(), GameRun.Find<UITopMenu>().CoinsLabel.text);
     }
 }

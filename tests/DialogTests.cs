@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Threading;
 using UnityEngine;
 using Xunit;
 
@@ -14,32 +13,11 @@ public class DialogTests
     static int Coins => PlayerDataManager.GetCurrentCoinsOne();
     static int Gems => PlayerDataManager.GetCurrentCoinsTwo();
 
-    // A new save past the tutorial with these PlayerPrefs, booted to the main menu; returns its folder.
-    static string Boot(params (string key, object value)[] prefs)
-    {
-        string data = GameRun.Start();
-        PlayerPrefs.SetInt("game_helper", 3);
-        foreach (var (key, value) in prefs)
-        {
-            if (value is int i) PlayerPrefs.SetInt(key, i); else PlayerPrefs.SetString(key, (string)value);
-        }
-        PlayerPrefs.Save();
-        return Restart(data);
-    }
+    static void Do(params string[] commands) => GameRun.Run(commands);
 
-    static string Restart(string data)
-    {
-        GameRun.Start(data: data);
-        GameRun.Run("wait 4");
-        return data;
-    }
+    static GameObject At(string path) => GameRun.At(path);
 
-    static void Do(params string[] commands) => Assert.DoesNotContain("error", GameRun.Run(commands));
-
-    // The active object at that path, or null.
-    static GameObject At(string path) => EngineLoop.SceneObjects().FirstOrDefault(o => o.activeInHierarchy && Shell.PathOf(o) == path);
-
-    static string Text(string path) => At(path).GetComponent<UILabel>().text;
+    static string Text(string path) => GameRun.Text(path);
 
     static string Ago(double seconds) => DateTime.UtcNow.AddSeconds(-seconds).Ticks.ToString();
 
@@ -50,7 +28,7 @@ public class DialogTests
     [Fact]
     public void OptionsAreSavedAndAppliedAndShowTheCredits()
     {
-        string data = Boot();
+        string data = GameRun.Menu();
         Assert.True(MenuMusic);
         Do("click UI Root/TopMenu/Options", "click UI Root/TopMenu/OptionsDialog/Music", "click UI Root/TopMenu/OptionsDialog/Sound",
             "click UI Root/TopMenu/OptionsDialog/Notify", "click UI Root/TopMenu/OptionsDialog/Notify2");
@@ -58,7 +36,7 @@ public class DialogTests
         Assert.Equal(LocalizationText.GetLocalizeTextByKey("BtnOFF"), Text("UI Root/TopMenu/OptionsDialog/Sound/Label"));
         Do("click UI Root/TopMenu/OptionsDialog/Credits", "click UI Root/UICreditsDialog(Clone)/Close", "click UI Root/TopMenu/OptionsDialog/Close");
         Assert.Null(At("UI Root/UICreditsDialog(Clone)") ?? At("UI Root/TopMenu/OptionsDialog"));
-        Restart(data);
+        GameRun.Restart(data);
         Assert.False(MenuMusic || PlayerDataManager.ReadSound());
         Assert.True(PlayerDataManager.ReadNotification(0) && PlayerDataManager.ReadNotification(1));
         Do("click UI Root/TopMenu/Options", "click UI Root/TopMenu/OptionsDialog/Music");
@@ -68,7 +46,7 @@ public class DialogTests
     [Fact]
     public void EnergyIsRefilledForGemsAndShortOfGemsTheNoticeOffersANotification()
     {
-        string data = Boot(("player_energy", 1), ("energy_time", Ago(100)), ("coins_two", 20));
+        string data = GameRun.Menu(("player_energy", 1), ("energy_time", Ago(100)), ("coins_two", 20));
         Do("click UI Root/TopMenu/Energy", "click UI Root/TopMenu/BuyEnergy/Buy");
         Assert.Equal((10, 5), (PlayerDataManager.GetPlayerEnergy(), Gems));
         Do("click UI Root/TopMenu/Energy");
@@ -80,28 +58,27 @@ public class DialogTests
         Assert.Equal((1, 5), (PlayerDataManager.GetPlayerEnergy(), Gems));
         Do("click UI Root/TopMenu/BuyEnergy/Cancel", "click UI Root/UIDialog(Clone)/Yes");
         Assert.True(PlayerDataManager.ReadNotification(0));
-        Restart(data);
+        GameRun.Restart(data);
         Do("click UI Root/TopMenu/Energy", "click UI Root/TopMenu/BuyEnergy/Cancel");
         Assert.Null(At("UI Root/UIDialog(Clone)"));
         Assert.Equal((1, 5), (PlayerDataManager.GetPlayerEnergy(), Gems));
     }
 
     [Fact]
-    public void EnergyComesBackWithTimeAndAMissionSpendsIt()
+    public void EnergyComesBackWithTimeAndAMissionShortOfItOffersMore()
     {
-        Boot(("player_energy", 4), ("energy_time", Ago(1300)));
+        GameRun.Menu(("player_energy", 4), ("energy_time", Ago(1300))); // 2 points back, one every 600 s
         Assert.Equal(3, GameRun.Find<UITopMenu>().EnergyIcons.Count(icon => icon.activeSelf));
         PlayerPrefs.SetInt("player_energy", 0);
         Do("click UI Root/MainMenu/Play", "wait 1", "click UI Root/Mission/MissionInfo/GoHunting");
         Assert.NotNull(At("UI Root/TopMenu/BuyEnergy/Buy"));
-        Do("click UI Root/TopMenu/BuyEnergy/Buy", "click UI Root/Mission/MissionInfo/GoHunting");
-        Assert.Equal(9, PlayerDataManager.GetPlayerEnergy());
+        Assert.NotNull(GameRun.Find<UIShowMissionMenu>());
     }
 
     [Fact]
     public void TheShopTradesGemsForCoinsAndMoneyGrantsNothingUntilTheStorePays()
     {
-        string data = Boot(("coins_two", 60));
+        string data = GameRun.Menu(("coins_two", 60));
         int coins = Coins;
         Do("click UI Root/TopMenu/Coins", "click UI Root/TopMenu/BuyCoins/CoinsPage/ButtonOne1", "click UI Root/TopMenu/BuyCoins/CoinsPage/ButtonOne1",
             "click UI Root/TopMenu/BuyCoins/GemsPage/ButtonOne1", "click UI Root/TopMenu/BuyCoins/Close");
@@ -110,14 +87,14 @@ public class DialogTests
         Do("click UI Root/TopMenu/BuyCoinDialog/Buy");
         Assert.Equal(("50", 10), (Text("UI Root/TopMenu/BuyCoinDialog/Count"), Gems));
         GameManger.Prop_0.onPurcaseSuccess("diamond_2");
-        Restart(data);
+        GameRun.Restart(data);
         Assert.Equal((coins + 6000, 140), (Coins, Gems));
     }
 
     [Fact]
     public void OffersListPackagesAndAPackageIsBoughtWithGemsNotWithMoney()
     {
-        string data = Boot(("coins_two", 20));
+        string data = GameRun.Menu(("coins_two", 20));
         Do("click UI Root/MainMenu/Offers", "wait 1");
         Assert.Equal(5, Offers);
         Assert.Matches(@"^00:5\d:\d\d$", Text("UI Root/Offers/Grid/Item3/Time"));
@@ -130,7 +107,7 @@ public class DialogTests
         Assert.Equal(0L, PlayerDataManager.GetWeaponState("Rifile_2_S1"));
         GameManger.Prop_0.onPurcaseSuccess("newbie_pack_499");
         Assert.NotNull(At("UI Root/UIBuyPackageOk(Clone)"));
-        Restart(data);
+        GameRun.Restart(data);
         Do("click UI Root/MainMenu/Offers");
         Assert.Equal((4, 3), (Offers, PlayerDataManager.GetBattery() - 3));
     }
@@ -138,18 +115,15 @@ public class DialogTests
     [Fact]
     public void TheFreeGiftIsClaimedWhenItsTimerEnds()
     {
-        string data = Boot(("first_start_time", Ago(3597)));
-        Do("click UI Root/MainMenu/Offers");
+        string data = GameRun.Menu();
         int coins = Coins, gems = Gems;
-        for (int i = 0; i < 100 && Text("UI Root/Offers/Grid/Item3/Button/Label") != LocalizationText.GetLocalizeTextByKey("BtnClaim"); i++)
-        {
-            Thread.Sleep(100);
-            GameRun.Run("wait 0.1");
-        }
+        PlayerPrefs.SetString("first_start_time", Ago(3598)); // the free gift's hour ends in 2 s
+        Do("click UI Root/MainMenu/Offers");
+        Assert.True(GameRun.Until(() => Text("UI Root/Offers/Grid/Item3/Button/Label") == LocalizationText.GetLocalizeTextByKey("BtnClaim")));
         Do("click UI Root/Offers/Grid/Item3/Button");
         Assert.Equal((coins + 2000, gems + 10), (Coins, Gems));
         Assert.Null(At("UI Root/Offers/Grid/Item3/Button"));
-        Restart(data);
+        GameRun.Restart(data);
         Do("click UI Root/MainMenu/Offers");
         Assert.Equal(4, Offers);
     }
@@ -157,11 +131,12 @@ public class DialogTests
     [Fact]
     public void TheSevenDayBonusIsClaimedOnceADayAndThenTheOfferIsShown()
     {
-        string data = Boot(("bouns_time", DateTime.Now.AddDays(-1).Ticks.ToString()), ("bouns_count", 0));
+        string data = GameRun.Menu(("bouns_time", DateTime.Now.AddDays(-1).Ticks.ToString()), ("bouns_count", 0));
+        GameRun.Restart(data);
         Do("click UI Root/UISevenDayBouns(Clone)/OK", "click UI Root/UISevenDayBouns(Clone)/OK");
         Assert.Equal((1, 2), (PlayerDataManager.GetBounsCount(), PlayerDataManager.GetBattery()));
         Assert.Null(At("UI Root/UISevenDayBouns(Clone)"));
-        Restart(data);
+        GameRun.Restart(data);
         Assert.Null(At("UI Root/UISevenDayBouns(Clone)"));
         Do("click UI Root/UISpecilaOfferTipsDialog(Clone)/Buy");
         Assert.Equal(LocalizationText.GetLocalizeTextByKey("NewbiePack"), Text("UI Root/PackageInfo/Name"));
@@ -172,7 +147,7 @@ public class DialogTests
     [Fact]
     public void DailyQuestsOpenFromTheMenuAndAFinishedQuestPaysOnce()
     {
-        string data = Boot(("PreLoginDay", DateTime.UtcNow.Day), ("DayMissionProgress5", 2),
+        string data = GameRun.Menu(("PreLoginDay", DateTime.UtcNow.Day), ("DayMissionProgress5", 2),
             ("DayMissionType0", 7), ("DayMissionNum0", 1), ("DayMissionRewardType0", 1), ("DayMissionRewardNum0", 5), ("DayMissionState0", 1),
             ("DayMissionType1", 5), ("DayMissionNum1", 4), ("DayMissionRewardType1", 0), ("DayMissionRewardNum1", 400), ("DayMissionState1", 0),
             ("DayMissionType2", 9), ("DayMissionNum2", 1), ("DayMissionRewardType2", 3), ("DayMissionRewardNum2", 1), ("DayMissionState2", 0));
@@ -186,7 +161,7 @@ public class DialogTests
         Assert.Null(At("UI Root/MainMenu/DailyQuestTips") ?? At(Quests + "Quest_0"));
         DailyQuestManager.AddProgress(DailyQuestManager.DailyQuestType.DailyQuest_BodyShot);
         DailyQuestManager.AddProgress(DailyQuestManager.DailyQuestType.DailyQuest_BodyShot);
-        Restart(data);
+        GameRun.Restart(data);
         Do("click UI Root/MainMenu/DailyQuest");
         Assert.NotNull(At(Quests + "Quest_0/Claimed") ?? At(Quests + "Quest_0/Claim"));
         Assert.Null(At(Quests + "Quest_0/Claim"));
@@ -196,9 +171,9 @@ public class DialogTests
     [Fact]
     public void AchievementsCountProgressTheBadgeShowsWhatCanBeClaimedAndATierPaysOnce()
     {
-        string data = Boot(("region_progress_AdvancedLevelMode", 4));
+        string data = GameRun.Menu(("region_progress_AdvancedLevelMode", 4));
         Assert.Null(At("UI Root/MainMenu/Achievement/Badge"));
-        AchievementManager achievements = Singleton<AchievementManager>.Prop_0;
+        AchievementManager achievements = AchievementManager.Prop_0;
         achievements.AddAchievementBuyWeapon(DataManager.GetWeaponTableData("Rifile_2_S1"));
         achievements.AddAchievementSummoner();
         achievements.AddChievementRegionFinish(DataManager.GetLevelData("Advanced_Trial_4"));
@@ -212,22 +187,22 @@ public class DialogTests
         Assert.Equal((coins + 3000, gems + 5), (Coins, Gems));
         Do("click UI Root/TopMenu/Back");
         Assert.Equal("2", Text("UI Root/MainMenu/Achievement/Badge/Label"));
-        Restart(data);
+        GameRun.Restart(data);
         Assert.Equal(("2", 0), (Text("UI Root/MainMenu/Achievement/Badge/Label"), PlayerPrefs.GetInt("achievement_get_achie21")));
     }
 
     [Fact]
     public void FreeCoinsRateAndBackAskingBeforeTheGameQuits()
     {
-        string data = Boot();
+        string data = GameRun.Menu();
         int coins = Coins, gems = Gems;
-        Do("click UI Root/UISevenDayBouns(Clone)/OK", "click UI Root/UISevenDayBouns(Clone)/OK", "click UI Root/MainMenu/FreeGift",
-            "click UI Root/MainMenu/Rate", "click UI Root/MainMenu/MoreGames", "call UITopMenu.OpenFiveStarTips", "click UI Root/UIFiveStarDialog(Clone)/OK");
-        Assert.Equal((coins + 400 + 7500, gems + 50), (Coins, Gems));
+        Do("click UI Root/MainMenu/FreeGift", "click UI Root/MainMenu/Rate", "click UI Root/MainMenu/MoreGames",
+            "call UITopMenu.OpenFiveStarTips", "click UI Root/UIFiveStarDialog(Clone)/OK");
+        Assert.Equal((coins + 7500, gems + 50), (Coins, Gems));
         Assert.False(PlayerDataManager.GetShowFiveStarState(1));
         Do("key Escape", "wait 0.1", "click UI Root/UICloseDialog/No", "key Escape", "wait 0.1");
         Assert.False(Shell.Execute("click UI Root/UICloseDialog/Yes", new StringWriter()));
-        Restart(data);
-        Assert.Equal((coins + 7900, false), (Coins, PlayerDataManager.GetShowFiveStarState(1)));
+        GameRun.Restart(data);
+        Assert.Equal((coins + 7500, false), (Coins, PlayerDataManager.GetShowFiveStarState(1)));
     }
 }

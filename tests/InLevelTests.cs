@@ -5,44 +5,15 @@ using Xunit;
 // The extras inside a level: thermal view, an animal's charge, pause, buying, the summoner, rockets.
 public class InLevelTests
 {
-    private static GameInUIManager UI => SingletonUnity<GameInUIManager>.Prop_0;
-    private static Player Player => SingletonDontDestoryUnity<GameManger>.Prop_0.Player_0;
-    private static Transform Camera => SingletonUnity<PlayerCamera>.Prop_0.transform;
+    private static GameInUIManager UI => GameInUIManager.Prop_0;
+    private static Player Player => GameManger.Prop_0.Player_0;
+    private static Transform Camera => PlayerCamera.Prop_0.transform;
 
-    // A player past the tutorials (the attack one too) in a level of the Forest.
-    private static LevelManager Play(string levelName, string weapon = null)
-    {
-        GameRun.Start();
-        PlayerPrefs.SetInt("game_helper", 3);
-        PlayerPrefs.SetInt("help_attack", 1);
-        PlayerPrefs.SetInt("region_progress_AdvancedLevelMode", 3);
-        PlayerPrefs.SetInt("player_level", 4);
-        if (weapon != null) PlayerDataManager.SetCurrentUseWeapon(weapon);
-        GameManger game = SingletonDontDestoryUnity<GameManger>.Prop_0;
-        game.SetLevel(DataManager.GetLevelData(levelName));
-        GameRun.Run("wait 8", "click UI Root(Clone)/Preview/Start", "wait 1");
-        return game.LevelManager_0;
-    }
-
-    private static Animal[] Live(string name)
-    {
-        return ListedUnity<Animal>.List_0.Where(a => a.IsAlive && a.Data.AnimalName == name).OrderBy(a => (a.Position - Camera.position).sqrMagnitude).ToArray();
-    }
-
-    // Puts the animal broadside 12 m in front (nothing in between), aims at the part and fires.
+    // Puts the animal 12 m in front (nothing in between) and shoots that part.
     private static Animal.ShotInfo Shoot(Animal animal, string part)
     {
         animal.transform.position = new Vector3(0f, 0f, 12f);
-        animal.transform.rotation = Quaternion.LookRotation(Vector3.Cross(Vector3.up, animal.Position - Camera.position));
-        Camera.LookAt(animal.BodyRender.transform.Find(part).position);
-        GameRun.Run("click UI Root(Clone)/Play/Shot", "wait 0.4");
-        return animal.GetLastShotInfo(false);
-    }
-
-    private static bool Until(System.Func<bool> done)
-    {
-        for (int i = 0; i < 1500 && !done(); i++) EngineLoop.Step();
-        return done();
+        return GameRun.Shoot(animal, part);
     }
 
     private static GameObject Panel(string path) => GameObject.Find("UI Root(Clone)/" + path);
@@ -50,15 +21,15 @@ public class InLevelTests
     [Fact]
     public void ThermalViewLetsTheHeartScoreAndDrainsTheBatteryWhichCoolantRefills()
     {
-        Play("Advanced_Bounty_3"); // waves: fled deer do not end it
-        Animal deer = Live("Deer")[0];
+        GameRun.Level("Advanced_Bounty_3"); // waves: fled deer do not end it
+        Animal deer = GameRun.Animals("Deer")[0];
         GameRun.Run("click UI Root(Clone)/Play/Scope");
         Assert.Equal("Body", Shoot(deer, "Heart").bodyData.BodyName); // the heart scores as the body
         Assert.True(deer.IsAlive);
 
         Sight sight = Player.Weapon_0.Sight_0;
         GameRun.Run("click UI Root(Clone)/Play/Infrared", "wait 2"); // the goggles take 1.5 s
-        Assert.Equal(InfraredManager.ViewMode.Infrared, SingletonUnity<ViewManager>.Prop_0.ViewMode_0);
+        Assert.Equal(InfraredManager.ViewMode.Infrared, ViewManager.Prop_0.ViewMode_0);
         Assert.Equal("Custom/ThermalBody", deer.BodyRender.material.shader.name);
         Assert.Equal("Custom/ThermalDiffuse", GameObject.Find("Level/Decorations/Trees").GetComponent<Renderer>().material.shader.name);
         Assert.False(Camera.GetComponent<Skybox>().enabled);
@@ -71,7 +42,7 @@ public class InLevelTests
 
         GameRun.Run("wait 20");
         Assert.Equal(0f, sight.Single_4);
-        Assert.Equal(InfraredManager.ViewMode.Default, SingletonUnity<ViewManager>.Prop_0.ViewMode_0);
+        Assert.Equal(InfraredManager.ViewMode.Default, ViewManager.Prop_0.ViewMode_0);
         Assert.Equal("UI_Game_infrared_noelectricity", Panel("Sight/Infrared").GetComponent<UISprite>().spriteName);
         GameRun.Run("click UI Root(Clone)/Play/Infrared"); // no coolant left: it is offered for coins
         Assert.Equal(GameInUIManager.State.GameBuyState, UI.State_0);
@@ -82,7 +53,7 @@ public class InLevelTests
         PlayerDataManager.AddBattery(1);
         GameRun.Run("click UI Root(Clone)/Play/Battery", "click UI Root(Clone)/Play/Infrared", "wait 2");
         Assert.Equal(0, PlayerDataManager.GetBattery());
-        Assert.Equal(InfraredManager.ViewMode.Infrared, SingletonUnity<ViewManager>.Prop_0.ViewMode_0);
+        Assert.Equal(InfraredManager.ViewMode.Infrared, ViewManager.Prop_0.ViewMode_0);
         Assert.Equal("UI_Game_infrared_electricity_1", Panel("Sight/Infrared").GetComponent<UISprite>().spriteName);
     }
 
@@ -90,10 +61,9 @@ public class InLevelTests
     // it up) and attacks.
     private static Animal Charge(bool drink = false)
     {
-        Animal bear = Live("BrownBear")[0];
-        Camera.rotation = Quaternion.Euler(30f, 180f, 0f);
-        GameRun.Run("click UI Root(Clone)/Play/Shot");
-        Assert.True(Until(() => bear.FSMState_0 is AttackRun));
+        Animal bear = GameRun.Animals("BrownBear")[0];
+        GameRun.Shoot(null);
+        Assert.True(GameRun.Wait(() => bear.FSMState_0 is AttackRun));
         if (drink)
         {
             PlayerDataManager.AddDrink(1);
@@ -101,7 +71,7 @@ public class InLevelTests
             Assert.True(Player.IsUseProp(Player.PropType.Drink));
             Assert.Equal(0, PlayerDataManager.GetDrink());
         }
-        Assert.True(Until(() => UI.State_0 == GameInUIManager.State.GameAttackState));
+        Assert.True(GameRun.Wait(() => UI.State_0 == GameInUIManager.State.GameAttackState));
         Assert.IsType<Attack>(bear.FSMState_0);
         Assert.Same(bear, UI.animal_0);
         return bear;
@@ -127,9 +97,9 @@ public class InLevelTests
     [Fact]
     public void ACountedChargeIsKnifedAndAMissedRingLosesTheLevel()
     {
-        LevelManager level = Play("Advanced_Special_1");
+        LevelManager level = GameRun.Level("Advanced_Special_1");
         Animal bear = Charge();
-        int rings = SingletonDontDestoryUnity<GameManger>.Prop_0.NumButton;
+        int rings = GameManger.Prop_0.NumButton;
         Assert.InRange(rings, 2, 4);
         Assert.Equal(rings, Rings.Count(r => r.gameObject.activeSelf));
         Assert.Equal(rings, TapRings(bear));
@@ -141,10 +111,10 @@ public class InLevelTests
         Assert.Equal(LevelManager.LevelState.SUCCESS, level.CurrentLeveState);
 
         // A stun grenade doubles each ring's time: the first runs out after 2 x 1.5 s + 1 s.
-        level = Play("Advanced_Special_1");
+        level = GameRun.Level("Advanced_Special_1");
         bear = Charge(true);
         float start = Time.time;
-        Assert.True(Until(() => level.CurrentLeveState != LevelManager.LevelState.NONE));
+        Assert.True(GameRun.Wait(() => level.CurrentLeveState != LevelManager.LevelState.NONE));
         Assert.InRange(Time.time - start, 3.9f, 4.2f);
         Assert.Equal(LevelManager.LevelState.Lost, level.CurrentLeveState);
         Assert.True(Player.NearWeapon_0.GetComponent<Animation>()["FailureCounter"].enabled);
@@ -158,15 +128,14 @@ public class InLevelTests
     [Fact]
     public void TheAttackTutorialHoldsTheChargeUntilItsRingIsTapped()
     {
-        LevelManager level = Play("Advanced_Special_1");
-        PlayerPrefs.SetInt("help_attack", 0);
+        LevelManager level = GameRun.Level("Advanced_Special_1", ("help_attack", 0));
         Animal bear = Charge();
         GameRun.Run("wait 10");
         Assert.Equal(GameInUIManager.State.GameAttackState, UI.State_0);
         GameObject hand = Panel("GameHelper/Hand");
         Assert.Equal(Rings[0].transform.localPosition, hand.transform.localPosition);
         UICamera.SimulateClick(Rings[0].gameObject);
-        Assert.Equal(SingletonDontDestoryUnity<GameManger>.Prop_0.NumButton, TapRings(bear, Rings[0]));
+        Assert.Equal(GameManger.Prop_0.NumButton, TapRings(bear, Rings[0]));
         Assert.False(bear.IsAlive);
         Assert.Equal(1, PlayerPrefs.GetInt("help_attack"));
         GameRun.Run("wait 3");
@@ -177,7 +146,7 @@ public class InLevelTests
     [Fact]
     public void PauseShowsTheMissionAndContinuesRetriesOrExits()
     {
-        Play("Advanced_Bounty_1");
+        GameRun.Level("Advanced_Bounty_1");
         GameRun.Run("key Escape", "wait 5");
         Assert.Equal(GameInUIManager.State.GamePauseState, UI.State_0);
         Assert.Equal(UI.gameObject_0.GetComponent<GameInPlayControl>().ObjectLabel.text, Panel("Pause/Object").GetComponent<UILabel>().text);
@@ -203,7 +172,7 @@ public class InLevelTests
     [Fact]
     public void AGrenadeAndCoolantAreBoughtForCoinsAndUsedOrRefusedWhenShort()
     {
-        Play("Advanced_Bounty_1");
+        GameRun.Level("Advanced_Bounty_1");
         GameRun.Run("click UI Root(Clone)/Play/Drink");
         Assert.Equal(GameInUIManager.State.GameBuyState, UI.State_0);
         Assert.Equal(0, UI.int_0);
@@ -221,7 +190,7 @@ public class InLevelTests
         Assert.Equal(0, PlayerDataManager.GetDrink());
         Assert.Equal(GameInUIManager.State.GamePlayState, UI.State_0);
         Assert.False(UI.gameObject_7.activeSelf);
-        Assert.All(Live("Deer"), a => Assert.IsType<Stun>(a.FSMState_0));
+        Assert.All(GameRun.Animals("Deer"), a => Assert.IsType<Stun>(a.FSMState_0));
 
         Player.Weapon_0.Sight_0.Single_4 = 0f;
         GameRun.Run("click UI Root(Clone)/Play/Battery");
@@ -236,8 +205,8 @@ public class InLevelTests
     [Fact]
     public void AFailedLevelWithKillsIsReplayedWithASummonerBoughtOrHeld()
     {
-        LevelManager level = Play("Advanced_Bounty_1"); // 2 deer
-        Shoot(Live("Deer")[0], "Head");
+        LevelManager level = GameRun.Level("Advanced_Bounty_1"); // 2 deer
+        Shoot(GameRun.Animals("Deer")[0], "Head");
         Assert.Equal(1, level.Int32_0);
         GameRun.Run("wait 121");
         Assert.Equal(GameInUIManager.State.GamePreOverState, UI.State_0);
@@ -266,15 +235,14 @@ public class InLevelTests
     [Fact]
     public void ARocketKillsTheAnimalsInRangeAndAlertsTheRestAndItsFlashIsRecycledOnce()
     {
-        LevelManager level = Play("Advanced_Bounty_1", "Rocket_1_A");
-        Animal[] deer = Live("Deer");
+        LevelManager level = GameRun.Level("Advanced_Bounty_1", ("current_use_weapon_", "Rocket_1_A"));
+        Animal[] deer = GameRun.Animals("Deer");
         deer[0].transform.position = new Vector3(0f, 0f, 15f);
         deer[1].transform.position = new Vector3(4f, 0f, 15f);
         deer[2].transform.position = new Vector3(-30f, 0f, 25f);
-        Camera.LookAt(deer[0].BodyRender.transform.Find("Body").position);
-        GameRun.Run("click UI Root(Clone)/Play/Shot", "wait 0.4");
+        GameRun.Shoot(deer[0]);
         // A flash stopped and shown again is not hidden by the first one's recycle (0.7 s).
-        EffectManager effects = SingletonUnity<EffectManager>.Prop_0;
+        EffectManager effects = EffectManager.Prop_0;
         effects.OnWeaponEffect(Player.Weapon_0, true, Vector3.zero);
         effects.OnWeaponEffect(Player.Weapon_0, false, Vector3.zero);
         GameObject flash = Camera.GetComponentsInChildren<Transform>().Select(t => t.gameObject).Last(g => g.name.StartsWith("RocketFire") && g.activeSelf);

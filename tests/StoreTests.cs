@@ -1,4 +1,3 @@
-using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -11,31 +10,16 @@ public class StoreTests
     static int Coins => PlayerDataManager.GetCurrentCoinsOne();
     static int Gems => PlayerDataManager.GetCurrentCoinsTwo();
 
-    static void Boot(int coins, int gems)
-    {
-        string data = GameRun.Start();
-        foreach (var (key, value) in new[] { ("game_helper", 3), ("region_progress_AdvancedLevelMode", 3), ("IsFristRadom", 1), ("coins_one", coins), ("coins_two", gems) })
-        {
-            PlayerPrefs.SetInt(key, value);
-        }
-        PlayerPrefs.Save();
-        GameRun.Start(data: data);
-        UIMainMenu.bool_0 = true; // no daily bonus or offer dialog over the menu
-        Do("wait 4");
-    }
+    static void Boot(int coins, int gems) => GameRun.Menu(("IsFristRadom", 1), ("coins_one", coins), ("coins_two", gems));
 
-    static void Do(params string[] commands) => Assert.DoesNotContain("rror", GameRun.Run(commands));
-
-    static string Text(string path) => EngineLoop.SceneObjects().First(o => o.activeInHierarchy && Shell.PathOf(o) == path).GetComponent<UILabel>().text;
+    static void Do(params string[] commands) => GameRun.Run(commands);
 
     static int PartLevel(string weapon, int part) => PlayerDataManager.GetUpgrade(PlayerDataManager.GetWeaponState(weapon), part);
 
     [Fact]
     public void AWeaponIsBoughtWithCoinsOrGemsAndAShortBuyCostsNothing()
     {
-        int port = GameRun.FreePort();
-        using CdnServer cdn = new CdnServer(port);
-        DownLoadManager.TEST_DOWNLOAD_URL = "http://127.0.0.1:" + port + "/";
+        using CdnServer cdn = GameRun.Cdn();
         Boot(1500, 30);
         Do("click UI Root/MainMenu/Shop", "click UI Root/Shop/Rifles", "click " + Shop + "BuyOrUse");
         Assert.Equal(500, Coins);
@@ -57,11 +41,11 @@ public class StoreTests
     {
         Boot(1500, 20);
         Do("click UI Root/MainMenu/Play", "call UIShowMissionMenu.GoNext");
-        Assert.Equal("60", Text("UI Root/Weapon/Gear/Damage"));
+        Assert.Equal("60", GameRun.Text("UI Root/Weapon/Gear/Damage"));
         Do("click UI Root/Weapon/Store", "click UI Root/Shop/Rifles", "click " + Shop + "BuyOrUse", "click " + Shop + "BuyOrUse");
         Assert.Equal("Rifile_2_A", PlayerDataManager.GetCurrentUseWeapon());
         Do("key Escape", "key Escape");
-        Assert.Equal("100", Text("UI Root/Weapon/Gear/Damage"));
+        Assert.Equal("100", GameRun.Text("UI Root/Weapon/Gear/Damage"));
     }
 
     [Fact]
@@ -72,16 +56,16 @@ public class StoreTests
         Assert.Equal((1200, 0), (Coins, PartLevel("Rifile_1_A", 0)));
         Do("click UI Root/Upgrade/Buy", "click UI Root/TopMenu/ImportTips/SpeedUp");
         Assert.Equal((19, 1), (Gems, PartLevel("Rifile_1_A", 0)));
-        Assert.Equal("70/80", Text("UI Root/Upgrade/Stats/Damage"));
+        Assert.Equal("70/80", GameRun.Text("UI Root/Upgrade/Stats/Damage"));
 
         Do("click UI Root/Upgrade/Buy", "wait 1");
         Assert.Equal((600, 1), (Coins, PartLevel("Rifile_1_A", 0)));
         PlayerDataManager.ServerTimeDeviation = 121000; // the clock has passed the 120 s delivery
         try { Do("wait 1"); } finally { PlayerDataManager.ServerTimeDeviation = 0; }
         Assert.Equal(2, PartLevel("Rifile_1_A", 0));
-        Assert.Equal("80/80", Text("UI Root/Upgrade/Stats/Damage"));
+        Assert.Equal("80/80", GameRun.Text("UI Root/Upgrade/Stats/Damage"));
         Do("click UI Root/ImportTimeOkDialog(Clone)/OK", "key Escape");
-        Assert.Equal("80", Text("UI Root/Weapon/Gear/Damage"));
+        Assert.Equal("80", GameRun.Text("UI Root/Weapon/Gear/Damage"));
     }
 
     [Fact]

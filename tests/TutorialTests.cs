@@ -1,11 +1,10 @@
-using System.Linq;
 using UnityEngine;
 using Xunit;
 using S = GameHelperManager.HELPINDEXSTATE;
 
 public class TutorialTests
 {
-    private static GameHelperManager Help => SingletonUnity<GameHelperManager>.Prop_0;
+    private static GameHelperManager Help => GameHelperManager.Prop_0;
 
     // Runs each command and checks the tutorial step shown after it (and its text, when given).
     private static void Walk(params (string command, S step, string text)[] steps)
@@ -20,13 +19,13 @@ public class TutorialTests
         }
     }
 
-    // Aims at that part of each live deer in turn and fires the HUD's shot button.
+    // Shoots that part of the nearest deer until the hunt is over.
     private static void Kill(string part)
     {
-        foreach (Animal deer in ListedUnity<Animal>.List_0.Where(a => a.IsAlive).ToArray())
+        while (GameRun.At("UI Root(Clone)/Play/Shot") != null)
         {
-            SingletonUnity<PlayerCamera>.Prop_0.transform.LookAt(deer.BodyRender.transform.Find(part).position);
-            GameRun.Run("click UI Root(Clone)/Play/Shot", "wait 3");
+            GameRun.Shoot(GameRun.Animals("Deer")[0], part);
+            GameRun.Run("wait 3");
         }
     }
 
@@ -37,9 +36,9 @@ public class TutorialTests
         Walk(("wait 5", S.TRUCK_START_SHOW_STATE, "TutorialStart"),
             ("click UI Root/MainMenu/Play | wait 10", S.TRUCK_SHOW_CASE_STATE, "TutorialShowCase"),
             ("click UI Root(Clone)/Preview/Start | wait 1", S.TRUCK_LOOK_TURN_STATE, "TutorialLookTurn"));
-        Assert.Equal(PlayerDataManager.string_43, SingletonDontDestoryUnity<GameManger>.Prop_0.LevelManager_0.LevelData_0.LevelName);
+        Assert.Equal(PlayerDataManager.string_43, GameManger.Prop_0.LevelManager_0.LevelData_0.LevelName);
         // The truck drives east; the deer are found to the north.
-        Transform camera = SingletonUnity<PlayerCamera>.Prop_0.transform;
+        Transform camera = PlayerCamera.Prop_0.transform;
         float x = camera.position.x;
         Walk(("drag 400 240 100 240 | drag 400 240 100 240 | wait 0.5", S.TRUCK_SHOT_STATE, "TutorialShot"));
         Assert.InRange(camera.position.x - x, 1f, 3f);
@@ -51,7 +50,7 @@ public class TutorialTests
         Walk(("click UI Root(Clone)/End/Next | wait 8", S.SHOT_STATE_SELECT_MISSSION_STATE, "TutorialSelectMission"),
             ("drag 400 240 400 240 | wait 1", S.SHOT_STATE_CLICK_STATE, null));
         Assert.Equal(MenuUIManager.UIState.ShowMissionState, GameRun.Find<MenuUIManager>().UIState_0);
-        Assert.Equal(2, SingletonUnity<UITopMenu>.Prop_0.int_5);
+        Assert.Equal(2, UITopMenu.Prop_0.int_5);
     }
 
     [Fact]
@@ -72,7 +71,7 @@ public class TutorialTests
         Assert.Equal("Rifile_2_A", PlayerDataManager.GetCurrentUseWeapon());
         Walk(("click UI Root/Weapon/MissionInfo/GoHunting | wait 10 | click UI Root(Clone)/Preview/Start | wait 1", S.SHOT_STATE_OPEN_SIGHT_STATE, "TutorialOpenSight"),
             ("click UI Root(Clone)/Play/Scope | wait 1", S.SHOT_STATE_SHOT_STATE, "TutorialShot"));
-        Assert.Equal(PlayerDataManager.string_44, SingletonDontDestoryUnity<GameManger>.Prop_0.LevelManager_0.LevelData_0.LevelName);
+        Assert.Equal(PlayerDataManager.string_44, GameManger.Prop_0.LevelManager_0.LevelData_0.LevelName);
         Kill("Head");
         GameRun.Run("wait 3");
         Assert.Equal(2, PlayerDataManager.GetGameHelper());
@@ -83,7 +82,7 @@ public class TutorialTests
     {
         string data = GameRun.Start();
         PlayerPrefs.SetInt("game_helper", 2);
-        SingletonDontDestoryUnity<GameManger>.Prop_0.SetLevel(DataManager.GetLevelData(PlayerDataManager.string_45));
+        GameManger.Prop_0.SetLevel(DataManager.GetLevelData(PlayerDataManager.string_45));
         Walk(("wait 8 | click UI Root(Clone)/Preview/Start | wait 1", S.THERMAL_STATE_GIVE_TIPS, "TutorialThermalGive"),
             ("drag 300 200 300 200", S.THERMAL_STATE_CLICK_THERMAL, "TutorialThermalClick"),
             ("click UI Root(Clone)/Play/Scope | click UI Root(Clone)/Play/Infrared | wait 2", S.THERMAL_STATE_SHOT_STATE, "TutorialThermalShot"));
@@ -94,8 +93,7 @@ public class TutorialTests
         GameRun.Run("click UI Root/Shop/TVG", "wait 1");
         Assert.False(Help.helpDialog.gameObject.activeInHierarchy);
 
-        GameRun.Start(data: data);
-        GameRun.Run("wait 5");
+        GameRun.Restart(data);
         Assert.False(Help.helpDialog.gameObject.activeInHierarchy);
         GameRun.Run("click UI Root/MainMenu/Play", "wait 1");
         Assert.Equal(MenuUIManager.UIState.ShowMissionState, GameRun.Find<MenuUIManager>().UIState_0);

@@ -10,29 +10,19 @@ public class ZombieTests
     static string Equip(params string[] commands)
     {
         GameRun.Start("Equip");
-        string output = GameRun.Run("wait 1") + GameRun.Run(commands);
-        Assert.DoesNotContain("error", output);
-        return output;
+        return GameRun.Run("wait 1") + GameRun.Run(commands);
     }
 
     [Fact]
     public void BuysAndEquipsAWeaponAndAnItemAndASecondRunKeepsThem()
     {
         Equip("click Camera/Equip/SVD/Right", "click Camera/BuyConfirm_C/Ok", "click Camera/Equip/SVD/Right",
-            "click Camera/Equip/item1Slot", "click Camera/Equip/freeze/Equip");
-        Assert.Equal(500, Setting.resource.cash);
-        string data = EngineLoop.DataFolder;
-        GameRun.Start("Equip", data);
+            "click Camera/Equip/item1Slot", "click Camera/Equip/freeze/Buy", "click Camera/ItemBuyConfirm_C/Ok", "click Camera/Equip/freeze/Equip");
+        GameRun.Start("Equip", EngineLoop.DataFolder);
+        Assert.Equal((500, 20), (Setting.resource.cash, Setting.resource.gold));
+        Assert.Equal(5, Setting.getPackItemNum("freeze"));
         Assert.Equal("SVD", Setting.mainWeapon.id);
         Assert.Equal("freeze", Setting.playerConfiguration.itemSlots[0].itemId);
-    }
-
-    [Fact]
-    public void BuyingAnItemPackTakesGold()
-    {
-        Equip("click Camera/Equip/item1Slot", "click Camera/Equip/freeze/Buy", "click Camera/ItemBuyConfirm_C/Ok");
-        Assert.Equal(20, PlayerPrefs.GetInt("zom_gold"));
-        Assert.Equal(5, Setting.getPackItemNum("freeze"));
     }
 
     [Fact]

@@ -9,7 +9,6 @@ public class UIButton : MonoBehaviour
     public bool isEnabled
     {
         get { return enabled; }
-        set { enabled = value; }
     }
 }
 

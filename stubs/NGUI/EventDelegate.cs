@@ -16,7 +16,6 @@ public class EventDelegate
 
     public EventDelegate() { }
     public EventDelegate(Callback call) { mCallback = call; }
-    public EventDelegate(MonoBehaviour target, string methodName) { mTarget = target; mMethodName = methodName; }
 
     public bool Execute()
     {
@@ -44,16 +43,5 @@ public class EventDelegate
         EventDelegate added = new EventDelegate(callback);
         list.Add(added);
         return added;
-    }
-
-    public static void Set(List<EventDelegate> list, Callback callback)
-    {
-        list.Clear();
-        list.Add(new EventDelegate(callback));
-    }
-
-    public static bool Remove(List<EventDelegate> list, Callback callback)
-    {
-        return list.RemoveAll(d => d.Same(callback)) > 0;
     }
 }

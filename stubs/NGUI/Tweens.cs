@@ -1,15 +1,11 @@
-// A stand-in for the NGUI library: UITweener and the tweens (alpha, position, scale), run by the frame loop over their duration.
+// A stand-in for the NGUI library: UITweener and the alpha tween, run by the frame loop over their duration.
 using System.Collections.Generic;
 using UnityEngine;
 
 public abstract class UITweener : MonoBehaviour
 {
-    public enum Style { Once, Loop, PingPong }
-
-    public Style style;
     public float delay;
     public float duration = 1f;
-    public bool ignoreTimeScale = true;
     public List<EventDelegate> onFinished = new List<EventDelegate>();
 
     private bool mStarted;
@@ -21,27 +17,17 @@ public abstract class UITweener : MonoBehaviour
 
     private void Start() { Update(); }
 
+    // Played once on real time (as NGUI's default style and ignoreTimeScale, which no caller changes).
     private void Update()
     {
-        float delta = ignoreTimeScale ? RealTime.deltaTime : Time.deltaTime;
-        float time = ignoreTimeScale ? RealTime.time : Time.time;
         if (!mStarted)
         {
             mStarted = true;
-            mStartTime = time + delay;
+            mStartTime = RealTime.time + delay;
         }
-        if (time < mStartTime) return;
-        mFactor += amountPerDelta * delta;
-        if (style == Style.Loop && mFactor > 1f)
-        {
-            mFactor -= Mathf.Floor(mFactor);
-        }
-        else if (style == Style.PingPong && (mFactor > 1f || mFactor < 0f))
-        {
-            mFactor = mFactor > 1f ? 2f - mFactor : -mFactor;
-            mAmountPerDelta = -mAmountPerDelta;
-        }
-        if (style == Style.Once && (duration == 0f || mFactor > 1f || mFactor < 0f))
+        if (RealTime.time < mStartTime) return;
+        mFactor += amountPerDelta * RealTime.deltaTime;
+        if (duration == 0f || mFactor > 1f || mFactor < 0f)
         {
             mFactor = Mathf.Clamp01(mFactor);
             OnUpdate(mFactor);
@@ -50,7 +36,7 @@ public abstract class UITweener : MonoBehaviour
         }
         else
         {
-            OnUpdate(Mathf.Clamp01(mFactor));
+            OnUpdate(mFactor);
         }
     }
 
@@ -88,20 +74,4 @@ public class TweenAlpha : UITweener
         UIPanel panel = GetComponent<UIPanel>();
         if (panel != null) panel.alpha = value;
     }
-}
-
-public class TweenPosition : UITweener
-{
-    public Vector3 from;
-    public Vector3 to;
-
-    protected override void OnUpdate(float factor) { transform.localPosition = Vector3.Lerp(from, to, factor); }
-}
-
-public class TweenScale : UITweener
-{
-    public Vector3 from = Vector3.one;
-    public Vector3 to = Vector3.one;
-
-    protected override void OnUpdate(float factor) { transform.localScale = Vector3.Lerp(from, to, factor); }
 }

@@ -18,7 +18,6 @@ public class UICamera : MonoBehaviour
     public static Camera currentCamera;
     public static MouseOrTouch currentTouch;
     public static int currentTouchID = -100;
-    public static GameObject hoveredObject;
     public static RaycastHit lastHit;
     private static readonly Dictionary<int, MouseOrTouch> touches = new Dictionary<int, MouseOrTouch>();
 
@@ -68,8 +67,8 @@ public class UICamera : MonoBehaviour
         return touch;
     }
 
-    // This game's addition: whether the UI holds that finger. UI input comes only through
-    // SimulateClick, so a finger on the screen is the UI's only while a click is delivered.
+    // This game's addition: whether the UI holds that finger (it pressed an object of the event
+    // mask, or SimulateClick is delivering a tap).
     public static bool UseTouch(int fingerId)
     {
         return touches.TryGetValue(fingerId, out MouseOrTouch touch) && touch.pressed != null;
@@ -93,7 +92,6 @@ public class UICamera : MonoBehaviour
         currentTouch.pos = currentCamera != null ? (Vector2)currentCamera.WorldToScreenPoint(go.transform.position) : Vector2.zero;
         currentTouch.pressed = go;
         currentTouch.clickNotification = ClickNotification.Always;
-        hoveredObject = go;
         try
         {
             go.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
@@ -111,7 +109,6 @@ public class UICamera : MonoBehaviour
             current = null;
             currentTouch = null;
             currentTouchID = -100;
-            hoveredObject = null;
         }
     }
 }

@@ -53,11 +53,6 @@ namespace SevenZip.Compression.LZMA
             this.properties = (byte[])properties.Clone();
         }
 
-        public void Code(Stream inStream, Stream outStream, long inSize, long outSize, ICodeProgress progress)
-        {
-            Code(inStream, outStream, inSize, outSize, progress, null, null);
-        }
-
         // This game's addition: stops with e.Cancel = true once the worker is asked to cancel.
         public void Code(Stream inStream, Stream outStream, long inSize, long outSize, ICodeProgress progress, BackgroundWorker worker, DoWorkEventArgs e)
         {

@@ -15,8 +15,8 @@ namespace UnityEngine
         public float time, speed = 1f, length = 1f;
         public int layer;
         public WrapMode wrapMode;
-        public bool enabled { get => playing; set => playing = value; }
-        public float normalizedTime { get => length > 0 ? time / length : 0f; set => time = value * length; }
+        public bool enabled => playing;
+        public float normalizedTime => length > 0 ? time / length : 0f;
     }
 
     public class Animation : Behaviour

@@ -5,12 +5,10 @@ using System.IO;
 namespace UnityEngine
 {
     public enum RuntimePlatform { WindowsPlayer = 2, WindowsEditor = 7, Android = 11 }
-    public enum SystemLanguage { Afrikaans = 0 }
 
     public class AsyncOperation
     {
         public bool isDone { get; internal set; }
-        public float progress { get; internal set; }
     }
 
     public static class Application

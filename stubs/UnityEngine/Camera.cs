@@ -5,7 +5,7 @@ using System.Linq;
 namespace UnityEngine
 {
     public enum CameraClearFlags { Skybox = 1, SolidColor = 2 }
-    public enum DepthTextureMode { None = 0, Depth = 1 }
+    public enum DepthTextureMode { Depth = 1 }
 
     public class Camera : Behaviour
     {

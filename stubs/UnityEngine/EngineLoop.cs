@@ -119,7 +119,7 @@ namespace UnityEngine
                 AsyncOperation op = pendingOp;
                 pendingLevel = null; pendingOp = null;
                 DoLoad(level);
-                if (op != null) { op.isDone = true; op.progress = 1f; }
+                if (op != null) op.isDone = true;
             }
             PlayerPrefs.Flush();
         }

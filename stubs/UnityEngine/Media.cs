@@ -5,7 +5,7 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public enum AudioRolloffMode { Logarithmic, Linear }
+    public enum AudioRolloffMode { Linear = 1 }
 
     public class AudioClip : Object
     {
@@ -37,15 +37,14 @@ namespace UnityEngine
     public class Shader : Object
     {
         static readonly Dictionary<string, Shader> found = new Dictionary<string, Shader>();
-        internal static readonly Dictionary<string, object> globals = new Dictionary<string, object>();
-        internal static void Reset() { found.Clear(); globals.Clear(); }
+        internal static void Reset() => found.Clear();
         public static Shader Find(string name)
         {
             if (!found.TryGetValue(name, out Shader s)) found[name] = s = new Shader { name = name };
             return s;
         }
-        public static void SetGlobalColor(string propertyName, Color color) => globals[propertyName] = color;
-        public static void SetGlobalFloat(string propertyName, float value) => globals[propertyName] = value;
+        public static void SetGlobalColor(string propertyName, Color color) { }
+        public static void SetGlobalFloat(string propertyName, float value) { }
     }
 
     public class Texture : Object
@@ -73,7 +72,7 @@ namespace UnityEngine
 
         T Get<T>(string n, T d) => props.TryGetValue(n, out object v) && v is T t ? t : d;
         public Color color { get => Get("_Color", Color.white); set => SetColor("_Color", value); }
-        public Texture mainTexture { get => Get<Texture>("_MainTex", null); set => SetTexture("_MainTex", value); }
+        public Texture mainTexture { set => SetTexture("_MainTex", value); }
         public void SetColor(string propertyName, Color color) => props[propertyName] = color;
         public void SetFloat(string propertyName, float value) => props[propertyName] = value;
         public void SetTexture(string propertyName, Texture texture) => props[propertyName] = texture;
@@ -89,8 +88,8 @@ namespace UnityEngine
         public bool enabled = true;
 
         public Material[] sharedMaterials { get => Shared().ToArray(); set { shared = value; instanced = false; } }
-        public Material sharedMaterial { get => Shared()[0]; set { sharedMaterials = new[] { value }; } }
-        public Material material { get => materials[0]; set { sharedMaterial = value; instanced = true; } }
+        public Material sharedMaterial => Shared()[0];
+        public Material material => materials[0];
         public Material[] materials
         {
             get
@@ -106,7 +105,7 @@ namespace UnityEngine
             return shared;
         }
 
-        // The world box of the object's sphere/box/capsule colliders, or its unit box.
+        // The world box of the object's sphere/box colliders, or its unit box.
         public Bounds bounds
         {
             get
@@ -117,7 +116,6 @@ namespace UnityEngine
                     Bounds cb;
                     if (c is SphereCollider s) cb = new Bounds(s.center, Vector3.one * s.radius * 2);
                     else if (c is BoxCollider x) cb = new Bounds(x.center, x.size);
-                    else if (c is CapsuleCollider k) { Vector3 sz = Vector3.one * k.radius * 2; sz[k.direction] = Math.Max(k.height, k.radius * 2); cb = new Bounds(k.center, sz); }
                     else continue;
                     cb = World(cb);
                     if (b == null) b = cb; else { Bounds m = b.Value; m.Encapsulate(cb); b = m; }
@@ -144,23 +142,16 @@ namespace UnityEngine
 
     public class LineRenderer : Renderer
     {
-        internal Vector3[] positions = new Vector3[0];
-        internal float startWidth = 1f, endWidth = 1f;
-        public void SetVertexCount(int count) => Array.Resize(ref positions, count);
-        public void SetPosition(int index, Vector3 position) => positions[index] = position;
-        public void SetWidth(float start, float end) { startWidth = start; endWidth = end; }
+        public void SetVertexCount(int count) { }
+        public void SetPosition(int index, Vector3 position) { }
+        public void SetWidth(float start, float end) { }
     }
 
     public class ParticleSystem : Component
     {
-        [NonSerialized] bool playing;
         public float playbackSpeed = 1f;
-        public void Play() => Play(true);
-        public void Play(bool withChildren)
-        {
-            playing = true;
-            if (withChildren) foreach (ParticleSystem p in GetComponentsInChildren<ParticleSystem>(true)) p.playing = true;
-        }
+        public void Play() { }
+        public void Play(bool withChildren) { }
         public void Simulate(float t, bool withChildren) { }
     }
 

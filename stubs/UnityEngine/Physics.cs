@@ -1,4 +1,4 @@
-// Stands in for Unity's physics, kept small: ray casts against sphere, box, capsule and mesh (unit box) colliders; Rigidbody keeps values.
+// Stands in for Unity's physics, kept small: ray casts against sphere and box colliders; Rigidbody keeps values.
 using System;
 
 namespace UnityEngine
@@ -15,7 +15,7 @@ namespace UnityEngine
     public struct LayerMask
     {
         int mask;
-        public int value { get => mask; set => mask = value; }
+        public int value => mask;
         public static implicit operator int(LayerMask m) => m.mask;
         public static implicit operator LayerMask(int v) => new LayerMask { mask = v };
     }
@@ -103,50 +103,6 @@ namespace UnityEngine
     {
         public Vector3 center, size = Vector3.one;
         internal override bool Intersect(Ray ray, out float t, out Vector3 normal) => LocalBox(ray, center, size, out t, out normal);
-    }
-
-    // No mesh data here: the collider is the unit box of the object's transform (scale gives its size).
-    public class MeshCollider : Collider
-    {
-        internal override bool Intersect(Ray ray, out float t, out Vector3 normal) => LocalBox(ray, Vector3.zero, Vector3.one, out t, out normal);
-    }
-
-    public class CapsuleCollider : Collider
-    {
-        public Vector3 center;
-        public float radius = 0.5f, height = 2f;
-        public int direction = 1;
-
-        internal override bool Intersect(Ray ray, out float t, out Vector3 normal)
-        {
-            Local(ray, out Vector3 o, out Vector3 d);
-            Vector3 axis = Vector3.zero;
-            axis[direction] = 1f;
-            float half = Math.Max(0f, height / 2 - radius);
-            Vector3 a = center - axis * half, b = center + axis * half;
-            t = -1f;
-            Vector3 n = Vector3.zero;
-            // The side: the ray and the axis projected out.
-            Vector3 dp = d - axis * Vector3.Dot(d, axis), op = (o - a) - axis * Vector3.Dot(o - a, axis);
-            float qa = Vector3.Dot(dp, dp), qb = Vector3.Dot(op, dp), qc = Vector3.Dot(op, op) - radius * radius;
-            if (qa > 1e-12f && qc >= 0)
-            {
-                float disc = qb * qb - qa * qc;
-                if (disc >= 0)
-                {
-                    float ts = (-qb - (float)Math.Sqrt(disc)) / qa;
-                    float along = Vector3.Dot(o + d * ts - a, axis);
-                    if (ts >= 0 && along >= 0 && along <= 2 * half) { t = ts; n = op + dp * ts; }
-                }
-            }
-            foreach (Vector3 end in new[] { a, b })
-            {
-                float te = SphereCollider.SphereHit(o, d, end, radius);
-                if (te >= 0 && (t < 0 || te < t)) { t = te; n = o + d * te - end; }
-            }
-            normal = t >= 0 ? transform.TransformDirection(n).normalized : Vector3.zero;
-            return t >= 0;
-        }
     }
 
     public class Rigidbody : Component

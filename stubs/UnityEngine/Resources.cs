@@ -21,7 +21,6 @@ namespace UnityEngine
         internal static void Reset() { cache.Clear(); Shader.Reset(); }
 
         public static Object Load(string path) => Load(path, typeof(Object));
-        public static T Load<T>(string path) where T : Object => Load(path, typeof(T)) as T;
 
         // A .view is a prefab (held outside the scene), another file a TextAsset; art types are blank
         // placeholders named after the path, file or not. A missing prefab or TextAsset is null.
@@ -47,7 +46,7 @@ namespace UnityEngine
         }
 
         public static void UnloadAsset(Object assetToUnload) { }
-        public static AsyncOperation UnloadUnusedAssets() => new AsyncOperation { isDone = true, progress = 1f };
+        public static AsyncOperation UnloadUnusedAssets() => new AsyncOperation { isDone = true };
 
         internal static GameObject Prefab(List<GameObject> roots, string source)
         {
@@ -87,10 +86,11 @@ namespace UnityEngine
     }
 
     /* Bundle file format (the stand-in for Unity's AssetBundle files): UTF-8 text made of entries. Each entry
-       begins with a line "=== <entryName> [<TypeName>]" (quote a name that has spaces). The lines up to the
+       begins with a line "=== <entryName> [<TypeName>]" (quote a name that has spaces; the type is optional and
+       may keep its brackets, as the map bundles write it). The lines up to the
        next "===" line are either a view (the entry is a prefab GameObject, built on first load and held
-       outside the scene) or nothing (a blank placeholder asset named entryName, of the type the caller asks
-       for, else TypeName, e.g. AudioClip or Texture, else a plain Object). LoadAsset matches the entry name
+       outside the scene) or nothing (a blank placeholder asset named entryName, of TypeName, e.g. AudioClip or
+       Texture, else of the type its extension names, else a plain Object). LoadAsset matches the entry name
        with or without its extension. */
     public class AssetBundle : Object
     {
@@ -132,7 +132,7 @@ namespace UnityEngine
                 var prefab = (GameObject)e.asset;
                 return prefab;
             }
-            Type t = (e.typeName != null ? ViewLoader.FindAssetType(e.typeName) : Resources.ArtType(e.name)) ?? typeof(Object);
+            Type t = (e.typeName != null ? ViewLoader.FindAssetType(e.typeName.Trim('[', ']')) : Resources.ArtType(e.name)) ?? typeof(Object);
             if (e.asset == null || !t.IsInstanceOfType(e.asset)) e.asset = Resources.Placeholder(t, e.name);
             return e.asset;
         }

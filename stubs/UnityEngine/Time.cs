@@ -11,7 +11,6 @@ namespace UnityEngine
         public static float time => (float)clock;
         public static float deltaTime { get; private set; }
         public static float smoothDeltaTime => deltaTime;
-        public static float unscaledDeltaTime { get; private set; }
         public static float realtimeSinceStartup => (float)realClock;
         public static float timeSinceLevelLoad => time - levelLoadTime;
         public static int frameCount { get; private set; }
@@ -19,12 +18,11 @@ namespace UnityEngine
 
         internal static void Reset()
         {
-            scale = 1f; clock = realClock = 0; deltaTime = unscaledDeltaTime = levelLoadTime = 0f; frameCount = 0;
+            scale = 1f; clock = realClock = 0; deltaTime = levelLoadTime = 0f; frameCount = 0;
         }
         internal static void Advance(float step)
         {
             frameCount++;
-            unscaledDeltaTime = step;
             deltaTime = step * scale;
             clock += (double)step * scale;
             realClock += step;
