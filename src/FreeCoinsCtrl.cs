@@ -58,7 +58,6 @@ public class FreeCoinsCtrl : MonoBehaviour
 
     public void OnFreeBtnClick()
     {
-        // Cooldown is not started here; SetLastWatchTime must be called separately.
         if (IsCoolingDownOver())
         {
             instance = this;
@@ -70,6 +69,7 @@ public class FreeCoinsCtrl : MonoBehaviour
     {
         PlayerDataManager.AddCoinsOne(7500);
         PlayerDataManager.AddConisTwo(50);
+        SetLastWatchTime();
         PlayerDataManager.Save();
         CytarenSdk.showToast("+7500 " + LocalizationText.GetLocalizeTextByKey("Cash") + ", +50 " +
                            LocalizationText.GetLocalizeTextByKey("Gems") + "!");

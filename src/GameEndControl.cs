@@ -445,8 +445,8 @@ public class GameEndControl : MonoBehaviour
     }
     /// <summary>
     /// While isBusy is true, the continue, exit, retry, upgrade and store buttons do nothing. This
-    /// keeps the player from leaving the scene during a pending dialog. This routine waits but
-    /// opens no dialog itself.
+    /// keeps the player from leaving the scene during a pending dialog. This routine waits, then
+    /// opens the rating prompt.
     /// </summary>
     private IEnumerator WaitTimeShowFiveStar(float delay, int starIndex)
     {
@@ -455,6 +455,7 @@ public class GameEndControl : MonoBehaviour
         SingletonUnity<UITopMenu>.Prop_0.TopMenuState = UITopMenu.TopMenuGameState.SHOT_NONE_BTN;
         isBusy = true;
         yield return new WaitForSeconds(wait);
+        SingletonUnity<UITopMenu>.Prop_0.OpenFiveStarTips();
         isBusy = false;
         SingletonUnity<UITopMenu>.Prop_0.TopMenuState = UITopMenu.TopMenuGameState.NONE;
        

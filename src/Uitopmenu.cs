@@ -386,6 +386,7 @@ public class UITopMenu : SingletonUnity<UITopMenu>
                         break;
                     }
             }
+        }
             // With every dialog closed, the options button and feature views come back depending
             // on which menu or in-game state is active.
             if (dialogStack.Count == 0)
@@ -421,7 +422,6 @@ public class UITopMenu : SingletonUnity<UITopMenu>
 
                 }
             }
-        }
     }
 
     private void InitInfo()

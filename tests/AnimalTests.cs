@@ -101,6 +101,7 @@ public class AnimalTests
         Assert.True(GameRun.Wait(() => ducks.Any(d => d.CurrentAnimType == AnimationType.Glide)));
         GameRun.Shoot(ducks[0]);
         Assert.IsType<BirdDie>(ducks[0].FSMState_0);
+        Assert.Contains(UnityEngine.EngineLoop.SceneObjects(), o => o.GetComponent<UnityEngine.AudioSource>()?.clip?.name == "Duck_die");
         Assert.False(ducks[0].IsAlive);
         GameRun.Run("wait 3");
         Assert.True(ducks[0].Position.y < 0.5f);

@@ -58,6 +58,7 @@ public class DialogTests
         Assert.Equal((1, 5), (PlayerDataManager.GetPlayerEnergy(), Gems));
         Do("click UI Root/TopMenu/BuyEnergy/Cancel", "click UI Root/UIDialog(Clone)/Yes");
         Assert.True(PlayerDataManager.ReadNotification(0));
+        Assert.Equal((true, false), (At("UI Root/TopMenu/Options") != null, At("UI Root/TopMenu/Back") != null)); // the bar is refreshed
         GameRun.Restart(data);
         Do("click UI Root/TopMenu/Energy", "click UI Root/TopMenu/BuyEnergy/Cancel");
         Assert.Null(At("UI Root/UIDialog(Clone)"));
@@ -171,7 +172,7 @@ public class DialogTests
     [Fact]
     public void AchievementsCountProgressTheBadgeShowsWhatCanBeClaimedAndATierPaysOnce()
     {
-        string data = GameRun.Menu(("region_progress_AdvancedLevelMode", 4));
+        string data = GameRun.Menu(("region_progress_AdvancedLevelMode", 6));
         Assert.Null(At("UI Root/MainMenu/Achievement/Badge"));
         AchievementManager achievements = AchievementManager.Prop_0;
         achievements.AddAchievementBuyWeapon(DataManager.GetWeaponTableData("Rifile_2_S1"));
@@ -192,17 +193,18 @@ public class DialogTests
     }
 
     [Fact]
-    public void FreeCoinsRateAndBackAskingBeforeTheGameQuits()
+    public void FreeCoinsPayOnceADayAndBackAsksBeforeTheGameQuits()
     {
         string data = GameRun.Menu();
         int coins = Coins, gems = Gems;
-        Do("click UI Root/MainMenu/FreeGift", "click UI Root/MainMenu/Rate", "click UI Root/MainMenu/MoreGames",
-            "call UITopMenu.OpenFiveStarTips", "click UI Root/UIFiveStarDialog(Clone)/OK");
+        Do("click UI Root/MainMenu/FreeGift", "click UI Root/MainMenu/Rate", "click UI Root/MainMenu/MoreGames", "click UI Root/MainMenu/FreeGift");
         Assert.Equal((coins + 7500, gems + 50), (Coins, Gems));
-        Assert.False(PlayerDataManager.GetShowFiveStarState(1));
+        Assert.StartsWith("23:59:", Text("UI Root/MainMenu/FreeGift/Label"));
         Do("key Escape", "wait 0.1", "click UI Root/UICloseDialog/No", "key Escape", "wait 0.1");
         Assert.False(Shell.Execute("click UI Root/UICloseDialog/Yes", new StringWriter()));
         GameRun.Restart(data);
-        Assert.Equal((coins + 7500, false), (Coins, PlayerDataManager.GetShowFiveStarState(1)));
+        Do("click UI Root/MainMenu/FreeGift");
+        Assert.Equal((coins + 7500, gems + 50), (Coins, Gems));
+        Assert.StartsWith("23:59:", Text("UI Root/MainMenu/FreeGift/Label"));
     }
 }

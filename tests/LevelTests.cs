@@ -28,7 +28,7 @@ public class LevelTests
     [Fact]
     public void TheGoalKillShowsTheKillCameraAndTheLastTrialPaysAndOpensTheNextRegion()
     {
-        LevelManager level = GameRun.Level("Advanced_Trial_4"); // 3 of 4 deer, 2 ducks around
+        LevelManager level = GameRun.Level("Advanced_Trial_6", ("region_progress_AdvancedLevelMode", 5)); // 3 of 4 deer, 2 ducks around
         GameRun.Shoot(GameRun.Animals("Deer")[0], "Head");
         GameRun.Shoot(GameRun.Animals("Deer")[0], "Head");
         Assert.False(PlayerCamera.Prop_0.IsDoingLastShow());
@@ -43,12 +43,25 @@ public class LevelTests
         Assert.Equal(4, PlayerDataManager.GetPlayerLevel()); // 250 + 150 XP
         Assert.NotNull(GameRun.Find<UIPlayerLevelUp>());
         Assert.Equal(PlayerDataManager.StartCoinsOne + 4200 + PlayerDataManager.GetPlayerLevelupReward(), PlayerDataManager.GetCurrentCoinsOne());
-        Assert.Equal(4, PlayerDataManager.GetRegionLevelProgress("AdvancedLevelMode"));
+        Assert.Equal(6, PlayerDataManager.GetRegionLevelProgress("AdvancedLevelMode"));
         Assert.True(PlayerDataManager.GetCurrentRegionState("Expert"));
         Assert.False(PlayerDataManager.GetCurrentRegionState("Master"));
 
         GameRun.Run("click UI Root(Clone)/End/Next", "wait 6");
         Assert.Equal(MenuUIManager.UIState.ShowWeaponState, GameRun.Find<MenuUIManager>().UIState_0);
+    }
+
+    [Fact]
+    public void WinningTheFifthTrialOfARegionAsksForARating()
+    {
+        PlayerDataManager.int_15 = 0; // no advert is due on this results screen
+        GameRun.Level("Advanced_Trial_5", ("region_progress_AdvancedLevelMode", 4), ("player_xp", 0));
+        GameRun.Shoot(GameRun.Animals("Deer")[0], "Head");
+        GameRun.Shoot(GameRun.Animals("Deer")[0], "Head");
+        GameRun.Run("wait 8");
+        Assert.True(PlayerDataManager.GetShowFiveStarState(0));
+        GameRun.Run("click UI Root(Clone)/UIFiveStarDialog(Clone)/OK");
+        Assert.False(PlayerDataManager.GetShowFiveStarState(1));
     }
 
     [Fact]

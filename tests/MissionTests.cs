@@ -54,12 +54,12 @@ public class MissionTests
     [Fact]
     public void TheNextRegionDialogMovesThere()
     {
-        GameRun.Menu(("region_progress_AdvancedLevelMode", 4), ("region_open_Expert", 1));
+        GameRun.Menu(("region_progress_AdvancedLevelMode", 6), ("region_open_Expert", 1));
         GameRun.Run("click UI Root/MainMenu/Play", "click UI Root/UIDialog(Clone)/Yes");
         Assert.Equal("Expert", PlayerDataManager.GetCurrentRegionName());
         Assert.Equal("Expert Hunter", GameRun.Find<UIShowMissionMenu>().LeftRegionName.text);
 
-        GameRun.Menu(("region_progress_AdvancedLevelMode", 4), ("region_open_Expert", 1));
+        GameRun.Menu(("region_progress_AdvancedLevelMode", 6), ("region_open_Expert", 1));
         MenuUIManager.Prop_0.SetState1(MenuUIManager.UIState.ShowWeaponState);
         GameRun.Run("click UI Root/UIDialog(Clone)/Yes");
         Assert.Equal("Expert", PlayerDataManager.GetCurrentRegionName());
