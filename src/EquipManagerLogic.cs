@@ -150,6 +150,7 @@ public class EquipManagerLogic : MonoBehaviour {
 		EquipTableCharacterCell cell = addCell (characterCell, item.id).GetComponent<EquipTableCharacterCell> ();
 		cell.item = item;
 		cell.manager = this;
+		cell.updateData ();
 	}
 	
 	/// <summary>

@@ -8,6 +8,9 @@ public class EquipTableCharacterCell : MonoBehaviour
     public WeaponConfiguration.ShopItem item;
     public EquipManagerLogic manager;
 
+    public GameObject buyBtnObject;
+    public GameObject equipBtnObject;
+
     public void OnBuy()
     {
         manager.OnBuyCharacter(item);
@@ -16,5 +19,13 @@ public class EquipTableCharacterCell : MonoBehaviour
     public void OnEquip()
     {
         manager.OnEquipCharacter(item);
+    }
+
+    // Gear not owned offers Buy, owned gear Equip.
+    public void updateData()
+    {
+        bool owned = GameZomSetting.GetInstance().getPackItemNum(item.id) > 0;
+        buyBtnObject.SetActive(!owned);
+        equipBtnObject.SetActive(owned);
     }
 }

@@ -68,6 +68,28 @@ public class ZombieTests
     }
 
     [Fact]
+    public void AGloveNotOwnedOffersBuyOnceBoughtEquip()
+    {
+        Equip("click Camera/Equip/gloveSlot");
+        Assert.Null(GameRun.At("Camera/Equip/glove2/Equip"));
+        GameRun.Run("click Camera/Equip/glove2/Buy", "click Camera/CharacterBuyConfirm(Clone)/Ok", "click Camera/Equip/glove2/Equip");
+        Assert.Null(GameRun.At("Camera/Equip/glove2/Buy"));
+        Assert.Null(GameRun.At("Camera/Equip/glove1/Equip"));
+        Assert.Equal(("glove2:1", "glove2"), (PlayerPrefs.GetString("zom_packs"), Setting.playerConfiguration.glove.itemId));
+    }
+
+    [Fact]
+    public void TopBarsLeadToTheWeaponSceneAndEquipAndBackReturns()
+    {
+        Equip("click Camera/TopBar/Weapon", "wait 1");
+        Assert.Equal("weapon", Application.loadedLevelName);
+        GameRun.Run("click Camera/TopMenu/Back", "wait 1");
+        Assert.Equal("Equip", Application.loadedLevelName);
+        GameRun.Run("click Camera/TopBar/Bank", "wait 1", "click Camera/TopBar/Equip", "wait 1");
+        Assert.Equal("Equip", Application.loadedLevelName);
+    }
+
+    [Fact]
     public void StoryMissionLoadsItsStageAndPaysHeadshotGoldAtItsRate()
     {
         string shown = Equip("call LevelController.loadMission 1", "wait 1.5", "call StoryController.addHeadShot 10", "show");
