@@ -71,7 +71,14 @@ public static class Shell
                     EngineLoop.Step();
                     break;
                 case "wait":
-                    EngineLoop.Run(float.Parse(rest, CultureInfo.InvariantCulture));
+                    // As EngineLoop.Run, but while a download or unpack runs on its worker threads each
+                    // frame also takes its step of real time, so that simulated time keeps in step with them.
+                    float end = Time.realtimeSinceStartup + float.Parse(rest, CultureInfo.InvariantCulture) - EngineLoop.FrameStep * 0.5f;
+                    while (Time.realtimeSinceStartup < end)
+                    {
+                        if (Downloading()) System.Threading.Thread.Sleep(TimeSpan.FromSeconds(EngineLoop.FrameStep));
+                        EngineLoop.Step();
+                    }
                     break;
                 case "show":
                     Show(output);
@@ -88,6 +95,10 @@ public static class Shell
         }
         return !EngineLoop.QuitRequested;
     }
+
+    // DownLoadManager's running downloads (each until its unpack ends), read from its private table.
+    private static bool Downloading() => SingletonDontDestoryUnity<DownLoadManager>.Boolean_0 && ((System.Collections.ICollection)typeof(DownLoadManager)
+        .GetField("dictionary_1", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(SingletonDontDestoryUnity<DownLoadManager>.Prop_0)).Count > 0;
 
     public static string PathOf(GameObject go)
     {

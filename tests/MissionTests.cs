@@ -12,8 +12,8 @@ public class MissionTests
         GameRun.Menu(("region_open_Expert", 1), ("current_region", "Expert"));
         GameRun.Run("click UI Root/MainMenu/Play");
         Assert.Equal("CANCEL", GameRun.Find<UIShowMissionMenu>().ButtonInfoLabel.text);
-        Assert.True(GameRun.Until(() => GameRun.Find<UIShowMissionInfo>() != null));
-        EngineLoop.Step();
+        GameRun.Run("wait 10"); // frames keep to real time while the files download and unpack; 500 frames run flat out would not
+        Assert.NotNull(GameRun.Find<UIShowMissionInfo>());
         Assert.Equal(1f, GameRun.Find<UIShowMissionMenu>().DownLoadProgress.fillAmount);
         string folder = Path.Combine(Application.persistentDataPath, AssetManager.VersionFileBaseName, "0002", "Regions");
         string[] files = Array.ConvertAll(Directory.GetFiles(folder), Path.GetFileName);
