@@ -1,4 +1,4 @@
-// A stand-in for the NGUI library: UIGrid, UIScrollView, UICenterOnChild and SpringPanel's callback.
+// A stand-in for the NGUI library: UIGrid, UIScrollView, UICenterOnChild, UICenterOnClick and SpringPanel's callback.
 using UnityEngine;
 
 public class UIGrid : MonoBehaviour
@@ -47,5 +47,16 @@ public class UICenterOnChild : MonoBehaviour
     {
         mCenteredObject = target != null ? target.gameObject : null;
         onFinished?.Invoke();
+    }
+}
+
+// On a list item: a tap centres the item in its grid's UICenterOnChild, unless the game has disabled
+// that (a tutorial freezes the store's list).
+public class UICenterOnClick : MonoBehaviour
+{
+    private void OnClick()
+    {
+        UICenterOnChild center = transform.parent != null ? transform.parent.GetComponent<UICenterOnChild>() : null;
+        if (center != null && center.enabled) center.CenterOn(transform);
     }
 }

@@ -42,6 +42,7 @@ public class UICamera : MonoBehaviour
         if (finger.phase == TouchPhase.Began)
         {
             touch.pressed = Physics.Raycast(GetComponent<Camera>().ScreenPointToRay(finger.position), out RaycastHit hit, float.PositiveInfinity, eventReceiverMask.value) ? hit.collider.gameObject : null;
+            lastHit = hit;
         }
         GameObject pressed = touch.pressed;
         if (pressed == null) return;

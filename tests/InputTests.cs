@@ -1,0 +1,33 @@
+using UnityEngine;
+using Xunit;
+
+// What a finger does in the start program: a tap on a list item chooses it, a drag on the scope's slider zooms.
+public class InputTests
+{
+    const string Shop = "UI Root/ShopWeapon/";
+
+    [Fact]
+    public void ATappedWeaponOfTheStoreListShowsDownloadsAndIsBought()
+    {
+        using CdnServer cdn = GameRun.Cdn();
+        GameRun.Menu(("coins_one", 6000));
+        GameRun.Run("click UI Root/MainMenu/Shop", "click UI Root/Shop/Rifles", "click " + Shop + "List/Grid/WeaponItem1");
+        Assert.Equal(("140", "5000", "50"), (GameRun.Text(Shop + "Gun/Damage"), GameRun.Text(Shop + "Prices/Coins/Value"), GameRun.Text(Shop + "Prices/Gems/Value")));
+        Assert.True(GameRun.Until(() => !GameRun.Find<UIShopWeaponShowMenu>().DownLoadObejct.activeSelf));
+        GameRun.Run("click " + Shop + "Prices/Coins", "click " + Shop + "BuyOrUse");
+        Assert.Equal((1L, 1000), (PlayerDataManager.GetWeaponState("Rifile_2_B"), PlayerDataManager.GetCurrentCoinsOne()));
+    }
+
+    [Fact]
+    public void ADragDownTheScopesSliderZoomsIn()
+    {
+        GameRun.Level("Advanced_Bounty_1");
+        GameRun.Run("click UI Root(Clone)/Play/Scope", "wait 0.5");
+        Camera view = PlayerCamera.Prop_0.GetComponent<Camera>();
+        float wide = view.fieldOfView;
+        Assert.Equal("1.0X", GameRun.Text("UI Root(Clone)/Sight/Slider/Label"));
+        GameRun.Run("drag 688 324 688 180");
+        Assert.Equal("3.5X", GameRun.Text("UI Root(Clone)/Sight/Slider/Label"));
+        Assert.InRange(view.fieldOfView, wide / 3.6f, wide / 3.4f); // the view narrows to about a 3.5th
+    }
+}
