@@ -71,14 +71,12 @@ public static class Shell
                     EngineLoop.Step();
                     break;
                 case "wait":
-                    // As EngineLoop.Run, but while a download or unpack runs on its worker threads each
-                    // frame also takes its step of real time, so that simulated time keeps in step with them.
-                    float end = Time.realtimeSinceStartup + float.Parse(rest, CultureInfo.InvariantCulture) - EngineLoop.FrameStep * 0.5f;
-                    while (Time.realtimeSinceStartup < end)
+                    // While a download or unpack runs on its worker threads each frame also takes its step of
+                    // real time, so that simulated time keeps in step with them.
+                    EngineLoop.Run(float.Parse(rest, CultureInfo.InvariantCulture), () =>
                     {
                         if (Downloading()) System.Threading.Thread.Sleep(TimeSpan.FromSeconds(EngineLoop.FrameStep));
-                        EngineLoop.Step();
-                    }
+                    });
                     break;
                 case "show":
                     Show(output);

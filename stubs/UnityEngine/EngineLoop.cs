@@ -65,10 +65,15 @@ namespace UnityEngine
 
         public static void LoadScene(string name) => DoLoad(name);
 
-        public static void Run(float seconds)
+        // beforeFrame, when given, runs before each frame (the host's `wait` keeps frames to real time with it).
+        public static void Run(float seconds, Action beforeFrame = null)
         {
             float end = Time.realtimeSinceStartup + seconds - FrameStep * 0.5f;
-            while (Time.realtimeSinceStartup < end) Step();
+            while (Time.realtimeSinceStartup < end)
+            {
+                beforeFrame?.Invoke();
+                Step();
+            }
         }
 
         public static IEnumerable<GameObject> SceneObjects()
