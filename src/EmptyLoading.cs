@@ -88,5 +88,6 @@ public class EmptyLoading : MonoBehaviour
         {
             base.StartCoroutine(this.StartLoading());
         }
+        this.ShowDownLoading();
     }
 }

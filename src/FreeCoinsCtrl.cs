@@ -96,9 +96,8 @@ public class FreeCoinsCtrl : MonoBehaviour
     public string GetCoolingDownTime()
     {
         var timeSpan = nextWatchDateTime - DateTime.Now;
-        // Only hours, minutes and seconds are shown, so a cooldown longer than a day drops the day
-        // count; for example 1 day 2 h shows 02:00:00.
-        return $"{timeSpan.Hours:D2}:{timeSpan.Minutes:D2}:{timeSpan.Seconds:D2}";
+        // Whole days count in the hours, so 1 day 2 h shows 26:00:00.
+        return $"{(int)timeSpan.TotalHours:D2}:{timeSpan.Minutes:D2}:{timeSpan.Seconds:D2}";
     }
 
     public enum TimeType

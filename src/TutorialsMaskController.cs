@@ -30,6 +30,8 @@ public class TutorialsMaskController : MonoBehaviour
 	    {
             var min = maskHelper.localPosition - new Vector3(maskHelper.localScale.x, maskHelper.localScale.y, 0) / 2;
             var max = maskHelper.localPosition + new Vector3(maskHelper.localScale.x, maskHelper.localScale.y, 0) / 2;
+            GetComponent<Renderer>().material.SetVector("_Rect", new Vector4(min.x, min.y, max.x, max.y));
+            GetComponent<Renderer>().material.SetFloat("_Alpha", alpha);
 	    }
 	    else{
 	        // Clears the cut-out rect when no active helper defines one.

@@ -480,6 +480,7 @@ public class UIMainMenu : SingletonUnity<UIMainMenu>
                 timeBuilder.Length = 0;
                 return;
             }
+            offerEndTime = DateTime.UtcNow.AddDays(1024.0);
             InitSpecialOffer();
         }
     }

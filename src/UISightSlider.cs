@@ -130,7 +130,7 @@ public class UISightSlider : MonoBehaviour
 		{
 			value = Mathf.Clamp01(value);
 			float num = maxY - value * range;
-			UpdatePosition(num);
+			UpdatePosition(num + dragOffset);
 		}
 	}
 }

@@ -139,7 +139,7 @@ public class UISpriteAnimationFixed : MonoBehaviour
 		{
 			// Without showNow, the first cycle starts startDelay seconds after Start, and each
 			// later cycle waits deltaTime after the previous one ends.
-			lastAnimationTime = Time.time + (deltaTime - startDelay);
+			lastAnimationTime = Time.time + (startDelay - deltaTime);
 		}
 		else
 		{

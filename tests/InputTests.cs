@@ -29,5 +29,27 @@ public class InputTests
         GameRun.Run("drag 688 324 688 180");
         Assert.Equal("3.5X", GameRun.Text("UI Root(Clone)/Sight/Slider/Label"));
         Assert.InRange(view.fieldOfView, wide / 3.6f, wide / 3.4f); // the view narrows to about a 3.5th
+        GameRun.Run("drag 688 200 688 220"); // grabbed above its centre
+        UISightSlider slider = GameRun.Find<UISightSlider>();
+        slider.Single_0 = 0.25f;
+        Assert.Equal(0.25f, slider.Single_0, 3);
+    }
+
+    [Fact]
+    public void ASpriteAnimationStartsAfterItsStartDelay()
+    {
+        GameRun.Menu();
+        GameObject go = new GameObject("Anim");
+        UISprite sprite = go.AddComponent<UISprite>();
+        sprite.atlas = new GameObject("Atlas").AddComponent<UIAtlas>();
+        sprite.atlas.GetSprite("f1");
+        sprite.atlas.GetSprite("f2");
+        UISpriteAnimationFixed anim = go.AddComponent<UISpriteAnimationFixed>();
+        anim.deltaTime = 2f;
+        anim.startDelay = 0.5f;
+        GameRun.Run("wait 0.4");
+        Assert.Equal("", sprite.spriteName);
+        GameRun.Run("wait 0.3"); // both frames shown by 0.7 s
+        Assert.Equal("f2", sprite.spriteName);
     }
 }

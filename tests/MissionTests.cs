@@ -20,7 +20,10 @@ public class MissionTests
         Array.Sort(files);
         Assert.Equal(new[] { "Desert.unity3d", "Expert_map.unity3d" }, files);
 
-        GameRun.Run("click UI Root/Mission/MissionInfo/GoHunting", "click UI Root/TopMenu/MissionTips/Accept", "wait 2");
+        GameRun.Run("click UI Root/Mission/MissionInfo/GoHunting", "click UI Root/TopMenu/MissionTips/Accept");
+        Assert.True(GameRun.Wait(() => GameRun.Find<EmptyLoading>() != null));
+        GameRun.Run("wait 0.04"); // the loading screen hides its dots, then shows them one by one
+        Assert.NotNull(GameRun.At("UI Root/Loading/Dots/Dot_0"));
         Assert.Equal(PlayerDataManager.MaxEnergy - 1, PlayerDataManager.GetPlayerEnergy());
         Assert.Equal("Desert", GameManger.Prop_0.String_0);
     }
