@@ -119,16 +119,18 @@ public class UIShopWeaponShowMenu : MonoBehaviour
 
 	/// <summary>
 	/// Revokes the trial weapon saved under "CurrentTry", if any, by setting its state back to 0
-	/// and falling back to "Rifile_1_A". It runs on Start and before each new trial, so at most one
-	/// trial weapon is owned at a time.
+	/// and, if it is the one in use, falling back to "Rifile_1_A". It runs on Start and before each
+	/// new trial, so at most one trial weapon is owned at a time.
 	/// </summary>
 	public void DropTryItem()
 	{
 		if (PlayerPrefs.HasKey("CurrentTry"))
 		{
-			PlayerDataManager.SaveWeaponState(PlayerPrefs.GetString("CurrentTry"), 0L);
+			string tryName = PlayerPrefs.GetString("CurrentTry");
+			PlayerDataManager.SaveWeaponState(tryName, 0L);
 			PlayerPrefs.DeleteKey("CurrentTry");
-			PlayerPrefs.SetString("current_use_weapon_", "Rifile_1_A");
+			if (PlayerDataManager.GetCurrentUseWeapon() == tryName)
+				PlayerPrefs.SetString("current_use_weapon_", "Rifile_1_A");
 
 		}
 
@@ -299,18 +301,17 @@ public class UIShopWeaponShowMenu : MonoBehaviour
 					{
 						if (touchIndex == -1 && isClickGameObject(touches[i].position, useWeaponCamera))
 						{
-							touchIndex = i;
+							touchIndex = touches[i].fingerId;
 							touchStartPosition = touches[i].position;
 						}
 					}
-					// On release, compares fingerId with touchIndex, and touchIndex with the loop
-					// index. Both hold because touchIndex was set from the loop index on touch
-					// begin.
+					// On release, compares fingerId with touchIndex, which holds the finger id set
+					// on touch begin (a touch's index in the array can change as other fingers lift).
 					if (touches[i].phase == TouchPhase.Ended || touches[i].phase == TouchPhase.Canceled)
 					{
 						if (touches[i].fingerId == touchIndex)
 						{
-							if (touchIndex == i && isClickGameObject(touches[i].position, useWeaponCamera))
+							if (isClickGameObject(touches[i].position, useWeaponCamera))
 							{
 								if (useWeaponCamera)
 								{
@@ -499,7 +500,6 @@ public class UIShopWeaponShowMenu : MonoBehaviour
 			SingletonUnity<GameHelperManager>.Prop_0.ShowHelpState(GameHelperManager.HELPINDEXSTATE.SHOT_STATE_EQUIP_WEAPON_STATE, true);
 		}
 		SingletonDontDestoryUnity<AudioManager>.Prop_0.PlaySound(AudioManager.string_21);
-		Singleton<AchievementManager>.Prop_0.AddAchievementBuyWeapon(currentWeaponTable);
 		string eventName = "weapon_buy_" + ConisTypeStr[coinType];
 		eventName = this.currentWeaponName + "_sales";
 		if (sourceState == MenuUIManager.UIState.UnknowState)
@@ -1088,6 +1088,7 @@ public class UIShopWeaponShowMenu : MonoBehaviour
 					// UseCoins charges the same rounded value.
 					this.TwoCostValueTwoLabel.text = Mathf.CeilToInt((float)weaponData.cost2 * weaponData.discountAmount).ToString();
 					this.TwoCostOrginLabel.text = weaponData.cost2.ToString();
+					NGUITools.SetActive(this.TwoCostOrginSpriteObject, true);
 				}
 				else
 				{
@@ -1113,6 +1114,7 @@ public class UIShopWeaponShowMenu : MonoBehaviour
 				{
 					this.OneCostValueLabel.text = Mathf.CeilToInt((float)weaponData.cost2 * weaponData.discountAmount).ToString();
 					this.OneCostOrginLabel.text = weaponData.cost2.ToString();
+					NGUITools.SetActive(this.OneCostOrginSpriteObject, true);
 				}
 				else
 				{

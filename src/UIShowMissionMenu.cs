@@ -462,7 +462,7 @@ public class UIShowMissionMenu : MonoBehaviour
 			}
 
 			DownLoadChk.Remove(packageName);
-			SetScreenNeverSleep(false);
+			SetScreenNeverSleep(DownLoadChk.Count > 0);
 		}
 		else if (packDownLoadState_0 == AssetManager.PackDownLoadState.FAIL)
 		{
@@ -477,7 +477,7 @@ public class UIShowMissionMenu : MonoBehaviour
 			else
 			{
 				DownLoadChk.Remove(packageName);
-				SetScreenNeverSleep(false);
+				SetScreenNeverSleep(DownLoadChk.Count > 0);
 			}
 		}
 	}
@@ -960,7 +960,8 @@ public class UIShowMissionMenu : MonoBehaviour
 			AssetBase asset = SingletonDontDestoryUnity<AssetManager>.Prop_0.GetAsset(name);
 			if (asset == null)
 			{
-				asset = SingletonDontDestoryUnity<AssetManager>.Prop_0.GetAsset(defaultMap);
+				name = defaultMap;
+				asset = SingletonDontDestoryUnity<AssetManager>.Prop_0.GetAsset(name);
 			}
 
 			if (asset != null)

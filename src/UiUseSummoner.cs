@@ -77,15 +77,15 @@ public class UIUseSummoner : MonoBehaviour
     {
 		NGUITools.SetActive(this.gameObject, true);
 		// Shows exactly one container: stock count when summoners remain, the gem price otherwise.
-		// The other container is never switched back on here, so reopening after the count changes
-		// can leave both hidden.
 		if(PlayerDataManager.GetSummoner() > 0)
 		{
 			Container1LabelInfo.text="x "+PlayerDataManager.GetSummoner()+LocalizationText.GetLocalizeTextByKey("Left");
+			NGUITools.SetActive(UiContainer1, true);
 			NGUITools.SetActive(UiContainer2, false);
 		}else
 		{
 			NGUITools.SetActive(UiContainer1, false);
+			NGUITools.SetActive(UiContainer2, true);
 		}
 		ShowInfo();
     }
