@@ -265,9 +265,7 @@ public class LocalizationText
             LocalizationText.dictionary.Add("Cash", "Cash");
             LocalizationText.dictionary.Add("NotEnoughGem", "Not enough Gems!");
             LocalizationText.dictionary.Add("NotEnoughCash", "Not enough Cash!");
-            // Equip and Equiped share one English value, while the other languages give Equip its
-            // own text.
-            LocalizationText.dictionary.Add("Equip", "Equiped");
+            LocalizationText.dictionary.Add("Equip", "Equip");
             LocalizationText.dictionary.Add("Equiped", "Equiped");
             LocalizationText.dictionary.Add("Owned", "Owned");
 

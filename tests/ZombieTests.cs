@@ -17,12 +17,14 @@ public class ZombieTests
     public void BuysAndEquipsAWeaponAndAnItemAndASecondRunKeepsThem()
     {
         Equip("click Camera/Equip/SVD/Right", "click Camera/BuyConfirm_C/Ok", "click Camera/Equip/SVD/Right",
-            "click Camera/Equip/item1Slot", "click Camera/Equip/freeze/Buy", "click Camera/ItemBuyConfirm_C/Ok", "click Camera/Equip/freeze/Equip");
+            "click Camera/Equip/item1Slot", "click Camera/Equip/freeze/Buy", "click Camera/ItemBuyConfirm_C/Ok", "click Camera/Equip/freeze/Equip",
+            "click Camera/Equip/grenadeSlot", "click Camera/Equip/burnGrenade/Buy", "click Camera/ItemBuyConfirm_C/Ok", "click Camera/Equip/burnGrenade/Equip");
+        Assert.NotNull(GameRun.At("Camera/Equip/grenadeSlot/Num")); // the burn grenade's counter shows
         GameRun.Start("Equip", EngineLoop.DataFolder);
-        Assert.Equal((500, 20), (Setting.resource.cash, Setting.resource.gold));
+        Assert.Equal((500, 10), (Setting.resource.cash, Setting.resource.gold));
         Assert.Equal(5, Setting.getPackItemNum("freeze"));
         Assert.Equal("SVD", Setting.mainWeapon.id);
-        Assert.Equal("freeze", Setting.playerConfiguration.itemSlots[0].itemId);
+        Assert.Equal(("freeze", "burnGrenade"), (Setting.playerConfiguration.itemSlots[0].itemId, Setting.playerConfiguration.grenade.itemId));
     }
 
     [Fact]
