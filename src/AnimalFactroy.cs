@@ -164,12 +164,12 @@ public class AnimalFactroy : Singleton<AnimalFactroy>
         {
             string resName = animalData.resName;
             GameObject gameObject = this.LoadAsset(resName);
-            this.ChangeAnimalTexture(gameObject, animalData);
-            this.ChangeAnimalHorn(gameObject, animalData);
             animal = gameObject.GetComponent<Animal>();
         }
-        // Data and position are set again on a reused animal as well, because a pooled instance
-        // may have been skinned for another AnimalData with the same AnimalName.
+        this.ChangeAnimalTexture(animal.gameObject, animalData);
+        this.ChangeAnimalHorn(animal.gameObject, animalData);
+        // Skin, horn, data and position are set again on a reused animal as well, because a pooled
+        // instance may have been skinned for another AnimalData with the same AnimalName.
         animal.SetAnimalData(animalData);
         animal.SetPlace(node);
         animal.Int32_0 = id;
@@ -218,10 +218,10 @@ public class AnimalFactroy : Singleton<AnimalFactroy>
             }
             string resName = animalData.resName;
             GameObject gameObject = this.LoadAsset(resName);
-            this.ChangeAnimalTexture(gameObject, animalData);
-            this.ChangeAnimalHorn(gameObject, animalData);
             animal = gameObject.GetComponent<Animal>();
         }
+        this.ChangeAnimalTexture(animal.gameObject, animalData);
+        this.ChangeAnimalHorn(animal.gameObject, animalData);
         animal.SetAnimalData(animalData);
         animal.SetPlace(node);
         animal.Int32_0 = id;

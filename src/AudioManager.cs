@@ -332,8 +332,7 @@ public class AudioManager : SingletonDontDestoryUnity<AudioManager>
     public void Pause()
     {
         // Only sources that were playing and looping are marked for Resume; one-shot clips stay
-        // paused. The flags are never cleared, so a source marked once is restarted on every later
-        // Resume.
+        // paused. Resume clears the flags it acts on.
         this.isPaused = true;
         for (int i = 0; i < this.audioSources.Count; i++)
         {
@@ -394,15 +393,14 @@ public class AudioManager : SingletonDontDestoryUnity<AudioManager>
         AudioSource audioSource = this.GetAudioSource();
         audioSource.clip = clips;
         audioSource.volume = 1f;
+        audioSource.pitch = 1f;
         audioSource.loop = loop;
         if (delay > 0f)
         {
             AudioEvent audioEvent = this.GetAudioEvent();
             audioEvent.float_0 = delay;
-            // Music delay is counted in float_5, which starts at 0 here; DelayIn subtracts from
-            // float_5 and fires once it is <= 0, so the music delay ends on the first update.
-            // PlaySound sets float_5 to the delay.
-            audioEvent.float_5 = 0f;
+            // DelayIn counts float_5 down and plays the music once it is <= 0.
+            audioEvent.float_5 = delay;
             audioEvent.string_0 = clipName;
             audioEvent.float_2 = fadeIn;
             audioEvent.float_3 = fadeOut;
@@ -429,14 +427,14 @@ public class AudioManager : SingletonDontDestoryUnity<AudioManager>
             if (fadeOut > 0f)
             {
                 float length = clips.length;
-                // Turns "fade over the last N seconds" into a fade span. Example: a 10 s clip with
-                // fadeOut 3 gives 7, and the FadeOut event then lowers volume from 1 to 0 over 7
-                // s, starting right away.
-                fadeOut = Mathf.Clamp(length - fadeOut, 0f, length);
+                // Fades over the last N seconds: float_5 counts down the clip's length and the
+                // FadeOut event lowers the volume once less than fadeOut is left. Example: a 10 s
+                // clip with fadeOut 3 plays at full volume for 7 s, then fades to 0 over 3 s.
+                fadeOut = Mathf.Clamp(fadeOut, 0f, length);
                 AudioEvent audioEvent3 = this.GetAudioEvent();
                 audioEvent3.float_0 = 0f;
                 audioEvent3.float_4 = fadeOut;
-                audioEvent3.float_5 = fadeOut;
+                audioEvent3.float_5 = length;
                 audioEvent3.audioEventType_0 = AudioEventType.FadeOut;
                 audioEvent3.audioSource_0 = audioSource;
                 audioEvent3.bool_1 = true;
@@ -500,6 +498,7 @@ public class AudioManager : SingletonDontDestoryUnity<AudioManager>
         AudioSource audioSource = this.GetAudioSource();
         audioSource.clip = clips;
         audioSource.volume = 1f;
+        audioSource.pitch = 1f;
         audioSource.loop = loop;
         if (delay > 0f)
         {
@@ -532,11 +531,11 @@ public class AudioManager : SingletonDontDestoryUnity<AudioManager>
             if (fadeOut > 0f)
             {
                 float length = clips.length;
-                fadeOut = Mathf.Clamp(length - fadeOut, 0f, length);
+                fadeOut = Mathf.Clamp(fadeOut, 0f, length);
                 AudioEvent audioEvent3 = this.GetAudioEvent();
                 audioEvent3.float_0 = 0f;
                 audioEvent3.float_4 = fadeOut;
-                audioEvent3.float_5 = fadeOut;
+                audioEvent3.float_5 = length;
                 audioEvent3.audioEventType_0 = AudioEventType.FadeOut;
                 audioEvent3.audioSource_0 = audioSource;
                 audioEvent3.bool_1 = false;
@@ -549,7 +548,7 @@ public class AudioManager : SingletonDontDestoryUnity<AudioManager>
 
     /// <summary>
     /// Slides pitch from startPitch to endPitch over duration. The chosen source keeps its final
-    /// pitch when later reused, because the other play paths never reset it.
+    /// pitch until PlayMusic or PlaySound reuses it at pitch 1.
     /// </summary>
     public void PlaySoundAdjustPitch(string clipName, float startPitch, float endPitch, float duration)
     {
@@ -621,6 +620,7 @@ public class AudioManager : SingletonDontDestoryUnity<AudioManager>
             if (this.resumeFlags[i])
             {
                 this.audioSources[i].Play();
+                this.resumeFlags[i] = false;
             }
         }
     }
@@ -743,9 +743,12 @@ public class AudioManager : SingletonDontDestoryUnity<AudioManager>
             switch (this.activeEvents[i].audioEventType_0)
             {
                 case AudioEventType.FadeOut:
-                    // Volume is remaining time over total. Example: 7 s total with 3.5 s left
-                    // gives 0.5.
-                    this.activeEvents[i].audioSource_0.volume = Mathf.Clamp01(this.activeEvents[i].float_5 / this.activeEvents[i].float_4);
+                    // Volume is remaining time over the fade span, once within it. Example: a 7 s
+                    // fade with 3.5 s left gives 0.5.
+                    if (this.activeEvents[i].float_5 <= this.activeEvents[i].float_4)
+                    {
+                        this.activeEvents[i].audioSource_0.volume = Mathf.Clamp01(this.activeEvents[i].float_5 / this.activeEvents[i].float_4);
+                    }
                     this.activeEvents[i].float_5 -= Time.deltaTime;
                     if (this.activeEvents[i].float_5 <= 0f)
                     {

@@ -216,9 +216,8 @@ public class BirdFly : FSMState<Animal>
 
     private void UpdateDirection(float biasEndTime, float orbitEndTime)
     {
-        // Starts from Vector3.one; Heading later uses only the summed direction, so this base
-        // gives a fixed diagonal pull.
-        this.flyDirection = Vector3.one;
+        // Starts from zero; Heading later uses only the summed direction of the pulls below.
+        this.flyDirection = Vector3.zero;
         if (biasEndTime > Time.time)
         {
             Vector3 a = SingletonUnity<PlayerCamera>.Prop_0.transform.position - this.Prop_0.transform.position;

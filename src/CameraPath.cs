@@ -98,7 +98,8 @@ public class CameraPath : MonoBehaviour
 				animationCurve.AddKey(this.list_0[i].time, this.list_0[i].transform.position.z);
 				break;
 			case 3:
-				animationCurve.AddKey(this.list_0[i].time, this.list_0[i].transform.eulerAngles.x);
+				// Pitch is always wrapped: raw 355 and 5 would interpolate through 180, upside down.
+				animationCurve.AddKey(this.list_0[i].time, MathUtil.WrapDegrees(this.list_0[i].transform.eulerAngles.x));
 				break;
 			case 4:
 				// Raw eulerAngles.y lies in 0..360, so a turn from 350 to 10 interpolates through

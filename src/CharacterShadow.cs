@@ -64,6 +64,19 @@ public class CharacterShadow : SingletonUnity<CharacterShadow>
             Object.DestroyImmediate(shadowMap);
         }
         shadowMap = null;
+        // The DontSave materials are made again on first use.
+        if (shadowMaterial != null)
+        {
+            Object.DestroyImmediate(shadowMaterial);
+        }
+        if (projectorFalloffMaterial != null)
+        {
+            Object.DestroyImmediate(projectorFalloffMaterial);
+        }
+        if (projectorNoFalloffMaterial != null)
+        {
+            Object.DestroyImmediate(projectorNoFalloffMaterial);
+        }
         isShadowActive = false;
     }
 

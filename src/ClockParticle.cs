@@ -16,8 +16,16 @@ public class ClockParticle : MonoBehaviour
     void OnDisable()
     {
         // Stops the pending self-rescheduled Invoke, so the loop ends while the object is
-        // disabled.
+        // disabled; OnEnable starts it again once Start has run.
         CancelInvoke();
+    }
+
+    void OnEnable()
+    {
+        if (particleSystems != null)
+        {
+            Invoke("PlayParticle", startTime);
+        }
     }
 
     private void PlayParticle()

@@ -116,6 +116,8 @@ public class InfraredManager : MonoBehaviour
 		this.dyingInfrared = true;
 		if (this.viewMode == InfraredManager.ViewMode.Infrared)
 		{
+			// Rebuilt with the dying ranges: SetInfrared skips a request for the current mode.
+			this.viewMode = InfraredManager.ViewMode.Default;
 			this.SetInfrared(true);
 		}
 	}
@@ -149,22 +151,24 @@ public class InfraredManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Only the copied infrared materials are destroyed; the originals belong to the renderers.
+	/// The copied infrared materials are destroyed, also for renderers already gone, and without
+	/// IsShare the per-renderer copies read in Start; shared originals belong to the renderers.
 	/// </summary>
 	private void OnDestroy()
 	{
 		foreach (Renderer current in this.mRenderMap.Keys)
 		{
-			if (current != null)
+			InfraredManager.MaterialMap materialMap = this.mRenderMap[current];
+			Material[] infraredMaterial = materialMap.infraredMaterial;
+			for (int i = 0; i < infraredMaterial.Length; i++)
 			{
-				InfraredManager.MaterialMap materialMap = this.mRenderMap[current];
-				Material[] infraredMaterial = materialMap.infraredMaterial;
-				for (int i = 0; i < infraredMaterial.Length; i++)
+				if (materialMap.infraredMaterial[i] != null)
 				{
-					if (materialMap.infraredMaterial[i] != null)
-					{
-						UnityEngine.Object.Destroy(materialMap.infraredMaterial[i]);
-					}
+					UnityEngine.Object.Destroy(materialMap.infraredMaterial[i]);
+				}
+				if (!this.IsShare && materialMap.originalMaterial[i] != null)
+				{
+					UnityEngine.Object.Destroy(materialMap.originalMaterial[i]);
 				}
 			}
 		}

@@ -129,7 +129,7 @@ public class Interpolate
                 step = time;
             }
             float normalizedValue = func(step / time);
-            valueInterpolated = startPoint + sizeToShift * normalizedValue;
+            valueInterpolated = step >= time ? endPoint : startPoint + sizeToShift * normalizedValue;
         }
     }
 }

@@ -21,9 +21,8 @@ public class ParticaleAnimator : MonoBehaviour
 	{
 		// Real time is used, so the effect keeps moving when Time.timeScale is 0 or low.
 		var expected = Time.realtimeSinceStartup - (float)mLastFrameTime;
-		// restart is true, so each frame resimulates from the start over this frame's delta rather
-		// than advancing.
-		particle.Simulate(expected, true);
+		// restart is false, so each frame advances the effect by this frame's delta.
+		particle.Simulate(expected, true, false);
 		mLastFrameTime = Time.realtimeSinceStartup;
 	}
 }

@@ -261,8 +261,9 @@ public class SmoothMouseLook : MonoBehaviour
 								debugX = touch.position.x;
 								debugY = touch.position.y;
 								// A new or different finger restarts tracking so the first frame
-								// of the new finger gives a zero delta instead of a jump.
-								if (currentFPSTouch == null || currentFPSTouch.touch.fingerId != touch.fingerId) {
+								// of the new finger gives a zero delta instead of a jump; a new
+								// touch may reuse the id of one lifted where it was not tracked.
+								if (currentFPSTouch == null || currentFPSTouch.touch.fingerId != touch.fingerId || touch.phase == TouchPhase.Began) {
 										currentFPSTouch = new FPSTouch ();
 										currentFPSTouch.touch = touch;
 										currentFPSTouch.position = touch.position;
@@ -383,7 +384,9 @@ public class SmoothMouseLook : MonoBehaviour
 						isMovoing = false;				
 				}
 		
-				Debug.DrawLine (transform.position, lookAtTarget.transform.position);
+				if (lookAtTarget != null) {
+						Debug.DrawLine (transform.position, lookAtTarget.transform.position);
+				}
 				RuntimePlatform pf = Application.platform;
 				if (pf == RuntimePlatform.WindowsPlayer) {
 				}

@@ -2,10 +2,12 @@ using UnityEngine;
 
 
 /// <summary>
-/// OnRenderImage is declared with an empty body, so nothing is written to dest.
+/// OnRenderImage passes the frame through unchanged.
 /// </summary>
 public class hha : MonoBehaviour
 {
     void OnRenderImage(RenderTexture src,RenderTexture dest)
-    { }
+    {
+        Graphics.Blit(src, dest);
+    }
 }

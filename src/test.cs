@@ -12,7 +12,11 @@ public class test : MonoBehaviour
 	// Use this for initialization
 	void Start ()
 	{
-	    DontDestroyOnLoad(this.gameObject);
+	    // Only valid in play mode; the class runs in edit mode too.
+	    if (Application.isPlaying)
+	    {
+	        DontDestroyOnLoad(this.gameObject);
+	    }
 	}
 	
 	// Update is called once per frame

@@ -41,6 +41,9 @@ public class AnimalTests
         Animal gone = exited[0];
         Assert.True(gone.NavigationNode.ContainInside((VectorXZ)gone.Position, 0.6f));
         Assert.False(gone.gameObject.activeSelf || gone.IsAlive); // back in the pool
+        // Reused for a deer kind without a horn, it loses its antlers.
+        Assert.Same(gone, AnimalFactroy.Prop_0.CreateAnim(new AnimalData { AnimalAudioName = "Deer", hornType = "null" }, gone.NavigationNode));
+        Assert.Equal(0, gone.transform.Find("Deer_horn").childCount);
     }
 
     [Fact]

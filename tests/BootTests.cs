@@ -17,10 +17,53 @@ public class BootTests
         Assert.Equal(PlayerDataManager.MaxEnergy / 2, top.EnergyIcons.Count(icon => icon.activeInHierarchy));
         AudioSource music = EngineLoop.SceneObjects().Select(o => o.GetComponent<AudioSource>()).First(s => s != null && s.isPlaying);
         Assert.Equal(AudioManager.string_0, music.clip.name);
+        // The menu camera's path, its first node pitched slightly up (raw 355) and the next down (5), stays upright.
+        CameraPath path = GameRun.Find<CameraPath>();
+        path.transform.Find("Node_0").rotation = Quaternion.Euler(-5f, 20f, 0f);
+        path.InitCurve(false);
+        Vector3 position = Vector3.zero;
+        Quaternion rotation = Quaternion.identity;
+        path.Evaluate(0.25f, ref position, ref rotation);
+        Assert.True((rotation * Vector3.up).y > 0.99f);
 
         PlayerDataManager.UseCoinsOne(300);
         PlayerDataManager.Save();
         GameRun.Restart(data);
         Assert.Equal((PlayerDataManager.StartCoinsOne - 300).ToString(), GameRun.Find<UITopMenu>().CoinsLabel.text);
+    }
+
+    static AudioSource Playing(string clip) => EngineLoop.SceneObjects().Select(o => o.GetComponent<AudioSource>()).FirstOrDefault(s => s != null && s.isPlaying && s.clip.name == clip);
+
+    [Fact]
+    public void TheAudioManagerDelaysMusicFadesAtTheEndResumesWhatPlayedAndResetsPitch()
+    {
+        GameRun.Start();
+        GameRun.Run("wait 5");
+        AudioManager audio = GameRun.Find<AudioManager>();
+        audio.PlaySoundOneShot("UI_beep", 1.5f, 1f);
+        GameRun.Run("wait 1.1");
+        audio.PlaySound("UI_beep");
+        Assert.Equal(1f, Playing("UI_beep").pitch);
+
+        audio.PlayMusic("bgm_gethigh", false, 0f, 0f, 0.5f);
+        GameRun.Run("wait 0.3");
+        Assert.Null(Playing("bgm_gethigh"));
+        GameRun.Run("wait 0.3");
+        Assert.NotNull(Playing("bgm_gethigh"));
+
+        audio.PlaySound("UI_success", false, 0f, 0.5f, 0f); // a 1 s clip, its last 0.5 s faded
+        GameRun.Run("wait 0.3");
+        Assert.Equal(1f, Playing("UI_success").volume);
+        GameRun.Run("wait 0.45");
+        Assert.InRange(Playing("UI_success").volume, 0.1f, 0.6f);
+
+        audio.Pause(); // the menu music loops: resumed once, not after it was stopped
+        audio.Resume();
+        audio.Stop(AudioManager.string_0);
+        audio.PlaySound("UI_success");
+        GameRun.Run("wait 1.1");
+        audio.Pause();
+        audio.Resume();
+        Assert.Null(Playing(AudioManager.string_0) ?? Playing("UI_success"));
     }
 }

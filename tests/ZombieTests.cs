@@ -123,4 +123,25 @@ public class ZombieTests
         Assert.True(Setting.isTutorialsOver);
         Assert.False(GameRun.Find<TutorialsUIController>().mm.activeSelf);
     }
+
+    [Fact]
+    public void TheSnipersTouchLookIgnoresTheHudAndANewTouchDoesNotJumpWithoutALookAtTarget()
+    {
+        Equip("call LevelController.loadMission 1", "wait 1.5");
+        GameObject look = new GameObject("Look"), hud = new GameObject("HudCamera") { layer = 8 }, button = new GameObject("HudButton") { layer = 8 };
+        look.transform.parent = GameObject.Find("Player").transform;
+        hud.transform.position = new Vector3(0f, 1000f, 0f);
+        button.transform.position = new Vector3(0f, 1003f, 10f); // the upper half of the screen
+        button.AddComponent<BoxCollider>().size = new Vector3(100f, 6f, 1f);
+        SmoothMouseLook mouseLook = look.AddComponent<SmoothMouseLook>();
+        mouseLook.ignoreCamera = hud.AddComponent<Camera>();
+        System.IO.TextWriter console = System.Console.Out, log = new System.IO.StringWriter();
+        System.Console.SetOut(log);
+        try { GameRun.Run("wait 0.1", "drag 100 100 100 400"); } // lifted on the HUD
+        finally { System.Console.SetOut(console); }
+        Assert.DoesNotContain("Exception", log.ToString());
+        float pitch = mouseLook.rotationY;
+        GameRun.Run("drag 100 100 100 100");
+        Assert.Equal(pitch, mouseLook.rotationY);
+    }
 }

@@ -150,9 +150,10 @@ namespace UnityEngine
     public class ParticleSystem : Component
     {
         public float playbackSpeed = 1f;
+        public float time { get; private set; }
         public void Play() { }
         public void Play(bool withChildren) { }
-        public void Simulate(float t, bool withChildren) { }
+        public void Simulate(float t, bool withChildren, bool restart = true) => time = restart ? t : time + t;
     }
 
     public class ParticleEmitter : Component { }
@@ -179,6 +180,7 @@ namespace UnityEngine
 
     public static class Graphics
     {
+        public static void Blit(Texture source, RenderTexture dest) { }
         public static void Blit(Texture source, RenderTexture dest, Material mat) { }
         public static void BlitMultiTap(Texture source, RenderTexture dest, Material mat, params Vector2[] offsets) { }
     }
