@@ -548,8 +548,12 @@ public class DataManager : SingletonDontDestoryUnity<DataManager>
 	public static void testValue(bool usePremiumCost)
 	{
 		PlayerPrefs.DeleteAll();
-		File.Delete(Application.dataPath + "/MainFile/levelTest.csv");
-		List<LevelData> list = GetLevelDataList("Advanced", LevelData.MissionMode.LevelMode);
+		if (File.Exists(Application.dataPath + "/MainFile/levelTest.csv"))
+		{
+			File.Delete(Application.dataPath + "/MainFile/levelTest.csv");
+		}
+		// A copy: the Expert levels are not added to the Advanced list that region lookups use.
+		List<LevelData> list = new List<LevelData>(GetLevelDataList("Advanced", LevelData.MissionMode.LevelMode));
 		list.AddRange(GetLevelDataList("Expert", LevelData.MissionMode.LevelMode));
 		PlayerDataManager.SetDefaultUseWeapon();
 		float totalCost = 0f;

@@ -92,7 +92,8 @@ public static class DataReader{
 		TextAsset textAsset = Resources.Load("Data/"+path) as TextAsset;
 		if(textAsset!=null){
 			char[] array = new char[]{'\n'};
-			string[] array3 = GetString(textAsset).Split(array);
+			// A file that ends with a newline gives no empty last line.
+			string[] array3 = GetString(textAsset).TrimEnd().Split(array);
 			int num = array3.Length;
 			if(num==0){
 				return regionDic;
@@ -106,8 +107,7 @@ public static class DataReader{
 			int k = 0;
 			while(i < num){
 				regionName = array3[i++].Trim();
-				// A trailing empty line makes int.Parse throw, and a short file indexes past the
-				// end.
+				// A short file indexes past the end.
 				assetCount = int.Parse(array3[i++]);
 				j = 0;
 				while(j < assetCount){
@@ -289,13 +289,13 @@ public static class DataReader{
 			return null;
 		}
 		char[] array = new char[]{'\n'};
-		string[] array3 = GetString(textAsset).Split(array);
+		string[] array3 = GetString(textAsset).TrimEnd().Split(array);
 		int num = array3.Length;
 		List<T> list = new List<T>();
 		for (int i = 0; i < num; i++){
-			// Each line is converted as it stands, untrimmed, so a trailing '\r' or empty last
-			// line reaches Convert.ChangeType.
-			T item = (T)Convert.ChangeType(array3[i],typeof(T));
+			// Each line is trimmed, so a trailing '\r' does not reach Convert.ChangeType; a final
+			// newline gives no empty last line.
+			T item = (T)Convert.ChangeType(array3[i].Trim(),typeof(T));
 			list.Add(item);
 		}
 		return list;
@@ -357,7 +357,8 @@ public static class DataReader{
 		list = null;
 		if(textAsset!=null){
 			char[] array = new char[]{'\n'};
-			string[] array3 = GetString(textAsset).Split(array);
+			// A file that ends with a newline gives no empty last line.
+			string[] array3 = GetString(textAsset).TrimEnd().Split(array);
 			int num = array3.Length;
 			if(num==0){
 				return regionDic;
@@ -403,24 +404,23 @@ public static class DataReader{
 		if (resource != null) {
 			TextAsset textAsset = resource as TextAsset;
 			char[] array = new char[]{'\n'};
-			string[] array3 = GetString(textAsset).Split(array);
+			// A file that ends with a newline gives no empty last line.
+			string[] array3 = GetString(textAsset).TrimEnd().Split(array);
 			int num = array3.Length;
 			if (num == 0) {
 				return;
 			}
 			char[] array2 = new char[]{','};
-			// This split result is discarded. Line 0 is also read as data below, so it is not
-			// skipped as a header.
+			// Line 0 is the header: this split result is discarded and the data starts at line 1.
 			array3[0].Split(array2);
-			int i = 0;
+			int i = 1;
 			while (i < num) {
 				if (dic == null)
 					dic = new Dictionary<string,string>();
                 char[] array5 = new char[] { ',' };
                 string[] arrayRow = array3[i].Split(array5);
 
-				// Each line needs at least one comma. Duplicate keys throw, and a trailing empty
-				// line throws on index 1.
+				// Each line needs at least one comma. Duplicate keys throw.
 				dic.Add(arrayRow[0],arrayRow[1]);
 				
 				i++;
@@ -454,13 +454,12 @@ public static class DataReader{
 	public static Dictionary<string, T> LoadTable<T>(string filePath, string string_0, Func<T, string> func_0) where T : class
 	{
 		List<T> list = LoadImportData<T>(filePath);
-		// If the file is missing, list is null and Count throws. An empty list gives null rather
-		// than an empty dictionary.
-		Dictionary<string, T> dictionary = new Dictionary<string, T>(list.Count);
-		if (list.Count == 0)
+		// A missing file gives null; an empty table an empty dictionary.
+		if (list == null)
 		{
 			return null;
 		}
+		Dictionary<string, T> dictionary = new Dictionary<string, T>(list.Count);
 		for (int i = 0; i < list.Count; i++)
 		{
 			T t = list[i];

@@ -137,15 +137,15 @@ public class DownLoadManager : SingletonDontDestoryUnity<DownLoadManager>
 	}
 
 	/// <summary>
-	/// This toggles on each Android pause event rather than reading bool_2. A resume delays
-	/// restarts by 1 second through float_0.
+	/// On Android a pause (bool_2 true) pauses the running downloads; a resume delays restarts by
+	/// 1 second through float_0.
 	/// </summary>
 	private void OnApplicationPause(bool bool_2)
 	{
 		   
 		if (Application.platform == RuntimePlatform.Android)
 		{
-			if (this.bool_1)
+			if (bool_2)
 			{
 				this.bool_1 = false;
 				this.bool_0 = false;

@@ -23,8 +23,9 @@ public class FileCompress
     public void CompressFileLZMA()
     {
         Encoder encoder = new Encoder();
-        FileStream inStream = new FileStream(this.inputPath, FileMode.Open);
-        FileStream outStream = new FileStream(this.outputPath, FileMode.Create);
+        // The using declarations close both files when creating the output or encoding throws.
+        using FileStream inStream = new FileStream(this.inputPath, FileMode.Open);
+        using FileStream outStream = new FileStream(this.outputPath, FileMode.Create);
         encoder.WriteCoderProperties(outStream);
         outStream.Write(BitConverter.GetBytes(inStream.Length), 0, 8);
         encoder.Code(inStream, outStream, inStream.Length, -1L, null);

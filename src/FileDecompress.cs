@@ -87,8 +87,9 @@ public class FileDecompress
         {
             BackgroundWorker backgroundWorker = sender as BackgroundWorker;
             Decoder decoder = new Decoder();
-            FileStream input = new FileStream(sourcePath, FileMode.Open);
-            FileStream output = new FileStream(targetPath, FileMode.Create);
+            // The using declarations close both files when the decoder throws as well.
+            using FileStream input = new FileStream(sourcePath, FileMode.Open);
+            using FileStream output = new FileStream(targetPath, FileMode.Create);
             // The file layout is a 5-byte properties header, then an 8-byte little-endian
             // uncompressed size, then the compressed stream.
             byte[] properties = new byte[5];

@@ -57,6 +57,10 @@ public class FileDownLoad
             if ((object)worker != null && worker.IsBusy)
             {
                 worker.CancelAsync();
+                // Its progress and finish no longer reach this object, which may already run the
+                // next download.
+                worker.ProgressChanged -= DownLoadProgressChanged;
+                worker.RunWorkerCompleted -= DownLoadFinish;
             }
 
             request = null;
@@ -76,15 +80,21 @@ public class FileDownLoad
     public void DoDownLoadWork(object sender, DoWorkEventArgs e)
     {
         BackgroundWorker backgroundWorker = sender as BackgroundWorker;
+        // A cancelled worker can still run beside the next download on this object, so the
+        // response, buffer and byte count of a run are its own.
+        WebResponse response = null;
+        byte[] buffer = new byte[1024];
+        long downloadedBytes = 0L;
         try
         {
             request = WebRequest.Create(url);
             request.Timeout = timeout;
             response = request.GetResponse();
             Stream responseStream = response.GetResponseStream();
-            FileStream fileStream = new FileStream(savePath, FileMode.Create);
+            FileStream fileStream = null;
             try
             {
+                fileStream = new FileStream(savePath, FileMode.Create);
                 // ContentLength is -1 when the server sends no length; the body is then read to its
                 // end.
                 Int64_0 = response.ContentLength;
@@ -121,7 +131,7 @@ public class FileDownLoad
             }
             finally
             {
-                fileStream.Close();
+                fileStream?.Close();
                 responseStream.Close();
                 response.Close();
             }
@@ -130,8 +140,11 @@ public class FileDownLoad
         {
             Debug.Log(((object) ex).ToString());
             // Errors are only recorded here; DownLoadFinish runs as usual, so callers must check
-            // String_0 to tell failure from success.
-            String_0 = ((object) ex).ToString();
+            // String_0 to tell failure from success. A cancelled run leaves it to the next one.
+            if (!backgroundWorker.CancellationPending)
+            {
+                String_0 = ((object) ex).ToString();
+            }
         }
     }
 
@@ -160,9 +173,10 @@ public class FileDownLoad
         Debug.Log("DownLoadFile");
         savePath = filePath;
         timeout = timeoutMilliseconds;
-        // The byte counter is reset so an earlier transfer does not count toward the new one's
-        // progress.
+        // The error text is reset so an earlier transfer's failure does not count toward the new
+        // one's result; each run counts its bytes itself (DoDownLoadWork).
         downloadedBytes = 0L;
+        String_0 = string.Empty;
         worker = new BackgroundWorker();
         Boolean_0 = true;
         worker.DoWork += DoDownLoadWork;

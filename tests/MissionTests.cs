@@ -1,5 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
 using UnityEngine;
 using Xunit;
 
@@ -11,6 +14,7 @@ public class MissionTests
         using CdnServer cdn = GameRun.Cdn();
         GameRun.Menu(("region_open_Expert", 1), ("current_region", "Expert"));
         GameRun.Run("click UI Root/MainMenu/Play");
+        GameRun.Run("call DownLoadManager.OnApplicationPause false"); // the phone's first pause event may be a resume
         Assert.Equal("CANCEL", GameRun.Find<UIShowMissionMenu>().ButtonInfoLabel.text);
         GameRun.Run("wait 10"); // frames keep to real time while the files download and unpack; 500 frames run flat out would not
         Assert.NotNull(GameRun.Find<UIShowMissionInfo>());
@@ -19,6 +23,12 @@ public class MissionTests
         string[] files = Array.ConvertAll(Directory.GetFiles(folder), Path.GetFileName);
         Array.Sort(files);
         Assert.Equal(new[] { "Desert.unity3d", "Expert_map.unity3d" }, files);
+        AssetManager assets = SingletonDontDestoryUnity<AssetManager>.Prop_0;
+        AssetBase[] bundles = { assets.GetAsset("Desert"), assets.GetAsset("Expert_map") };
+        Assert.All(bundles, bundle => Assert.True(bundle.Load()));
+        assets.DestoryAysn(new List<AssetBase>(bundles));
+        GameRun.Run("wait 0.1");
+        Assert.All(bundles, bundle => Assert.False(bundle.Boolean_4)); // each one unloaded
 
         GameRun.Run("click UI Root/Mission/MissionInfo/GoHunting", "click UI Root/TopMenu/MissionTips/Accept", "wait 2");
         Assert.Equal(PlayerDataManager.MaxEnergy - 1, PlayerDataManager.GetPlayerEnergy());
@@ -64,5 +74,36 @@ public class MissionTests
         GameRun.Run("click UI Root/UIDialog(Clone)/Yes");
         Assert.Equal("Expert", PlayerDataManager.GetCurrentRegionName());
         Assert.Equal(MenuUIManager.UIState.ShowMissionState, MenuUIManager.Prop_0.UIState_0);
+    }
+
+    [Fact]
+    public void ADownloaderUsedAgainReportsOnlyItsOwnRun()
+    {
+        using CdnServer cdn = GameRun.Cdn();
+        GameRun.Start();
+        string url = SingletonDontDestoryUnity<AssetManager>.Prop_0.GetAsset("Desert").String_5;
+        string file = Path.Combine(Application.persistentDataPath, "download");
+        FileDownLoad download = new FileDownLoad(); // a failed download, then a good one
+        download.DownLoadFile(url + "_missing", file);
+        Assert.True(GameRun.Until(() => !download.Boolean_0));
+        Assert.NotEmpty(download.String_0);
+        download.DownLoadFile(url, file);
+        Assert.True(GameRun.Until(() => !download.Boolean_0));
+        Assert.Empty(download.String_0);
+
+        // Servers that take a request and never answer: the cancelled run fails while the next one waits.
+        TcpListener first = new TcpListener(IPAddress.Loopback, 0), second = new TcpListener(IPAddress.Loopback, 0);
+        first.Start();
+        second.Start();
+        download.DownLoadFile("http://" + first.LocalEndpoint + "/", file);
+        Assert.True(GameRun.Until(first.Pending));
+        download.CancelDownLoad();
+        download.DownLoadFile("http://" + second.LocalEndpoint + "/", file);
+        first.Stop();
+        System.Threading.Thread.Sleep(1000);
+        Assert.True(download.Boolean_0);
+        Assert.Empty(download.String_0);
+        second.Stop();
+        Assert.True(GameRun.Until(() => !download.Boolean_0));
     }
 }
