@@ -302,11 +302,12 @@ public class GameInUIManager : SingletonUnity<GameInUIManager>
 			InternalEnterState(state_2);
 			break;
 		case State.GameOverState:
-			// At game over a trial weapon is taken back: the current weapon is reset and the trial
-			// flag cleared before the level UI is torn down.
+			// At game over a trial weapon is taken back: the current weapon is reset if it is the
+			// trial one, and the trial flag cleared before the level UI is torn down.
 			if (TryData.GetIsTrying())
 			{
-				PlayerPrefs.SetString("current_use_weapon_", "Rifile_1_A");
+				if (PlayerDataManager.GetCurrentUseWeapon() == PlayerPrefs.GetString("CurrentTry"))
+					PlayerPrefs.SetString("current_use_weapon_", "Rifile_1_A");
 				TryData.SetIsTrying(false);
 			}
 			if (PlayerPrefs.HasKey("CurrentTry"))

@@ -271,15 +271,15 @@ public class UIMainMenu : SingletonUnity<UIMainMenu>
             return;
         }
 
-        // This keeps the earliest end time among the packages that have a time limit. Packages
-        // with limitTime 0 or below are ignored.
+        // This keeps the earliest end time still to come among the packages that have a time
+        // limit. Packages with limitTime 0 or below are ignored.
         for (int i = 0; i < packageDataList.Count; i++)
         {
             if (packageDataList[i].limitTime > 0)
             {
                 hasLimitedOffer = true;
                 DateTime firstStartGameTime = PlayerDataManager.GetFirstStartGameTime(packageDataList[i].limitTime);
-                if (firstStartGameTime < offerEndTime)
+                if (firstStartGameTime > DateTime.UtcNow && firstStartGameTime < offerEndTime)
                 {
                     offerEndTime = firstStartGameTime;
                 }
