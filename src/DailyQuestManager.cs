@@ -44,9 +44,9 @@ public class DailyQuestManager
     {
         missions = new int[missionNumber][];
         missionProgress = new int[Enum.GetValues(typeof(DailyQuestManager.DailyQuestType)).Length];
-        // Only the day of the month is compared, in UTC. A last login on the same date in another
-        // month therefore reuses the old missions and progress.
-        if (PreLoginDay == DateTime.UtcNow.Day)
+        // The day is counted in whole UTC days since 0001-01-01, so the same date in another month
+        // is another day.
+        if (PreLoginDay == DateTime.UtcNow.Subtract(DateTime.MinValue).Days)
         {
             LoadMission();
             for (int i = 0; i < missionProgress.Length; i++)
@@ -56,7 +56,7 @@ public class DailyQuestManager
         }
         else
         {
-            PreLoginDay = DateTime.UtcNow.Day;
+            PreLoginDay = DateTime.UtcNow.Subtract(DateTime.MinValue).Days;
             RandomMission();
             for (int i = 0; i < missionProgress.Length; i++)
             {

@@ -148,7 +148,7 @@ public class DialogTests
     [Fact]
     public void DailyQuestsOpenFromTheMenuAndAFinishedQuestPaysOnce()
     {
-        string data = GameRun.Menu(("PreLoginDay", DateTime.UtcNow.Day), ("DayMissionProgress5", 2),
+        string data = GameRun.Menu(("PreLoginDay", DateTime.UtcNow.Subtract(DateTime.MinValue).Days), ("DayMissionProgress5", 2),
             ("DayMissionType0", 7), ("DayMissionNum0", 1), ("DayMissionRewardType0", 1), ("DayMissionRewardNum0", 5), ("DayMissionState0", 1),
             ("DayMissionType1", 5), ("DayMissionNum1", 4), ("DayMissionRewardType1", 0), ("DayMissionRewardNum1", 400), ("DayMissionState1", 0),
             ("DayMissionType2", 9), ("DayMissionNum2", 1), ("DayMissionRewardType2", 3), ("DayMissionRewardNum2", 1), ("DayMissionState2", 0));
