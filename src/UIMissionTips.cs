@@ -176,7 +176,7 @@ public class UIMissionTips : MonoBehaviour
         gunRequireFlags = Singleton<LevelRequireManager>.Prop_0.UpdateLevelGunState(level);
         damgeSpecLabel.text = string.Empty;
         // Bit 2 is damage, 4 is a percentage, 8 and 64 share requireTypeThirdValue, and 32
-        // switches between change and upgrade labelling.
+        // switches between change and upgrade labelling; a change shows the weapon-type row too.
         if (gunRequireFlags > 0)
         {
             NGUITools.SetActive(UIRequireObject[requireCount], true);
@@ -191,7 +191,7 @@ public class UIMissionTips : MonoBehaviour
             UIRequireIcon[requireCount].spriteName = "icon_weaponup";
             upgradeTargets[requireCount] = 0;
             requireCount++;
-            if ((gunRequireFlags & 2) != 0)
+            if ((gunRequireFlags & (2 | 32)) != 0)
             {
                 damgeSpecLabel.text = string.Empty;
                 string text;

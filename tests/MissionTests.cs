@@ -65,6 +65,14 @@ public class MissionTests
     }
 
     [Fact]
+    public void TheTipsTellAWeaponOfAnotherTypeTheTypeNeeded()
+    {
+        GameRun.Menu(("weapon_state_AR_1_S1", "1"), ("current_use_weapon_", "AR_1_S1")); // strong enough, but not a rifle
+        GameRun.Run("click UI Root/MainMenu/Play", "wait 1", "click UI Root/Mission/MissionInfo/GoHunting");
+        Assert.Equal("Rifle", GameRun.Text("UI Root/TopMenu/MissionTips/Items/Item_0/Label"));
+    }
+
+    [Fact]
     public void TheNextRegionDialogMovesThere()
     {
         GameRun.Menu(("region_progress_AdvancedLevelMode", 6), ("region_open_Expert", 1));
