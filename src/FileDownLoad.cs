@@ -16,15 +16,11 @@ public class FileDownLoad
 
     private bool isDownloading;
 
-    private byte[] buffer;
-
     private float progress;
 
     private const int DefaultTimeout = 30000;
 
     private int timeout = 30000;
-
-    private long downloadedBytes;
 
     private long totalBytes;
 
@@ -36,7 +32,6 @@ public class FileDownLoad
 
     private WebRequest request;
 
-    private WebResponse response;
 
     public FileDownLoad()
     {
@@ -45,8 +40,6 @@ public class FileDownLoad
         Single_0 = 0f;
         // -1 marks the total size as unknown until the response headers arrive.
         Int64_0 = -1L;
-        buffer = new byte[1024];
-        downloadedBytes = 0L;
     }
 
     public void CancelDownLoad()
@@ -81,7 +74,7 @@ public class FileDownLoad
     {
         BackgroundWorker backgroundWorker = sender as BackgroundWorker;
         // A cancelled worker can still run beside the next download on this object, so the
-        // response, buffer and byte count of a run are its own.
+        // response, buffer and byte count of a run are its own locals.
         WebResponse response = null;
         byte[] buffer = new byte[1024];
         long downloadedBytes = 0L;
@@ -175,7 +168,6 @@ public class FileDownLoad
         timeout = timeoutMilliseconds;
         // The error text is reset so an earlier transfer's failure does not count toward the new
         // one's result; each run counts its bytes itself (DoDownLoadWork).
-        downloadedBytes = 0L;
         String_0 = string.Empty;
         worker = new BackgroundWorker();
         Boolean_0 = true;
