@@ -95,8 +95,8 @@ public static class Shell
     }
 
     // DownLoadManager's running downloads (each until its unpack ends), read from its private table.
-    private static bool Downloading() => SingletonDontDestoryUnity<DownLoadManager>.Boolean_0 && ((System.Collections.ICollection)typeof(DownLoadManager)
-        .GetField("dictionary_1", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(SingletonDontDestoryUnity<DownLoadManager>.Prop_0)).Count > 0;
+    private static bool Downloading() => SingletonDontDestoryUnity<DownLoadManager>.HasInstance && ((System.Collections.ICollection)typeof(DownLoadManager)
+        .GetField("dictionary_1", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(SingletonDontDestoryUnity<DownLoadManager>.Instance)).Count > 0;
 
     public static string PathOf(GameObject go)
     {

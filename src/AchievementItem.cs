@@ -37,7 +37,7 @@ public class AchievementItem : MonoBehaviour
         {
             // The row is redrawn from the updated data first. The returned amount is then credited
             // by rewardType, and a type outside this switch credits nothing.
-            int num = Singleton<AchievementManager>.Prop_0.GetAchievementReward(data);
+            int num = Singleton<AchievementManager>.Instance.GetAchievementReward(data);
             UpdateItem(data);
 
             switch (data.rewardType)
@@ -60,7 +60,7 @@ public class AchievementItem : MonoBehaviour
             }
 
             manager.UpdateGetList(0.6f);
-            SingletonDontDestoryUnity<AudioManager>.Prop_0.PlaySound(AudioManager.string_1);
+            SingletonDontDestoryUnity<AudioManager>.Instance.PlaySound(AudioManager.string_1);
         }
     }
 
@@ -101,7 +101,7 @@ public class AchievementItem : MonoBehaviour
                 break;
         }
         rewardIconSprite.spriteName = spriteName;
-        rewardValueLabel.text = "x" + Singleton<AchievementManager>.Prop_0.GetReward(data);
+        rewardValueLabel.text = "x" + Singleton<AchievementManager>.Instance.GetReward(data);
     }
 
     private void OnDisable()
@@ -137,7 +137,7 @@ public class AchievementItem : MonoBehaviour
 
         progressSprite.fillAmount = currentFillTarget;
 
-        sign = Singleton<AchievementManager>.Prop_0.GetAchievementState(data);
+        sign = Singleton<AchievementManager>.Instance.GetAchievementState(data);
 
         // WAIT_GET shows the claim button and pre-lights the next star. IN_PROGRESS shows the info
         // text. Any other state is treated as finished and hides the reward.

@@ -110,7 +110,7 @@ public class AchievementManager : Singleton<AchievementManager>
     /// </summary>
     public void AddChievementRegionFinish(LevelData levelData)
     {
-        if (SingletonDontDestoryUnity<GameManger>.Prop_0.LevelManager_0.GetCurrentMissionByMode(levelData.RegionName, LevelData.MissionMode.LevelMode) == null)
+        if (SingletonDontDestoryUnity<GameManger>.Instance.LevelManager_0.GetCurrentMissionByMode(levelData.RegionName, LevelData.MissionMode.LevelMode) == null)
         {
             AddCount(AchievementData.AchievementType.REGION_FINISH, levelData.RegionName);
         }
@@ -132,7 +132,7 @@ public class AchievementManager : Singleton<AchievementManager>
             {
                 data.currentTipsIndex = data.currentGrade;
                 Save(data);
-                SingletonUnity<UITopMenu>.Prop_0.Toast(data, 2f);
+                SingletonUnity<UITopMenu>.Instance.Toast(data, 2f);
                 return;
             }
         }

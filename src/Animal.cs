@@ -96,9 +96,9 @@ public class Animal : ListedUnity<Animal>
         {
             if (levelManager.Single_1 != 1f && levelManager.LevelData_0.gameMode == LevelData.GameMode.Hunt_Mode)
             {
-                if (!SingletonUnity<PlayerCamera>.Prop_0.IsDoingLastShow())
+                if (!SingletonUnity<PlayerCamera>.Instance.IsDoingLastShow())
                 {
-                    SingletonDontDestoryUnity<AudioManager>.Prop_0.PlayMusic(AudioManager.string_15, true, 1f, 0f, 0f);
+                    SingletonDontDestoryUnity<AudioManager>.Instance.PlayMusic(AudioManager.string_15, true, 1f, 0f, 0f);
                 }
                 levelManager.Single_1 = 1f;
             }
@@ -116,7 +116,7 @@ public class Animal : ListedUnity<Animal>
             ShotInfo shotInfo = new ShotInfo();
             shotInfo.time = Time.time;
             shotInfo.damage = 0;
-            shotInfo.isInfraredView = SingletonUnity<ViewManager>.Prop_0.ViewMode_0 == InfraredManager.ViewMode.Infrared;
+            shotInfo.isInfraredView = SingletonUnity<ViewManager>.Instance.ViewMode_0 == InfraredManager.ViewMode.Infrared;
             shotInfo.hitResults = null;
             shotInfo.bodyData = DataManager.GetBodyData("Body");
             // Forced kill: health goes straight to 0 and the shot is scored as a body kill with
@@ -136,7 +136,7 @@ public class Animal : ListedUnity<Animal>
             ShotInfo shotInfo1 = new ShotInfo();
             shotInfo1.time = Time.time;
             shotInfo1.damage = 0;
-            shotInfo1.isInfraredView = SingletonUnity<ViewManager>.Prop_0.ViewMode_0 == InfraredManager.ViewMode.Infrared;
+            shotInfo1.isInfraredView = SingletonUnity<ViewManager>.Instance.ViewMode_0 == InfraredManager.ViewMode.Infrared;
             List<HitResult> hitResults = shotInfo.list_0;
             BodyData tempBodyData = null;
             BodyData hitPartBodyData = null;
@@ -372,7 +372,7 @@ public class Animal : ListedUnity<Animal>
         Vector3 position = Position;
         // The display anchor is two body heights above the feet.
         position.y += height * 2f;
-        Camera component = SingletonUnity<PlayerCamera>.Prop_0.GetComponent<Camera>();
+        Camera component = SingletonUnity<PlayerCamera>.Instance.GetComponent<Camera>();
         Vector3 screen = component.WorldToScreenPoint(position);
         // Bar scale is 6/depth, capped at 1. Full size up to 6 units from the camera, half at 12.
         float num = Mathf.Clamp01(6f / screen.z);
@@ -817,7 +817,7 @@ public class Animal : ListedUnity<Animal>
     {
         Vector3 result = Vector3.zero;
         float num = float.MaxValue;
-        Vector3 cameraPosition = SingletonUnity<PlayerCamera>.Prop_0.Vector3_1;
+        Vector3 cameraPosition = SingletonUnity<PlayerCamera>.Instance.Vector3_1;
         int i = 0;
         List<HitResult> usedResults = new List<HitResult>();
         for (i = 0; i < hitResults.Count; i++)
@@ -897,10 +897,10 @@ public class Animal : ListedUnity<Animal>
 
     public static bool isCanStartAttack(Animal animal)
     {
-        Vector3 position = SingletonUnity<PlayerCamera>.Prop_0.transform.position;
+        Vector3 position = SingletonUnity<PlayerCamera>.Instance.transform.position;
         Vector3 vector = position - animal.Position;
         float sqrMagnitude = vector.sqrMagnitude;
-        List<Animal> animals = ListedUnity<Animal>.List_0;
+        List<Animal> animals = ListedUnity<Animal>.List;
         for (int i = 0; i < animals.Count; i++)
         {
             Animal other = animals[i];
@@ -951,9 +951,9 @@ public class Animal : ListedUnity<Animal>
     }
     private bool isLastShot(List<Animal> animals, ShotInfo shotInfo)
     {
-        if (!SingletonUnity<PlayerCamera>.Prop_0.IsDoingLastShow() && this.isNeedStartLastCamera(shotInfo))
+        if (!SingletonUnity<PlayerCamera>.Instance.IsDoingLastShow() && this.isNeedStartLastCamera(shotInfo))
         {
-            SingletonUnity<PlayerCamera>.Prop_0.StartLastShow(this, animals, shotInfo);
+            SingletonUnity<PlayerCamera>.Instance.StartLastShow(this, animals, shotInfo);
             return true;
         }
         return false;
@@ -982,7 +982,7 @@ public class Animal : ListedUnity<Animal>
             {
                 time = Time.time,
                 damage = 0f,
-                isInfraredView = (SingletonUnity<ViewManager>.Prop_0.ViewMode_0 == InfraredManager.ViewMode.Infrared),
+                isInfraredView = (SingletonUnity<ViewManager>.Instance.ViewMode_0 == InfraredManager.ViewMode.Infrared),
                 hitResults = null,
                 bodyData = GetTargetBodyData(levelManager.LevelData_0.OrgameName)
             };
@@ -1042,12 +1042,12 @@ public class Animal : ListedUnity<Animal>
                 stateMachine.SetState((int)AnimalState.Die);
                 SetAnimalInfraredMode();
             }
-            else if (isAlive && killValue > 0f && !SingletonUnity<GameHelperManager>.Prop_0.GetHelperState(GameHelperManager.HelpState.TRUCK_STATE) && !SingletonUnity<GameHelperManager>.Prop_0.GetHelperState(GameHelperManager.HelpState.SHOT_STATE))
+            else if (isAlive && killValue > 0f && !SingletonUnity<GameHelperManager>.Instance.GetHelperState(GameHelperManager.HelpState.TRUCK_STATE) && !SingletonUnity<GameHelperManager>.Instance.GetHelperState(GameHelperManager.HelpState.SHOT_STATE))
             {
                 object[] args = new object[] { 0 };
                 stateMachine.Notify(1, args);
             }
-            SingletonDontDestoryUnity<AudioManager>.Prop_0.PlaySound(AudioManager.string_24);
+            SingletonDontDestoryUnity<AudioManager>.Instance.PlaySound(AudioManager.string_24);
         }
     }
 
@@ -1093,7 +1093,7 @@ public class Animal : ListedUnity<Animal>
         }
         prePosition = Vector3.zero;
         // A recycled animal joins infrared view at once if that view is already on.
-        if (SingletonUnity<ViewManager>.Boolean_0 && SingletonUnity<ViewManager>.Prop_0.ViewMode_0 == InfraredManager.ViewMode.Infrared)
+        if (SingletonUnity<ViewManager>.HasInstance && SingletonUnity<ViewManager>.Instance.ViewMode_0 == InfraredManager.ViewMode.Infrared)
         {
             InfraredManager infrared = GetComponent<InfraredManager>();
             if (infrared != null)
@@ -1145,7 +1145,7 @@ public class Animal : ListedUnity<Animal>
     {
         this.animalData = newAnimalData;
         AnimalAudio = DataManager.GetAnimalAudioData(newAnimalData.AnimalAudioName);
-        LevelData levelData = SingletonDontDestoryUnity<GameManger>.Prop_0.LevelManager_0.LevelData_0;
+        LevelData levelData = SingletonDontDestoryUnity<GameManger>.Instance.LevelManager_0.LevelData_0;
         // Both current and full health come from the level's organ setting, and the bar uses their
         // ratio.
         killValue = originKillValue = animalData.GetAnimalHealth(levelData.organName);
@@ -1244,7 +1244,7 @@ public class Animal : ListedUnity<Animal>
 
     public static void SettingBoundEnable(bool enable)
     {
-        List<Animal> animals = ListedUnity<Animal>.List_0;
+        List<Animal> animals = ListedUnity<Animal>.List;
         int num = 0;
         num = 0;
         while (num < animals.Count)
@@ -1344,11 +1344,11 @@ public class Animal : ListedUnity<Animal>
     public void InitView()
     {
         // Shadows and breathing are skipped on low performance and for birds.
-        if (Singleton<PerformanceManager>.Prop_0.GetCurrentPerFormanceLevel() != PerformanceManager.PerformanceLevel.Low)
+        if (Singleton<PerformanceManager>.Instance.GetCurrentPerFormanceLevel() != PerformanceManager.PerformanceLevel.Low)
         {
-            if (SingletonUnity<ViewManager>.Boolean_0 && this.animalData.animalType != AnimalData.AnimalType.Bird)
+            if (SingletonUnity<ViewManager>.HasInstance && this.animalData.animalType != AnimalData.AnimalType.Bird)
             {
-                SingletonUnity<ViewManager>.Prop_0.RegisterAnimalShadow(this);
+                SingletonUnity<ViewManager>.Instance.RegisterAnimalShadow(this);
             }
 
             if (this.animalData.animalType != AnimalData.AnimalType.Bird)
@@ -1433,7 +1433,7 @@ public class Animal : ListedUnity<Animal>
         stateMachine.AddState(new BirdDie(this), (int)AnimalState.Bird_Die);
         stateMachine.AddState(new Stun(this), (int)AnimalState.Stun);
         spawnTime = Time.time;
-        levelManager = SingletonDontDestoryUnity<GameManger>.Prop_0.LevelManager_0;
+        levelManager = SingletonDontDestoryUnity<GameManger>.Instance.LevelManager_0;
         skinnedCollisionHelpers = base.GetComponentsInChildren<SkinnedCollisionHelper>();
     }
 
@@ -1492,7 +1492,7 @@ public class Animal : ListedUnity<Animal>
     IEnumerator WaitRecyleNearKillAnimal(float recyleTime)
     {
         yield return new WaitForSeconds(recyleTime);
-        Singleton<AnimalFactroy>.Prop_0.DestroyAnimal(this, false);
+        Singleton<AnimalFactroy>.Instance.DestroyAnimal(this, false);
     }
     /*========================对象池动物回收============*/
 
@@ -1583,7 +1583,7 @@ public class Animal : ListedUnity<Animal>
     {
         get
         {
-            return SingletonDontDestoryUnity<GameManger>.Boolean_0 && SingletonDontDestoryUnity<GameManger>.Prop_0.Player_0.Weapon_0.Boolean_0;
+            return SingletonDontDestoryUnity<GameManger>.HasInstance && SingletonDontDestoryUnity<GameManger>.Instance.Player_0.Weapon_0.Boolean_0;
         }
     }
 

@@ -100,7 +100,7 @@ public class AnimalData
     {
         float curHealth = maxHealth;
 
-        if (Singleton<PerformanceManager>.Prop_0.GetCurrentPerFormanceLevel() == PerformanceManager.PerformanceLevel.Low)
+        if (Singleton<PerformanceManager>.Instance.GetCurrentPerFormanceLevel() == PerformanceManager.PerformanceLevel.Low)
         {
             // Contains matches substrings, so the order matters: a name holding both "Head" and
             // "Brain" takes the Head branch; organ must not be null.
@@ -130,7 +130,7 @@ public class AnimalData
     /// </summary>
     public string GetDisplayName(int count)
     {
-        if (Singleton<PerformanceManager>.Prop_0.GetCurrentPerFormanceLevel() == PerformanceManager.PerformanceLevel.Low
+        if (Singleton<PerformanceManager>.Instance.GetCurrentPerFormanceLevel() == PerformanceManager.PerformanceLevel.Low
             && !string.IsNullOrEmpty(yName))
         {
             return GetLocalDisplayName(false);

@@ -25,7 +25,7 @@ public class AnimalFactroy : Singleton<AnimalFactroy>
     {
         #region 程序Copy修改
 
-        if (Singleton<PerformanceManager>.Prop_0.GetCurrentPerFormanceLevel() != PerformanceManager.PerformanceLevel.Low && !string.IsNullOrEmpty(animalData.hornType))
+        if (Singleton<PerformanceManager>.Instance.GetCurrentPerFormanceLevel() != PerformanceManager.PerformanceLevel.Low && !string.IsNullOrEmpty(animalData.hornType))
         {
             Transform transform = this.FindChild(animalObject.transform, animalData.resName + "_horn");
             if (transform != null)
@@ -35,7 +35,7 @@ public class AnimalFactroy : Singleton<AnimalFactroy>
                 // animal ends up hornless.
                 if (!animalData.hornType.Contains("null"))
                 {
-                    AssetBase asset = SingletonDontDestoryUnity<AssetManager>.Prop_0.GetAsset(animalData.hornType);
+                    AssetBase asset = SingletonDontDestoryUnity<AssetManager>.Instance.GetAsset(animalData.hornType);
                     if (asset != null)
                     {
                         if (!this.loadedAssets.Contains(asset))
@@ -69,9 +69,9 @@ public class AnimalFactroy : Singleton<AnimalFactroy>
     {
         #region 程序Copy修改
 
-        if (Singleton<PerformanceManager>.Prop_0.GetCurrentPerFormanceLevel() != PerformanceManager.PerformanceLevel.Low && !string.IsNullOrEmpty(animalData.texture))
+        if (Singleton<PerformanceManager>.Instance.GetCurrentPerFormanceLevel() != PerformanceManager.PerformanceLevel.Low && !string.IsNullOrEmpty(animalData.texture))
         {
-            AssetBase asset = SingletonDontDestoryUnity<AssetManager>.Prop_0.GetAsset(animalData.texture);
+            AssetBase asset = SingletonDontDestoryUnity<AssetManager>.Instance.GetAsset(animalData.texture);
             if (asset != null)
             {
                 if (!this.loadedTextures.Contains(asset))
@@ -181,7 +181,7 @@ public class AnimalFactroy : Singleton<AnimalFactroy>
     {
         // maxCount limits only new instantiation; a pooled animal is still handed out when the
         // live count has reached the limit.
-        List<Animal> all = ListedUnity<Animal>.List_0;
+        List<Animal> all = ListedUnity<Animal>.List;
         bool canCreate = true;
         if (all != null && all.Count >= maxCount)
         {
@@ -233,7 +233,7 @@ public class AnimalFactroy : Singleton<AnimalFactroy>
     /// </summary>
     public void DestroyAllAnimal()
     {
-        List<Animal> animals = ListedUnity<Animal>.List_0;
+        List<Animal> animals = ListedUnity<Animal>.List;
         for (int index = 0; index < animals.Count; ++index)
         {
             DestroyAnimal(animals[index]);
@@ -271,7 +271,7 @@ public class AnimalFactroy : Singleton<AnimalFactroy>
         }
 
         //移除动物死亡的阴影
-        SingletonUnity<ViewManager>.Prop_0.RemoveDieShadow(animal);
+        SingletonUnity<ViewManager>.Instance.RemoveDieShadow(animal);
 
         animal.Boolean_6 = false;
         // Marks the animal as recycled; Recycle is called when it is taken from the pool again.
@@ -332,7 +332,7 @@ public class AnimalFactroy : Singleton<AnimalFactroy>
     public GameObject LoadAsset(string assetName)
     {
         //根据名字在 AssetManager 中找到相应的 AssetBase
-        AssetBase asset = SingletonDontDestoryUnity<AssetManager>.Prop_0.GetAsset(assetName);
+        AssetBase asset = SingletonDontDestoryUnity<AssetManager>.Instance.GetAsset(assetName);
         // Returns null when the asset name is unknown; callers then fail on the null GameObject.
         if (asset == null)
         {
@@ -356,7 +356,7 @@ public class AnimalFactroy : Singleton<AnimalFactroy>
     /// </summary>
     public void RecyleDieAnimal()
     {
-        List<Animal> all = ListedUnity<Animal>.List_0;
+        List<Animal> all = ListedUnity<Animal>.List;
         for (int index = 0; index < all.Count; ++index)
         {
             if (!all[index].Boolean_6 && Time.time - all[index].Single_1 > 5f)
@@ -372,7 +372,7 @@ public class AnimalFactroy : Singleton<AnimalFactroy>
     /// </summary>
     public void RecyleLiveTimeLongestAnimal()
     {
-        List<Animal> list = ListedUnity<Animal>.List_0;
+        List<Animal> list = ListedUnity<Animal>.List;
         Animal animal = null;
         float num = 5f;
         for (int i = 0; i < list.Count; i++)

@@ -389,7 +389,7 @@ public class AssetBase
         this.action_0 = onStart;
         this.action_1 = onFinish;
 
-        SingletonDontDestoryUnity<DownLoadManager>.Prop_0.DownLoad(this,
+        SingletonDontDestoryUnity<DownLoadManager>.Instance.DownLoad(this,
             new Action<AssetBase>(this.OnStartDownLoad), new Action<AssetBase>(this.OnFinishDownLoad), flag);
     }
 

@@ -50,9 +50,9 @@ public class AssetManager : SingletonDontDestoryUnity<AssetManager>
 	protected override void Awake()
 	{
 		base.Awake();
-		// Work only runs when the base Awake reports Boolean_0, so a later copy of the singleton
+		// Work only runs when the base Awake reports HasInstance, so a later copy of the singleton
 		// does not rebuild the catalogue or delete files.
-		if (SingletonDontDestoryUnity<AssetManager>.Boolean_0)
+		if (SingletonDontDestoryUnity<AssetManager>.HasInstance)
 		{
 			AssetManager.localAssetRoot = Path.Combine(Application.persistentDataPath, AssetManager.VersionFileBaseName);
 			this.InitAssetFileDict();
@@ -75,7 +75,7 @@ public class AssetManager : SingletonDontDestoryUnity<AssetManager>
 			AssetBase assetBase = assets[i];
 			if (assetBase != null)
 			{
-				SingletonDontDestoryUnity<DownLoadManager>.Prop_0.CancelDownload(assetBase.String_0);
+				SingletonDontDestoryUnity<DownLoadManager>.Instance.CancelDownload(assetBase.String_0);
 			}
 		}
 	}
@@ -519,7 +519,7 @@ public class AssetManager : SingletonDontDestoryUnity<AssetManager>
 
 	public void Test()
 	{
-		AssetBase asset = SingletonDontDestoryUnity<AssetManager>.Prop_0.GetAsset("bgm_drivehunt");
+		AssetBase asset = SingletonDontDestoryUnity<AssetManager>.Instance.GetAsset("bgm_drivehunt");
 		if (asset != null)
 		{
 			asset.DownLoad(null, new Action<AssetBase>(this.TestFinsih), true);

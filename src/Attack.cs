@@ -27,25 +27,25 @@ public class Attack : FSMState<Animal>
 	/// </summary>
 	public void AttackFailure()
 	{
-		Player player = SingletonDontDestoryUnity<GameManger>.Prop_0.Player_0;
+		Player player = SingletonDontDestoryUnity<GameManger>.Instance.Player_0;
 		player.NearWeapon_0.SetState(2);
 		base.Prop_0.SetPlayAnimSpeed(1f);
 		float num = 3.5f;
-		SingletonDontDestoryUnity<GameManger>.Prop_0.Player_0.Boolean_1 = true;
+		SingletonDontDestoryUnity<GameManger>.Instance.Player_0.Boolean_1 = true;
 		// The camera is parented to the animal's head so the camera clip plays relative to the
 		// attacking animal.
-		SingletonUnity<PlayerCamera>.Prop_0.transform.parent = base.Prop_0.HeadTransform;
+		SingletonUnity<PlayerCamera>.Instance.transform.parent = base.Prop_0.HeadTransform;
 		player.PlayCameraAnim(base.Prop_0.AnimalData_0);
-		num = SingletonUnity<PlayerCamera>.Prop_0.GetComponent<Animation>()["attackCamera_" + base.Prop_0.AnimalData_0.resName].length;
-		SingletonDontDestoryUnity<GameManger>.Prop_0.LevelManager_0.SetLevelEnd(LevelManager.LevelState.Lost, num);
+		num = SingletonUnity<PlayerCamera>.Instance.GetComponent<Animation>()["attackCamera_" + base.Prop_0.AnimalData_0.resName].length;
+		SingletonDontDestoryUnity<GameManger>.Instance.LevelManager_0.SetLevelEnd(LevelManager.LevelState.Lost, num);
 		this.PlayerDieFX(num);
 	}
 
 	public void AttackSucceed()
 	{
-		SingletonDontDestoryUnity<GameManger>.Prop_0.Player_0.NearWeapon_0.SetState(1);
+		SingletonDontDestoryUnity<GameManger>.Instance.Player_0.NearWeapon_0.SetState(1);
 		this.PlayNearKill();
-		SingletonUnity<GameInUIManager>.Prop_0.SetState(GameInUIManager.State.GamePlayState);
+		SingletonUnity<GameInUIManager>.Instance.SetState(GameInUIManager.State.GamePlayState);
 		this.step = 2;
 	}
 
@@ -54,21 +54,21 @@ public class Attack : FSMState<Animal>
 		base.Prop_0.Boolean_7 = true;
 		base.Prop_0.PlayAnim(AnimationType.AttackIng, 0.2f);
 		this.step = 0;
-		PlayerCamera camera = SingletonUnity<PlayerCamera>.Prop_0;
-		SingletonUnity<PlayerCamera>.Prop_0.LookAtAnimalPart(base.Prop_0.HeadTransform.position, base.Prop_0.AnimalData_0.attackStartTime + 0.1f);
+		PlayerCamera camera = SingletonUnity<PlayerCamera>.Instance;
+		SingletonUnity<PlayerCamera>.Instance.LookAtAnimalPart(base.Prop_0.HeadTransform.position, base.Prop_0.AnimalData_0.attackStartTime + 0.1f);
 		camera.SetCameraState(PlayerCamera.State.Attack);
-		SingletonDontDestoryUnity<GameManger>.Prop_0.Player_0.ShowNearWeapon(true);
+		SingletonDontDestoryUnity<GameManger>.Instance.Player_0.ShowNearWeapon(true);
 		// Rise target is camera height minus the animal's Vector3_1 height minus 1.2. For example
 		// a camera at 3.0 and an animal at 0.5 gives 1.3.
 		this.riseHeight = camera.transform.position.y - base.Prop_0.Vector3_1.y - 1.2f;
 		this.riseTimer = 0f;
 		this.riseDuration = base.Prop_0.AnimalData_0.attackStartTime;
-		Vector3 v = SingletonUnity<PlayerCamera>.Prop_0.transform.position - base.Prop_0.Vector3_1;
+		Vector3 v = SingletonUnity<PlayerCamera>.Instance.transform.position - base.Prop_0.Vector3_1;
 		v.y = 0f;
 		this.targetRotation = Quaternion.LookRotation(v);
 		this.startRotation = base.Prop_0.transform.rotation;
 		this.startPosition = base.Prop_0.Vector3_1;
-		SingletonDontDestoryUnity<GameManger>.Prop_0.StartAttack(base.Prop_0);
+		SingletonDontDestoryUnity<GameManger>.Instance.StartAttack(base.Prop_0);
 	}
 
 	public override void Exit(int stateId)
@@ -84,7 +84,7 @@ public class Attack : FSMState<Animal>
 	public void PlayerDieFX(float duration)
 	{
 		string text = "FX/BloodEffect";
-		GameObject gameObject = SingletonUnity<PoolManager>.Prop_0.ActiveGameObject(text);
+		GameObject gameObject = SingletonUnity<PoolManager>.Instance.ActiveGameObject(text);
 		if (gameObject != null)
 		{
 			gameObject.SetActiveRecursively(true);
@@ -103,7 +103,7 @@ public class Attack : FSMState<Animal>
 
 	private void RecyleObject(float delay, GameObject effect, string path)
 	{
-		SingletonUnity<PoolManager>.Prop_0.Destory(effect, path, delay);
+		SingletonUnity<PoolManager>.Instance.Destory(effect, path, delay);
 	}
 
 	public void ReturnAnimaSpeed()
@@ -111,7 +111,7 @@ public class Attack : FSMState<Animal>
 		float num = base.Prop_0.AnimalData_0.attackEndTime - base.Prop_0.AnimalData_0.attackStartTime;
 		// NumButton minus 1 hang intervals span the remaining attack clip. With NumButton at 1 or
 		// less, the speed stays at 1.
-		float num2 = SingletonDontDestoryUnity<GameManger>.Prop_0.LevelManager_0.LevelData_0.attackHangTime * (float)(SingletonDontDestoryUnity<GameManger>.Prop_0.NumButton - 1);
+		float num2 = SingletonDontDestoryUnity<GameManger>.Instance.LevelManager_0.LevelData_0.attackHangTime * (float)(SingletonDontDestoryUnity<GameManger>.Instance.NumButton - 1);
 		float playAnimSpeed = 1f;
 		if (num2 > 0f)
 		{
@@ -141,13 +141,13 @@ public class Attack : FSMState<Animal>
 			else
 			{
 				float num = base.Prop_0.AnimalData_0.attackEndTime - base.Prop_0.AnimalData_0.attackStartTime;
-				float num2 = SingletonDontDestoryUnity<GameManger>.Prop_0.LevelManager_0.LevelData_0.attackHangTime;
+				float num2 = SingletonDontDestoryUnity<GameManger>.Instance.LevelManager_0.LevelData_0.attackHangTime;
 				// The Drink prop doubles the hang time, which slows the clip.
-				if (SingletonDontDestoryUnity<GameManger>.Prop_0.Player_0.IsUseProp(Player.PropType.Drink))
+				if (SingletonDontDestoryUnity<GameManger>.Instance.Player_0.IsUseProp(Player.PropType.Drink))
 				{
 					num2 *= 2f;
 				}
-				if (SingletonUnity<GameHelperManager>.Prop_0.GetAttackState())
+				if (SingletonUnity<GameHelperManager>.Instance.GetAttackState())
 				{
 					// When the helper reports attack state, the animation is frozen instead of
 					// being stretched.
@@ -157,17 +157,17 @@ public class Attack : FSMState<Animal>
 				{
 					// Speed is the attack clip length divided by the total hang time. For example
 					// 1.0s over 0.5×4 gives 0.5.
-					num2 *= (float)SingletonDontDestoryUnity<GameManger>.Prop_0.NumButton;
+					num2 *= (float)SingletonDontDestoryUnity<GameManger>.Instance.NumButton;
 					float playAnimSpeed = num / num2;
 					base.Prop_0.SetPlayAnimSpeed(playAnimSpeed);
 				}
 				this.step = 1;
 			}
-			SingletonUnity<PlayerCamera>.Prop_0.UpdateLookAtAnimalPart(base.Prop_0.HeadTransform.transform.position);
+			SingletonUnity<PlayerCamera>.Instance.UpdateLookAtAnimalPart(base.Prop_0.HeadTransform.transform.position);
 			break;
 		}
 		case 1:
-			SingletonUnity<PlayerCamera>.Prop_0.UpdateLookAtAnimalPart(base.Prop_0.HeadTransform.transform.position);
+			SingletonUnity<PlayerCamera>.Instance.UpdateLookAtAnimalPart(base.Prop_0.HeadTransform.transform.position);
 			break;
 		}
 	}

@@ -77,7 +77,7 @@ public class AttackRun : FSMState<Animal>
 		base.Prop_0.Boolean_10 = false;
 		base.Prop_0.PlayAnim(AnimationType.Run, WrapMode.Loop, 0.333f);
 		this.CurrentAttackState = AttackRun.AttackState.AttackRun;
-		this.cameraTransform = SingletonUnity<PlayerCamera>.Prop_0.transform;
+		this.cameraTransform = SingletonUnity<PlayerCamera>.Instance.transform;
 		this.attackStep = 0;
 		this.attackDistance = base.Prop_0.AnimalData_0.attackDistanceFromCamera;
 	}
@@ -105,10 +105,10 @@ public class AttackRun : FSMState<Animal>
 	public Node GetNearWithCameraNode()
 	{
 		Node node = null;
-		System.Collections.Generic.List<Node> nodes = ListedUnity<Node>.List_0;
+		System.Collections.Generic.List<Node> nodes = ListedUnity<Node>.List;
 		// Starts at float.MaxValue. Returns null when no node has bool_0 set.
 		float num = 3.40282347E+38f;
-		Vector3 position = SingletonUnity<PlayerCamera>.Prop_0.transform.position;
+		Vector3 position = SingletonUnity<PlayerCamera>.Instance.transform.position;
 		for (int i = 0; i < nodes.Count; i++)
 		{
 			Node node2 = nodes[i];
@@ -131,7 +131,7 @@ public class AttackRun : FSMState<Animal>
 	/// </summary>
 	public void IsStartAttacking()
 	{
-		System.Collections.Generic.List<Animal> animals = ListedUnity<Animal>.List_0;
+		System.Collections.Generic.List<Animal> animals = ListedUnity<Animal>.List;
 		for (int i = 0; i < animals.Count; i++)
 		{
 			if (animals[i].Boolean_5)
@@ -191,16 +191,16 @@ public class AttackRun : FSMState<Animal>
 					this.remainTime = (num - this.attackDistance) / base.Prop_0.Single_10;
 					if (this.remainTime <= 1f && this.attackStep == 0)
 					{
-						SingletonUnity<PlayerCamera>.Prop_0.LookAttackAnimal(base.Prop_0.HeadTransform.position, this.remainTime * 0.7f);
-						SingletonUnity<PlayerCamera>.Prop_0.SetCameraState(PlayerCamera.State.AttackRun);
+						SingletonUnity<PlayerCamera>.Instance.LookAttackAnimal(base.Prop_0.HeadTransform.position, this.remainTime * 0.7f);
+						SingletonUnity<PlayerCamera>.Instance.SetCameraState(PlayerCamera.State.AttackRun);
 						this.lookStartTime = this.remainTime;
 						this.attackStep = 1;
-						SingletonDontDestoryUnity<GameManger>.Prop_0.Player_0.StartAttack();
+						SingletonDontDestoryUnity<GameManger>.Instance.Player_0.StartAttack();
 					}
 					else if (this.remainTime < this.lookStartTime * 0.5f && this.attackStep == 1)
 					{
 						this.attackStep = 2;
-						Player player = SingletonDontDestoryUnity<GameManger>.Prop_0.Player_0;
+						Player player = SingletonDontDestoryUnity<GameManger>.Instance.Player_0;
 						player.AttackChangeSightTurnState(this.lookStartTime * 0.2f);
 						player.ChangeWeapon(this.lookStartTime * 0.2f);
 					}

@@ -159,7 +159,7 @@ public class AudioManager : SingletonDontDestoryUnity<AudioManager>
     protected override void Awake()
     {
         base.Awake();
-        if (SingletonDontDestoryUnity<AudioManager>.Boolean_0)
+        if (SingletonDontDestoryUnity<AudioManager>.HasInstance)
         {
             this.InitSources();
             this.InitClips();
@@ -270,7 +270,7 @@ public class AudioManager : SingletonDontDestoryUnity<AudioManager>
         {
             return result;
         }
-        AssetBase asset = SingletonDontDestoryUnity<AssetManager>.Prop_0.GetAsset(clipName);
+        AssetBase asset = SingletonDontDestoryUnity<AssetManager>.Instance.GetAsset(clipName);
         if (asset == null)
         {
             Debug.LogWarning("Audios Has NO" + clipName);

@@ -54,7 +54,7 @@ public class BirdDie : FSMState<Animal>
     {
         if (Time.time - this.dieTime > 5f)
         {
-            AnimalFactroy.Prop_0.DestroyAnimal(this.Prop_0);
+            AnimalFactroy.Instance.DestroyAnimal(this.Prop_0);
             return;
         }
         if (!this.hasLanded)

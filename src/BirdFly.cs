@@ -94,7 +94,7 @@ public class BirdFly : FSMState<Animal>
     {
         if (eventId == 1)
         {
-            SingletonDontDestoryUnity<AudioManager>.Prop_0.PlaySound(this.Prop_0.AnimalAudioData_0.animalDieAudio);
+            SingletonDontDestoryUnity<AudioManager>.Instance.PlaySound(this.Prop_0.AnimalAudioData_0.animalDieAudio);
             object[] array = new object[]
             {
                 this.velocity
@@ -111,7 +111,7 @@ public class BirdFly : FSMState<Animal>
             this.soundTimer = UnityEngine.Random.Range(5f, 9f);
             if (UnityEngine.Random.Range(0, 100) < 20)
             {
-                SingletonDontDestoryUnity<AudioManager>.Prop_0.PlaySound(this.Prop_0.AnimalAudioData_0.animalRunAudio);
+                SingletonDontDestoryUnity<AudioManager>.Instance.PlaySound(this.Prop_0.AnimalAudioData_0.animalRunAudio);
             }
         }
     }
@@ -184,7 +184,7 @@ public class BirdFly : FSMState<Animal>
         // 25600 is 160 squared, compared with SqrMagnitude to avoid a square root.
         if (Time.time > this.leaveTime && Vector3.SqrMagnitude(this.startPosition - this.Prop_0.Vector3_1) > 25600f)
         {
-            AnimalFactroy.Prop_0.DestroyAnimal(this.Prop_0);
+            AnimalFactroy.Instance.DestroyAnimal(this.Prop_0);
         }
     }
 
@@ -220,7 +220,7 @@ public class BirdFly : FSMState<Animal>
         this.flyDirection = Vector3.zero;
         if (biasEndTime > Time.time)
         {
-            Vector3 a = SingletonUnity<PlayerCamera>.Prop_0.transform.position - this.Prop_0.transform.position;
+            Vector3 a = SingletonUnity<PlayerCamera>.Instance.transform.position - this.Prop_0.transform.position;
             a.y = 0f;
             this.targetDistance = a.magnitude;
             if (this.targetDistance > 0.5f)
@@ -233,7 +233,7 @@ public class BirdFly : FSMState<Animal>
         if (orbitEndTime > Time.time)
         {
             Vector3 zero = Vector3.zero;
-            Vector3 position = SingletonUnity<PlayerCamera>.Prop_0.transform.position;
+            Vector3 position = SingletonUnity<PlayerCamera>.Instance.transform.position;
             zero.x = Mathf.Cos(Time.time * this.orbitSpeed);
             zero.z = Mathf.Sin(Time.time * this.orbitSpeed);
             position += zero * this.orbitRadius;
@@ -248,7 +248,7 @@ public class BirdFly : FSMState<Animal>
         float radians = UnityEngine.Random.value * 2 * Mathf.PI;
         // A random point 1000 units from the camera adds a strong pull outward in a random
         // direction, which is what carries the bird away after leaveTime.
-        Vector3 outterCirlclePos = SingletonUnity<PlayerCamera>.Prop_0.transform.position + new Vector3(Mathf.Cos(radians), 0f, Mathf.Sin(radians)) * 1000f;
+        Vector3 outterCirlclePos = SingletonUnity<PlayerCamera>.Instance.transform.position + new Vector3(Mathf.Cos(radians), 0f, Mathf.Sin(radians)) * 1000f;
         Vector3 b2 = outterCirlclePos - this.Prop_0.transform.position;
         b2.y = 0f;
         this.targetDistance = b2.magnitude;

@@ -18,7 +18,7 @@ public class ChangeShader : MonoBehaviour
 		{
 			// Below NeedLevel, Animal objects are destroyed outright and everything else falls
 			// back to Mobile/MyDiffuse.
-			if (this.NeedLevel > Singleton<PerformanceManager>.Prop_0.GetCurrentPerFormanceLevel())
+			if (this.NeedLevel > Singleton<PerformanceManager>.Instance.GetCurrentPerFormanceLevel())
 			{
 				if (this.TheChangeType == ChangeShader.ChangeType.Animal)
 				{

@@ -7,7 +7,7 @@ public class ChangeSkybox : MonoBehaviour
 	{
 		// Below NeedLevel, the Skybox is removed and the camera background shows color instead. A
 		// Camera must be on the same object.
-		if (this.NeedLevel > Singleton<PerformanceManager>.Prop_0.GetCurrentPerFormanceLevel())
+		if (this.NeedLevel > Singleton<PerformanceManager>.Instance.GetCurrentPerFormanceLevel())
 		{
 			Skybox component = base.GetComponent<Skybox>();
 			if (component != null)

@@ -4,7 +4,7 @@ public class ChangeWeaponDialog : MonoBehaviour
 {
 	public void ClickNo()
 	{
-		SingletonUnity<UITopMenu>.Prop_0.CloseDialog();
+		SingletonUnity<UITopMenu>.Instance.CloseDialog();
 	}
 
 	/// <summary>
@@ -12,8 +12,8 @@ public class ChangeWeaponDialog : MonoBehaviour
 	/// </summary>
 	public void ClickYes()
 	{
-		SingletonUnity<UITopMenu>.Prop_0.CloseDialog();
-		SingletonUnity<MenuUIManager>.Prop_0.SetState1(MenuUIManager.UIState.ShopShowWeaponState, this.weaponType, this.weaponId);
+		SingletonUnity<UITopMenu>.Instance.CloseDialog();
+		SingletonUnity<MenuUIManager>.Instance.SetState1(MenuUIManager.UIState.ShopShowWeaponState, this.weaponType, this.weaponId);
 	}
 
 	public void CloseDialog()

@@ -151,7 +151,7 @@ public class CharacterShadow : SingletonUnity<CharacterShadow>
     /// </summary>
     public void InitShadow()
     {
-        if (Singleton<PerformanceManager>.Prop_0.GetCurrentPerFormanceLevel() < this.performanceLevel_0)
+        if (Singleton<PerformanceManager>.Instance.GetCurrentPerFormanceLevel() < this.performanceLevel_0)
         {
             isShadowActive = false;
         }

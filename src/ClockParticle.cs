@@ -46,7 +46,7 @@ public class ClockParticle : MonoBehaviour
     {
         // When the device is below NeedLevel, the whole hierarchy is turned off and the loop is
         // never started.
-        if (NeedLevel > Singleton<PerformanceManager>.Prop_0.GetCurrentPerFormanceLevel())
+        if (NeedLevel > Singleton<PerformanceManager>.Instance.GetCurrentPerFormanceLevel())
         {
             gameObject.SetActiveRecursively(false);
         }

@@ -66,7 +66,7 @@ public class DataManager : SingletonDontDestoryUnity<DataManager>
 	{
 		// Only VeryLow devices lose these two achievement types. The index moves forward only when
 		// nothing was removed, so the element shifted into the gap is still checked.
-		if (Singleton<PerformanceManager>.Prop_0.GetCurrentPerFormanceLevel() == PerformanceManager.PerformanceLevel.Lowest)
+		if (Singleton<PerformanceManager>.Instance.GetCurrentPerFormanceLevel() == PerformanceManager.PerformanceLevel.Lowest)
 		{
 			int index = 0;
 			while (index < list.Count)
@@ -91,7 +91,7 @@ public class DataManager : SingletonDontDestoryUnity<DataManager>
 			// performance level.
 			list[i].Content = list[i].Content.Replace('#', ',');
 		}
-		if (Singleton<PerformanceManager>.Prop_0.GetCurrentPerFormanceLevel() == PerformanceManager.PerformanceLevel.Lowest)
+		if (Singleton<PerformanceManager>.Instance.GetCurrentPerFormanceLevel() == PerformanceManager.PerformanceLevel.Lowest)
 		{
 			int index = 0;
 			while (index < list.Count)
@@ -405,12 +405,12 @@ public class DataManager : SingletonDontDestoryUnity<DataManager>
 		{
 			// Low performance means the device ranks below the level set in performanceLevel_0, so
 			// it is a separate test from the VeryLow and Low branches below.
-			isLowPerformance = performanceLevel_0 > Singleton<PerformanceManager>.Prop_0.GetCurrentPerFormanceLevel();
+			isLowPerformance = performanceLevel_0 > Singleton<PerformanceManager>.Instance.GetCurrentPerFormanceLevel();
 			bodyDataList = DataReader.LoadImportData<BodyData>("BodyData");
 			levelDataList = DataReader.LoadImportData<LevelData>("LevelData");
 			// The level trimming runs before the region and name tables are built, because both
 			// tables hold these same trimmed objects.
-			if (Singleton<PerformanceManager>.Prop_0.GetCurrentPerFormanceLevel() == PerformanceManager.PerformanceLevel.Lowest)
+			if (Singleton<PerformanceManager>.Instance.GetCurrentPerFormanceLevel() == PerformanceManager.PerformanceLevel.Lowest)
 			{
 				for (int i = 0; i < levelDataList.Count; i++)
 				{
@@ -441,7 +441,7 @@ public class DataManager : SingletonDontDestoryUnity<DataManager>
 					}
 				}
 			}
-			else if (Singleton<PerformanceManager>.Prop_0.GetCurrentPerFormanceLevel() == PerformanceManager.PerformanceLevel.Low)
+			else if (Singleton<PerformanceManager>.Instance.GetCurrentPerFormanceLevel() == PerformanceManager.PerformanceLevel.Low)
 			{
 				for (int j = 0; j < levelDataList.Count; j++)
 				{
@@ -498,7 +498,7 @@ public class DataManager : SingletonDontDestoryUnity<DataManager>
 			}
 			weaponTables = WeaponTableData.GetAllTables(list2, out weaponNamesByType);
 			// Runs after the achievement and weapon data above are loaded.
-			Singleton<AchievementManager>.Prop_0.InitAchievement();
+			Singleton<AchievementManager>.Instance.InitAchievement();
 			tipsDataList = DataReader.LoadImportData<TipsData>("TipsData");
 			FilterTipsData(tipsDataList);
 			// The flag is set only at the end, so a load that throws part way leaves it false and
@@ -513,7 +513,7 @@ public class DataManager : SingletonDontDestoryUnity<DataManager>
 
 	public static void RegionPerformaceCheck()
 	{
-		if (Singleton<PerformanceManager>.Prop_0.GetCurrentPerFormanceLevel() == PerformanceManager.PerformanceLevel.Lowest)
+		if (Singleton<PerformanceManager>.Instance.GetCurrentPerFormanceLevel() == PerformanceManager.PerformanceLevel.Lowest)
 		{
 			// On VeryLow, only the first region is kept.
 			regionDataList.RemoveRange(1, regionDataList.Count - 1);
@@ -585,9 +585,9 @@ public class DataManager : SingletonDontDestoryUnity<DataManager>
 			purchasedWeaponCount = 0;
 			isEnergyRefilled = false;
 			WeaponTableData weaponTableData = GetWeaponTableData(PlayerDataManager.GetCurrentUseWeapon());
-			if (Singleton<WeaponIntelligenceCheckManager>.Prop_0.CheckNeedChangeWeapon(levelData, weaponTableData))
+			if (Singleton<WeaponIntelligenceCheckManager>.Instance.CheckNeedChangeWeapon(levelData, weaponTableData))
 			{
-				string newWeaponName = Singleton<WeaponIntelligenceCheckManager>.Prop_0.String_0;
+				string newWeaponName = Singleton<WeaponIntelligenceCheckManager>.Instance.String_0;
 				if (string.IsNullOrEmpty(newWeaponName))
 				{
 					Debug.LogError("changeWeaponErro!!!");
@@ -639,14 +639,14 @@ public class DataManager : SingletonDontDestoryUnity<DataManager>
 				weaponTableData = GetWeaponTableData(PlayerDataManager.GetCurrentUseWeapon());
 				Debug.Log("Change Weapon=" + newWeaponName);
 			}
-			int requireState = Singleton<LevelRequireManager>.Prop_0.UpdateLevelGunState(levelData);
+			int requireState = Singleton<LevelRequireManager>.Instance.UpdateLevelGunState(levelData);
 			int iteration = 0;
 			// The cap of 50 rounds ends the loop even when an upgrade cannot satisfy the
 			// requirement.
 			while (requireState > 0 && iteration < 50)
 			{
 				iteration++;
-				int upgradePart = GotoUpgradeItem(Singleton<LevelRequireManager>.Prop_0.GotoItem(requireState), weaponTableData);
+				int upgradePart = GotoUpgradeItem(Singleton<LevelRequireManager>.Instance.GotoItem(requireState), weaponTableData);
 				if (upgradePart != -1)
 				{
 					weaponState = PlayerDataManager.GetWeaponState(weaponTableData.WeaponData_1.tableName);
@@ -677,7 +677,7 @@ public class DataManager : SingletonDontDestoryUnity<DataManager>
 				{
 					Debug.LogError("weapon Upgrade errro!!!level=" + (i + 1));
 				}
-				requireState = Singleton<LevelRequireManager>.Prop_0.UpdateLevelGunState(levelData);
+				requireState = Singleton<LevelRequireManager>.Instance.UpdateLevelGunState(levelData);
 			}
 			if (!string.IsNullOrEmpty(levelData.requireTypeFour))
 			{
@@ -686,9 +686,9 @@ public class DataManager : SingletonDontDestoryUnity<DataManager>
 				if (!levelData.isTruckDamperRequire && !levelData.isTruckSpringRequire)
 				{
 					weaponTableData = GetWeaponTableData(PlayerDataManager.GetCurrentUseVision());
-					if (Singleton<WeaponIntelligenceCheckManager>.Prop_0.CheckNeedChangeWeapon(levelData, weaponTableData))
+					if (Singleton<WeaponIntelligenceCheckManager>.Instance.CheckNeedChangeWeapon(levelData, weaponTableData))
 					{
-						string newVisionName = Singleton<WeaponIntelligenceCheckManager>.Prop_0.String_0;
+						string newVisionName = Singleton<WeaponIntelligenceCheckManager>.Instance.String_0;
 						if (!string.IsNullOrEmpty(newVisionName))
 						{
 							PlayerDataManager.SetCurrentUseVision(newVisionName);
@@ -713,12 +713,12 @@ public class DataManager : SingletonDontDestoryUnity<DataManager>
 					weaponTableData = GetWeaponTableData(currentUseTruck);
 					otherItemName = currentUseTruck;
 				}
-				requireState = Singleton<LevelRequireManager>.Prop_0.UpdateOtherState(levelData);
+				requireState = Singleton<LevelRequireManager>.Instance.UpdateOtherState(levelData);
 				iteration = 0;
 				while (requireState > 0 && iteration < 50)
 				{
 					iteration++;
-					int otherUpgradePart = GotoUpgradeItem(Singleton<LevelRequireManager>.Prop_0.GotoItem(requireState), weaponTableData);
+					int otherUpgradePart = GotoUpgradeItem(Singleton<LevelRequireManager>.Instance.GotoItem(requireState), weaponTableData);
 					if (otherUpgradePart != -1)
 					{
 						weaponState = PlayerDataManager.GetWeaponState(weaponTableData.WeaponData_1.tableName);
@@ -744,7 +744,7 @@ public class DataManager : SingletonDontDestoryUnity<DataManager>
 					{
 						Debug.LogError("Other Upgrade errro!!!");
 					}
-					requireState = Singleton<LevelRequireManager>.Prop_0.UpdateOtherState(levelData);
+					requireState = Singleton<LevelRequireManager>.Instance.UpdateOtherState(levelData);
 				}
 			}
 			currentWeaponName = PlayerDataManager.GetCurrentUseWeapon();

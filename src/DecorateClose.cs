@@ -7,7 +7,7 @@ public class DecorateClose : MonoBehaviour
     void Start()
     {
         // Level decorations are hidden only while a level is loaded and it plays in SnapShot mode.
-        LevelManager lm = SingletonDontDestoryUnity<GameManger>.Prop_0.LevelManager_0;
+        LevelManager lm = SingletonDontDestoryUnity<GameManger>.Instance.LevelManager_0;
        
         if(lm!=null&&lm.LevelData_0.animType==AnimalData.AnimalType.Bird)
         {

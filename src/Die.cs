@@ -158,7 +158,7 @@ public class Die : FSMState<Animal>
     /// <returns></returns>
     private bool isFront()
     {
-        Vector3 cameraPos = SingletonUnity<PlayerCamera>.Prop_0.transform.position;
+        Vector3 cameraPos = SingletonUnity<PlayerCamera>.Instance.transform.position;
         // A negative dot means the camera lies on the animal's right side. Here isFront means
         // camera-right, not facing.
         Vector3 flatCameraAndAnimal = Prop_0.Vector3_1 - cameraPos;
@@ -172,7 +172,7 @@ public class Die : FSMState<Animal>
     /// <returns></returns>
     private bool isMiddle()
     {
-        Vector3 cameraPos = SingletonUnity<PlayerCamera>.Prop_0.transform.position;
+        Vector3 cameraPos = SingletonUnity<PlayerCamera>.Instance.transform.position;
         Vector3 flatCameraAndAnimal = cameraPos - Prop_0.Vector3_1;
         flatCameraAndAnimal.Normalize();
         Vector3 animalForword = Prop_0.transform.forward;
@@ -189,7 +189,7 @@ public class Die : FSMState<Animal>
         if (Prop_0.IsAnimDone())
         {
             //关闭动物下的影子
-            SingletonUnity<ViewManager>.Prop_0.RemoveDieShadow(Prop_0);
+            SingletonUnity<ViewManager>.Instance.RemoveDieShadow(Prop_0);
             if (drop)
             {
                 drop = false;

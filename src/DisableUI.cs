@@ -6,7 +6,7 @@ public class DisableUI : MonoBehaviour {
 	void OnEnable () {
 		// This check runs on each enable, so the object hides itself again whenever it is
 		// re-enabled on low-end devices.
-		if(Singleton<PerformanceManager>.Prop_0.GetCurrentPerFormanceLevel () <= PerformanceManager.PerformanceLevel.Low)
+		if(Singleton<PerformanceManager>.Instance.GetCurrentPerFormanceLevel () <= PerformanceManager.PerformanceLevel.Low)
 			gameObject.SetActiveRecursively(false);
 	}
 }

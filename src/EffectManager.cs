@@ -21,24 +21,24 @@ public class EffectManager : SingletonUnity<EffectManager>
         this.impactEffects.Add("Untagged", "Environment/groundImpact");
         this.impactEffects.Add("Water", "Environment/water_bullet_impact");
         // Effects are skipped entirely below PerformanceLevel.Low.
-        if (Singleton<PerformanceManager>.Prop_0.GetCurrentPerFormanceLevel() >= PerformanceManager.PerformanceLevel.Low)
+        if (Singleton<PerformanceManager>.Instance.GetCurrentPerFormanceLevel() >= PerformanceManager.PerformanceLevel.Low)
         {
-            SingletonUnity<PoolManager>.Prop_0.PreLoadGameObject(this.impactEffects["Untagged"], 1);
+            SingletonUnity<PoolManager>.Instance.PreLoadGameObject(this.impactEffects["Untagged"], 1);
         }
     }
 
     public void onAnimalHit(Animal animal, List<Animal.HitResult> hitResults, bool fastPlayback)
     {
-        if ((Singleton<PerformanceManager>.Prop_0.GetCurrentPerFormanceLevel() >= PerformanceManager.PerformanceLevel.Low) && (hitResults != null))
+        if ((Singleton<PerformanceManager>.Instance.GetCurrentPerFormanceLevel() >= PerformanceManager.PerformanceLevel.Low) && (hitResults != null))
         {
             int index = 0;
             Vector3 showBloodHitPoint = Animal.GetShowBloodHitPoint(hitResults);
             string path = "AnimalHitFx/Blood_FX";
-            GameObject effect = SingletonUnity<PoolManager>.Prop_0.ActiveGameObject(path);
+            GameObject effect = SingletonUnity<PoolManager>.Instance.ActiveGameObject(path);
             if (effect != null)
             {
                 effect.transform.position = showBloodHitPoint;
-                effect.transform.forward = SingletonUnity<PlayerCamera>.Prop_0.transform.position - showBloodHitPoint;
+                effect.transform.forward = SingletonUnity<PlayerCamera>.Instance.transform.position - showBloodHitPoint;
                 effect.SetActiveRecursively(true);
                 ParticleSystem[] componentsInChildren = effect.GetComponentsInChildren<ParticleSystem>();
                 // Fast playback runs the particles six times faster; the speed is set both ways
@@ -78,7 +78,7 @@ public class EffectManager : SingletonUnity<EffectManager>
 
     public void onEnvironmentHit(RaycastHit hit)
     {
-        if (Singleton<PerformanceManager>.Prop_0.GetCurrentPerFormanceLevel() >= PerformanceManager.PerformanceLevel.Low)
+        if (Singleton<PerformanceManager>.Instance.GetCurrentPerFormanceLevel() >= PerformanceManager.PerformanceLevel.Low)
         {
             string objectName = null;
             string tag = hit.collider.gameObject.tag;
@@ -86,7 +86,7 @@ public class EffectManager : SingletonUnity<EffectManager>
             {
                 objectName = "Environment/groundImpact";
             }
-            GameObject gameObject = SingletonUnity<PoolManager>.Prop_0.ActiveGameObject(objectName);
+            GameObject gameObject = SingletonUnity<PoolManager>.Instance.ActiveGameObject(objectName);
             if (gameObject != null)
             {
                 // Lifted 5 cm off the surface so the impact is not hidden inside it.
@@ -100,14 +100,14 @@ public class EffectManager : SingletonUnity<EffectManager>
     public void OnExplosion(Vector3 position, string effectName)
     {
         // Stops the rocket flight sound before the explosion sound plays.
-        SingletonDontDestoryUnity<AudioManager>.Prop_0.Stop(AudioManager.string_13);
-        GameObject gameObject = SingletonUnity<PoolManager>.Prop_0.ActiveGameObject(effectName);
+        SingletonDontDestoryUnity<AudioManager>.Instance.Stop(AudioManager.string_13);
+        GameObject gameObject = SingletonUnity<PoolManager>.Instance.ActiveGameObject(effectName);
         if (gameObject != null)
         {
             gameObject.transform.position = position;
             gameObject.SetActiveRecursively(true);
             this.RecyleObject(2f, gameObject, effectName);
-            SingletonDontDestoryUnity<AudioManager>.Prop_0.PlaySound(AudioManager.string_12);
+            SingletonDontDestoryUnity<AudioManager>.Instance.PlaySound(AudioManager.string_12);
         }
         // Every animal is alerted, even when no effect could be taken from the pool.
         this.SetFlee();
@@ -116,7 +116,7 @@ public class EffectManager : SingletonUnity<EffectManager>
     public void OnStartRocket(Weapon weapon, Vector3 target)
     {
         string objectName = "WeaponBullets/rocket";
-        GameObject rocket = SingletonUnity<PoolManager>.Prop_0.ActiveGameObject(objectName);
+        GameObject rocket = SingletonUnity<PoolManager>.Instance.ActiveGameObject(objectName);
         if (rocket != null)
         {
             rocket.transform.parent = weapon.BulletTransform;
@@ -124,13 +124,13 @@ public class EffectManager : SingletonUnity<EffectManager>
             rocket.transform.localEulerAngles = Vector3.zero;
             rocket.SetActiveRecursively(true);
             rocket.GetComponent<RocketControl>().Init(weapon, weapon.BulletTransform.position, target);
-            SingletonDontDestoryUnity<AudioManager>.Prop_0.PlaySound(AudioManager.string_13);
+            SingletonDontDestoryUnity<AudioManager>.Instance.PlaySound(AudioManager.string_13);
         }
     }
 
     public void OnWeaponEffect(Weapon weapon, bool stop, Vector3 target)
     {
-        if (Singleton<PerformanceManager>.Prop_0.GetCurrentPerFormanceLevel() >= PerformanceManager.PerformanceLevel.Low)
+        if (Singleton<PerformanceManager>.Instance.GetCurrentPerFormanceLevel() >= PerformanceManager.PerformanceLevel.Low)
         {
             string objectName = "WeaponFire/" + weapon.WeaponData_0.weaponfireName;
             if (stop)
@@ -144,7 +144,7 @@ public class EffectManager : SingletonUnity<EffectManager>
             }
             else if (!weapon.Boolean_0 || (weapon.SightType_0 == SightType.NORMAL))
             {
-                GameObject gameObject = SingletonUnity<PoolManager>.Prop_0.ActiveGameObject(objectName);
+                GameObject gameObject = SingletonUnity<PoolManager>.Instance.ActiveGameObject(objectName);
                 if (gameObject != null)
                 {
                     gameObject.transform.parent = weapon.BulletTransform;
@@ -160,12 +160,12 @@ public class EffectManager : SingletonUnity<EffectManager>
 
     private void RecyleObject(float delay, GameObject target, string objectName)
     {
-        SingletonUnity<PoolManager>.Prop_0.Destory(target, objectName, delay);
+        SingletonUnity<PoolManager>.Instance.Destory(target, objectName, delay);
     }
 
     private void SetFlee()
     {
-        List<Animal> list = ListedUnity<Animal>.List_0;
+        List<Animal> list = ListedUnity<Animal>.List;
         for (int i = 0; i < list.Count; i++)
         {
             list[i].Notify(NotifierEvent.DirectDetection, null);

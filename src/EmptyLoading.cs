@@ -19,11 +19,11 @@ public class EmptyLoading : MonoBehaviour
 
     private void Load()
     {
-        if (SingletonDontDestoryUnity<AssetManager>.Prop_0.IsCanLoadAsset(SingletonDontDestoryUnity<GameManger>.Prop_0.String_0))
+        if (SingletonDontDestoryUnity<AssetManager>.Instance.IsCanLoadAsset(SingletonDontDestoryUnity<GameManger>.Instance.String_0))
         {
-            SingletonDontDestoryUnity<AssetManager>.Prop_0.LoadAsset(SingletonDontDestoryUnity<GameManger>.Prop_0.String_0);
+            SingletonDontDestoryUnity<AssetManager>.Instance.LoadAsset(SingletonDontDestoryUnity<GameManger>.Instance.String_0);
         }
-        Application.LoadLevel(SingletonDontDestoryUnity<GameManger>.Prop_0.String_0);
+        Application.LoadLevel(SingletonDontDestoryUnity<GameManger>.Instance.String_0);
     }
 
     private void ShowDownLoading()
@@ -65,12 +65,12 @@ public class EmptyLoading : MonoBehaviour
 
     private IEnumerator StartLoading()
     {
-        SingletonDontDestoryUnity<AudioManager>.Prop_0.StopAll(1f);
-        if (SingletonDontDestoryUnity<AssetManager>.Prop_0.IsCanLoadAsset(SingletonDontDestoryUnity<GameManger>.Prop_0.String_0))
+        SingletonDontDestoryUnity<AudioManager>.Instance.StopAll(1f);
+        if (SingletonDontDestoryUnity<AssetManager>.Instance.IsCanLoadAsset(SingletonDontDestoryUnity<GameManger>.Instance.String_0))
         {
-            SingletonDontDestoryUnity<AssetManager>.Prop_0.LoadAsset(SingletonDontDestoryUnity<GameManger>.Prop_0.String_0);
+            SingletonDontDestoryUnity<AssetManager>.Instance.LoadAsset(SingletonDontDestoryUnity<GameManger>.Instance.String_0);
         }
-        this.loadOperation = Application.LoadLevelAsync(SingletonDontDestoryUnity<GameManger>.Prop_0.String_0);
+        this.loadOperation = Application.LoadLevelAsync(SingletonDontDestoryUnity<GameManger>.Instance.String_0);
         yield return this.loadOperation;
     }
 

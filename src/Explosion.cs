@@ -19,7 +19,7 @@ public class Explosion : MonoBehaviour
     public void ProcessHit()
     {
         Vector3 point = base.transform.position;
-        List<Animal> animals = ListedUnity<Animal>.List_0;
+        List<Animal> animals = ListedUnity<Animal>.List;
         List<Animal> hitAnimals = new List<Animal>();
         for (int i = 0; i < animals.Count; i++)
         {
@@ -46,7 +46,7 @@ public class Explosion : MonoBehaviour
 
     private void SetFlee()
     {
-        List<Animal> list = ListedUnity<Animal>.List_0;
+        List<Animal> list = ListedUnity<Animal>.List;
         for (int i = 0; i < list.Count; i++)
         {
             list[i].Notify(NotifierEvent.DirectDetection, null);

@@ -1,5 +1,5 @@
 /// <summary>
-/// Base state for StateMachine; Prop_0 is the owner and StateMachine_0 must be set before SetState
+/// Base state for StateMachine; Instance is the owner and StateMachine_0 must be set before SetState
 /// is called.
 /// </summary>
 public class FSMState<T>

@@ -23,7 +23,7 @@ public class Flee : FSMState<Animal>
     public override void Enter(int previousState)
     {
         isHitReacting = false;
-        Node[] levelNodes = Singleton<NodeManager>.Prop_0.GetLevelNodes(Prop_0.Int32_0, 0);
+        Node[] levelNodes = Singleton<NodeManager>.Instance.GetLevelNodes(Prop_0.Int32_0, 0);
         // Random.Range with int arguments excludes the maximum, so the index stays in bounds; an
         // empty node list would throw here.
         Node node = levelNodes[Random.Range(0, levelNodes.Length)];
@@ -44,7 +44,7 @@ public class Flee : FSMState<Animal>
         Adjustor[] adjustors = new Adjustor[3];
         adjustors[0] = null;
         // The collision radius is twice Single_6, checked against every listed animal.
-        ObjectAdjustor objectAdjustor = new ObjectAdjustor(Prop_0.Single_6 * 2f, ListedUnity<Animal>.List_0);
+        ObjectAdjustor objectAdjustor = new ObjectAdjustor(Prop_0.Single_6 * 2f, ListedUnity<Animal>.List);
         objectAdjustor.SetOnCollision(CollisionEvent);
         adjustors[1] = objectAdjustor;
         adjustors[2] = null;
@@ -86,12 +86,12 @@ public class Flee : FSMState<Animal>
 
         isHitReacting = false;
         VectorXZ direction = (VectorXZ) args[1];
-        Node[] levelNodes = Singleton<NodeManager>.Prop_0.GetLevelNodes(Prop_0.Int32_0, 0);
+        Node[] levelNodes = Singleton<NodeManager>.Instance.GetLevelNodes(Prop_0.Int32_0, 0);
         Node node = levelNodes[Random.Range(0, levelNodes.Length)];
         Prop_0.AnimGo(Prop_0.Int32_0, 0, node, direction);
         Adjustor[] adjustors = new Adjustor[3];
         adjustors[0] = null;
-        ObjectAdjustor objectAdjustor = new ObjectAdjustor(Prop_0.Single_6 * 2f, ListedUnity<Animal>.List_0);
+        ObjectAdjustor objectAdjustor = new ObjectAdjustor(Prop_0.Single_6 * 2f, ListedUnity<Animal>.List);
         objectAdjustor.SetOnCollision(CollisionEvent);
         adjustors[1] = objectAdjustor;
         adjustors[2] = null;
@@ -108,7 +108,7 @@ public class Flee : FSMState<Animal>
 
     private bool isFront()
     {
-        Vector3 position = SingletonUnity<PlayerCamera>.Prop_0.transform.position;
+        Vector3 position = SingletonUnity<PlayerCamera>.Instance.transform.position;
         Vector3 vector = Prop_0.Vector3_1 - position;
         Vector3 forward = Prop_0.transform.forward;
         return Vector3.Dot(vector, forward) > 0f;
@@ -185,6 +185,6 @@ public class Flee : FSMState<Animal>
         hasExited = true;
         Prop_0.SetNode(null);
         Messager.onAnimalExited(Prop_0);
-        Singleton<AnimalFactroy>.Prop_0.DestroyAnimal(Prop_0);
+        Singleton<AnimalFactroy>.Instance.DestroyAnimal(Prop_0);
     }
 }

@@ -11,25 +11,25 @@ public class GameBuyControl : MonoBehaviour
     {
         if (state == GameInUIManager.State.GameBuyState)
         {
-            buyType = SingletonUnity<GameInUIManager>.Prop_0.int_0;
-            SingletonUnity<UITopMenu>.Prop_0.SetEnableOptions(false);
+            buyType = SingletonUnity<GameInUIManager>.Instance.int_0;
+            SingletonUnity<UITopMenu>.Instance.SetEnableOptions(false);
             // int_0 picks the item: 0 means drink and any other value means battery.
             if (buyType == 0)
             {
-                SingletonUnity<UITopMenu>.Prop_0.ClickGameInBuyDrink();
+                SingletonUnity<UITopMenu>.Instance.ClickGameInBuyDrink();
             }
             else
             {
-                SingletonUnity<UITopMenu>.Prop_0.ClickGameInBuyBattery();
+                SingletonUnity<UITopMenu>.Instance.ClickGameInBuyBattery();
             }
         }
     }
 
     private void OnDisable()
     {
-        if (SingletonUnity<GameInUIManager>.Boolean_0)
+        if (SingletonUnity<GameInUIManager>.HasInstance)
         {
-            GameInUIManager obj = SingletonUnity<GameInUIManager>.Prop_0;
+            GameInUIManager obj = SingletonUnity<GameInUIManager>.Instance;
             // Remove must match the delegate added in OnEnable; without it the disabled object
             // would keep getting state changes.
             obj.action_0 = (System.Action<GameInUIManager.State>) System.Delegate.Remove(obj.action_0,
@@ -41,9 +41,9 @@ public class GameBuyControl : MonoBehaviour
     {
         // If the UI manager does not exist yet when enabled, no subscription is made and this
         // panel never reacts.
-        if (SingletonUnity<GameInUIManager>.Boolean_0)
+        if (SingletonUnity<GameInUIManager>.HasInstance)
         {
-            GameInUIManager obj = SingletonUnity<GameInUIManager>.Prop_0;
+            GameInUIManager obj = SingletonUnity<GameInUIManager>.Instance;
             obj.action_0 = (System.Action<GameInUIManager.State>) System.Delegate.Combine(obj.action_0,
                 new System.Action<GameInUIManager.State>(EnterState));
         }

@@ -51,14 +51,14 @@ public class GameEndControl : MonoBehaviour
     {
         if (isBusy)
             return;
-        SingletonDontDestoryUnity<GameManger>.Prop_0.SetNext();
+        SingletonDontDestoryUnity<GameManger>.Instance.SetNext();
     }
 
     public void ClickExitButton()
     {
         if (isBusy)
             return;
-        SingletonDontDestoryUnity<GameManger>.Prop_0.ExitGamein(MenuUIManager.UIState.ShowMissionState);
+        SingletonDontDestoryUnity<GameManger>.Instance.ExitGamein(MenuUIManager.UIState.ShowMissionState);
     }
 
     public void ClickRetryButton()
@@ -67,7 +67,7 @@ public class GameEndControl : MonoBehaviour
             return;
         
         LevelManager levelManager;
-        levelManager = SingletonDontDestoryUnity<GameManger>.Prop_0.LevelManager_0;
+        levelManager = SingletonDontDestoryUnity<GameManger>.Instance.LevelManager_0;
         // The first call passes true and its result decides whether energy is available. The call
         // with false further down is the one that performs the spend, after the button has been
         // disabled.
@@ -75,12 +75,12 @@ public class GameEndControl : MonoBehaviour
         {
             // retryTime is assigned here, but this class never reads it.
             retryTime = Time.realtimeSinceStartup + 1.5f;
-            SingletonUnity<GameInUIManager>.Prop_0.SetClickEnable();
+            SingletonUnity<GameInUIManager>.Instance.SetClickEnable();
             // The retry button is greyed out one frame later, not right away.
             StartCoroutine(NextFrame());
             PlayerDataManager.UsePlayerEnergy(levelManager.LevelData_0.energyCost, false);
-            SingletonDontDestoryUnity<GameManger>.Prop_0.SetGameStateNone();
-            SingletonDontDestoryUnity<GameManger>.Prop_0.DisableFeatureView();
+            SingletonDontDestoryUnity<GameManger>.Instance.SetGameStateNone();
+            SingletonDontDestoryUnity<GameManger>.Instance.DisableFeatureView();
             // The delay gives the interface changes above a moment to take effect before the scene
             // reload in RetryGame.
             Invoke("RetryGame", 1);
@@ -88,8 +88,8 @@ public class GameEndControl : MonoBehaviour
         }
         else
         {
-            SingletonUnity<UITopMenu>.Prop_0.ClickBuyEnergy();
-            SingletonDontDestoryUnity<GameManger>.Prop_0.FlurrySend(GameManger.string_17, GameManger.string_20, PlayerDataManager.GetPlayerLevel().ToString());
+            SingletonUnity<UITopMenu>.Instance.ClickBuyEnergy();
+            SingletonDontDestoryUnity<GameManger>.Instance.FlurrySend(GameManger.string_17, GameManger.string_20, PlayerDataManager.GetPlayerLevel().ToString());
         }
     }
     void EnterState(GameInUIManager.State state)
@@ -157,17 +157,17 @@ public class GameEndControl : MonoBehaviour
     /// </summary>
     void OnDisable()
     {
-        if (SingletonUnity<GameInUIManager>.Boolean_0)
+        if (SingletonUnity<GameInUIManager>.HasInstance)
         {
-            GameInUIManager uiManager = SingletonUnity<GameInUIManager>.Prop_0;
+            GameInUIManager uiManager = SingletonUnity<GameInUIManager>.Instance;
             uiManager.action_0 = (Action<GameInUIManager.State>)Delegate.Remove(uiManager.action_0, new Action<GameInUIManager.State>(EnterState));
         }
     }
     void OnEnable()
     {
-        if (SingletonUnity<GameInUIManager>.Boolean_0)
+        if (SingletonUnity<GameInUIManager>.HasInstance)
         {
-            GameInUIManager uiManager = SingletonUnity<GameInUIManager>.Prop_0;
+            GameInUIManager uiManager = SingletonUnity<GameInUIManager>.Instance;
             uiManager.action_0 = (Action<GameInUIManager.State>)Delegate.Combine(uiManager.action_0, new Action<GameInUIManager.State>(EnterState));
         }
     }
@@ -221,7 +221,7 @@ public class GameEndControl : MonoBehaviour
     public void RetryGame()
     {
         GameManger gameManager;
-        gameManager = SingletonDontDestoryUnity<GameManger>.Prop_0;
+        gameManager = SingletonDontDestoryUnity<GameManger>.Instance;
         gameManager.UnloadResources();
         LevelManager levelManager;
         levelManager = gameManager.LevelManager_0;
@@ -292,11 +292,11 @@ public class GameEndControl : MonoBehaviour
         CytarenSdk.Instance.ShowInterstitial();
         DoubleBtn.SetActive(true);
         isBusy = false;
-        currentLevelManager = SingletonDontDestoryUnity<GameManger>.Prop_0.LevelManager_0;
+        currentLevelManager = SingletonDontDestoryUnity<GameManger>.Instance.LevelManager_0;
         ShowInfo();
-        SingletonUnity<UITopMenu>.Prop_0.SetEnableOptions(false);
+        SingletonUnity<UITopMenu>.Instance.SetEnableOptions(false);
 
-        Singleton<AchievementManager>.Prop_0.showAchievement();
+        Singleton<AchievementManager>.Instance.showAchievement();
 
 
         // This counter is shared across results screens. The full-screen ad appears on every third
@@ -304,33 +304,33 @@ public class GameEndControl : MonoBehaviour
         PlayerDataManager.int_15 ++;
         if (PlayerDataManager.int_15 == 3)
         {
-            SingletonDontDestoryUnity<GameManger>.Prop_0.ShowGameInFullScreen();
+            SingletonDontDestoryUnity<GameManger>.Instance.ShowGameInFullScreen();
             PlayerDataManager.int_15 = 0;
         }
         
-        if (SingletonUnity<GameHelperManager>.Prop_0.GetHelperState(GameHelperManager.HelpState.TRUCK_STATE))
+        if (SingletonUnity<GameHelperManager>.Instance.GetHelperState(GameHelperManager.HelpState.TRUCK_STATE))
         {
             if (currentLevelManager.CurrentLeveState != LevelManager.LevelState.Normal)
             {
-                SingletonUnity<GameHelperManager>.Prop_0.AddPanel(UIRetryObject, 14);
-                SingletonUnity<GameHelperManager>.Prop_0.ShowHelpState(GameHelperManager.HELPINDEXSTATE.TRUCK_SHOT_FAIL_STATE);
+                SingletonUnity<GameHelperManager>.Instance.AddPanel(UIRetryObject, 14);
+                SingletonUnity<GameHelperManager>.Instance.ShowHelpState(GameHelperManager.HELPINDEXSTATE.TRUCK_SHOT_FAIL_STATE);
             }
             else
             {
                 PlayerDataManager.AddPlayerValue(currentLevelManager.LevelData_0.playerValue);
 
-                if (SingletonUnity<UITopMenu>.Boolean_0)
+                if (SingletonUnity<UITopMenu>.HasInstance)
                 {
-                    SingletonUnity<UITopMenu>.Prop_0.ShowPlayerProgress();
+                    SingletonUnity<UITopMenu>.Instance.ShowPlayerProgress();
                 }
-                SingletonUnity<GameHelperManager>.Prop_0.AddPanel(UINextObject, 14);
-                SingletonUnity<GameHelperManager>.Prop_0.ShowHelpState(GameHelperManager.HELPINDEXSTATE.TRUCK_SHOT_WON_STATE);
+                SingletonUnity<GameHelperManager>.Instance.AddPanel(UINextObject, 14);
+                SingletonUnity<GameHelperManager>.Instance.ShowHelpState(GameHelperManager.HELPINDEXSTATE.TRUCK_SHOT_WON_STATE);
                 PlayerDataManager.SetGameHelper(GameHelperManager.HelpState.TRUCK_STATE);
             }
-            SingletonUnity<UITopMenu>.Prop_0.TopMenuState = UITopMenu.TopMenuGameState.SHOT_NONE_BTN;
-            SingletonUnity<GameInUIManager>.Prop_0.bool_1 = true;
+            SingletonUnity<UITopMenu>.Instance.TopMenuState = UITopMenu.TopMenuGameState.SHOT_NONE_BTN;
+            SingletonUnity<GameInUIManager>.Instance.bool_1 = true;
         }
-        else if (SingletonUnity<GameHelperManager>.Prop_0.GetHelperState(GameHelperManager.HelpState.SHOT_STATE))
+        else if (SingletonUnity<GameHelperManager>.Instance.GetHelperState(GameHelperManager.HelpState.SHOT_STATE))
         {
             // The shot tutorial flag is set whether the level was won or failed.
             PlayerDataManager.SetGameHelper(GameHelperManager.HelpState.SHOT_STATE);
@@ -341,23 +341,23 @@ public class GameEndControl : MonoBehaviour
                     StartCoroutine(WaitTimeShowLevelUp(1f));
                     string value;
                     value = currentLevelManager.LevelData_0.RegionName + "--" + currentLevelManager.LevelData_0.missionMode + "--" + currentLevelManager.LevelData_0.LevelName;
-                    SingletonDontDestoryUnity<GameManger>.Prop_0.FlurrySend(GameManger.string_9, "Level" + PlayerDataManager.GetPlayerLevel().ToString(), value);
+                    SingletonDontDestoryUnity<GameManger>.Instance.FlurrySend(GameManger.string_9, "Level" + PlayerDataManager.GetPlayerLevel().ToString(), value);
                 }
-                if (SingletonUnity<UITopMenu>.Boolean_0)
+                if (SingletonUnity<UITopMenu>.HasInstance)
                 {
-                    SingletonUnity<UITopMenu>.Prop_0.ShowPlayerProgress();
+                    SingletonUnity<UITopMenu>.Instance.ShowPlayerProgress();
                 }
             }
-            SingletonUnity<UITopMenu>.Prop_0.TopMenuState = UITopMenu.TopMenuGameState.NONE;
-            SingletonUnity<GameInUIManager>.Prop_0.bool_1 = false;
+            SingletonUnity<UITopMenu>.Instance.TopMenuState = UITopMenu.TopMenuGameState.NONE;
+            SingletonUnity<GameInUIManager>.Instance.bool_1 = false;
         }
-        else if (SingletonUnity<GameHelperManager>.Prop_0.IsHelpIndexState(GameHelperManager.HELPINDEXSTATE.THERMAL_STATE_SHOT_STATE))
+        else if (SingletonUnity<GameHelperManager>.Instance.IsHelpIndexState(GameHelperManager.HELPINDEXSTATE.THERMAL_STATE_SHOT_STATE))
         {
             showHelpUI = true;
-            SingletonUnity<UITopMenu>.Prop_0.TopMenuState = UITopMenu.TopMenuGameState.SHOT_NONE_BTN;
-            SingletonUnity<GameInUIManager>.Prop_0.bool_1 = showHelpUI;
-            SingletonUnity<GameHelperManager>.Prop_0.AddPanel(UIWeaponStoreObject, 14);
-            SingletonUnity<GameHelperManager>.Prop_0.ShowHelpState(GameHelperManager.HELPINDEXSTATE.THERMAL_STATE_GO_WEAPON_STATE);
+            SingletonUnity<UITopMenu>.Instance.TopMenuState = UITopMenu.TopMenuGameState.SHOT_NONE_BTN;
+            SingletonUnity<GameInUIManager>.Instance.bool_1 = showHelpUI;
+            SingletonUnity<GameHelperManager>.Instance.AddPanel(UIWeaponStoreObject, 14);
+            SingletonUnity<GameHelperManager>.Instance.ShowHelpState(GameHelperManager.HELPINDEXSTATE.THERMAL_STATE_GO_WEAPON_STATE);
             PlayerDataManager.SetGameHelper(GameHelperManager.HelpState.THERMAL_STATE);
             PlayerDataManager.bool_1 = true;
         }
@@ -366,19 +366,19 @@ public class GameEndControl : MonoBehaviour
         {
             if (currentLevelManager.CurrentLeveState == LevelManager.LevelState.Normal)// 切关胜利
             {
-                SingletonDontDestoryUnity<GameManger>.Prop_0.showFeatureView(0);
+                SingletonDontDestoryUnity<GameManger>.Instance.showFeatureView(0);
                 if (PlayerDataManager.AddPlayerValue(currentLevelManager.LevelData_0.playerValue))
                 {
                     StartCoroutine(WaitTimeShowLevelUp(1f));
                     string value;
                     value = currentLevelManager.LevelData_0.RegionName + "--" + currentLevelManager.LevelData_0.missionMode + "--" + currentLevelManager.LevelData_0.LevelName;
-                    SingletonDontDestoryUnity<GameManger>.Prop_0.FlurrySend(GameManger.string_9, "Level" + PlayerDataManager.GetPlayerLevel().ToString(), value);
+                    SingletonDontDestoryUnity<GameManger>.Instance.FlurrySend(GameManger.string_9, "Level" + PlayerDataManager.GetPlayerLevel().ToString(), value);
                 }
                 else
                 {
-                    if (SingletonUnity<UITopMenu>.Boolean_0)
+                    if (SingletonUnity<UITopMenu>.HasInstance)
                     {
-                        SingletonUnity<UITopMenu>.Prop_0.ShowPlayerProgress();
+                        SingletonUnity<UITopMenu>.Instance.ShowPlayerProgress();
                     }
                     int i1 = PlayerDataManager.GetRegionLevelProgress(PlayerDataManager.GetCurrentRegionName() + LevelData.MissionMode.LevelMode);
                     // The rating prompt is only considered after more than 4 levels in the current
@@ -401,7 +401,7 @@ public class GameEndControl : MonoBehaviour
             else
             {
                 //切关失败
-                SingletonDontDestoryUnity<GameManger>.Prop_0.showFeatureView(0);
+                SingletonDontDestoryUnity<GameManger>.Instance.showFeatureView(0);
                 // The upgrade hint appears after more than one recorded failure.
                 // WaitTimeShowUpgrade then clears the count with RemoveGameFaiure.
                 if (PlayerDataManager.GetGameFaiure() > 1)
@@ -441,7 +441,7 @@ public class GameEndControl : MonoBehaviour
     {
         if (isBusy)
             return;
-        SingletonDontDestoryUnity<GameManger>.Prop_0.ExitGamein(MenuUIManager.UIState.ShopWeaponUpgradeState);
+        SingletonDontDestoryUnity<GameManger>.Instance.ExitGamein(MenuUIManager.UIState.ShopWeaponUpgradeState);
     }
     /// <summary>
     /// While isBusy is true, the continue, exit, retry, upgrade and store buttons do nothing. This
@@ -452,12 +452,12 @@ public class GameEndControl : MonoBehaviour
     {
         float wait;
         wait = delay;
-        SingletonUnity<UITopMenu>.Prop_0.TopMenuState = UITopMenu.TopMenuGameState.SHOT_NONE_BTN;
+        SingletonUnity<UITopMenu>.Instance.TopMenuState = UITopMenu.TopMenuGameState.SHOT_NONE_BTN;
         isBusy = true;
         yield return new WaitForSeconds(wait);
-        SingletonUnity<UITopMenu>.Prop_0.OpenFiveStarTips();
+        SingletonUnity<UITopMenu>.Instance.OpenFiveStarTips();
         isBusy = false;
-        SingletonUnity<UITopMenu>.Prop_0.TopMenuState = UITopMenu.TopMenuGameState.NONE;
+        SingletonUnity<UITopMenu>.Instance.TopMenuState = UITopMenu.TopMenuGameState.NONE;
        
     }
     private IEnumerator WaitTimeShowLevelUp(float delay)
@@ -465,38 +465,38 @@ public class GameEndControl : MonoBehaviour
         float wait;
         wait = delay;
         isBusy = true;
-        SingletonUnity<UITopMenu>.Prop_0.TopMenuState = UITopMenu.TopMenuGameState.SHOT_NONE_BTN;
+        SingletonUnity<UITopMenu>.Instance.TopMenuState = UITopMenu.TopMenuGameState.SHOT_NONE_BTN;
         yield return new WaitForSeconds(wait);
         
-        SingletonUnity<UITopMenu>.Prop_0.OpenLevelUpDialog();
+        SingletonUnity<UITopMenu>.Instance.OpenLevelUpDialog();
         // Energy and level-up rewards are only granted 0.8 s after the dialog opens, and the
         // buttons stay locked until then.
         yield return new WaitForSeconds(0.8f);
         PlayerDataManager.AddFullEnergy();
         PlayerDataManager.AddPlayerLevelupReward();
-        SingletonUnity<UITopMenu>.Prop_0.ShowPlayerLevel();
+        SingletonUnity<UITopMenu>.Instance.ShowPlayerLevel();
         isBusy = false;
-        SingletonUnity<UITopMenu>.Prop_0.TopMenuState = UITopMenu.TopMenuGameState.NONE;
+        SingletonUnity<UITopMenu>.Instance.TopMenuState = UITopMenu.TopMenuGameState.NONE;
     }
     private IEnumerator WaitTimeShowUpgrade(float delay)
     {
         float wait;
         wait = delay;
-        SingletonUnity<UITopMenu>.Prop_0.TopMenuState = UITopMenu.TopMenuGameState.SHOT_NONE_BTN;
+        SingletonUnity<UITopMenu>.Instance.TopMenuState = UITopMenu.TopMenuGameState.SHOT_NONE_BTN;
         isBusy = true;
         yield return new WaitForSeconds(wait);
-        SingletonUnity<UITopMenu>.Prop_0.OpenUpgradeTips();
+        SingletonUnity<UITopMenu>.Instance.OpenUpgradeTips();
         PlayerDataManager.RemoveGameFaiure();
         isBusy = false;
-        SingletonUnity<UITopMenu>.Prop_0.TopMenuState = UITopMenu.TopMenuGameState.NONE;
+        SingletonUnity<UITopMenu>.Instance.TopMenuState = UITopMenu.TopMenuGameState.NONE;
     }
     public void WeaponStore()
     {
         if (isBusy)
             return;
-        SingletonDontDestoryUnity<GameManger>.Prop_0.ExitGamein(MenuUIManager.UIState.ShopMenuState);
+        SingletonDontDestoryUnity<GameManger>.Instance.ExitGamein(MenuUIManager.UIState.ShopMenuState);
         // The tutorial step is marked done only when the store was reached from its weapon hint.
-        if (SingletonUnity<GameHelperManager>.Prop_0.IsHelpIndexState(GameHelperManager.HELPINDEXSTATE.THERMAL_STATE_GO_WEAPON_STATE))
+        if (SingletonUnity<GameHelperManager>.Instance.IsHelpIndexState(GameHelperManager.HELPINDEXSTATE.THERMAL_STATE_GO_WEAPON_STATE))
         {
             PlayerDataManager.SetGameHelper(GameHelperManager.HelpState.THERMAL_STATE);
         }

@@ -70,25 +70,25 @@ public class GameHelperManager : SingletonUnity<GameHelperManager>
 
     private void Start()
     {
-        if (SingletonUnity<GameInUIManager>.Boolean_0)
+        if (SingletonUnity<GameInUIManager>.HasInstance)
         {
-            SingletonUnity<GameInUIManager>.Prop_0.action_0 += OnGameState;
+            SingletonUnity<GameInUIManager>.Instance.action_0 += OnGameState;
         }
-        if (SingletonUnity<MenuUIManager>.Boolean_0)
+        if (SingletonUnity<MenuUIManager>.HasInstance)
         {
-            SingletonUnity<MenuUIManager>.Prop_0.ExitState += OnMenuExit;
+            SingletonUnity<MenuUIManager>.Instance.ExitState += OnMenuExit;
         }
     }
 
     protected override void OnDestroy()
     {
-        if (SingletonUnity<GameInUIManager>.Boolean_0)
+        if (SingletonUnity<GameInUIManager>.HasInstance)
         {
-            SingletonUnity<GameInUIManager>.Prop_0.action_0 -= OnGameState;
+            SingletonUnity<GameInUIManager>.Instance.action_0 -= OnGameState;
         }
-        if (SingletonUnity<MenuUIManager>.Boolean_0)
+        if (SingletonUnity<MenuUIManager>.HasInstance)
         {
-            SingletonUnity<MenuUIManager>.Prop_0.ExitState -= OnMenuExit;
+            SingletonUnity<MenuUIManager>.Instance.ExitState -= OnMenuExit;
         }
         base.OnDestroy();
     }
@@ -257,12 +257,12 @@ public class GameHelperManager : SingletonUnity<GameHelperManager>
         else if (IsHelpIndexState(HELPINDEXSTATE.SHOT_STATE_SELECT_MISSSION_STATE))
         {
             // The trials are chosen on the mission screen, which shows the next step.
-            SingletonUnity<MenuUIManager>.Prop_0.SetState1(MenuUIManager.UIState.ShowMissionState);
+            SingletonUnity<MenuUIManager>.Instance.SetState1(MenuUIManager.UIState.ShowMissionState);
         }
         else if (IsHelpIndexState(HELPINDEXSTATE.CHANGE_MISSION_TIPS_STATE))
         {
             HideHelp();
-            SingletonUnity<UITopMenu>.Prop_0.showIndex = 0;
+            SingletonUnity<UITopMenu>.Instance.showIndex = 0;
         }
     }
 }

@@ -53,22 +53,22 @@ public class GameInAttackControl : MonoBehaviour {
         // Success and its sound fire only once every required button has been tapped; earlier
         // calls change nothing.
         if (buttonCilCount == 0) {
-            Attack attack = SingletonUnity<GameInUIManager>.Prop_0.animal_0.FSMState_0 as Attack;
+            Attack attack = SingletonUnity<GameInUIManager>.Instance.animal_0.FSMState_0 as Attack;
             if (attack != null) {
                attack.AttackSucceed();
-                SingletonDontDestoryUnity<AudioManager>.Prop_0.PlaySound(AudioManager.string_5, 0f);
+                SingletonDontDestoryUnity<AudioManager>.Instance.PlaySound(AudioManager.string_5, 0f);
                 for (int i = 0; i < uiAttackButtons.Length; i++)
                 {
                     uiAttackButtons[i].CloseDialog();
                 }
             }
             // The looping attack sound stops whether or not the animal is in its Attack state.
-            SingletonDontDestoryUnity<AudioManager>.Prop_0.Stop(AudioManager.string_6, 0.5f);
+            SingletonDontDestoryUnity<AudioManager>.Instance.Stop(AudioManager.string_6, 0.5f);
         }
 
         if (ishelpAttackState)
         {
-            SingletonUnity<GameHelperManager>.Prop_0.CloseAttack(1.5f);
+            SingletonUnity<GameHelperManager>.Instance.CloseAttack(1.5f);
             PlayerDataManager.SetHelpAttackState();
         }
     }
@@ -79,11 +79,11 @@ public class GameInAttackControl : MonoBehaviour {
     /// </summary>
     public void AttackFailure()
     {
-        Attack attack = SingletonUnity<GameInUIManager>.Prop_0.animal_0.FSMState_0 as Attack;
+        Attack attack = SingletonUnity<GameInUIManager>.Instance.animal_0.FSMState_0 as Attack;
         if (attack != null)
         {
             attack.AttackFailure();
-            SingletonDontDestoryUnity<AudioManager>.Prop_0.PlaySound(AudioManager.string_4, 1f);
+            SingletonDontDestoryUnity<AudioManager>.Instance.PlaySound(AudioManager.string_4, 1f);
             for (int i = 0; i < uiAttackButtons.Length; i++)
             {
                 uiAttackButtons[i].CloseDialog();
@@ -93,10 +93,10 @@ public class GameInAttackControl : MonoBehaviour {
         if (ishelpAttackState)
         {
             // A failed helper attack closes the helper at once, while success waits 1.5 seconds.
-            SingletonUnity<GameHelperManager>.Prop_0.CloseAttack(0f);
+            SingletonUnity<GameHelperManager>.Instance.CloseAttack(0f);
             PlayerDataManager.SetHelpAttackState();
         }
-        SingletonDontDestoryUnity<AudioManager>.Prop_0.Stop(AudioManager.string_6, 0.5f);
+        SingletonDontDestoryUnity<AudioManager>.Instance.Stop(AudioManager.string_6, 0.5f);
     }
 
     public GameInAttackControl()
@@ -108,24 +108,24 @@ public class GameInAttackControl : MonoBehaviour {
 
     private void EnterState(GameInUIManager.State state) {
         if (state == GameInUIManager.State.GameAttackState) {
-            buttonCilCount = SingletonDontDestoryUnity<GameManger>.Prop_0.NumButton;
-            attackHoldTime = SingletonDontDestoryUnity<GameManger>.Prop_0.LevelManager_0.LevelData_0.attackHangTime;
+            buttonCilCount = SingletonDontDestoryUnity<GameManger>.Instance.NumButton;
+            attackHoldTime = SingletonDontDestoryUnity<GameManger>.Instance.LevelManager_0.LevelData_0.attackHangTime;
             // The Drink prop doubles the hold time, for example 3 seconds becomes 6.
-            if (SingletonDontDestoryUnity<GameManger>.Prop_0.Player_0.IsUseProp(Player.PropType.Drink)) {
+            if (SingletonDontDestoryUnity<GameManger>.Instance.Player_0.IsUseProp(Player.PropType.Drink)) {
                 attackHoldTime *= 2;
             }
             //开始设置为默认状态
             ishelpAttackState = false;
             ShowClickButton(attackHoldTime);
-            SingletonDontDestoryUnity<AudioManager>.Prop_0.PlaySound(AudioManager.string_6);
+            SingletonDontDestoryUnity<AudioManager>.Instance.PlaySound(AudioManager.string_6);
         }
     }
 
     private void OnDisable()
     {
-        if (SingletonUnity<GameInUIManager>.Boolean_0)
+        if (SingletonUnity<GameInUIManager>.HasInstance)
         {
-            GameInUIManager uiManager = SingletonUnity<GameInUIManager>.Prop_0;
+            GameInUIManager uiManager = SingletonUnity<GameInUIManager>.Instance;
             // Must remove the same handler that OnEnable added, or a disabled panel would still
             // get state changes.
             uiManager.action_0 = (System.Action<GameInUIManager.State>)System.Delegate.Remove(uiManager.action_0, new System.Action<GameInUIManager.State>(EnterState));
@@ -133,16 +133,16 @@ public class GameInAttackControl : MonoBehaviour {
     }
     private void OnEnable()
     {
-        if (SingletonUnity<GameInUIManager>.Boolean_0)
+        if (SingletonUnity<GameInUIManager>.HasInstance)
         {
-            GameInUIManager uiManager = SingletonUnity<GameInUIManager>.Prop_0;
+            GameInUIManager uiManager = SingletonUnity<GameInUIManager>.Instance;
             uiManager.action_0 = (System.Action<GameInUIManager.State>)System.Delegate.Combine(uiManager.action_0, new System.Action<GameInUIManager.State>(EnterState));
         }
     }
 
     private void ShowClickButton(float buttonHoldTime)
     {
-        if (SingletonUnity<GameHelperManager>.Prop_0.GetAttackState())
+        if (SingletonUnity<GameHelperManager>.Instance.GetAttackState())
         {
             ishelpAttackState = true;
         }
@@ -185,7 +185,7 @@ public class GameInAttackControl : MonoBehaviour {
     public void ButtonClick()
     {
         buttonCilCount--;
-        SingletonDontDestoryUnity<AudioManager>.Prop_0.PlaySound(AudioManager.string_10);    
+        SingletonDontDestoryUnity<AudioManager>.Instance.PlaySound(AudioManager.string_10);    
 
     }
 }

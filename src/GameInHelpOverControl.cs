@@ -7,16 +7,16 @@ using UnityEngine;
 public class GameInHelpOverControl : MonoBehaviour {
     private void EnterState(GameInUIManager.State state) {
         if (state == GameInUIManager.State.GameHelpOverState) {
-            SingletonUnity<UITopMenu>.Prop_0.SetEnableOptions(false);
-            SingletonUnity<UITopMenu>.Prop_0.ClikcHelpOverDialog();
+            SingletonUnity<UITopMenu>.Instance.SetEnableOptions(false);
+            SingletonUnity<UITopMenu>.Instance.ClikcHelpOverDialog();
            }
     }
 
     private void OnDisable()
     {
-        if (SingletonUnity<GameInUIManager>.Boolean_0)
+        if (SingletonUnity<GameInUIManager>.HasInstance)
         {
-            GameInUIManager uiManager = SingletonUnity<GameInUIManager>.Prop_0;
+            GameInUIManager uiManager = SingletonUnity<GameInUIManager>.Instance;
             // Removing with a new delegate for the same method works because delegates compare by
             // target and method.
             uiManager.action_0 = (System.Action<GameInUIManager.State>)System.Delegate.Remove(uiManager.action_0, new System.Action<GameInUIManager.State>(EnterState));
@@ -24,9 +24,9 @@ public class GameInHelpOverControl : MonoBehaviour {
     }
     private void OnEnable()
     {
-        if (SingletonUnity<GameInUIManager>.Boolean_0)
+        if (SingletonUnity<GameInUIManager>.HasInstance)
         {
-            GameInUIManager uiManager = SingletonUnity<GameInUIManager>.Prop_0;
+            GameInUIManager uiManager = SingletonUnity<GameInUIManager>.Instance;
             uiManager.action_0 = (System.Action<GameInUIManager.State>)System.Delegate.Combine(uiManager.action_0, new System.Action<GameInUIManager.State>(EnterState));
         }
     }

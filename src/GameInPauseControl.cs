@@ -15,15 +15,15 @@ public class GameInPauseControl : MonoBehaviour {
     /// 继续游戏的时候
     /// </summary>
     public void ClickContineButton(){
-        SingletonUnity<GameInUIManager>.Prop_0.ReturnPause();
-        SingletonDontDestoryUnity<GameManger>.Prop_0.DisableFeatureView();
+        SingletonUnity<GameInUIManager>.Instance.ReturnPause();
+        SingletonDontDestoryUnity<GameManger>.Instance.DisableFeatureView();
     }
 
     /// <summary>
     /// The first call only checks that energy is enough; the second call, with false, spends it.
     /// </summary>
     public void ClicRetry() {
-        LevelManager levelmanager = SingletonDontDestoryUnity<GameManger>.Prop_0.LevelManager_0;
+        LevelManager levelmanager = SingletonDontDestoryUnity<GameManger>.Instance.LevelManager_0;
         if (PlayerDataManager.UsePlayerEnergy(levelmanager.LevelData_0.energyCost, true)) {
             PlayerDataManager.CounterShootNum++;
             // Real time is used because the paused game may have Time.timeScale at 0; Update
@@ -33,25 +33,25 @@ public class GameInPauseControl : MonoBehaviour {
             // completes first.
             StartCoroutine(NextFrame());
 
-            SingletonUnity<GameInUIManager>.Prop_0.SetClickEnable();
+            SingletonUnity<GameInUIManager>.Instance.SetClickEnable();
             //消耗体力，用于重玩
             PlayerDataManager.UsePlayerEnergy(levelmanager.LevelData_0.energyCost,false);
             //销毁之前关卡的人物
-            SingletonDontDestoryUnity<GameManger>.Prop_0.SetGameStateNone();
-            SingletonDontDestoryUnity<GameManger>.Prop_0.DisableFeatureView();
+            SingletonDontDestoryUnity<GameManger>.Instance.SetGameStateNone();
+            SingletonDontDestoryUnity<GameManger>.Instance.DisableFeatureView();
         }
         else{
             //调用购买体力
-            SingletonUnity<UITopMenu>.Prop_0.ClickBuyEnergy();
-            SingletonDontDestoryUnity<GameManger>.Prop_0.FlurrySend(GameManger.string_17, GameManger.string_20, PlayerDataManager.GetPlayerLevel().ToString());
+            SingletonUnity<UITopMenu>.Instance.ClickBuyEnergy();
+            SingletonDontDestoryUnity<GameManger>.Instance.FlurrySend(GameManger.string_17, GameManger.string_20, PlayerDataManager.GetPlayerLevel().ToString());
         }
     }
 
     private void EnterState(GameInUIManager.State state) {
         if (state == GameInUIManager.State.GamePauseState) {
             ShowInfo();
-            SingletonUnity<UITopMenu>.Prop_0.SetEnableOptions(false);
-            SingletonDontDestoryUnity<GameManger>.Prop_0.showFeatureView(1);
+            SingletonUnity<UITopMenu>.Instance.SetEnableOptions(false);
+            SingletonDontDestoryUnity<GameManger>.Instance.showFeatureView(1);
         }
     }
     /// <summary>
@@ -66,7 +66,7 @@ public class GameInPauseControl : MonoBehaviour {
         PlayerDataManager.CounterShootNum++;
         // Time is restored before leaving, so the next scene does not start frozen.
         Time.timeScale = 1;
-        SingletonDontDestoryUnity<GameManger>.Prop_0.ExitGamein();
+        SingletonDontDestoryUnity<GameManger>.Instance.ExitGamein();
     }
 
     IEnumerator NextFrame() {
@@ -76,14 +76,14 @@ public class GameInPauseControl : MonoBehaviour {
     }
 
     private void OnDisable() {
-        if (SingletonUnity<GameInUIManager>.Boolean_0) {
-            GameInUIManager uiManager = SingletonUnity<GameInUIManager>.Prop_0;
+        if (SingletonUnity<GameInUIManager>.HasInstance) {
+            GameInUIManager uiManager = SingletonUnity<GameInUIManager>.Instance;
             uiManager.action_0 = (System.Action<GameInUIManager.State>)System.Delegate.Remove(uiManager.action_0, new System.Action<GameInUIManager.State>(EnterState));
         }
     }
     private void OnEnable() {
-        if (SingletonUnity<GameInUIManager>.Boolean_0) {
-            GameInUIManager uiManager = SingletonUnity<GameInUIManager>.Prop_0;
+        if (SingletonUnity<GameInUIManager>.HasInstance) {
+            GameInUIManager uiManager = SingletonUnity<GameInUIManager>.Instance;
             uiManager.action_0 = (System.Action<GameInUIManager.State>)System.Delegate.Combine(uiManager.action_0, new System.Action<GameInUIManager.State>(EnterState));
         }
     }
@@ -92,18 +92,18 @@ public class GameInPauseControl : MonoBehaviour {
         // beforehand.
         Time.timeScale = 1;
 
-        SingletonDontDestoryUnity<GameManger>.Prop_0.UnloadResources();
-        LevelManager levelmanager = SingletonDontDestoryUnity<GameManger>.Prop_0.LevelManager_0;
-        SingletonDontDestoryUnity<GameManger>.Prop_0.String_0 = levelmanager.LevelData_0.ScenceName;
-        SingletonDontDestoryUnity<GameManger>.Prop_0.FlurrySend(GameManger.string_0, "level_pause_retry", levelmanager.LevelData_0.missionMode.ToString());
+        SingletonDontDestoryUnity<GameManger>.Instance.UnloadResources();
+        LevelManager levelmanager = SingletonDontDestoryUnity<GameManger>.Instance.LevelManager_0;
+        SingletonDontDestoryUnity<GameManger>.Instance.String_0 = levelmanager.LevelData_0.ScenceName;
+        SingletonDontDestoryUnity<GameManger>.Instance.FlurrySend(GameManger.string_0, "level_pause_retry", levelmanager.LevelData_0.missionMode.ToString());
         Application.LoadLevel("Empty");
     }
 
     private void ShowInfo() {
-        LevelManager levelmanager = SingletonDontDestoryUnity<GameManger>.Prop_0.LevelManager_0;
+        LevelManager levelmanager = SingletonDontDestoryUnity<GameManger>.Instance.LevelManager_0;
         //暂停设置显示人数，追击，BOSSDB要不就捕获动物
         ObjectLabel.text = StringUtil.GetPlayingObjectInfoStr(levelmanager);
-        SingletonDontDestoryUnity<GameManger>.Prop_0.Player_0.Weapon_0.SightReticle_0.SetVisual(false);
+        SingletonDontDestoryUnity<GameManger>.Instance.Player_0.Weapon_0.SightReticle_0.SetVisual(false);
     }
 
     void Update() {

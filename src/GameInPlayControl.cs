@@ -39,12 +39,12 @@ public class GameInPlayControl : MonoBehaviour
 
     private Player Player_0
     {
-        get { return SingletonDontDestoryUnity<GameManger>.Prop_0.Player_0; }
+        get { return SingletonDontDestoryUnity<GameManger>.Instance.Player_0; }
     }
 
     public void ClickPause()
     {
-        SingletonUnity<GameInUIManager>.Prop_0.ClickBackState();
+        SingletonUnity<GameInUIManager>.Instance.ClickBackState();
     }
 
     public void ClickScope()
@@ -68,7 +68,7 @@ public class GameInPlayControl : MonoBehaviour
     public void ClickInfrared()
     {
         Sight sight = this.Player_0.Weapon_0.Sight_0;
-        if (SingletonUnity<ViewManager>.Prop_0.ViewMode_0 == InfraredManager.ViewMode.Infrared)
+        if (SingletonUnity<ViewManager>.Instance.ViewMode_0 == InfraredManager.ViewMode.Infrared)
         {
             sight.SetInfrared(false);
         }
@@ -87,7 +87,7 @@ public class GameInPlayControl : MonoBehaviour
         if (PlayerDataManager.UseBattery())
         {
             this.Player_0.UseProp(Player.PropType.Battery);
-            GameHelperManager help = SingletonUnity<GameHelperManager>.Prop_0;
+            GameHelperManager help = SingletonUnity<GameHelperManager>.Instance;
             if (help.IsHelpIndexState(GameHelperManager.HELPINDEXSTATE.BATTERY_USE_TIPS))
             {
                 // The coolant tip has been followed.
@@ -119,8 +119,8 @@ public class GameInPlayControl : MonoBehaviour
     /// </summary>
     private void OpenBuy(int type)
     {
-        SingletonUnity<GameInUIManager>.Prop_0.int_0 = type;
-        SingletonUnity<GameInUIManager>.Prop_0.SetState(GameInUIManager.State.GameBuyState);
+        SingletonUnity<GameInUIManager>.Instance.int_0 = type;
+        SingletonUnity<GameInUIManager>.Instance.SetState(GameInUIManager.State.GameBuyState);
     }
 
     private void Update()
@@ -130,7 +130,7 @@ public class GameInPlayControl : MonoBehaviour
         {
             return;
         }
-        LevelManager levelManager = SingletonDontDestoryUnity<GameManger>.Prop_0.LevelManager_0;
+        LevelManager levelManager = SingletonDontDestoryUnity<GameManger>.Instance.LevelManager_0;
         int seconds = Mathf.CeilToInt(levelManager.Single_0);
         this.TimeLabel.text = (seconds / 60) + ":" + (seconds % 60).ToString("00");
         if (this.shownKills != levelManager.Int32_0)
@@ -140,7 +140,7 @@ public class GameInPlayControl : MonoBehaviour
         }
         Weapon weapon = player.Weapon_0;
         this.BulletLabel.text = weapon.Boolean_1 ? LocalizationText.GetLocalizeTextByKey("BtnReload") : weapon.Int32_0 + "/" + weapon.WeaponData_0.magazineCapacity;
-        GameObject sightPanel = SingletonUnity<GameInUIManager>.Prop_0.gameObject_4;
+        GameObject sightPanel = SingletonUnity<GameInUIManager>.Instance.gameObject_4;
         GameInSightUIControl sightUI = sightPanel.GetComponent<GameInSightUIControl>();
         if (sightUI != null && sightPanel.active)
         {
@@ -156,8 +156,8 @@ public class GameInPlayControl : MonoBehaviour
     /// </summary>
     private void UpdateHelp(Weapon weapon, LevelManager levelManager)
     {
-        GameHelperManager help = SingletonUnity<GameHelperManager>.Prop_0;
-        bool infrared = SingletonUnity<ViewManager>.Prop_0.ViewMode_0 == InfraredManager.ViewMode.Infrared;
+        GameHelperManager help = SingletonUnity<GameHelperManager>.Instance;
+        bool infrared = SingletonUnity<ViewManager>.Instance.ViewMode_0 == InfraredManager.ViewMode.Infrared;
         if (help.GetHelperState(GameHelperManager.HelpState.TRUCK_STATE))
         {
             if (this.helpStep == 0)
@@ -211,8 +211,8 @@ public class GameInPlayControl : MonoBehaviour
 
     private bool IsAnimalInView()
     {
-        Camera camera = SingletonUnity<PlayerCamera>.Prop_0.GetComponent<Camera>();
-        List<Animal> animals = ListedUnity<Animal>.List_0;
+        Camera camera = SingletonUnity<PlayerCamera>.Instance.GetComponent<Camera>();
+        List<Animal> animals = ListedUnity<Animal>.List;
         for (int i = 0; i < animals.Count; i++)
         {
             if (animals[i].IsAlive && animals[i].gameObject.active)

@@ -15,7 +15,7 @@ public class GameInPreviewControl : MonoBehaviour {
     /// The player is created in Awake so that Start and other scripts can already use it.
     /// </summary>
     void Awake() {
-        SingletonDontDestoryUnity<GameManger>.Prop_0.CreaterPlayer();
+        SingletonDontDestoryUnity<GameManger>.Instance.CreaterPlayer();
     }
 
     //检测帮助，并进入游戏场景
@@ -23,14 +23,14 @@ public class GameInPreviewControl : MonoBehaviour {
     {
         // With the truck helper active, the showcase tutorial is shown; otherwise the feature view
         // is shown.
-        if ( SingletonUnity<GameHelperManager>.Prop_0.GetHelperState(GameHelperManager.HelpState.TRUCK_STATE))
+        if ( SingletonUnity<GameHelperManager>.Instance.GetHelperState(GameHelperManager.HelpState.TRUCK_STATE))
         {
-            SingletonUnity<GameInUIManager>.Prop_0.bool_1 = true;
-            SingletonUnity<GameHelperManager>.Prop_0.ShowHelpState(GameHelperManager.HELPINDEXSTATE.TRUCK_SHOW_CASE_STATE, false);
+            SingletonUnity<GameInUIManager>.Instance.bool_1 = true;
+            SingletonUnity<GameHelperManager>.Instance.ShowHelpState(GameHelperManager.HELPINDEXSTATE.TRUCK_SHOW_CASE_STATE, false);
         }
         else
         {
-            SingletonDontDestoryUnity<GameManger>.Prop_0.showFeatureView(1);
+            SingletonDontDestoryUnity<GameManger>.Instance.showFeatureView(1);
         }
     }
     /// <summary>
@@ -38,11 +38,11 @@ public class GameInPreviewControl : MonoBehaviour {
     /// </summary>
     public void ClickStart() {
         // The tutorial pointing hand is hidden before the level starts.
-        if (SingletonUnity<GameHelperManager>.Prop_0.GetHelperState(GameHelperManager.HelpState.TRUCK_STATE)) {
-            SingletonUnity<GameHelperManager>.Prop_0.SetHandEnable(false);
+        if (SingletonUnity<GameHelperManager>.Instance.GetHelperState(GameHelperManager.HelpState.TRUCK_STATE)) {
+            SingletonUnity<GameHelperManager>.Instance.SetHandEnable(false);
         }
-        SingletonDontDestoryUnity<GameManger>.Prop_0.StartLevel();
-        SingletonDontDestoryUnity<GameManger>.Prop_0.DisableFeatureView();
+        SingletonDontDestoryUnity<GameManger>.Instance.StartLevel();
+        SingletonDontDestoryUnity<GameManger>.Instance.DisableFeatureView();
     }
     private void EnterState(GameInUIManager.State state) {
         if (state == GameInUIManager.State.GamePreViewState) {
@@ -50,14 +50,14 @@ public class GameInPreviewControl : MonoBehaviour {
         }
     }
     private void OnDisable() {
-        if (SingletonUnity<GameInUIManager>.Boolean_0) {
-            GameInUIManager uiManager = SingletonUnity<GameInUIManager>.Prop_0;
+        if (SingletonUnity<GameInUIManager>.HasInstance) {
+            GameInUIManager uiManager = SingletonUnity<GameInUIManager>.Instance;
             uiManager.action_0 = (System.Action<GameInUIManager.State>)System.Delegate.Remove(uiManager.action_0, new System.Action<GameInUIManager.State>(EnterState));
         }
     }
     private void OnEnable() {
-        if (SingletonUnity<GameInUIManager>.Boolean_0) {
-            GameInUIManager uiManager = SingletonUnity<GameInUIManager>.Prop_0;
+        if (SingletonUnity<GameInUIManager>.HasInstance) {
+            GameInUIManager uiManager = SingletonUnity<GameInUIManager>.Instance;
             uiManager.action_0 = (System.Action<GameInUIManager.State>)System.Delegate.Combine(uiManager.action_0, new System.Action<GameInUIManager.State>(EnterState));
         }
     }
@@ -65,13 +65,13 @@ public class GameInPreviewControl : MonoBehaviour {
     /// 显示当前这么获取奖励
     /// </summary>
     public void ShowObjectInfo() {
-        LevelManager levelmanager = SingletonDontDestoryUnity<GameManger>.Prop_0.LevelManager_0;
+        LevelManager levelmanager = SingletonDontDestoryUnity<GameManger>.Instance.LevelManager_0;
         ObjectShowLabel.text = StringUtil.GetObjectInfoStr(levelmanager);
         RewardUILabel.text = levelmanager.LevelData_0.bounsValue.ToString();
     }
 
     void Start() {
-        LevelManager levelmanager = SingletonDontDestoryUnity<GameManger>.Prop_0.LevelManager_0;
+        LevelManager levelmanager = SingletonDontDestoryUnity<GameManger>.Instance.LevelManager_0;
         //表示不是直接进入状态，就需要显示这个界面
         if (levelmanager.LevelData_0.animType != AnimalData.AnimalType.Bird) {
             StartCaseCamera();
@@ -79,21 +79,21 @@ public class GameInPreviewControl : MonoBehaviour {
             CheckGameHelper();
         }
         else {
-            SingletonDontDestoryUnity<GameManger>.Prop_0.StartLevel();
+            SingletonDontDestoryUnity<GameManger>.Instance.StartLevel();
         }
-        SingletonDontDestoryUnity<GameManger>.Prop_0.FlurrySend(GameManger.string_0, "level_enter",levelmanager.LevelData_0.missionMode.ToString());
+        SingletonDontDestoryUnity<GameManger>.Instance.FlurrySend(GameManger.string_0, "level_enter",levelmanager.LevelData_0.missionMode.ToString());
     }
     /// <summary>
     /// 开始游戏的时候有个摄像移动
     /// </summary>
     public void StartCaseCamera() {
-        SingletonUnity<PlayerCamera>.Prop_0.StartShowCase();
+        SingletonUnity<PlayerCamera>.Instance.StartShowCase();
     }
 
     void Update() {
         // Any touch or left click starts the level unless the truck tutorial is active, since it
         // controls the start then.
-        if (!SingletonUnity<GameHelperManager>.Prop_0.GetHelperState(GameHelperManager.HelpState.TRUCK_STATE)) {
+        if (!SingletonUnity<GameHelperManager>.Instance.GetHelperState(GameHelperManager.HelpState.TRUCK_STATE)) {
             // Update runs every frame, so a held touch can call ClickStart more than once.
             if (Input.touchCount > 0 || Input.GetMouseButtonDown(0)) {
                 ClickStart();

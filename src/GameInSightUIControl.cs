@@ -7,7 +7,7 @@ using UnityEngine;
 public class GameInSightUIControl : MonoBehaviour {
    	
 	void Start () {
-        player = SingletonDontDestoryUnity<GameManger>.Prop_0.Player_0;
+        player = SingletonDontDestoryUnity<GameManger>.Instance.Player_0;
         InitSlider();
 	}
 
@@ -111,8 +111,8 @@ public class GameInSightUIControl : MonoBehaviour {
     /// 注销使用过程
     /// </summary>
     private void OnDisable(){
-        if (SingletonUnity<GameInUIManager>.Boolean_0){
-            GameInUIManager uiManager = SingletonUnity<GameInUIManager>.Prop_0;
+        if (SingletonUnity<GameInUIManager>.HasInstance){
+            GameInUIManager uiManager = SingletonUnity<GameInUIManager>.Instance;
             uiManager.action_0 = (System.Action<GameInUIManager.State>)System.Delegate.Remove(uiManager.action_0, new System.Action<GameInUIManager.State>(EnterState));
         }
     }
@@ -120,15 +120,15 @@ public class GameInSightUIControl : MonoBehaviour {
     /// 状态处理函数
     /// </summary>
     private void OnEnable(){
-        if (SingletonUnity<GameInUIManager>.Boolean_0){
-            GameInUIManager uiManager = SingletonUnity<GameInUIManager>.Prop_0;
+        if (SingletonUnity<GameInUIManager>.HasInstance){
+            GameInUIManager uiManager = SingletonUnity<GameInUIManager>.Instance;
             uiManager.action_0 = (System.Action<GameInUIManager.State>)System.Delegate.Combine(uiManager.action_0, new System.Action<GameInUIManager.State>(EnterState));
         }
         // When the shot tutorial is active, it points at the shot button.
-        if (SingletonUnity<GameHelperManager>.Prop_0.GetHelperState(GameHelperManager.HelpState.SHOT_STATE))
+        if (SingletonUnity<GameHelperManager>.Instance.GetHelperState(GameHelperManager.HelpState.SHOT_STATE))
         {
-            SingletonUnity<GameHelperManager>.Prop_0.SetTargetObject(UIShotButtonGameObject);
-            SingletonUnity<GameHelperManager>.Prop_0.ShowHelpState(GameHelperManager.HELPINDEXSTATE.SHOT_STATE_SHOT_STATE);
+            SingletonUnity<GameHelperManager>.Instance.SetTargetObject(UIShotButtonGameObject);
+            SingletonUnity<GameHelperManager>.Instance.ShowHelpState(GameHelperManager.HELPINDEXSTATE.SHOT_STATE_SHOT_STATE);
         }
 
 

@@ -105,12 +105,12 @@ public class GameInUIManager : SingletonUnity<GameInUIManager>
 		{
 			// When Boolean_1 is false a top-menu dialog is taken to be open; the back key only
 			// closes it and leaves the state unchanged.
-			if (!SingletonUnity<UITopMenu>.Prop_0.Boolean_1)
+			if (!SingletonUnity<UITopMenu>.Instance.Boolean_1)
 			{
-				SingletonUnity<UITopMenu>.Prop_0.CloseDialog();
+				SingletonUnity<UITopMenu>.Instance.CloseDialog();
 				return;
 			}
-			SingletonDontDestoryUnity<GameManger>.Prop_0.DisableFeatureView();
+			SingletonDontDestoryUnity<GameManger>.Instance.DisableFeatureView();
 			// Time must be restored before returning to play, because GamePlayState itself does
 			// not reset timeScale.
 			Time.timeScale = 1f;
@@ -120,28 +120,28 @@ public class GameInUIManager : SingletonUnity<GameInUIManager>
 		{
 			if (!bool_1)
 			{
-				if (!SingletonUnity<UITopMenu>.Prop_0.Boolean_1)
+				if (!SingletonUnity<UITopMenu>.Instance.Boolean_1)
 				{
-					SingletonUnity<UITopMenu>.Prop_0.CloseDialog();
+					SingletonUnity<UITopMenu>.Instance.CloseDialog();
 					return;
 				}
 				Time.timeScale = 1f;
-				SingletonDontDestoryUnity<GameManger>.Prop_0.ExitGamein();
+				SingletonDontDestoryUnity<GameManger>.Instance.ExitGamein();
 			}
 		}
 		else if (currentState == State.GameBuyState)
 		{
-			if (!SingletonUnity<UITopMenu>.Prop_0.Boolean_1)
+			if (!SingletonUnity<UITopMenu>.Instance.Boolean_1)
 			{
-				SingletonUnity<UITopMenu>.Prop_0.CloseDialog();
+				SingletonUnity<UITopMenu>.Instance.CloseDialog();
 				return;
 			}
 			Time.timeScale = 1f;
 			SetState(State.GamePlayState);
 		}
-		else if (currentState == State.GamePreOverState && SingletonUnity<UITopMenu>.Prop_0.Boolean_2)
+		else if (currentState == State.GamePreOverState && SingletonUnity<UITopMenu>.Instance.Boolean_2)
 		{
-			SingletonUnity<UITopMenu>.Prop_0.CloseDialog();
+			SingletonUnity<UITopMenu>.Instance.CloseDialog();
 		}
 	}
 
@@ -160,7 +160,7 @@ public class GameInUIManager : SingletonUnity<GameInUIManager>
 		// Counts exits made from the pause menu before leaving the level.
 		PlayerDataManager.int_16++;
 		Time.timeScale = 1f;
-		SingletonDontDestoryUnity<GameManger>.Prop_0.ExitGamein();
+		SingletonDontDestoryUnity<GameManger>.Instance.ExitGamein();
 	}
 
 	private void InternalEnterState(State state)
@@ -349,10 +349,10 @@ public class GameInUIManager : SingletonUnity<GameInUIManager>
 
 	private void Start()
 	{
-		LevelData levelData = SingletonDontDestoryUnity<GameManger>.Prop_0.LevelManager_0.LevelData_0;
+		LevelData levelData = SingletonDontDestoryUnity<GameManger>.Instance.LevelManager_0.LevelData_0;
 		// The level's music starts once the scene begins, taking its clip name from the current
 		// level data.
-		SingletonDontDestoryUnity<AudioManager>.Prop_0.PlayMusicClock(levelData.audioName, 1f, 1f, 2f, 16f);
+		SingletonDontDestoryUnity<AudioManager>.Instance.PlayMusicClock(levelData.audioName, 1f, 1f, 2f, 16f);
 	}
 
 	private void Update()

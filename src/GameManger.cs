@@ -174,16 +174,16 @@ public class GameManger : SingletonDontDestoryUnity<GameManger>
     protected override void Awake()
     {
         base.Awake();
-        if (SingletonDontDestoryUnity<GameManger>.Boolean_0)
+        if (SingletonDontDestoryUnity<GameManger>.HasInstance)
         {
             Screen.sleepTimeout = 60;
             this.InitPlatform();
-            Singleton<PerformanceManager>.Prop_0.Init();
-            SingletonDontDestoryUnity<DataManager>.Prop_0.InitData();
+            Singleton<PerformanceManager>.Instance.Init();
+            SingletonDontDestoryUnity<DataManager>.Instance.InitData();
             PlayerDataManager.Init();
             DailyQuestManager.Init();
             LocalizationText.InitText();
-            Singleton<ImportUpdateManager>.Prop_0.Read();
+            Singleton<ImportUpdateManager>.Instance.Read();
             this.gameState = GameManger.GameState.NONE;
             this.levelManager = new LevelManager();
             Messager.action_5 += new Action<LevelManager.LevelState>(this.OnLevelEnd);
@@ -271,13 +271,13 @@ public class GameManger : SingletonDontDestoryUnity<GameManger>
 
     public void EndCaseCamera()
     {
-        SingletonUnity<PlayerCamera>.Prop_0.EndShowCase();
+        SingletonUnity<PlayerCamera>.Instance.EndShowCase();
     }
 
     public void ExitGamein()
     {
         this.gameState = GameManger.GameState.NONE;
-        SingletonDontDestoryUnity<GameManger>.Prop_0.DisableFeatureView();
+        SingletonDontDestoryUnity<GameManger>.Instance.DisableFeatureView();
         if (this.LevelManager_0.CurrentLeveState == LevelManager.LevelState.SUCCESS)
         {
             this.LevelManager_0.LevelData_0 = this.LevelManager_0.GetNextLevelData(this.LevelManager_0.LevelData_0);
@@ -291,7 +291,7 @@ public class GameManger : SingletonDontDestoryUnity<GameManger>
     public void ExitGamein(MenuUIManager.UIState uiState)
     {
         this.gameState = GameManger.GameState.NONE;
-        SingletonDontDestoryUnity<GameManger>.Prop_0.DisableFeatureView();
+        SingletonDontDestoryUnity<GameManger>.Instance.DisableFeatureView();
         if (this.LevelManager_0.CurrentLeveState == LevelManager.LevelState.SUCCESS)
         {
             this.LevelManager_0.LevelData_0 = this.LevelManager_0.GetNextLevelData(this.LevelManager_0.LevelData_0);
@@ -371,37 +371,37 @@ public class GameManger : SingletonDontDestoryUnity<GameManger>
         {
             PlayerDataManager.int_16++;
         }
-        SingletonDontDestoryUnity<AudioManager>.Prop_0.Stop(AudioManager.string_15, 0.5f);
-        SingletonDontDestoryUnity<AudioManager>.Prop_0.Stop(AudioManager.string_16, 0.5f);
-        SingletonDontDestoryUnity<AudioManager>.Prop_0.Stop(AudioManager.string_14, 0.5f);
+        SingletonDontDestoryUnity<AudioManager>.Instance.Stop(AudioManager.string_15, 0.5f);
+        SingletonDontDestoryUnity<AudioManager>.Instance.Stop(AudioManager.string_16, 0.5f);
+        SingletonDontDestoryUnity<AudioManager>.Instance.Stop(AudioManager.string_14, 0.5f);
         this.gameState = GameManger.GameState.NONE;
-        if (SingletonUnity<GameInUIManager>.Boolean_0)
+        if (SingletonUnity<GameInUIManager>.HasInstance)
         {
             if (levelState != LevelManager.LevelState.SUCCESS)
             {
                 PlayerDataManager.AddGameFaiure();
-                if (Singleton<PerformanceManager>.Prop_0.GetCurrentPerFormanceLevel() != PerformanceManager.PerformanceLevel.Low && (this.LevelManager_0.LevelData_0.LevelName == PlayerDataManager.string_43 || this.LevelManager_0.LevelData_0.LevelName == PlayerDataManager.string_44 || this.LevelManager_0.LevelData_0.LevelName == PlayerDataManager.string_45))
+                if (Singleton<PerformanceManager>.Instance.GetCurrentPerFormanceLevel() != PerformanceManager.PerformanceLevel.Low && (this.LevelManager_0.LevelData_0.LevelName == PlayerDataManager.string_43 || this.LevelManager_0.LevelData_0.LevelName == PlayerDataManager.string_44 || this.LevelManager_0.LevelData_0.LevelName == PlayerDataManager.string_45))
                 {
-                    SingletonUnity<GameInUIManager>.Prop_0.SetState(GameInUIManager.State.GameHelpOverState);
+                    SingletonUnity<GameInUIManager>.Instance.SetState(GameInUIManager.State.GameHelpOverState);
                 }
-                else if (!(this.LevelManager_0.LevelData_0.goal == 1) && !(this.LevelManager_0.Int32_0 == 0) && !SingletonUnity<GameHelperManager>.Prop_0.GetHelperState(GameHelperManager.HelpState.TRUCK_STATE))
+                else if (!(this.LevelManager_0.LevelData_0.goal == 1) && !(this.LevelManager_0.Int32_0 == 0) && !SingletonUnity<GameHelperManager>.Instance.GetHelperState(GameHelperManager.HelpState.TRUCK_STATE))
                 {
-                    SingletonDontDestoryUnity<AudioManager>.Prop_0.PlaySound(AudioManager.string_2, 0.5f, 0f);
-                    SingletonUnity<GameInUIManager>.Prop_0.SetState(GameInUIManager.State.GamePreOverState);
+                    SingletonDontDestoryUnity<AudioManager>.Instance.PlaySound(AudioManager.string_2, 0.5f, 0f);
+                    SingletonUnity<GameInUIManager>.Instance.SetState(GameInUIManager.State.GamePreOverState);
                 }
                 else
                 {
-                    SingletonDontDestoryUnity<AudioManager>.Prop_0.PlaySound(AudioManager.string_2, 0.5f, 0f);
-                    SingletonUnity<GameInUIManager>.Prop_0.SetState(GameInUIManager.State.GameOverState);
+                    SingletonDontDestoryUnity<AudioManager>.Instance.PlaySound(AudioManager.string_2, 0.5f, 0f);
+                    SingletonUnity<GameInUIManager>.Instance.SetState(GameInUIManager.State.GameOverState);
                 }
-                SingletonDontDestoryUnity<GameManger>.Prop_0.FlurrySend(GameManger.string_0, "level_fail", this.LevelManager_0.LevelData_0.missionMode.ToString());
+                SingletonDontDestoryUnity<GameManger>.Instance.FlurrySend(GameManger.string_0, "level_fail", this.LevelManager_0.LevelData_0.missionMode.ToString());
             }
             else
             {
-                SingletonUnity<GameInUIManager>.Prop_0.SetState(GameInUIManager.State.GameOverState);
-                SingletonDontDestoryUnity<AudioManager>.Prop_0.PlaySound(AudioManager.string_1, 0.5f, 0f);
+                SingletonUnity<GameInUIManager>.Instance.SetState(GameInUIManager.State.GameOverState);
+                SingletonDontDestoryUnity<AudioManager>.Instance.PlaySound(AudioManager.string_1, 0.5f, 0f);
                 PlayerDataManager.RemoveGameFaiure();
-                SingletonDontDestoryUnity<GameManger>.Prop_0.FlurrySend(GameManger.string_0, "level_success", this.LevelManager_0.LevelData_0.missionMode.ToString());
+                SingletonDontDestoryUnity<GameManger>.Instance.FlurrySend(GameManger.string_0, "level_success", this.LevelManager_0.LevelData_0.missionMode.ToString());
                 if (this.LevelManager_0.LevelData_0.missionMode == LevelData.MissionMode.RandomMode || this.LevelManager_0.LevelData_0.missionMode == LevelData.MissionMode.SpecialMode || this.LevelManager_0.LevelData_0.missionMode == LevelData.MissionMode.ChallengeMode)
                 {
                     if (this.LevelManager_0.LevelData_0.missionMode == LevelData.MissionMode.ChallengeMode)
@@ -424,8 +424,8 @@ public class GameManger : SingletonDontDestoryUnity<GameManger>
                 else if (this.LevelManager_0.LevelData_0.missionMode == LevelData.MissionMode.LevelMode)
                 {
                     PlayerDataManager.AddRegionLevelName(string.Concat(this.LevelManager_0.LevelData_0.RegionName, this.LevelManager_0.LevelData_0.missionMode));
-                    Singleton<AchievementManager>.Prop_0.AddChievementRegionFinish(this.LevelManager_0.LevelData_0);
-                    if (SingletonDontDestoryUnity<GameManger>.Prop_0.LevelManager_0.GetCurrentMissionByMode(this.LevelManager_0.LevelData_0.RegionName, LevelData.MissionMode.LevelMode) == null)
+                    Singleton<AchievementManager>.Instance.AddChievementRegionFinish(this.LevelManager_0.LevelData_0);
+                    if (SingletonDontDestoryUnity<GameManger>.Instance.LevelManager_0.GetCurrentMissionByMode(this.LevelManager_0.LevelData_0.RegionName, LevelData.MissionMode.LevelMode) == null)
                     {
                         List<RegionData> regionDataList = DataManager.GetRegionDataList();
                         string currentRegionName = PlayerDataManager.GetCurrentRegionName();
@@ -451,13 +451,13 @@ public class GameManger : SingletonDontDestoryUnity<GameManger>
                 this.Player_0.LevelEnd();
             }
         }
-        SingletonUnity<PlayerCamera>.Prop_0.Single_5 = 0f;
-        SingletonUnity<PlayerCamera>.Prop_0.transform.parent = null;
-        SingletonUnity<PlayerCamera>.Prop_0.SetCameraState(PlayerCamera.State.Play);
-        SingletonUnity<ViewManager>.Prop_0.SetDefaultMode();
-        if (SingletonUnity<SpecialLevelManager>.Boolean_0)
+        SingletonUnity<PlayerCamera>.Instance.Single_5 = 0f;
+        SingletonUnity<PlayerCamera>.Instance.transform.parent = null;
+        SingletonUnity<PlayerCamera>.Instance.SetCameraState(PlayerCamera.State.Play);
+        SingletonUnity<ViewManager>.Instance.SetDefaultMode();
+        if (SingletonUnity<SpecialLevelManager>.HasInstance)
         {
-            UnityEngine.Object.Destroy(SingletonUnity<SpecialLevelManager>.Prop_0.gameObject);
+            UnityEngine.Object.Destroy(SingletonUnity<SpecialLevelManager>.Instance.gameObject);
         }
     }
 
@@ -466,7 +466,7 @@ public class GameManger : SingletonDontDestoryUnity<GameManger>
     }
     public void OnLevelEnd(LevelManager.LevelState levelState)
     {
-        if (Singleton<PerformanceManager>.Prop_0.GetCurrentPerFormanceLevel() == PerformanceManager.PerformanceLevel.Low)
+        if (Singleton<PerformanceManager>.Instance.GetCurrentPerFormanceLevel() == PerformanceManager.PerformanceLevel.Low)
         {
             this.UnloadResources();
             base.StartCoroutine(this.WaitShow(levelState));
@@ -495,13 +495,13 @@ public class GameManger : SingletonDontDestoryUnity<GameManger>
                     {
                         str = "Legdary Hunter Pack";
                     }
-                    if (!SingletonUnity<MenuUIManager>.Boolean_0)
+                    if (!SingletonUnity<MenuUIManager>.HasInstance)
                     {
                         this.AddBuyPackage(str);
                     }
                     else
                     {
-                        SingletonUnity<MenuUIManager>.Prop_0.PackageBuyOk(str);
+                        SingletonUnity<MenuUIManager>.Instance.PackageBuyOk(str);
                     }
                 }
                 else
@@ -536,7 +536,7 @@ public class GameManger : SingletonDontDestoryUnity<GameManger>
     public void RegisterImportTimeNotification()
     {
         ImportUpdateManager.UpdateWeaponInfo updateWeaponInfo;
-        long num = Singleton<ImportUpdateManager>.Prop_0.AlramManagerRegister(out updateWeaponInfo) * (long)1000;
+        long num = Singleton<ImportUpdateManager>.Instance.AlramManagerRegister(out updateWeaponInfo) * (long)1000;
         if (num > (long)0)
         {
             this.SetNotification(GameManger.notificationId++, num, GameManger.string_36, LocalizationText.GetLocalizeTextByKey("GearUpgradeFinished"));
@@ -592,26 +592,26 @@ public class GameManger : SingletonDontDestoryUnity<GameManger>
 
     public void SetLevel(LevelData levelData, float delay)
     {
-        SingletonDontDestoryUnity<GameManger>.Prop_0.DisableFeatureView();
+        SingletonDontDestoryUnity<GameManger>.Instance.DisableFeatureView();
         this.NeedState = MenuUIManager.UIState.MainMenuState;
         this.LevelManager_0.LevelData_0 = levelData;
         PlayerDataManager.UsePlayerEnergy(levelData.energyCost, false);
         this.String_0 = this.LevelManager_0.LevelData_0.ScenceName;
         PlayerDataManager.string_40 = string.Empty;
-        if (!SingletonUnity<MenuUIManager>.Boolean_0)
+        if (!SingletonUnity<MenuUIManager>.HasInstance)
         {
             delay = 0.001f;
         }
         else
         {
-            SingletonUnity<MenuUIManager>.Prop_0.SetEventDisEnable();
+            SingletonUnity<MenuUIManager>.Instance.SetEventDisEnable();
         }
         base.StartCoroutine(this.StartNextScence(delay));
     }
 
     public void SetNext()
     {
-        SingletonDontDestoryUnity<GameManger>.Prop_0.DisableFeatureView();
+        SingletonDontDestoryUnity<GameManger>.Instance.DisableFeatureView();
         this.LevelManager_0.LevelData_0 = this.LevelManager_0.GetNextLevelData(this.LevelManager_0.LevelData_0);
         this.NeedState = MenuUIManager.UIState.ShowWeaponState;
         this.String_0 = "Main";
@@ -673,8 +673,8 @@ public class GameManger : SingletonDontDestoryUnity<GameManger>
     public void StartAttack(Animal animal)
     {
         this.NumButton = UnityEngine.Random.Range(2, 5);
-        SingletonUnity<GameInUIManager>.Prop_0.animal_0 = animal;
-        SingletonUnity<GameInUIManager>.Prop_0.SetState(GameInUIManager.State.GameAttackState);
+        SingletonUnity<GameInUIManager>.Instance.animal_0 = animal;
+        SingletonUnity<GameInUIManager>.Instance.SetState(GameInUIManager.State.GameAttackState);
     }
 
     public void StartGc()
@@ -686,7 +686,7 @@ public class GameManger : SingletonDontDestoryUnity<GameManger>
     public void StartLevel()
     {
         this.EndCaseCamera();
-        SingletonUnity<GameInUIManager>.Prop_0.SetState(GameInUIManager.State.GamePlayState);
+        SingletonUnity<GameInUIManager>.Instance.SetState(GameInUIManager.State.GamePlayState);
         this.LevelManager_0.StartLevel();
         this.gameState = GameManger.GameState.PLAYING;
         this.player.SetWeaponIn();
@@ -714,7 +714,7 @@ public class GameManger : SingletonDontDestoryUnity<GameManger>
     public void UnloadResources()
     {
         base.CancelInvoke("UnloadResources");
-        List<Animal> list_ = ListedUnity<Animal>.List_0;
+        List<Animal> list_ = ListedUnity<Animal>.List;
         for (int i = 0; i < list_.Count; i++)
         {
             if (list_[i] != null)
@@ -730,11 +730,11 @@ public class GameManger : SingletonDontDestoryUnity<GameManger>
             UnityEngine.Object.Destroy(this.player.gameObject);
             this.player = null;
         }
-        Singleton<AnimalFactroy>.Prop_0.Unload();
-        Singleton<WeaponFactroy>.Prop_0.UnloadCurrentUse();
-        if (SingletonUnity<PoolManager>.Boolean_0)
+        Singleton<AnimalFactroy>.Instance.Unload();
+        Singleton<WeaponFactroy>.Instance.UnloadCurrentUse();
+        if (SingletonUnity<PoolManager>.HasInstance)
         {
-            SingletonUnity<PoolManager>.Prop_0.DestroyGameObject();
+            SingletonUnity<PoolManager>.Instance.DestroyGameObject();
         }
         Resources.UnloadUnusedAssets();
         GC.Collect();

@@ -14,25 +14,25 @@ public class GamePreOverControl : MonoBehaviour
     {
         if (state == GameInUIManager.State.GamePreOverState)
         {
-            SingletonUnity<UITopMenu>.Prop_0.SetEnableOptions(false);
-            SingletonUnity<UITopMenu>.Prop_0.ClikcPreOverDialog();
+            SingletonUnity<UITopMenu>.Instance.SetEnableOptions(false);
+            SingletonUnity<UITopMenu>.Instance.ClikcPreOverDialog();
         }
     }
 
     private void OnDisable()
     {
-        if (SingletonUnity<GameInUIManager>.Boolean_0)
+        if (SingletonUnity<GameInUIManager>.HasInstance)
         {
-            GameInUIManager gameInUIManager = SingletonUnity<GameInUIManager>.Prop_0;
+            GameInUIManager gameInUIManager = SingletonUnity<GameInUIManager>.Instance;
             gameInUIManager.action_0 = (Action<GameInUIManager.State>)Delegate.Remove(gameInUIManager.action_0, new Action<GameInUIManager.State>(this.EnterState));
         }
     }
 
     private void OnEnable()
     {
-        if (SingletonUnity<GameInUIManager>.Boolean_0)
+        if (SingletonUnity<GameInUIManager>.HasInstance)
         {
-            GameInUIManager gameInUIManager = SingletonUnity<GameInUIManager>.Prop_0;
+            GameInUIManager gameInUIManager = SingletonUnity<GameInUIManager>.Instance;
             gameInUIManager.action_0 = (Action<GameInUIManager.State>)Delegate.Combine(gameInUIManager.action_0, new Action<GameInUIManager.State>(this.EnterState));
         }
     }

@@ -26,7 +26,7 @@ public class InfrarSkyboxManager : MonoBehaviour
 
 	private void OnEnable()
 	{
-		if ((int)Singleton<PerformanceManager>.Prop_0.GetCurrentPerFormanceLevel() < (int)this.NeedLevel)
+		if ((int)Singleton<PerformanceManager>.Instance.GetCurrentPerFormanceLevel() < (int)this.NeedLevel)
 		{
 			base.enabled = false;
 			return;

@@ -184,7 +184,7 @@ public class InfraredManager : MonoBehaviour
 	{
 		// Compares enum order as ints, so a lower current level leaves this component off and
 		// unsubscribed.
-		if ((int)Singleton<PerformanceManager>.Prop_0.GetCurrentPerFormanceLevel() < (int)this.NeedLevel)
+		if ((int)Singleton<PerformanceManager>.Instance.GetCurrentPerFormanceLevel() < (int)this.NeedLevel)
 		{
 			base.enabled = false;
 			return;
@@ -204,7 +204,7 @@ public class InfraredManager : MonoBehaviour
 
 	public void SetInfrared(bool _infrared)
 	{
-		if ((int)Singleton<PerformanceManager>.Prop_0.GetCurrentPerFormanceLevel() < (int)this.NeedLevel)
+		if ((int)Singleton<PerformanceManager>.Instance.GetCurrentPerFormanceLevel() < (int)this.NeedLevel)
 		{
 			base.enabled = false;
 			return;
@@ -330,7 +330,7 @@ public class InfraredManager : MonoBehaviour
 
 	private void Start()
 	{
-		if ((int)Singleton<PerformanceManager>.Prop_0.GetCurrentPerFormanceLevel() < (int)this.NeedLevel)
+		if ((int)Singleton<PerformanceManager>.Instance.GetCurrentPerFormanceLevel() < (int)this.NeedLevel)
 		{
 			base.enabled = false;
 			return;
@@ -400,7 +400,7 @@ public class InfraredManager : MonoBehaviour
 		}
 		// Applies infrared at once if the view manager is already in infrared when this object
 		// starts.
-		if (SingletonUnity<ViewManager>.Boolean_0 && SingletonUnity<ViewManager>.Prop_0.ViewMode_0 == InfraredManager.ViewMode.Infrared)
+		if (SingletonUnity<ViewManager>.HasInstance && SingletonUnity<ViewManager>.Instance.ViewMode_0 == InfraredManager.ViewMode.Infrared)
 		{
 			this.SetInfrared(true);
 		}

@@ -66,11 +66,11 @@ public class ItemClick : MonoBehaviour
             if (packageData.packageCount == 1 && !string.IsNullOrEmpty(packageData.weaponName))
             {
                 int weaponType = packageData.weaponClass;
-                SingletonUnity<MenuUIManager>.Prop_0.SetState1(MenuUIManager.UIState.SpecialOfferWeaponState, MenuUIManager.UIState.UnknowState, weaponType, packageData);
+                SingletonUnity<MenuUIManager>.Instance.SetState1(MenuUIManager.UIState.SpecialOfferWeaponState, MenuUIManager.UIState.UnknowState, weaponType, packageData);
             }
             else
             {
-                SingletonUnity<MenuUIManager>.Prop_0.SetState1(MenuUIManager.UIState.SpecilaPackageInfoState, packageData);
+                SingletonUnity<MenuUIManager>.Instance.SetState1(MenuUIManager.UIState.SpecilaPackageInfoState, packageData);
             }
         }
     }

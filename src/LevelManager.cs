@@ -128,7 +128,7 @@ public class LevelManager
         if (node == null)
         {
             // Exits (level 0) and attack-approach nodes are left out while other nodes exist.
-            Node[] nodes = Singleton<NodeManager>.Prop_0.GetLevelNodes(this.levelData.regionIndex, this.levelData.PlaceNodeLevel);
+            Node[] nodes = Singleton<NodeManager>.Instance.GetLevelNodes(this.levelData.regionIndex, this.levelData.PlaceNodeLevel);
             List<Node> places = new List<Node>();
             for (int i = 0; i < nodes.Length; i++)
             {
@@ -147,7 +147,7 @@ public class LevelManager
             }
             node = places[UnityEngine.Random.Range(0, places.Count)];
         }
-        Animal animal = Singleton<AnimalFactroy>.Prop_0.CreateAnim(data, node, this.levelData.regionIndex);
+        Animal animal = Singleton<AnimalFactroy>.Instance.CreateAnim(data, node, this.levelData.regionIndex);
         animal.InitAttackPlayer();
         if (data.animalType == AnimalData.AnimalType.Bird)
         {
@@ -227,7 +227,7 @@ public class LevelManager
         }
         this.levelState = state;
         this.endDelay = Mathf.Max(delay, 0f);
-        List<Animal> animals = ListedUnity<Animal>.List_0;
+        List<Animal> animals = ListedUnity<Animal>.List;
         for (int i = 0; i < animals.Count; i++)
         {
             animals[i].SetGameEnd();
@@ -251,7 +251,7 @@ public class LevelManager
             }
             return;
         }
-        if (SingletonUnity<PlayerCamera>.Boolean_0 && SingletonUnity<PlayerCamera>.Prop_0.IsDoingLastShow())
+        if (SingletonUnity<PlayerCamera>.HasInstance && SingletonUnity<PlayerCamera>.Instance.IsDoingLastShow())
         {
             return;
         }
@@ -260,13 +260,13 @@ public class LevelManager
         {
             this.timeLeft = 0f;
             Messager.OnLevelTimeEnd(this);
-            SingletonDontDestoryUnity<AudioManager>.Prop_0.PlaySound(AudioManager.string_7);
+            SingletonDontDestoryUnity<AudioManager>.Instance.PlaySound(AudioManager.string_7);
             this.SetLevelEnd(LevelState.Lost, 1f);
             return;
         }
         int live = 0;
         int liveTargets = 0;
-        List<Animal> animals = ListedUnity<Animal>.List_0;
+        List<Animal> animals = ListedUnity<Animal>.List;
         for (int i = 0; i < animals.Count; i++)
         {
             if (animals[i].IsAlive && animals[i].gameObject.active)

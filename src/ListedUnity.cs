@@ -8,12 +8,10 @@ public class ListedUnity<T> : MonoBehaviour where T : MonoBehaviour
 {
     private static readonly List<T> list = new List<T>();
 
-    public static List<T> List_0
+    public static List<T> List
     {
         get { return list; }
     }
-
-    public static List<T> List { get { return list; } }
 
     public static void Clear()
     {

@@ -112,7 +112,7 @@ public class MenuUIManager : SingletonUnity<MenuUIManager>
         }
         // Weapon parts bought in the upgrade screen arrive here once their delivery time is up.
         ImportUpdateManager.UpdateWeaponInfo info;
-        if (Boolean_1 && currentState != UIState.LoadingState && SingletonUnity<UITopMenu>.Prop_0.Boolean_1 && Singleton<ImportUpdateManager>.Prop_0.UpdateWaitTimeOk(out info))
+        if (Boolean_1 && currentState != UIState.LoadingState && SingletonUnity<UITopMenu>.Instance.Boolean_1 && Singleton<ImportUpdateManager>.Instance.UpdateWaitTimeOk(out info))
         {
             UIShopWeaponUpgradeMenu.Deliver(info);
             OpenDialog(null, null, 2, info.where);
@@ -125,7 +125,7 @@ public class MenuUIManager : SingletonUnity<MenuUIManager>
         {
             return;
         }
-        UITopMenu topMenu = SingletonUnity<UITopMenu>.Prop_0;
+        UITopMenu topMenu = SingletonUnity<UITopMenu>.Instance;
         if (!topMenu.Boolean_1)
         {
             topMenu.CloseDialog();
@@ -154,7 +154,7 @@ public class MenuUIManager : SingletonUnity<MenuUIManager>
         {
             // The loading screen hands over to the screen the game asked for: the main menu at
             // start, the mission, weapon, upgrade or shop screen on the way back from a level.
-            state = SingletonDontDestoryUnity<GameManger>.Prop_0.NeedState;
+            state = SingletonDontDestoryUnity<GameManger>.Instance.NeedState;
         }
         UIState old = currentState;
         // The 3D view lies over the shop screen without leaving it.
@@ -279,7 +279,7 @@ public class MenuUIManager : SingletonUnity<MenuUIManager>
                 dialog.GetComponent<UISevenDayBouns>().InitDialog((int)p[1]);
                 break;
             case 6:
-                SingletonDontDestoryUnity<GameManger>.Prop_0.ShowFullScreenExit();
+                SingletonDontDestoryUnity<GameManger>.Instance.ShowFullScreenExit();
                 break;
             case 7:
                 dialog.GetComponent<UISpecilaOfferTipsDialog>().SetPackageData((PackageData)p[1]);
@@ -352,7 +352,7 @@ public class MenuUIManager : SingletonUnity<MenuUIManager>
             Debug.LogWarning("No Package item!!!!");
             return;
         }
-        SingletonDontDestoryUnity<GameManger>.Prop_0.AddBuyPackage(package);
+        SingletonDontDestoryUnity<GameManger>.Instance.AddBuyPackage(package);
         package.isHaveBuy = true;
         PlayerDataManager.Save();
         UIPackageInfo packageInfo = packageInfoScreen != null ? packageInfoScreen.GetComponentInChildren<UIPackageInfo>() : null;
@@ -367,7 +367,7 @@ public class MenuUIManager : SingletonUnity<MenuUIManager>
     {
         DestroyWeapon();
         currentWeaponID = weaponTable.WeaponData_0.tableName;
-        GameObject prefab = SingletonDontDestoryUnity<AssetManager>.Prop_0.LoadAsset(weaponTable.WeaponData_1.weaponName) as GameObject;
+        GameObject prefab = SingletonDontDestoryUnity<AssetManager>.Instance.LoadAsset(weaponTable.WeaponData_1.weaponName) as GameObject;
         if (prefab == null)
         {
             return;

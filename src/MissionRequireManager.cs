@@ -49,7 +49,7 @@ public class MissionRequireManager : MonoBehaviour
 	{
 		get
 		{
-			return Singleton<LevelRequireManager>.Prop_0.bool_0;
+			return Singleton<LevelRequireManager>.Instance.bool_0;
 		}
 	}
 
@@ -81,7 +81,7 @@ public class MissionRequireManager : MonoBehaviour
 	{
 		get
 		{
-			return Singleton<LevelRequireManager>.Prop_0.string_0;
+			return Singleton<LevelRequireManager>.Instance.string_0;
 		}
 	}
 
@@ -98,10 +98,10 @@ public class MissionRequireManager : MonoBehaviour
 		if (requireCount > 0 && PlayerDataManager.GetUpgradeHelpTips() && PlayerDataManager.GetRegionLevelProgress(string.Concat(levelData.RegionName, levelData.missionMode)) == 2)
 		{
 			PlayerDataManager.SetUpgradeHelpTips();
-			SingletonUnity<UITopMenu>.Prop_0.int_5 = 0;
-			SingletonUnity<GameHelperManager>.Prop_0.RemovePanel(UIRequireObject[0], 10);
-			SingletonUnity<GameHelperManager>.Prop_0.SetDialogEnable(false);
-			SingletonUnity<GameHelperManager>.Prop_0.SetHandEnable(false);
+			SingletonUnity<UITopMenu>.Instance.int_5 = 0;
+			SingletonUnity<GameHelperManager>.Instance.RemovePanel(UIRequireObject[0], 10);
+			SingletonUnity<GameHelperManager>.Instance.SetDialogEnable(false);
+			SingletonUnity<GameHelperManager>.Instance.SetHandEnable(false);
 		}
 		// Bit 32 of the gun state marks a weapon change rather than an upgrade (the slot then
 		// reads WeaponChange), so the button tries to equip instead of opening the shop.
@@ -110,14 +110,14 @@ public class MissionRequireManager : MonoBehaviour
 			DirectChangWeapon();
 			return;
 		}
-		SingletonUnity<MenuUIManager>.Prop_0.SetState1(MenuUIManager.UIState.ShopWeaponUpgradeState, levelData, requireTypes[0] + 1);
-		SingletonUnity<MenuUIManager>.Prop_0.SetBackButtonEnable(true);
+		SingletonUnity<MenuUIManager>.Instance.SetState1(MenuUIManager.UIState.ShopWeaponUpgradeState, levelData, requireTypes[0] + 1);
+		SingletonUnity<MenuUIManager>.Instance.SetBackButtonEnable(true);
 	}
 
 	public void ClickOtherButton()
 	{
-		SingletonUnity<MenuUIManager>.Prop_0.SetState1(MenuUIManager.UIState.ShopWeaponUpgradeState, levelData, requireTypes[1] + 1);
-		SingletonUnity<MenuUIManager>.Prop_0.SetBackButtonEnable(true);
+		SingletonUnity<MenuUIManager>.Instance.SetState1(MenuUIManager.UIState.ShopWeaponUpgradeState, levelData, requireTypes[1] + 1);
+		SingletonUnity<MenuUIManager>.Instance.SetBackButtonEnable(true);
 	}
 
 	public void ClickUpgradeA()
@@ -127,8 +127,8 @@ public class MissionRequireManager : MonoBehaviour
 			DirectChangWeapon();
 			return;
 		}
-		SingletonUnity<MenuUIManager>.Prop_0.SetState1(MenuUIManager.UIState.ShopWeaponUpgradeState, levelData, 0);
-		SingletonUnity<MenuUIManager>.Prop_0.SetBackButtonEnable(true);
+		SingletonUnity<MenuUIManager>.Instance.SetState1(MenuUIManager.UIState.ShopWeaponUpgradeState, levelData, 0);
+		SingletonUnity<MenuUIManager>.Instance.SetBackButtonEnable(true);
 	}
 
 	public void ClickUpgradeB()
@@ -138,8 +138,8 @@ public class MissionRequireManager : MonoBehaviour
 			DirectChangWeapon();
 			return;
 		}
-		SingletonUnity<MenuUIManager>.Prop_0.SetState1(MenuUIManager.UIState.ShopWeaponUpgradeState, levelData, 1);
-		SingletonUnity<MenuUIManager>.Prop_0.SetBackButtonEnable(true);
+		SingletonUnity<MenuUIManager>.Instance.SetState1(MenuUIManager.UIState.ShopWeaponUpgradeState, levelData, 1);
+		SingletonUnity<MenuUIManager>.Instance.SetBackButtonEnable(true);
 	}
 
 	public void ClickUpgradeC()
@@ -149,8 +149,8 @@ public class MissionRequireManager : MonoBehaviour
 			DirectChangWeapon();
 			return;
 		}
-		SingletonUnity<MenuUIManager>.Prop_0.SetState1(MenuUIManager.UIState.ShopWeaponUpgradeState, levelData, 2);
-		SingletonUnity<MenuUIManager>.Prop_0.SetBackButtonEnable(true);
+		SingletonUnity<MenuUIManager>.Instance.SetState1(MenuUIManager.UIState.ShopWeaponUpgradeState, levelData, 2);
+		SingletonUnity<MenuUIManager>.Instance.SetBackButtonEnable(true);
 	}
 
 	public void ClickUpgradeD()
@@ -160,8 +160,8 @@ public class MissionRequireManager : MonoBehaviour
 			DirectChangWeapon();
 			return;
 		}
-		SingletonUnity<MenuUIManager>.Prop_0.SetState1(MenuUIManager.UIState.ShopWeaponUpgradeState, levelData, 3);
-		SingletonUnity<MenuUIManager>.Prop_0.SetBackButtonEnable(true);
+		SingletonUnity<MenuUIManager>.Instance.SetState1(MenuUIManager.UIState.ShopWeaponUpgradeState, levelData, 3);
+		SingletonUnity<MenuUIManager>.Instance.SetBackButtonEnable(true);
 	}
 
 	/// <summary>
@@ -171,13 +171,13 @@ public class MissionRequireManager : MonoBehaviour
 	public void DirectChangWeapon()
 	{
 		WeaponTableData currentWeapon = DataManager.GetWeaponTableData(PlayerDataManager.GetCurrentUseWeapon());
-		Singleton<WeaponIntelligenceCheckManager>.Prop_0.CheckNeedChangeWeaponNoUpgrade(levelData, currentWeapon);
-		string weaponId = Singleton<WeaponIntelligenceCheckManager>.Prop_0.String_0;
+		Singleton<WeaponIntelligenceCheckManager>.Instance.CheckNeedChangeWeaponNoUpgrade(levelData, currentWeapon);
+		string weaponId = Singleton<WeaponIntelligenceCheckManager>.Instance.String_0;
 		bool flag = true;
 		if (!string.IsNullOrEmpty(weaponId) && PlayerDataManager.GetWeaponState(weaponId) > 0L)
 		{
 			string weaponName = DataManager.GetWeaponTableData(weaponId).WeaponData_1.weaponName;
-			if (SingletonDontDestoryUnity<AssetManager>.Prop_0.IsCanLoadAsset(weaponName))
+			if (SingletonDontDestoryUnity<AssetManager>.Instance.IsCanLoadAsset(weaponName))
 			{
 				PlayerDataManager.SetCurrentUseWeapon(weaponId);
 				flag = false;
@@ -185,14 +185,14 @@ public class MissionRequireManager : MonoBehaviour
 				{
 					onWeaponChanged(levelData);
 				}
-				SingletonUnity<MenuUIManager>.Prop_0.Toast(LocalizationText.GetLocalizeTextByKey("WeaponEquippedTips"), 2f);
+				SingletonUnity<MenuUIManager>.Instance.Toast(LocalizationText.GetLocalizeTextByKey("WeaponEquippedTips"), 2f);
 			}
 		}
 		if (flag)
 		{
-			int category = Singleton<WeaponIntelligenceCheckManager>.Prop_0.Int32_0;
-			int index = Singleton<WeaponIntelligenceCheckManager>.Prop_0.Int32_1;
-			SingletonUnity<MenuUIManager>.Prop_0.SetState1(MenuUIManager.UIState.ShopShowWeaponState, category, index);
+			int category = Singleton<WeaponIntelligenceCheckManager>.Instance.Int32_0;
+			int index = Singleton<WeaponIntelligenceCheckManager>.Instance.Int32_1;
+			SingletonUnity<MenuUIManager>.Instance.SetState1(MenuUIManager.UIState.ShopShowWeaponState, category, index);
 		}
 	}
 
@@ -242,7 +242,7 @@ public class MissionRequireManager : MonoBehaviour
 			this.requireTypes[i] = 0;
 		}
 		this.requireCount = 0;
-		this.gunState = Singleton<LevelRequireManager>.Prop_0.UpdateLevelGunState(data);
+		this.gunState = Singleton<LevelRequireManager>.Instance.UpdateLevelGunState(data);
 		if (this.gunState > 0)
 		{
 			NGUITools.SetActive(this.UIRequireObject[this.requireCount], true);
@@ -258,7 +258,7 @@ public class MissionRequireManager : MonoBehaviour
 			this.requireTypes[this.requireCount] = 0;
 			this.requireCount++;
 		}
-		int otherState = Singleton<LevelRequireManager>.Prop_0.UpdateOtherState(data);
+		int otherState = Singleton<LevelRequireManager>.Instance.UpdateOtherState(data);
 		if (otherState > 0)
 		{
 			NGUITools.SetActive(this.UIRequireObject[this.requireCount], true);
@@ -298,16 +298,16 @@ public class MissionRequireManager : MonoBehaviour
 		// 2. At progress 3 or higher, SetUpgradeHelpTips is called without showing it.
 		if (this.requireCount > 0 && PlayerDataManager.GetUpgradeHelpTips() && PlayerDataManager.GetRegionLevelProgress(string.Concat(data.RegionName, data.missionMode)) == 2)
 		{
-			SingletonUnity<GameHelperManager>.Prop_0.AddPanel(this.UIRequireObject[0], 14);
+			SingletonUnity<GameHelperManager>.Instance.AddPanel(this.UIRequireObject[0], 14);
 			if (this.isMainHuntingUI)
 			{
-				SingletonUnity<GameHelperManager>.Prop_0.ShowHelpState(GameHelperManager.HELPINDEXSTATE.UPGRADE_HELP_TIPS_ONE, 1f, 0f, false);
+				SingletonUnity<GameHelperManager>.Instance.ShowHelpState(GameHelperManager.HELPINDEXSTATE.UPGRADE_HELP_TIPS_ONE, 1f, 0f, false);
 			}
 			else
 			{
-				SingletonUnity<GameHelperManager>.Prop_0.ShowHelpState(GameHelperManager.HELPINDEXSTATE.UPGRADE_HELP_TIPS_TWO);
+				SingletonUnity<GameHelperManager>.Instance.ShowHelpState(GameHelperManager.HELPINDEXSTATE.UPGRADE_HELP_TIPS_TWO);
 			}
-			SingletonUnity<UITopMenu>.Prop_0.int_5 = 2;
+			SingletonUnity<UITopMenu>.Instance.int_5 = 2;
 		}
 		else if (PlayerDataManager.GetRegionLevelProgress(string.Concat(data.RegionName, data.missionMode)) >= 3 && PlayerDataManager.GetUpgradeHelpTips())
 		{
@@ -325,13 +325,13 @@ public class MissionRequireManager : MonoBehaviour
 		if ((this.gunState & 32) != 0)
 		{
 			WeaponTableData currentWeapon = DataManager.GetWeaponTableData(PlayerDataManager.GetCurrentUseWeapon());
-			Singleton<WeaponIntelligenceCheckManager>.Prop_0.CheckNeedChangeWeapon(this.levelData, currentWeapon);
-			int category = Singleton<WeaponIntelligenceCheckManager>.Prop_0.Int32_0;
-			int index = Singleton<WeaponIntelligenceCheckManager>.Prop_0.Int32_1;
-			SingletonUnity<MenuUIManager>.Prop_0.SetState1(MenuUIManager.UIState.ShopShowWeaponState, category, index);
+			Singleton<WeaponIntelligenceCheckManager>.Instance.CheckNeedChangeWeapon(this.levelData, currentWeapon);
+			int category = Singleton<WeaponIntelligenceCheckManager>.Instance.Int32_0;
+			int index = Singleton<WeaponIntelligenceCheckManager>.Instance.Int32_1;
+			SingletonUnity<MenuUIManager>.Instance.SetState1(MenuUIManager.UIState.ShopShowWeaponState, category, index);
 			return;
 		}
-		SingletonUnity<MenuUIManager>.Prop_0.SetState1(MenuUIManager.UIState.ShopWeaponUpgradeState, this.levelData, 1);
-		SingletonUnity<MenuUIManager>.Prop_0.SetBackButtonEnable(true);
+		SingletonUnity<MenuUIManager>.Instance.SetState1(MenuUIManager.UIState.ShopWeaponUpgradeState, this.levelData, 1);
+		SingletonUnity<MenuUIManager>.Instance.SetBackButtonEnable(true);
 	}
 }

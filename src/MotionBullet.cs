@@ -28,7 +28,7 @@ public class MotionBullet : MonoBehaviour
 		this.deathTime = Time.time + this.lifeTime;
 		this.dist = offset.magnitude;
 		this.direction = offset.normalized;
-		this.flatCameraDirection = SingletonUnity<PlayerCamera>.Prop_0.Vector3_0;
+		this.flatCameraDirection = SingletonUnity<PlayerCamera>.Instance.Vector3_0;
 		this.flatCameraDirection.y = 0f;
 	}
 
@@ -44,7 +44,7 @@ public class MotionBullet : MonoBehaviour
 		this.dist -= this.speed * Time.deltaTime;
 		if (Time.time > this.deathTime || this.dist < 0f)
 		{
-			SingletonUnity<PoolManager>.Prop_0.DeactiveGameObject("WeaponFire/InstantBullet", base.gameObject);
+			SingletonUnity<PoolManager>.Instance.DeactiveGameObject("WeaponFire/InstantBullet", base.gameObject);
 		}
 	}
 }

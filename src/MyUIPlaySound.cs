@@ -16,7 +16,7 @@ public class MyUIPlaySound : MonoBehaviour
 	{
 		if (base.enabled && !string.IsNullOrEmpty(this.audioName))
 		{
-			SingletonDontDestoryUnity<AudioManager>.Prop_0.PlaySound(this.audioName);
+			SingletonDontDestoryUnity<AudioManager>.Instance.PlaySound(this.audioName);
 		}
 	}
 }

@@ -47,12 +47,12 @@ public static class NavPath
 
 	public static Node[] GetPath(Node startNode, Node endNode)
 	{
-		return NavPath.GetPath(ListedUnity<Node>.List_0, startNode, endNode);
+		return NavPath.GetPath(ListedUnity<Node>.List, startNode, endNode);
 	}
 
 	public static Node[] GetPath(Node startNode, int targetId)
 	{
-		return NavPath.GetPath(ListedUnity<Node>.List_0, startNode, targetId);
+		return NavPath.GetPath(ListedUnity<Node>.List, startNode, targetId);
 	}
 
 	/// <summary>
@@ -127,7 +127,7 @@ public static class NavPath
 	/// </summary>
 	public static Node[] GetPath(int regionIndex, Node startNode, Node endNode)
 	{
-		return NavPath.GetPath(new List<Node>(Singleton<NodeManager>.Prop_0.GetRegionIndexNodes(regionIndex)), startNode, endNode);
+		return NavPath.GetPath(new List<Node>(Singleton<NodeManager>.Instance.GetRegionIndexNodes(regionIndex)), startNode, endNode);
 	}
 
 	public static Node[] GetPath(List<Node> allNodes, Node startNode, Node endNode)
@@ -188,7 +188,7 @@ public static class NavPath
 
 	public static Node[] GetPath(int regionIndex, Node startNode, int targetId)
 	{
-		return NavPath.GetPath(new List<Node>(Singleton<NodeManager>.Prop_0.GetRegionIndexNodes(regionIndex)), startNode, targetId);
+		return NavPath.GetPath(new List<Node>(Singleton<NodeManager>.Instance.GetRegionIndexNodes(regionIndex)), startNode, targetId);
 	}
 
 	private static int IsInclude(List<NavPath.PathNode> pathNodes, Node node)

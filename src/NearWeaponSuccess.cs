@@ -26,10 +26,10 @@ public class NearWeaponSuccess : FSMState<NearWeapon>
 	{
 		// Shown only above the Lowest performance level. The pooled effect is returned after 1.5
 		// seconds.
-		if (Singleton<PerformanceManager>.Prop_0.GetCurrentPerFormanceLevel() > PerformanceManager.PerformanceLevel.Lowest)
+		if (Singleton<PerformanceManager>.Instance.GetCurrentPerFormanceLevel() > PerformanceManager.PerformanceLevel.Lowest)
 		{
 			string str = "FX/AnimalBloodEffect";
-			GameObject gameObject = SingletonUnity<PoolManager>.Prop_0.ActiveGameObject(str);
+			GameObject gameObject = SingletonUnity<PoolManager>.Instance.ActiveGameObject(str);
 			if (gameObject != null)
 			{
 				gameObject.SetActiveRecursively(true);
@@ -40,7 +40,7 @@ public class NearWeaponSuccess : FSMState<NearWeapon>
 
 	private void RecyleObject(float delay, GameObject target, string poolName)
 	{
-		SingletonUnity<PoolManager>.Prop_0.Destory(target, poolName, delay);
+		SingletonUnity<PoolManager>.Instance.Destory(target, poolName, delay);
 	}
 
 	/// <summary>
@@ -51,9 +51,9 @@ public class NearWeaponSuccess : FSMState<NearWeapon>
 	{
 		if (!base.Prop_0.GetComponent<Animation>().isPlaying)
 		{
-			SingletonDontDestoryUnity<GameManger>.Prop_0.Player_0.FinishAttackState();
-			SingletonDontDestoryUnity<GameManger>.Prop_0.Player_0.ShowNearWeapon(false);
-			SingletonUnity<PlayerCamera>.Prop_0.SetCameraState(PlayerCamera.State.Play);
+			SingletonDontDestoryUnity<GameManger>.Instance.Player_0.FinishAttackState();
+			SingletonDontDestoryUnity<GameManger>.Instance.Player_0.ShowNearWeapon(false);
+			SingletonUnity<PlayerCamera>.Instance.SetCameraState(PlayerCamera.State.Play);
 			SetState(3);
 		}
 		this.bloodDelay -= Time.deltaTime;

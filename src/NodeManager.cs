@@ -17,7 +17,7 @@ public class NodeManager : Singleton<NodeManager>
     public Node[] GetLevelNodes(int regionIndex, int level)
     {
         List<Node> result = new List<Node>();
-        List<Node> nodes = ListedUnity<Node>.List_0;
+        List<Node> nodes = ListedUnity<Node>.List;
         for (int i = 0; i < nodes.Count; i++)
         {
             if (nodes[i].regionIndex == regionIndex && (level < 0 || nodes[i].Int32_0 == level))

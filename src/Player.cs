@@ -45,7 +45,7 @@ public class Player : MonoBehaviour
 
     private void Awake()
     {
-        Transform cameraTransform = SingletonUnity<PlayerCamera>.Prop_0.transform;
+        Transform cameraTransform = SingletonUnity<PlayerCamera>.Instance.transform;
         base.transform.parent = cameraTransform;
         base.transform.localPosition = Vector3.zero;
         base.transform.localRotation = Quaternion.identity;
@@ -108,9 +108,9 @@ public class Player : MonoBehaviour
         this.usedProps[(int)propType] = true;
         if (propType == PropType.Drink)
         {
-            SingletonDontDestoryUnity<AudioManager>.Prop_0.PlaySound(AudioManager.string_11);
+            SingletonDontDestoryUnity<AudioManager>.Instance.PlaySound(AudioManager.string_11);
             DailyQuestManager.AddProgress(DailyQuestManager.DailyQuestType.DailyQuest_UseBoom);
-            List<Animal> animals = ListedUnity<Animal>.List_0;
+            List<Animal> animals = ListedUnity<Animal>.List;
             for (int i = 0; i < animals.Count; i++)
             {
                 if (animals[i].IsAlive && animals[i].gameObject.active)
@@ -190,7 +190,7 @@ public class Player : MonoBehaviour
     /// </summary>
     public void PlayCameraAnim(AnimalData animalData)
     {
-        SingletonUnity<PlayerCamera>.Prop_0.GetComponent<Animation>().Play("attackCamera_" + animalData.resName);
+        SingletonUnity<PlayerCamera>.Instance.GetComponent<Animation>().Play("attackCamera_" + animalData.resName);
     }
 
     public void LevelEnd()

@@ -165,7 +165,7 @@ public class PlayerCamera : SingletonUnity<PlayerCamera>
         this.lastFov = this.cameraComponent.fieldOfView;
         this.cameraComponent.fieldOfView = this.defaultFov;
         this.state = State.LastShow;
-        List<Animal> all = ListedUnity<Animal>.List_0;
+        List<Animal> all = ListedUnity<Animal>.List;
         for (int i = 0; i < all.Count; i++)
         {
             if (all[i].IsAlive && all[i].gameObject.active)
@@ -173,14 +173,14 @@ public class PlayerCamera : SingletonUnity<PlayerCamera>
                 all[i].StartLastShow();
             }
         }
-        Player player = SingletonDontDestoryUnity<GameManger>.Prop_0.Player_0;
+        Player player = SingletonDontDestoryUnity<GameManger>.Instance.Player_0;
         this.bulletFrom = player != null ? player.Weapon_0.BulletTransform.position : base.transform.position;
         this.bulletTo = (shotInfo.hitResults != null && animal.Data.animalType != AnimalData.AnimalType.Bird) ? Animal.GetShowBloodHitPoint(shotInfo.hitResults) : Vector3.zero;
         if (this.bulletTo == Vector3.zero)
         {
             this.bulletTo = animal.HeadPosition;
         }
-        this.bullet = SingletonUnity<PoolManager>.Prop_0.ActiveGameObject("WeaponFire/InstantBullet");
+        this.bullet = SingletonUnity<PoolManager>.Instance.ActiveGameObject("WeaponFire/InstantBullet");
         if (this.bullet != null)
         {
             MotionBullet motion = this.bullet.GetComponent<MotionBullet>();
@@ -191,9 +191,9 @@ public class PlayerCamera : SingletonUnity<PlayerCamera>
             motion.lifeTime = this.LastShowTime;
             motion.Init(this.bulletTo - this.bulletFrom);
         }
-        SingletonUnity<GameInUIManager>.Prop_0.SetState(GameInUIManager.State.GameLastShowState);
-        SingletonDontDestoryUnity<AudioManager>.Prop_0.PlaySound(AudioManager.string_22);
-        SingletonDontDestoryUnity<AudioManager>.Prop_0.PlaySound(AudioManager.string_23);
+        SingletonUnity<GameInUIManager>.Instance.SetState(GameInUIManager.State.GameLastShowState);
+        SingletonDontDestoryUnity<AudioManager>.Instance.PlaySound(AudioManager.string_22);
+        SingletonDontDestoryUnity<AudioManager>.Instance.PlaySound(AudioManager.string_23);
     }
 
     private void EndLastShow()
@@ -202,7 +202,7 @@ public class PlayerCamera : SingletonUnity<PlayerCamera>
         base.transform.rotation = this.homeRotation;
         this.cameraComponent.fieldOfView = this.lastFov;
         this.SetCameraState(State.Play);
-        List<Animal> all = ListedUnity<Animal>.List_0;
+        List<Animal> all = ListedUnity<Animal>.List;
         for (int i = 0; i < all.Count; i++)
         {
             if (all[i].isStartLastShow && all[i].IsAlive && all[i].gameObject.active)
@@ -212,8 +212,8 @@ public class PlayerCamera : SingletonUnity<PlayerCamera>
         }
         this.lastAnimal.ProcessingHit(true);
         this.lastAnimal = null;
-        GameInUIManager ui = SingletonUnity<GameInUIManager>.Prop_0;
-        if (ui.State_0 == GameInUIManager.State.GameLastShowState && SingletonDontDestoryUnity<GameManger>.Prop_0.LevelManager_0.CurrentLeveState == LevelManager.LevelState.NONE)
+        GameInUIManager ui = SingletonUnity<GameInUIManager>.Instance;
+        if (ui.State_0 == GameInUIManager.State.GameLastShowState && SingletonDontDestoryUnity<GameManger>.Instance.LevelManager_0.CurrentLeveState == LevelManager.LevelState.NONE)
         {
             ui.SetState(GameInUIManager.State.GamePlayState);
         }
@@ -249,7 +249,7 @@ public class PlayerCamera : SingletonUnity<PlayerCamera>
         case State.LastShow:
             this.lastTime += Time.deltaTime;
             float k = Mathf.Clamp01(this.lastTime / this.LastShowTime);
-            AnimationCurve curve = SingletonDontDestoryUnity<GameManger>.Prop_0.BulletMotionCurve;
+            AnimationCurve curve = SingletonDontDestoryUnity<GameManger>.Instance.BulletMotionCurve;
             Vector3 along = Vector3.Lerp(this.bulletFrom, this.bulletTo, (curve != null && curve.length > 0) ? curve.Evaluate(k) : k);
             Vector3 direction = (this.bulletTo - this.bulletFrom).normalized;
             base.transform.position = along - direction * 1.5f + Vector3.up * 0.3f;
@@ -268,8 +268,8 @@ public class PlayerCamera : SingletonUnity<PlayerCamera>
     /// </summary>
     private void UpdateTruck()
     {
-        LevelData.GameMode mode = SingletonDontDestoryUnity<GameManger>.Prop_0.LevelManager_0.LevelData_0.gameMode;
-        GameInUIManager ui = SingletonUnity<GameInUIManager>.Prop_0;
+        LevelData.GameMode mode = SingletonDontDestoryUnity<GameManger>.Instance.LevelManager_0.LevelData_0.gameMode;
+        GameInUIManager ui = SingletonUnity<GameInUIManager>.Instance;
         if (this.truckPath == null || (mode != LevelData.GameMode.Motion_Hunt_Mode && mode != LevelData.GameMode.Motion_Wave_Mode) || ui == null || ui.State_0 != GameInUIManager.State.GamePlayState)
         {
             return;
@@ -298,8 +298,8 @@ public class PlayerCamera : SingletonUnity<PlayerCamera>
     /// </summary>
     private void UpdateTurn()
     {
-        GameInUIManager ui = SingletonUnity<GameInUIManager>.Prop_0;
-        Player player = SingletonDontDestoryUnity<GameManger>.Prop_0.Player_0;
+        GameInUIManager ui = SingletonUnity<GameInUIManager>.Instance;
+        Player player = SingletonDontDestoryUnity<GameManger>.Instance.Player_0;
         bool allowed = ui != null && ui.State_0 == GameInUIManager.State.GamePlayState && player != null && player.Boolean_0;
         if (allowed && ui.gameObject_4.active)
         {

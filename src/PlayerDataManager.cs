@@ -76,7 +76,7 @@ public class PlayerDataManager
 
     public static void InitPerformanceParm()
     {
-        bool_6 = Singleton<PerformanceManager>.Prop_0.GetCurrentPerFormanceLevel() < PerformanceManager.PerformanceLevel.Low;
+        bool_6 = Singleton<PerformanceManager>.Instance.GetCurrentPerFormanceLevel() < PerformanceManager.PerformanceLevel.Low;
     }
 
     public static void Save()
@@ -237,7 +237,7 @@ public class PlayerDataManager
     // Back in focus: take the server clock when the platform has one, then catch up on energy.
     public static void UpdateNoChangeTime()
     {
-        long serverTime = SingletonDontDestoryUnity<GameManger>.Boolean_0 ? SingletonDontDestoryUnity<GameManger>.Prop_0.GetServerTime() : -1L;
+        long serverTime = SingletonDontDestoryUnity<GameManger>.HasInstance ? SingletonDontDestoryUnity<GameManger>.Instance.GetServerTime() : -1L;
         if (serverTime > 0L)
         {
             ServerTimeDeviation = serverTime - DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();

@@ -42,6 +42,6 @@ public class RocketControl : MonoBehaviour
         }
         this.flying = false;
         Messager.OnExplosion(this.target, this.ExplosionEffect);
-        SingletonUnity<PoolManager>.Prop_0.DeactiveGameObject("WeaponBullets/rocket", base.gameObject);
+        SingletonUnity<PoolManager>.Instance.DeactiveGameObject("WeaponBullets/rocket", base.gameObject);
     }
 }

@@ -70,9 +70,9 @@ public class Sight : MonoBehaviour
     public void SetZoomAmount(float amount, bool apply)
     {
         this.zoom = Mathf.Clamp01(amount);
-        if (apply && SingletonUnity<PlayerCamera>.Boolean_0)
+        if (apply && SingletonUnity<PlayerCamera>.HasInstance)
         {
-            PlayerCamera playerCamera = SingletonUnity<PlayerCamera>.Prop_0;
+            PlayerCamera playerCamera = SingletonUnity<PlayerCamera>.Instance;
             float power = this.weapon.Boolean_0 ? Mathf.Lerp(this.minZoom, this.maxZoom, this.zoom) : 1f;
             playerCamera.GetComponent<Camera>().fieldOfView = playerCamera.Single_0 / power;
         }
@@ -86,9 +86,9 @@ public class Sight : MonoBehaviour
         if (!on)
         {
             this.infraredTime = -1f;
-            if (SingletonUnity<ViewManager>.Boolean_0)
+            if (SingletonUnity<ViewManager>.HasInstance)
             {
-                SingletonUnity<ViewManager>.Prop_0.SetDefaultMode();
+                SingletonUnity<ViewManager>.Instance.SetDefaultMode();
             }
             return true;
         }
@@ -105,15 +105,15 @@ public class Sight : MonoBehaviour
         if (this.infraredTime >= 0f && Time.time >= this.infraredTime)
         {
             this.infraredTime = -1f;
-            SingletonUnity<ViewManager>.Prop_0.SetViewMode(InfraredManager.ViewMode.Infrared);
+            SingletonUnity<ViewManager>.Instance.SetViewMode(InfraredManager.ViewMode.Infrared);
         }
-        if (SingletonUnity<ViewManager>.Boolean_0 && SingletonUnity<ViewManager>.Prop_0.ViewMode_0 == InfraredManager.ViewMode.Infrared)
+        if (SingletonUnity<ViewManager>.HasInstance && SingletonUnity<ViewManager>.Instance.ViewMode_0 == InfraredManager.ViewMode.Infrared)
         {
             this.battery -= Time.deltaTime / this.batteryLife;
             if (this.battery <= 0f)
             {
                 this.battery = 0f;
-                SingletonUnity<ViewManager>.Prop_0.SetDefaultMode();
+                SingletonUnity<ViewManager>.Instance.SetDefaultMode();
             }
         }
     }

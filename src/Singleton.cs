@@ -5,7 +5,7 @@ public class Singleton<T> where T : class, new()
 {
     private static T instance;
 
-    public static T Prop_0
+    public static T Instance
     {
         get
         {
@@ -16,6 +16,4 @@ public class Singleton<T> where T : class, new()
             return instance;
         }
     }
-
-    public static T Instance { get { return Prop_0; } }
 }

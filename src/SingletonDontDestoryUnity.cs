@@ -1,9 +1,9 @@
 using UnityEngine;
 
 /// <summary>
-/// One component of type T that survives scene loads. Prop_0 makes a GameObject holding T when
+/// One component of type T that survives scene loads. Instance makes a GameObject holding T when
 /// none exists. A copy that awakes while an instance lives (its scene was loaded again) destroys
-/// itself, and Boolean_0 reads false during the rest of its Awake, so subclasses that test it right
+/// itself, and HasInstance reads false during the rest of its Awake, so subclasses that test it right
 /// after base.Awake() skip their set-up.
 /// </summary>
 public class SingletonDontDestoryUnity<T> : MonoBehaviour where T : MonoBehaviour
@@ -12,7 +12,7 @@ public class SingletonDontDestoryUnity<T> : MonoBehaviour where T : MonoBehaviou
 
     private static bool duplicateAwake;
 
-    public static T Prop_0
+    public static T Instance
     {
         get
         {
@@ -28,9 +28,7 @@ public class SingletonDontDestoryUnity<T> : MonoBehaviour where T : MonoBehaviou
         }
     }
 
-    public static T Instance { get { return Prop_0; } }
-
-    public static bool Boolean_0
+    public static bool HasInstance
     {
         get { return instance != null && !duplicateAwake; }
     }

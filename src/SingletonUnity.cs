@@ -8,7 +8,7 @@ public class SingletonUnity<T> : MonoBehaviour where T : MonoBehaviour
 {
     private static T instance;
 
-    public static T Prop_0
+    public static T Instance
     {
         get
         {
@@ -20,14 +20,12 @@ public class SingletonUnity<T> : MonoBehaviour where T : MonoBehaviour
         }
     }
 
-    public static T Instance { get { return Prop_0; } }
-
     /// <summary>
     /// True while an instance exists; false once it is destroyed.
     /// </summary>
-    public static bool Boolean_0
+    public static bool HasInstance
     {
-        get { return Prop_0 != null; }
+        get { return Instance != null; }
     }
 
     protected virtual void Awake()

@@ -21,16 +21,16 @@ public class UIAchievementState : MonoBehaviour
 
     private void Awake()
     {
-        SingletonUnity<MenuUIManager>.Prop_0.ExitState += ExitState;
-        SingletonUnity<MenuUIManager>.Prop_0.EnterFourParmState += EnterState1;
+        SingletonUnity<MenuUIManager>.Instance.ExitState += ExitState;
+        SingletonUnity<MenuUIManager>.Instance.EnterFourParmState += EnterState1;
     }
 
     private void OnDestroy()
     {
-        if (SingletonUnity<MenuUIManager>.Boolean_0)
+        if (SingletonUnity<MenuUIManager>.HasInstance)
         {
-            SingletonUnity<MenuUIManager>.Prop_0.ExitState -= ExitState;
-            SingletonUnity<MenuUIManager>.Prop_0.EnterFourParmState -= EnterState1;
+            SingletonUnity<MenuUIManager>.Instance.ExitState -= ExitState;
+            SingletonUnity<MenuUIManager>.Instance.EnterFourParmState -= EnterState1;
         }
     }
 
@@ -38,7 +38,7 @@ public class UIAchievementState : MonoBehaviour
     {
         if (state == MenuUIManager.UIState.AchievementState)
         {
-            SingletonUnity<UITopMenu>.Prop_0.SetEnableOptions(false);
+            SingletonUnity<UITopMenu>.Instance.SetEnableOptions(false);
             UpdateList();
             uiScrollView.ResetPosition();
         }
@@ -84,7 +84,7 @@ public class UIAchievementState : MonoBehaviour
     {
         isPlaying = false;
         getEffect.SetActive(false);
-        AchievementManager manager = Singleton<AchievementManager>.Prop_0;
+        AchievementManager manager = Singleton<AchievementManager>.Instance;
         List<AchievementData> list = DataManager.GetAchievementList().OrderBy(data => Array.IndexOf(SortOrder, manager.GetAchievementState(data))).ToList();
         GameObject prefab = Resources.Load("AchievementItem") as GameObject;
         // New rows each time: a row once shown as finished keeps its reward hidden.

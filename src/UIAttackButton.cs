@@ -46,10 +46,10 @@ public class UIAttackButton : MonoBehaviour {
         {
             // In aim state the attack animation speed is changed elsewhere, so it is restored here
             // before the hit is reported.
-            if (SingletonUnity<GameHelperManager>.Prop_0.GetAttackState()&&
+            if (SingletonUnity<GameHelperManager>.Instance.GetAttackState()&&
                 hasAimState)
             {
-                Attack tempAttack = SingletonUnity<GameInUIManager>.Prop_0.animal_0.FSMState_0 as Attack;
+                Attack tempAttack = SingletonUnity<GameInUIManager>.Instance.animal_0.FSMState_0 as Attack;
                 if (tempAttack != null)
                 {
                     tempAttack.ReturnAnimaSpeed();
@@ -68,7 +68,7 @@ public class UIAttackButton : MonoBehaviour {
         }
         else if ((State == 0))
         {
-            if (!SingletonUnity<GameHelperManager>.Prop_0.GetAttackState())
+            if (!SingletonUnity<GameHelperManager>.Instance.GetAttackState())
             {
                 mLineTime = 0f;
                 State = 1;
@@ -122,7 +122,7 @@ public class UIAttackButton : MonoBehaviour {
     void Update()
     {
         // While attack state is on, a ring that started with a delay stays frozen.
-        if (SingletonUnity<GameHelperManager>.Prop_0.GetAttackState() && !hasAimState)
+        if (SingletonUnity<GameHelperManager>.Instance.GetAttackState() && !hasAimState)
         {
             return;
         }
@@ -153,7 +153,7 @@ public class UIAttackButton : MonoBehaviour {
                     // Linear speed that reaches CircleScale when mLineTime runs out. For example,
                     // (0.62-0.3)/1 s = 0.32 per second.
                     mChangeScale = (mEndScale - CircleScale) / mLineTime;
-                    if (SingletonUnity<GameHelperManager>.Prop_0.GetAttackState() && hasAimState)
+                    if (SingletonUnity<GameHelperManager>.Instance.GetAttackState() && hasAimState)
                     {
                         State = 5;
                     }
@@ -205,7 +205,7 @@ public class UIAttackButton : MonoBehaviour {
                 break;
             case 5:
                 // Runs every frame until ClickButton moves the state on.
-                SingletonUnity<GameHelperManager>.Prop_0.ShowAttack(this.transform.localPosition);
+                SingletonUnity<GameHelperManager>.Instance.ShowAttack(this.transform.localPosition);
                 break;
         }
     }

@@ -30,13 +30,13 @@ public class UIBuyCoinDialog : MonoBehaviour {
     {
         if (mType == 0)
         {
-            SingletonDontDestoryUnity<GameManger>.Prop_0.Purchase(mChooseBuy);
+            SingletonDontDestoryUnity<GameManger>.Instance.Purchase(mChooseBuy);
         }
         else
         {
             // Type 0 means money and uses purchase ids 0-5. Any other type means diamonds and uses
             // ids 6-11.
-            SingletonDontDestoryUnity<GameManger>.Prop_0.Purchase(mChooseBuy + 6);
+            SingletonDontDestoryUnity<GameManger>.Instance.Purchase(mChooseBuy + 6);
         }
     }
 

@@ -36,7 +36,7 @@ public class UIBuyCoins : MonoBehaviour
         // Button names look like "ButtonOne3", and the number is 1-based.
         int Id = int.Parse(obj.name.Replace("ButtonOne", string.Empty));
         // Gem packs are purchase ids 6-11.
-        SingletonDontDestoryUnity<GameManger>.Prop_0.Purchase(Id + 5);
+        SingletonDontDestoryUnity<GameManger>.Instance.Purchase(Id + 5);
     }
 
     public void ClickMoneyByObject(GameObject obj)

@@ -16,31 +16,31 @@ public class UIBuyEnergy : MonoBehaviour {
 	
 	public void ClickBuyEnergy()
     {
-        SingletonDontDestoryUnity<GameManger>.Prop_0.FlurrySend(GameManger.string_17, GameManger.string_22, PlayerDataManager.GetPlayerLevel().ToString()); 
+        SingletonDontDestoryUnity<GameManger>.Instance.FlurrySend(GameManger.string_17, GameManger.string_22, PlayerDataManager.GetPlayerLevel().ToString()); 
         // Costs 15 diamonds. A negative result is the shortfall, which is passed on to the coin
         // dialog.
         int result = PlayerDataManager.UseCoinsTwo(15);
         if (result < 0)
         {
             // Type 1 opens the diamond shop.
-            SingletonUnity<UITopMenu>.Prop_0.OpenBuyCoinDialog(1, -result);
-            SingletonDontDestoryUnity<GameManger>.Prop_0.FlurrySend(GameManger.string_17, GameManger.string_21, PlayerDataManager.GetPlayerLevel().ToString()); 
+            SingletonUnity<UITopMenu>.Instance.OpenBuyCoinDialog(1, -result);
+            SingletonDontDestoryUnity<GameManger>.Instance.FlurrySend(GameManger.string_17, GameManger.string_21, PlayerDataManager.GetPlayerLevel().ToString()); 
         }
         else
         {
             PlayerDataManager.AddFullEnergy();
-            SingletonUnity<UITopMenu>.Prop_0.CloseDialog();
-            SingletonDontDestoryUnity<GameManger>.Prop_0.FlurrySend(GameManger.string_17, GameManger.string_23, PlayerDataManager.GetPlayerLevel().ToString()); 
+            SingletonUnity<UITopMenu>.Instance.CloseDialog();
+            SingletonDontDestoryUnity<GameManger>.Instance.FlurrySend(GameManger.string_17, GameManger.string_23, PlayerDataManager.GetPlayerLevel().ToString()); 
         }
     }
 
     public void ClickCancel()
     {
-        SingletonUnity<UITopMenu>.Prop_0.CloseDialog();
+        SingletonUnity<UITopMenu>.Instance.CloseDialog();
         // Shows a notice when fewer than 2 energy remain.
         if (PlayerDataManager.GetPlayerEnergy() < 2)
         {
-            SingletonUnity<UITopMenu>.Prop_0.ShowNotifyTips(0);
+            SingletonUnity<UITopMenu>.Instance.ShowNotifyTips(0);
         }
     }
 

@@ -11,7 +11,7 @@ public class UIBuyPackageOk : MonoBehaviour {
     public UILabel buttonLabel;
     public void ClickView()
     {
-        SingletonUnity<MenuUIManager>.Prop_0.RemoveDialog(8);
+        SingletonUnity<MenuUIManager>.Instance.RemoveDialog(8);
         Destroy(this.gameObject);
     }
 
@@ -45,7 +45,7 @@ public class UIBuyPackageOk : MonoBehaviour {
         packInstance.transform.parent = ChildTrans;
         packInstance.transform.localScale = Vector3.one;
         packInstance.transform.localPosition = Vector3.zero;
-        SingletonDontDestoryUnity<AudioManager>.Prop_0.PlaySound(AudioManager.string_26);
+        SingletonDontDestoryUnity<AudioManager>.Instance.PlaySound(AudioManager.string_26);
     }
 	// Use this for initialization
 	void Start () {

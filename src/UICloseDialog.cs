@@ -11,18 +11,18 @@ public class UICloseDialog : MonoBehaviour {
 
     public void ClickMoreGame()
     {
-        SingletonDontDestoryUnity<GameManger>.Prop_0.DisableFullScreenExit();
+        SingletonDontDestoryUnity<GameManger>.Instance.DisableFullScreenExit();
         // Destroy is deferred to the end of the frame, so the calls after it still run.
         Destroy(this.gameObject);
-        SingletonUnity<MenuUIManager>.Prop_0.RemoveDialog(6);
-        SingletonDontDestoryUnity<GameManger>.Prop_0.DirectToMoreGame();
+        SingletonUnity<MenuUIManager>.Instance.RemoveDialog(6);
+        SingletonDontDestoryUnity<GameManger>.Instance.DirectToMoreGame();
     }
 
     public void ClickNo()
     {
-        SingletonDontDestoryUnity<GameManger>.Prop_0.DisableFullScreenExit();
+        SingletonDontDestoryUnity<GameManger>.Instance.DisableFullScreenExit();
         Destroy(this.gameObject);
-        SingletonUnity<MenuUIManager>.Prop_0.RemoveDialog(6);
+        SingletonUnity<MenuUIManager>.Instance.RemoveDialog(6);
     }
 
     public void ClickYes()
@@ -39,7 +39,7 @@ public class UICloseDialog : MonoBehaviour {
 
     void ShowExitScreen()
     {
-        isISACReady = SingletonDontDestoryUnity<GameManger>.Prop_0.IsFulScreenSmallReady();
+        isISACReady = SingletonDontDestoryUnity<GameManger>.Instance.IsFulScreenSmallReady();
         zhuanhuanType = -1;
         zhuanhuanTime = 0f;
     }

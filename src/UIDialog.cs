@@ -24,9 +24,9 @@ public class UiDialog : MonoBehaviour
         }
 
         // Skips removal when no MenuUIManager exists, as when the dialog is used in game.
-        if (SingletonUnity<MenuUIManager>.Boolean_0)
+        if (SingletonUnity<MenuUIManager>.HasInstance)
         {
-            SingletonUnity<MenuUIManager>.Prop_0.RemoveDialog(mType);
+            SingletonUnity<MenuUIManager>.Instance.RemoveDialog(mType);
         }
     }
 
@@ -38,9 +38,9 @@ public class UiDialog : MonoBehaviour
             CallBackEvent(mType);
         }
 
-        if (SingletonUnity<MenuUIManager>.Boolean_0)
+        if (SingletonUnity<MenuUIManager>.HasInstance)
         {
-            SingletonUnity<MenuUIManager>.Prop_0.RemoveDialog(mType);
+            SingletonUnity<MenuUIManager>.Instance.RemoveDialog(mType);
         }
     }
 

@@ -19,32 +19,32 @@ public class UIGameInBuy : MonoBehaviour {
         int result = PlayerDataManager.UseCoinsOne(price);
         if (result < 0)
         {
-            SingletonUnity<UITopMenu>.Prop_0.OpenBuyCoinDialog(0, -result);
+            SingletonUnity<UITopMenu>.Instance.OpenBuyCoinDialog(0, -result);
         }
         else
         {
-            LevelData mCurrentLevelData = SingletonDontDestoryUnity<GameManger>.Prop_0.LevelManager_0.LevelData_0;
+            LevelData mCurrentLevelData = SingletonDontDestoryUnity<GameManger>.Instance.LevelManager_0.LevelData_0;
             // Closes the dialog first, then uses the item right away.
-            SingletonUnity<UITopMenu>.Prop_0.CloseDialog();
+            SingletonUnity<UITopMenu>.Instance.CloseDialog();
             if (mType == 0)
             {
                 PlayerDataManager.AddDrink(1);
-                SingletonUnity<GameInUIManager>.Prop_0.SendGameInUIMessage("ClickUseDrink");
+                SingletonUnity<GameInUIManager>.Instance.SendGameInUIMessage("ClickUseDrink");
                 Debug.Log("11111111111111111111SingletonUnity<GameInUIManager>.Prop_0.SendGameInUIMessage");
-                SingletonDontDestoryUnity<GameManger>.Prop_0.FlurrySend(GameManger.string_10, GameManger.string_14, mCurrentLevelData.LevelName);
+                SingletonDontDestoryUnity<GameManger>.Instance.FlurrySend(GameManger.string_10, GameManger.string_14, mCurrentLevelData.LevelName);
            }
             else
             {
                 PlayerDataManager.AddBattery(1);
-                SingletonUnity<GameInUIManager>.Prop_0.SendGameInUIMessage("ClickUseBattery");
-                SingletonDontDestoryUnity<GameManger>.Prop_0.FlurrySend(GameManger.string_10, GameManger.string_12, mCurrentLevelData.LevelName);
+                SingletonUnity<GameInUIManager>.Instance.SendGameInUIMessage("ClickUseBattery");
+                SingletonDontDestoryUnity<GameManger>.Instance.FlurrySend(GameManger.string_10, GameManger.string_12, mCurrentLevelData.LevelName);
             }
         }
     }
 
     public void ClickNo()
     {
-        SingletonUnity<UITopMenu>.Prop_0.CloseDialog();
+        SingletonUnity<UITopMenu>.Instance.CloseDialog();
     }
 
     public void CloseDialog()

@@ -12,7 +12,7 @@ public class UILoadControl : MonoBehaviour {
     {
         // Creates a UI root only when no GameInUIManager exists yet. Only a root made here is
         // destroyed later.
-        if (!SingletonUnity<GameInUIManager>.Boolean_0)
+        if (!SingletonUnity<GameInUIManager>.HasInstance)
         {
             UIRootGameObject = Instantiate(Resources.Load("UI Root")) as GameObject;  
         }

@@ -21,13 +21,13 @@ public class UILoading : MonoBehaviour
 
     void EnterMainMenu()
     {
-        SingletonDontDestoryUnity<AudioManager>.Prop_0.PlayMusic(AudioManager.string_0, true, 1f);
-        SingletonUnity<MenuUIManager>.Prop_0.SetState1(MenuUIManager.UIState.MainMenuState);
+        SingletonDontDestoryUnity<AudioManager>.Instance.PlayMusic(AudioManager.string_0, true, 1f);
+        SingletonUnity<MenuUIManager>.Instance.SetState1(MenuUIManager.UIState.MainMenuState);
     }
 
     void Start()
     {
-        waitTime = SingletonDontDestoryUnity<GameManger>.Prop_0.WaitTime();
+        waitTime = SingletonDontDestoryUnity<GameManger>.Instance.WaitTime();
         // Forces at least 0.5 s, so the Invoke branch is always taken.
         if (waitTime <= 0f)
         {

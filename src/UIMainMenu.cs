@@ -101,19 +101,19 @@ public class UIMainMenu : SingletonUnity<UIMainMenu>
     {
         gameObject_1.SetActive(false);
         FreeGiftBtn.SetActive(true);
-        MenuUIManager exitManager = SingletonUnity<MenuUIManager>.Prop_0;
+        MenuUIManager exitManager = SingletonUnity<MenuUIManager>.Instance;
         exitManager.ExitState += ExitState;
-        MenuUIManager enterManager = SingletonUnity<MenuUIManager>.Prop_0;
+        MenuUIManager enterManager = SingletonUnity<MenuUIManager>.Instance;
         enterManager.EnterFourParmState += EnterState1;
     }
 
     private bool CheckHelper()
     {
-        if (SingletonUnity<GameHelperManager>.Prop_0.GetHelperState(GameHelperManager.HelpState.TRUCK_STATE))
+        if (SingletonUnity<GameHelperManager>.Instance.GetHelperState(GameHelperManager.HelpState.TRUCK_STATE))
         {
-            SingletonUnity<UITopMenu>.Prop_0.int_5 = 2;
-            SingletonUnity<GameHelperManager>.Prop_0.AddPanel(gameObject_0, 13);
-            SingletonUnity<GameHelperManager>.Prop_0.ShowHelpState(GameHelperManager.HELPINDEXSTATE.TRUCK_START_SHOW_STATE, true);
+            SingletonUnity<UITopMenu>.Instance.int_5 = 2;
+            SingletonUnity<GameHelperManager>.Instance.AddPanel(gameObject_0, 13);
+            SingletonUnity<GameHelperManager>.Instance.ShowHelpState(GameHelperManager.HELPINDEXSTATE.TRUCK_START_SHOW_STATE, true);
             return true;
         }
         return false;
@@ -121,7 +121,7 @@ public class UIMainMenu : SingletonUnity<UIMainMenu>
 
     public void ClickAchievement()
     {
-        SingletonUnity<MenuUIManager>.Prop_0.SetState1(MenuUIManager.UIState.AchievementState);
+        SingletonUnity<MenuUIManager>.Instance.SetState1(MenuUIManager.UIState.AchievementState);
     }
 
     public void ClickBouns()
@@ -131,7 +131,7 @@ public class UIMainMenu : SingletonUnity<UIMainMenu>
         int sevenDayReward = PlayerDataManager.GetSevenDayReward();
         if (sevenDayReward < -1)
         {
-            SingletonUnity<MenuUIManager>.Prop_0.Toast("You're currently offline.Please check your connection to claim your bonus.", 2f);
+            SingletonUnity<MenuUIManager>.Instance.Toast("You're currently offline.Please check your connection to claim your bonus.", 2f);
             return;
         }
         // The dialog parameter array holds the dialog id 5 followed by the reward index.
@@ -140,36 +140,36 @@ public class UIMainMenu : SingletonUnity<UIMainMenu>
         5,
         sevenDayReward
         };
-        SingletonUnity<MenuUIManager>.Prop_0.OpenDialog(null, null, parm);
+        SingletonUnity<MenuUIManager>.Instance.OpenDialog(null, null, parm);
     }
 
     public void ClickOpenSpecialOffer()
     {
-        SingletonUnity<MenuUIManager>.Prop_0.SetState1(MenuUIManager.UIState.SpecialOfferState);
+        SingletonUnity<MenuUIManager>.Instance.SetState1(MenuUIManager.UIState.SpecialOfferState);
     }
 
     public void ClickOpenSpecialOfferWeapon()
     {
-        SingletonUnity<MenuUIManager>.Prop_0.SetState1(MenuUIManager.UIState.ShopMenuState);
+        SingletonUnity<MenuUIManager>.Instance.SetState1(MenuUIManager.UIState.ShopMenuState);
     }
 
     public void ClickPlayButton()
     {
         // While the truck tutorial is active, Play skips mission selection and loads the current
         // level-mode mission of the current region directly.
-        if (SingletonUnity<GameHelperManager>.Prop_0.GetHelperState(GameHelperManager.HelpState.TRUCK_STATE))
+        if (SingletonUnity<GameHelperManager>.Instance.GetHelperState(GameHelperManager.HelpState.TRUCK_STATE))
         {
-            LevelData currentMissionByMode = SingletonDontDestoryUnity<GameManger>.Prop_0.LevelManager_0.GetCurrentMissionByMode(PlayerDataManager.GetCurrentRegionName(), LevelData.MissionMode.LevelMode);
-            SingletonDontDestoryUnity<GameManger>.Prop_0.SetLevel(currentMissionByMode, 0.001f);
+            LevelData currentMissionByMode = SingletonDontDestoryUnity<GameManger>.Instance.LevelManager_0.GetCurrentMissionByMode(PlayerDataManager.GetCurrentRegionName(), LevelData.MissionMode.LevelMode);
+            SingletonDontDestoryUnity<GameManger>.Instance.SetLevel(currentMissionByMode, 0.001f);
             return;
         }
-        SingletonUnity<MenuUIManager>.Prop_0.SetState1(MenuUIManager.UIState.ShowMissionState);
+        SingletonUnity<MenuUIManager>.Instance.SetState1(MenuUIManager.UIState.ShowMissionState);
     }
 
     public void ClickMoreGameBtn()
     {
-        SingletonDontDestoryUnity<GameManger>.Prop_0.DirectToMoreGame();
-        SingletonDontDestoryUnity<GameManger>.Prop_0.FlurrySend(GameManger.string_35);
+        SingletonDontDestoryUnity<GameManger>.Instance.DirectToMoreGame();
+        SingletonDontDestoryUnity<GameManger>.Instance.FlurrySend(GameManger.string_35);
     }
 
     private void OnEnable()
@@ -186,8 +186,8 @@ public class UIMainMenu : SingletonUnity<UIMainMenu>
 
     public void ClickRate()
     {
-        SingletonDontDestoryUnity<GameManger>.Prop_0.DirectToMarket();
-        SingletonDontDestoryUnity<GameManger>.Prop_0.FlurrySend(GameManger.string_34);
+        SingletonDontDestoryUnity<GameManger>.Instance.DirectToMarket();
+        SingletonDontDestoryUnity<GameManger>.Instance.FlurrySend(GameManger.string_34);
     }
 
     private void GetFreeCoin()
@@ -223,7 +223,7 @@ public class UIMainMenu : SingletonUnity<UIMainMenu>
             targetPathPosition = 0.5f;
             resumeMoveState = 0;
             activeFingerId = -1;
-            SingletonUnity<UITopMenu>.Prop_0.SetEnableOptions(true);
+            SingletonUnity<UITopMenu>.Instance.SetEnableOptions(true);
             // The tutorial panel takes priority. The seven-day bonus dialog is only attempted when
             // no helper step is shown.
             if (!CheckHelper())
@@ -246,7 +246,7 @@ public class UIMainMenu : SingletonUnity<UIMainMenu>
 
     private void InitAchievement()
     {
-        int achievementState = Singleton<AchievementManager>.Prop_0.GetAchievementState();
+        int achievementState = Singleton<AchievementManager>.Instance.GetAchievementState();
         gameObject_4.SetActiveRecursively(achievementState > 0);
         if (achievementState <= 0)
         {
@@ -335,16 +335,16 @@ public class UIMainMenu : SingletonUnity<UIMainMenu>
     private void LoadWeapon()
     {
         var weaponTableData = DataManager.GetWeaponTableData(PlayerDataManager.GetCurrentUseWeapon());
-        SingletonUnity<MenuUIManager>.Prop_0.CreateWeapon(weaponTableData, weaponPosition, weaponRotation, 1f);
+        SingletonUnity<MenuUIManager>.Instance.CreateWeapon(weaponTableData, weaponPosition, weaponRotation, 1f);
     }
 
     protected override void OnDestroy()
     {
-        if (SingletonUnity<MenuUIManager>.Boolean_0)
+        if (SingletonUnity<MenuUIManager>.HasInstance)
         {
-            MenuUIManager exitManager = SingletonUnity<MenuUIManager>.Prop_0;
+            MenuUIManager exitManager = SingletonUnity<MenuUIManager>.Instance;
             exitManager.ExitState = (Action<MenuUIManager.UIState, int>)Delegate.Remove(exitManager.ExitState, new Action<MenuUIManager.UIState, int>(ExitState));
-            MenuUIManager enterManager = SingletonUnity<MenuUIManager>.Prop_0;
+            MenuUIManager enterManager = SingletonUnity<MenuUIManager>.Instance;
             enterManager.EnterFourParmState = (Action<MenuUIManager.UIState, MenuUIManager.UIState, object, object>)Delegate.Remove(enterManager.EnterFourParmState, new Action<MenuUIManager.UIState, MenuUIManager.UIState, object, object>(EnterState1));
         }
     }
@@ -368,7 +368,7 @@ public class UIMainMenu : SingletonUnity<UIMainMenu>
                 5,
                 sevenDayReward
                 };
-                SingletonUnity<MenuUIManager>.Prop_0.OpenDialog(null, null, parm);
+                SingletonUnity<MenuUIManager>.Instance.OpenDialog(null, null, parm);
                 return true;
             }
             // Nothing to claim today: the offer that asks for a tip is shown instead, once.
@@ -382,13 +382,13 @@ public class UIMainMenu : SingletonUnity<UIMainMenu>
         PackageData packageData = DataManager.GetTipsPackageData();
         if (packageData != null)
         {
-            SingletonUnity<MenuUIManager>.Prop_0.OpenDialog(null, null, 7, packageData);
+            SingletonUnity<MenuUIManager>.Instance.OpenDialog(null, null, 7, packageData);
         }
     }
 
     private void Start()
     {
-        SingletonUnity<UITopMenu>.Prop_0.SetEnableOptions(true);
+        SingletonUnity<UITopMenu>.Instance.SetEnableOptions(true);
         cameraPath_0.InitCurve(false);
         // This divides by the path's Single_0, which must be non-zero. A zero value makes the
         // factor infinite or NaN.

@@ -7,7 +7,7 @@ public class UIMainSelect : MonoBehaviour
 {
     public void ClickAchivement()
     {
-        SingletonUnity<MenuUIManager>.Prop_0.SetState1(MenuUIManager.UIState.ShopMenuState);
+        SingletonUnity<MenuUIManager>.Instance.SetState1(MenuUIManager.UIState.ShopMenuState);
     }
 
     public void ClickGoHunt()

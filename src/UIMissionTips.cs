@@ -62,9 +62,9 @@ public class UIMissionTips : MonoBehaviour
 
     public void AcceptClick()
     {
-        SingletonUnity<MenuUIManager>.Prop_0.SetBackButtonEnable(false);
-        SingletonUnity<MenuUIManager>.Prop_0.AddDialog(9);
-        SingletonDontDestoryUnity<GameManger>.Prop_0.SetLevel(currentLevel);
+        SingletonUnity<MenuUIManager>.Instance.SetBackButtonEnable(false);
+        SingletonUnity<MenuUIManager>.Instance.AddDialog(9);
+        SingletonDontDestoryUnity<GameManger>.Instance.SetLevel(currentLevel);
         StopAllCoroutines();
         // The accept button is disabled one frame later, after the level load has been queued, to
         // block repeat taps.
@@ -77,38 +77,38 @@ public class UIMissionTips : MonoBehaviour
         {
             hiddenWidget.gameObject.SetActive(true);
         }
-        SingletonUnity<UITopMenu>.Prop_0.CloseDialog();
-        SingletonDontDestoryUnity<GameManger>.Prop_0.showFeatureView(1);
+        SingletonUnity<UITopMenu>.Instance.CloseDialog();
+        SingletonDontDestoryUnity<GameManger>.Instance.showFeatureView(1);
     }
 
     public void ClickGunButton()
     {
-        SingletonUnity<UITopMenu>.Prop_0.CloseDialog();
+        SingletonUnity<UITopMenu>.Instance.CloseDialog();
         // Flag 32 means the weapon must be changed. If the check suggests another weapon, its shop
         // page opens. Otherwise the flow falls back to the upgrade page.
         if ((gunRequireFlags & 32) != 0)
         {
             var weaponTableData = DataManager.GetWeaponTableData(PlayerDataManager.GetCurrentUseWeapon());
-            if (Singleton<WeaponIntelligenceCheckManager>.Prop_0.CheckNeedChangeWeapon(currentLevel, weaponTableData))
+            if (Singleton<WeaponIntelligenceCheckManager>.Instance.CheckNeedChangeWeapon(currentLevel, weaponTableData))
             {
-                int weaponArgOne = Singleton<WeaponIntelligenceCheckManager>.Prop_0.Int32_0;
-                int weaponArgTwo = Singleton<WeaponIntelligenceCheckManager>.Prop_0.Int32_1;
-                SingletonUnity<MenuUIManager>.Prop_0.SetState1(MenuUIManager.UIState.ShopShowWeaponState, weaponArgOne, weaponArgTwo);
+                int weaponArgOne = Singleton<WeaponIntelligenceCheckManager>.Instance.Int32_0;
+                int weaponArgTwo = Singleton<WeaponIntelligenceCheckManager>.Instance.Int32_1;
+                SingletonUnity<MenuUIManager>.Instance.SetState1(MenuUIManager.UIState.ShopShowWeaponState, weaponArgOne, weaponArgTwo);
                 return;
             }
-            SingletonUnity<MenuUIManager>.Prop_0.SetState1(MenuUIManager.UIState.ShopWeaponUpgradeState, currentLevel, (upgradeTargets[0] + 1));
+            SingletonUnity<MenuUIManager>.Instance.SetState1(MenuUIManager.UIState.ShopWeaponUpgradeState, currentLevel, (upgradeTargets[0] + 1));
             return;
         }
         else
         {
-            SingletonUnity<MenuUIManager>.Prop_0.SetState1(MenuUIManager.UIState.ShopWeaponUpgradeState, currentLevel, (upgradeTargets[0] + 1));
+            SingletonUnity<MenuUIManager>.Instance.SetState1(MenuUIManager.UIState.ShopWeaponUpgradeState, currentLevel, (upgradeTargets[0] + 1));
         }
     }
 
     public void ClickOtherButton()
     {
-        SingletonUnity<UITopMenu>.Prop_0.CloseDialog();
-        SingletonUnity<MenuUIManager>.Prop_0.SetState1(MenuUIManager.UIState.ShopWeaponUpgradeState, currentLevel, (upgradeTargets[1] + 1));
+        SingletonUnity<UITopMenu>.Instance.CloseDialog();
+        SingletonUnity<MenuUIManager>.Instance.SetState1(MenuUIManager.UIState.ShopWeaponUpgradeState, currentLevel, (upgradeTargets[1] + 1));
     }
 
     public void CloseDialog()
@@ -118,7 +118,7 @@ public class UIMissionTips : MonoBehaviour
             hiddenWidget.gameObject.SetActive(true);
         }
         NGUITools.SetActive(gameObject, false);
-        SingletonUnity<MenuUIManager>.Prop_0.SetState1(MenuUIManager.UIState.ShowWeaponState);
+        SingletonUnity<MenuUIManager>.Instance.SetState1(MenuUIManager.UIState.ShowWeaponState);
     }
 
     public void InitEffect()
@@ -151,7 +151,7 @@ public class UIMissionTips : MonoBehaviour
             showInfoLabel.text = LocalizationText.GetLocalizeTextByKey("WarningTips");
         }
         UpdateShowMissionSpecial(currentLevel);
-        SingletonDontDestoryUnity<GameManger>.Prop_0.DisableFeatureView();
+        SingletonDontDestoryUnity<GameManger>.Instance.DisableFeatureView();
         hiddenWidget = widget;
         // The passed widget is hidden while the tips show, and re-shown by Cancel or Close. It
         // must not be null.
@@ -173,7 +173,7 @@ public class UIMissionTips : MonoBehaviour
         }
         int requireCount = 0;
         int itemCount = 0;
-        gunRequireFlags = Singleton<LevelRequireManager>.Prop_0.UpdateLevelGunState(level);
+        gunRequireFlags = Singleton<LevelRequireManager>.Instance.UpdateLevelGunState(level);
         damgeSpecLabel.text = string.Empty;
         // Bit 2 is damage, 4 is a percentage, 8 and 64 share requireTypeThirdValue, and 32
         // switches between change and upgrade labelling; a change shows the weapon-type row too.
@@ -235,7 +235,7 @@ public class UIMissionTips : MonoBehaviour
         }
         // Only one of the goggles bit (16) or the truck bits (128, 256) is shown, in that
         // priority. A row is still counted even if no bit matched.
-        int otherFlags = Singleton<LevelRequireManager>.Prop_0.UpdateOtherState(level);
+        int otherFlags = Singleton<LevelRequireManager>.Instance.UpdateOtherState(level);
         if (otherFlags > 0)
         {
             NGUITools.SetActive(UIRequireObject[requireCount], true);

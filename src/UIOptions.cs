@@ -21,7 +21,7 @@ public class UIOptions : MonoBehaviour
         {
         10
         };
-        SingletonUnity<MenuUIManager>.Prop_0.OpenDialog(null, null, parm);
+        SingletonUnity<MenuUIManager>.Instance.OpenDialog(null, null, parm);
     }
 
     public void ClickMusic()
@@ -31,10 +31,10 @@ public class UIOptions : MonoBehaviour
         // The saved value is read back after the toggle, so the music follows what was stored.
         if (!PlayerDataManager.ReadMusic())
         {
-            SingletonDontDestoryUnity<AudioManager>.Prop_0.Stop(AudioManager.string_0);
+            SingletonDontDestoryUnity<AudioManager>.Instance.Stop(AudioManager.string_0);
             return;
         }
-        SingletonDontDestoryUnity<AudioManager>.Prop_0.PlayMusic(AudioManager.string_0, true, 1f);
+        SingletonDontDestoryUnity<AudioManager>.Instance.PlayMusic(AudioManager.string_0, true, 1f);
     }
 
     public void ClickNotify()

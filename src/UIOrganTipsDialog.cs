@@ -11,11 +11,11 @@ public class UIOrganTipsDialog : MonoBehaviour
 
     public void CloseDialog()
     {
-        SingletonDontDestoryUnity<AudioManager>.Prop_0.PlaySound(AudioManager.string_2, 0.5f, 0f);
+        SingletonDontDestoryUnity<AudioManager>.Instance.PlaySound(AudioManager.string_2, 0.5f, 0f);
         // The dialog object is destroyed rather than hidden, so it cannot be reopened from this
         // instance.
         Destroy(gameObject);
-        SingletonUnity<GameInUIManager>.Prop_0.SetState(GameInUIManager.State.GameOverState);
+        SingletonUnity<GameInUIManager>.Instance.SetState(GameInUIManager.State.GameOverState);
     }
 
     public void OpenDialog()

@@ -25,8 +25,8 @@ public class UIPackageInfo : MonoBehaviour
 	
 	void Awake ()
    {
-      MenuUIManager.Prop_0.ExitState += ExitState;
-      MenuUIManager.Prop_0.EnterFourParmState += new System.Action<MenuUIManager.UIState, MenuUIManager.UIState, object, object>(EnterState1);
+      MenuUIManager.Instance.ExitState += ExitState;
+      MenuUIManager.Instance.EnterFourParmState += new System.Action<MenuUIManager.UIState, MenuUIManager.UIState, object, object>(EnterState1);
    }
 	
 	public void ClickBuy()
@@ -38,16 +38,16 @@ public class UIPackageInfo : MonoBehaviour
 			// The package's weapon class is passed so the weapon screen opens on that class, with
 			// the package data as the second parameter.
 			int calssIndex=packageData.weaponClass;
-			MenuUIManager.Prop_0.SetState1(MenuUIManager.UIState.ShopShowWeaponState,MenuUIManager.UIState.UnknowState,calssIndex,packageData);
+			MenuUIManager.Instance.SetState1(MenuUIManager.UIState.ShopShowWeaponState,MenuUIManager.UIState.UnknowState,calssIndex,packageData);
 		}
 		else if(packageData.dollarCost>-1)
 		{
          // Only the name decides which purchase id is used, so any package whose name contains
          // "Newbie" shares the first id.
          if (packageData.packageName.Contains("Newbie"))
-            GameManger.Prop_0.Purchase(12);
+            GameManger.Instance.Purchase(12);
          else 
-            GameManger.Prop_0.Purchase(13);
+            GameManger.Instance.Purchase(13);
 		}
 		else
 		{
@@ -56,15 +56,15 @@ public class UIPackageInfo : MonoBehaviour
 			int i = PlayerDataManager.UseCoinsTwo(packageData.diamondCost);
 		   if (i < 0)
 			{
-				UITopMenu.Prop_0.OpenBuyCoinDialog(1,-i);
+				UITopMenu.Instance.OpenBuyCoinDialog(1,-i);
 			}
 			else
 			{
             // Packages without a name are reported by their weapon name instead.
             if (!string.IsNullOrEmpty(packageData.packageName))
-               MenuUIManager.Prop_0.PackageBuyOk(packageData.packageName);
+               MenuUIManager.Instance.PackageBuyOk(packageData.packageName);
 				else
-               MenuUIManager.Prop_0.PackageBuyOk(packageData.weaponName);
+               MenuUIManager.Instance.PackageBuyOk(packageData.weaponName);
 			}
 		}
 	}
@@ -79,7 +79,7 @@ public class UIPackageInfo : MonoBehaviour
 			if(param1!=null)
 			   packageData = (PackageData)param1;
 			
-			UITopMenu.Prop_0.SetEnableOptions(false);
+			UITopMenu.Instance.SetEnableOptions(false);
 			InitInfo();
 			InitItem();
 		}
@@ -218,10 +218,10 @@ public class UIPackageInfo : MonoBehaviour
    {
       // Unsubscribes only while the manager still exists, which avoids touching it during
       // teardown.
-      if (MenuUIManager.Boolean_0)
+      if (MenuUIManager.HasInstance)
       {
-         MenuUIManager.Prop_0.ExitState -= ExitState;
-         MenuUIManager.Prop_0.EnterFourParmState -= new System.Action<MenuUIManager.UIState, MenuUIManager.UIState, object, object>(EnterState1);
+         MenuUIManager.Instance.ExitState -= ExitState;
+         MenuUIManager.Instance.EnterFourParmState -= new System.Action<MenuUIManager.UIState, MenuUIManager.UIState, object, object>(EnterState1);
       }
    }
 

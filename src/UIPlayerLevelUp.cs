@@ -11,7 +11,7 @@ public class UIPlayerLevelUp : MonoBehaviour {
 	
 	public void ClickoK()
 	{
-		UITopMenu.Prop_0.CloseDialog();
+		UITopMenu.Instance.CloseDialog();
 	}
 	
 	public void CloseDialog()
@@ -35,6 +35,6 @@ public class UIPlayerLevelUp : MonoBehaviour {
 	public void PlayEffect()
 	{
 		GetComponent<Animation>().Play();
-		AudioManager.Prop_0.PlaySound(AudioManager.string_25);
+		AudioManager.Instance.PlaySound(AudioManager.string_25);
 	}
 }

@@ -67,7 +67,7 @@ public class UISevenDayBouns : MonoBehaviour {
 		else
 		{
 			Destroy(this.gameObject);
-			MenuUIManager.Prop_0.RemoveDialog(5);
+			MenuUIManager.Instance.RemoveDialog(5);
 		}
 	}
 	

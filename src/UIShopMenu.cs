@@ -7,8 +7,8 @@ public class UIShopMenu : MonoBehaviour {
    bool packageHelp = false;
    void Awake ()
    {
-      MenuUIManager.Prop_0.ExitState += ExitState;
-      MenuUIManager.Prop_0.EnterFourParmState += new System.Action<MenuUIManager.UIState, MenuUIManager.UIState, object, object>(EnterState1);
+      MenuUIManager.Instance.ExitState += ExitState;
+      MenuUIManager.Instance.EnterFourParmState += new System.Action<MenuUIManager.UIState, MenuUIManager.UIState, object, object>(EnterState1);
    }
 	
    /// <summary>
@@ -19,82 +19,82 @@ public class UIShopMenu : MonoBehaviour {
    {
      
       
-      if (GameHelperManager.Prop_0.GetHelperState(GameHelperManager.HelpState.SHOT_STATE))
+      if (GameHelperManager.Instance.GetHelperState(GameHelperManager.HelpState.SHOT_STATE))
       {
          if (uistate==MenuUIManager.UIState.ShopShowWeaponState)
          {
-            GameHelperManager.Prop_0.AddPanel(UITopMenu.Prop_0.gameObject_1, 14);
-            GameHelperManager.Prop_0.ShowHelpState(GameHelperManager.HELPINDEXSTATE.SHOT_STATE_EQUIP_WEAPON_RETURN_2_STATE);
-				UITopMenu.Prop_0.state=1;
+            GameHelperManager.Instance.AddPanel(UITopMenu.Instance.gameObject_1, 14);
+            GameHelperManager.Instance.ShowHelpState(GameHelperManager.HELPINDEXSTATE.SHOT_STATE_EQUIP_WEAPON_RETURN_2_STATE);
+				UITopMenu.Instance.state=1;
          }
          else
          {
-            GameHelperManager.Prop_0.AddPanel(RifleButtonGameObject, 14);
-            GameHelperManager.Prop_0.ShowHelpState(GameHelperManager.HELPINDEXSTATE.SHOT_STATE_SELECT_TYPE_STATE);
-				UITopMenu.Prop_0.state=2;
+            GameHelperManager.Instance.AddPanel(RifleButtonGameObject, 14);
+            GameHelperManager.Instance.ShowHelpState(GameHelperManager.HELPINDEXSTATE.SHOT_STATE_SELECT_TYPE_STATE);
+				UITopMenu.Instance.state=2;
          }
       }
       else if (PlayerDataManager.shopEquip)
       {
          // The flag is cleared so this hint appears only once.
          PlayerDataManager.shopEquip=false;
-			UITopMenu.Prop_0.state=2;
-         GameHelperManager.Prop_0.AddPanel(TvGButtonGameObject, 14);
-         GameHelperManager.Prop_0.ShowHelpState(GameHelperManager.HELPINDEXSTATE.THERMAL_STATE_GO_TVG_STATE);
+			UITopMenu.Instance.state=2;
+         GameHelperManager.Instance.AddPanel(TvGButtonGameObject, 14);
+         GameHelperManager.Instance.ShowHelpState(GameHelperManager.HELPINDEXSTATE.THERMAL_STATE_GO_TVG_STATE);
       }
 	   
       
 		
       // Hides this button while the THERMAL_STATE helper state is set.
-      if (GameHelperManager.Prop_0.GetHelperState(GameHelperManager.HelpState.THERMAL_STATE))
+      if (GameHelperManager.Instance.GetHelperState(GameHelperManager.HelpState.THERMAL_STATE))
       {
          NGUITools.SetActive(TvGButtonGameObject, false);
       }
    }
 	public void ClickWeaponClassA()
 	{
-		MenuUIManager.Prop_0.SetState1(MenuUIManager.UIState.ShopShowWeaponState,MenuUIManager.UIState.MainMenuState,0);
+		MenuUIManager.Instance.SetState1(MenuUIManager.UIState.ShopShowWeaponState,MenuUIManager.UIState.MainMenuState,0);
 	}
 	
 	public void ClickWeaponClassB()
 	{
 		// The second argument here is a plain class number, while class A passes a UI state
 		// instead.
-		MenuUIManager.Prop_0.SetState1(MenuUIManager.UIState.ShopShowWeaponState,1,0);
+		MenuUIManager.Instance.SetState1(MenuUIManager.UIState.ShopShowWeaponState,1,0);
 	}
 	
 	public void ClickWeaponClassC()
 	{
-		MenuUIManager.Prop_0.SetState1(MenuUIManager.UIState.ShopShowWeaponState,2,0);
+		MenuUIManager.Instance.SetState1(MenuUIManager.UIState.ShopShowWeaponState,2,0);
 	}
 	
 	public void ClickWeaponClassD()
 	{
-		MenuUIManager.Prop_0.SetState1(MenuUIManager.UIState.ShopShowWeaponState,3,0);
+		MenuUIManager.Instance.SetState1(MenuUIManager.UIState.ShopShowWeaponState,3,0);
 	}
 	
 	public void ClickWeaponClassE()
 	{
-		MenuUIManager.Prop_0.SetState1(MenuUIManager.UIState.ShopShowWeaponState,6,0);
+		MenuUIManager.Instance.SetState1(MenuUIManager.UIState.ShopShowWeaponState,6,0);
 	}
 	
 	public void ClickWeaponClassF()
 	{
-		MenuUIManager.Prop_0.SetState1(MenuUIManager.UIState.ShopShowWeaponState,4,0);
+		MenuUIManager.Instance.SetState1(MenuUIManager.UIState.ShopShowWeaponState,4,0);
       // Selecting this class while its hint is showing removes the hint panel, dialog and hand
       // pointer.
-      if (GameHelperManager.Prop_0.IsHelpIndexState(GameHelperManager.HELPINDEXSTATE.THERMAL_STATE_GO_TVG_STATE))
+      if (GameHelperManager.Instance.IsHelpIndexState(GameHelperManager.HELPINDEXSTATE.THERMAL_STATE_GO_TVG_STATE))
       {
-         UITopMenu.Prop_0.state = 0;
-         GameHelperManager.Prop_0.RemovePanel(TvGButtonGameObject, 10);
-         GameHelperManager.Prop_0.SetDialogEnable(false);
-         GameHelperManager.Prop_0.SetHandEnable(false);
+         UITopMenu.Instance.state = 0;
+         GameHelperManager.Instance.RemovePanel(TvGButtonGameObject, 10);
+         GameHelperManager.Instance.SetDialogEnable(false);
+         GameHelperManager.Instance.SetHandEnable(false);
       }
 	}
 	
 	public void ClickWeaponClassG()
 	{
-		MenuUIManager.Prop_0.SetState1(MenuUIManager.UIState.ShopShowWeaponState,5,0);
+		MenuUIManager.Instance.SetState1(MenuUIManager.UIState.ShopShowWeaponState,5,0);
 	}
    
 
@@ -104,7 +104,7 @@ public class UIShopMenu : MonoBehaviour {
 	{
       if (uistate == MenuUIManager.UIState.ShopMenuState)
 		{
-			UITopMenu.Prop_0.SetEnableOptions(false);
+			UITopMenu.Instance.SetEnableOptions(false);
          CheckGameHelper(uistate1);
 		}
 	}
@@ -116,10 +116,10 @@ public class UIShopMenu : MonoBehaviour {
 	
 	void OnDestroy()
    {
-      if (MenuUIManager.Boolean_0)
+      if (MenuUIManager.HasInstance)
       {
-         MenuUIManager.Prop_0.ExitState -= ExitState;
-         MenuUIManager.Prop_0.EnterFourParmState -= new System.Action<MenuUIManager.UIState, MenuUIManager.UIState, object, object>(EnterState1);
+         MenuUIManager.Instance.ExitState -= ExitState;
+         MenuUIManager.Instance.EnterFourParmState -= new System.Action<MenuUIManager.UIState, MenuUIManager.UIState, object, object>(EnterState1);
       }
    }
 }

@@ -111,7 +111,7 @@ public class UIShopWeaponShowMenu : MonoBehaviour
 	{
 
 		// Subscribes to state changes here. OnDestroy removes the same two handlers.
-		MenuUIManager mgr2 = SingletonUnity<MenuUIManager>.Prop_0;
+		MenuUIManager mgr2 = SingletonUnity<MenuUIManager>.Instance;
 		mgr2.ExitState += new Action<MenuUIManager.UIState, int>(this.ExitState);
 		mgr2.EnterFourParmState += new Action<MenuUIManager.UIState, MenuUIManager.UIState, object, object>(this.EnterState1);
 		itemPool = new ItemPool();
@@ -255,19 +255,19 @@ public class UIShopWeaponShowMenu : MonoBehaviour
 	/// </summary>
 	private void CheckGameHelper()
 	{
-		isGuideActive = SingletonUnity<GameHelperManager>.Prop_0.GetHelperState(GameHelperManager.HelpState.SHOT_STATE);
+		isGuideActive = SingletonUnity<GameHelperManager>.Instance.GetHelperState(GameHelperManager.HelpState.SHOT_STATE);
 		if (isGuideActive)
 		{
-			SingletonUnity<GameHelperManager>.Prop_0.AddPanel(BuyOrUseGameObject, 14);
+			SingletonUnity<GameHelperManager>.Instance.AddPanel(BuyOrUseGameObject, 14);
 			if (PlayerDataManager.GetWeaponState(currentWeaponName) < 1L)
 			{
-				SingletonUnity<GameHelperManager>.Prop_0.ShowHelpState(GameHelperManager.HELPINDEXSTATE.SHOT_STATE_BUY_WEAPON_STATE);
+				SingletonUnity<GameHelperManager>.Instance.ShowHelpState(GameHelperManager.HELPINDEXSTATE.SHOT_STATE_BUY_WEAPON_STATE);
 			}
 			else
 			{
-				SingletonUnity<GameHelperManager>.Prop_0.ShowHelpState(GameHelperManager.HELPINDEXSTATE.SHOT_STATE_EQUIP_WEAPON_STATE, true);
+				SingletonUnity<GameHelperManager>.Instance.ShowHelpState(GameHelperManager.HELPINDEXSTATE.SHOT_STATE_EQUIP_WEAPON_STATE, true);
 			}
-			SingletonUnity<UITopMenu>.Prop_0.int_5 = 2;
+			SingletonUnity<UITopMenu>.Instance.int_5 = 2;
 			uiScrollView.enabled = false;
 			UICenterOnChild component = uiGridObject.GetComponent<UICenterOnChild>();
 			if (component != null)
@@ -297,7 +297,7 @@ public class UIShopWeaponShowMenu : MonoBehaviour
 				{
 					// Ignores touches NGUI has already taken and touches made while either menu
 					// reports it is busy.
-					if (touches[i].phase == TouchPhase.Began && !UICamera.UseTouch(touches[i].fingerId) && SingletonUnity<MenuUIManager>.Prop_0.Boolean_1 && SingletonUnity<UITopMenu>.Prop_0.Boolean_1)
+					if (touches[i].phase == TouchPhase.Began && !UICamera.UseTouch(touches[i].fingerId) && SingletonUnity<MenuUIManager>.Instance.Boolean_1 && SingletonUnity<UITopMenu>.Instance.Boolean_1)
 					{
 						if (touchIndex == -1 && isClickGameObject(touches[i].position, useWeaponCamera))
 						{
@@ -321,16 +321,16 @@ public class UIShopWeaponShowMenu : MonoBehaviour
 									// and ignored.
 									if (Vector2.SqrMagnitude(touchStartPosition - touches[i].position) < 20 * 20)
 									{
-										SingletonUnity<MenuUIManager>.Prop_0.BackPreState();
+										SingletonUnity<MenuUIManager>.Instance.BackPreState();
 									}
 								}
-								else if (SingletonUnity<MenuUIManager>.Prop_0.UIState_0 == MenuUIManager.UIState.SpecialOfferWeaponState)
+								else if (SingletonUnity<MenuUIManager>.Instance.UIState_0 == MenuUIManager.UIState.SpecialOfferWeaponState)
 								{
-									SingletonUnity<MenuUIManager>.Prop_0.SetState1(MenuUIManager.UIState.Show3DWeaponTwoState);
+									SingletonUnity<MenuUIManager>.Instance.SetState1(MenuUIManager.UIState.Show3DWeaponTwoState);
 								}
 								else
 								{
-									SingletonUnity<MenuUIManager>.Prop_0.SetState1(MenuUIManager.UIState.Show3DWeaponTwoState);
+									SingletonUnity<MenuUIManager>.Instance.SetState1(MenuUIManager.UIState.Show3DWeaponTwoState);
 								}
 							}
 							touchIndex = -1;
@@ -357,16 +357,16 @@ public class UIShopWeaponShowMenu : MonoBehaviour
 					{
 						if (Vector2.SqrMagnitude(touchStartPosition - new Vector2(Input.mousePosition.x, Input.mousePosition.y)) < 20 * 20)
 						{
-							SingletonUnity<MenuUIManager>.Prop_0.BackPreState();
+							SingletonUnity<MenuUIManager>.Instance.BackPreState();
 						}
 					}
-					else if (SingletonUnity<MenuUIManager>.Prop_0.UIState_0 == MenuUIManager.UIState.SpecialOfferWeaponState)
+					else if (SingletonUnity<MenuUIManager>.Instance.UIState_0 == MenuUIManager.UIState.SpecialOfferWeaponState)
 					{
-						SingletonUnity<MenuUIManager>.Prop_0.SetState1(MenuUIManager.UIState.Show3DWeaponTwoState);
+						SingletonUnity<MenuUIManager>.Instance.SetState1(MenuUIManager.UIState.Show3DWeaponTwoState);
 					}
 					else
 					{
-						SingletonUnity<MenuUIManager>.Prop_0.SetState1(MenuUIManager.UIState.Show3DWeaponTwoState);
+						SingletonUnity<MenuUIManager>.Instance.SetState1(MenuUIManager.UIState.Show3DWeaponTwoState);
 					}
 				}
 				touchIndex = -1;
@@ -388,7 +388,7 @@ public class UIShopWeaponShowMenu : MonoBehaviour
 			// amount to the buy-coins dialog.
 			if (num < 0)
 			{
-				SingletonUnity<UITopMenu>.Prop_0.OpenBuyCoinDialog(this.coinType, -num);
+				SingletonUnity<UITopMenu>.Instance.OpenBuyCoinDialog(this.coinType, -num);
 			}
 			else
 			{
@@ -397,12 +397,12 @@ public class UIShopWeaponShowMenu : MonoBehaviour
 				NGUITools.SetActive(UpgradeButton, true);
 				PlayerDataManager.SaveWeaponState(currentWeaponName, 1L);
 				this.selectedItem.transform.Find("OwnedFlag").gameObject.GetComponent<UISprite>().alpha = 1f;
-				if (SingletonUnity<GameHelperManager>.Prop_0.GetHelperState(GameHelperManager.HelpState.SHOT_STATE))
+				if (SingletonUnity<GameHelperManager>.Instance.GetHelperState(GameHelperManager.HelpState.SHOT_STATE))
 				{
-					SingletonUnity<GameHelperManager>.Prop_0.ShowHelpState(GameHelperManager.HELPINDEXSTATE.SHOT_STATE_EQUIP_WEAPON_STATE, true);
+					SingletonUnity<GameHelperManager>.Instance.ShowHelpState(GameHelperManager.HELPINDEXSTATE.SHOT_STATE_EQUIP_WEAPON_STATE, true);
 				}
-				SingletonDontDestoryUnity<AudioManager>.Prop_0.PlaySound(AudioManager.string_21);
-				Singleton<AchievementManager>.Prop_0.AddAchievementBuyWeapon(currentWeaponTable);
+				SingletonDontDestoryUnity<AudioManager>.Instance.PlaySound(AudioManager.string_21);
+				Singleton<AchievementManager>.Instance.AddAchievementBuyWeapon(currentWeaponTable);
 				UnityEngine.Debug.Log(coinType);
 				string eventName = "weapon_buy_" + ConisTypeStr[coinType];
 				eventName = this.currentWeaponName + "_sales";
@@ -438,14 +438,14 @@ public class UIShopWeaponShowMenu : MonoBehaviour
 			UnityEngine.PlayerPrefs.SetString("string_0", currentWeaponName);
 			UnityEngine.Debug.Log("//储存这个string_0 一直刷新");
 			UpdateLabelInfo(1, null, coinType);
-			if (SingletonUnity<GameHelperManager>.Prop_0.IsHelpIndexState(GameHelperManager.HELPINDEXSTATE.SHOT_STATE_EQUIP_WEAPON_STATE))
+			if (SingletonUnity<GameHelperManager>.Instance.IsHelpIndexState(GameHelperManager.HELPINDEXSTATE.SHOT_STATE_EQUIP_WEAPON_STATE))
 			{
-				SingletonUnity<GameHelperManager>.Prop_0.AddPanel(SingletonUnity<UITopMenu>.Prop_0.gameObject_1, 14);
-				SingletonUnity<GameHelperManager>.Prop_0.ShowHelpState(GameHelperManager.HELPINDEXSTATE.SHOT_STATE_EQUIP_WEAPON_RETURN_STATE);
-				SingletonUnity<UITopMenu>.Prop_0.int_5 = 1;
+				SingletonUnity<GameHelperManager>.Instance.AddPanel(SingletonUnity<UITopMenu>.Instance.gameObject_1, 14);
+				SingletonUnity<GameHelperManager>.Instance.ShowHelpState(GameHelperManager.HELPINDEXSTATE.SHOT_STATE_EQUIP_WEAPON_RETURN_STATE);
+				SingletonUnity<UITopMenu>.Instance.int_5 = 1;
 			}
 			BuyOrUseLabel.text = LocalizationText.GetLocalizeTextByKey("Equiped");
-			SingletonDontDestoryUnity<AudioManager>.Prop_0.PlaySound(AudioManager.string_18);
+			SingletonDontDestoryUnity<AudioManager>.Instance.PlaySound(AudioManager.string_18);
 			// Disabled because the item is now equipped and pressing again would change nothing.
 			BuyOrUseButton.enabled = false;
 		}
@@ -495,11 +495,11 @@ public class UIShopWeaponShowMenu : MonoBehaviour
 		NGUITools.SetActive(UpgradeButton, true);
 		PlayerDataManager.SaveWeaponState(this.currentWeaponName, 1L);
 		this.selectedItem.transform.Find("OwnedFlag").gameObject.GetComponent<UISprite>().alpha = 1f;
-		if (SingletonUnity<GameHelperManager>.Prop_0.GetHelperState(GameHelperManager.HelpState.SHOT_STATE))
+		if (SingletonUnity<GameHelperManager>.Instance.GetHelperState(GameHelperManager.HelpState.SHOT_STATE))
 		{
-			SingletonUnity<GameHelperManager>.Prop_0.ShowHelpState(GameHelperManager.HELPINDEXSTATE.SHOT_STATE_EQUIP_WEAPON_STATE, true);
+			SingletonUnity<GameHelperManager>.Instance.ShowHelpState(GameHelperManager.HELPINDEXSTATE.SHOT_STATE_EQUIP_WEAPON_STATE, true);
 		}
-		SingletonDontDestoryUnity<AudioManager>.Prop_0.PlaySound(AudioManager.string_21);
+		SingletonDontDestoryUnity<AudioManager>.Instance.PlaySound(AudioManager.string_21);
 		string eventName = "weapon_buy_" + ConisTypeStr[coinType];
 		eventName = this.currentWeaponName + "_sales";
 		if (sourceState == MenuUIManager.UIState.UnknowState)
@@ -531,13 +531,13 @@ public class UIShopWeaponShowMenu : MonoBehaviour
 	{
 		setCurrentUse(weaponName);
 		UpdateLabelInfo(1, null, coinType);
-		if (SingletonUnity<GameHelperManager>.Prop_0.IsHelpIndexState(GameHelperManager.HELPINDEXSTATE.SHOT_STATE_EQUIP_WEAPON_STATE))
+		if (SingletonUnity<GameHelperManager>.Instance.IsHelpIndexState(GameHelperManager.HELPINDEXSTATE.SHOT_STATE_EQUIP_WEAPON_STATE))
 		{
-			SingletonUnity<GameHelperManager>.Prop_0.ShowHelpState(GameHelperManager.HELPINDEXSTATE.SHOT_STATE_EQUIP_WEAPON_RETURN_STATE);
-			SingletonUnity<UITopMenu>.Prop_0.int_5 = 1;
+			SingletonUnity<GameHelperManager>.Instance.ShowHelpState(GameHelperManager.HELPINDEXSTATE.SHOT_STATE_EQUIP_WEAPON_RETURN_STATE);
+			SingletonUnity<UITopMenu>.Instance.int_5 = 1;
 		}
 		BuyOrUseLabel.text = LocalizationText.GetLocalizeTextByKey("Equiped");
-		SingletonDontDestoryUnity<AudioManager>.Prop_0.PlaySound(AudioManager.string_18);
+		SingletonDontDestoryUnity<AudioManager>.Instance.PlaySound(AudioManager.string_18);
 		BuyOrUseButton.enabled = false;
 	}
 
@@ -545,7 +545,7 @@ public class UIShopWeaponShowMenu : MonoBehaviour
 	{
 		if (!isGuideActive)
 		{
-			if (SingletonUnity<MenuUIManager>.Prop_0.UIState_0 == MenuUIManager.UIState.ShopShowWeaponState || SingletonUnity<MenuUIManager>.Prop_0.UIState_0 == MenuUIManager.UIState.SpecialOfferWeaponState)
+			if (SingletonUnity<MenuUIManager>.Instance.UIState_0 == MenuUIManager.UIState.ShopShowWeaponState || SingletonUnity<MenuUIManager>.Instance.UIState_0 == MenuUIManager.UIState.SpecialOfferWeaponState)
 			{
 				// Passed as a parameter to the upgrade state: 4 for ordinary weapons, 6 for ORV, 5
 				// for TVG. The upgrade screen returns to ShopShowWeaponState.
@@ -558,7 +558,7 @@ public class UIShopWeaponShowMenu : MonoBehaviour
 				{
 					num = 5;
 				}
-				SingletonUnity<MenuUIManager>.Prop_0.SetState1(MenuUIManager.UIState.ShopWeaponUpgradeState, MenuUIManager.UIState.ShopShowWeaponState, null, num);
+				SingletonUnity<MenuUIManager>.Instance.SetState1(MenuUIManager.UIState.ShopWeaponUpgradeState, MenuUIManager.UIState.ShopShowWeaponState, null, num);
 			}
 		}
 	}
@@ -620,19 +620,19 @@ public class UIShopWeaponShowMenu : MonoBehaviour
 			}
 		}
 		// Leaves the full-screen preview so the new model is shown in the shop view.
-		if (SingletonUnity<MenuUIManager>.Prop_0.UIState_0 == MenuUIManager.UIState.Show3DWeaponTwoState)
+		if (SingletonUnity<MenuUIManager>.Instance.UIState_0 == MenuUIManager.UIState.Show3DWeaponTwoState)
 		{
-			SingletonUnity<MenuUIManager>.Prop_0.BackPreState();
+			SingletonUnity<MenuUIManager>.Instance.BackPreState();
 		}
 		// The model is not available locally. The old preview is removed, the upgrade button
 		// hidden, and buying blocked until DownLoadFinish runs.
-		if (!SingletonDontDestoryUnity<AssetManager>.Prop_0.IsCanLoadAsset(assetName))
+		if (!SingletonDontDestoryUnity<AssetManager>.Instance.IsCanLoadAsset(assetName))
 		{
 			this.ShowWeaponInfo();
 			NGUITools.SetActive(this.UpgradeButton, false);
-			SingletonUnity<MenuUIManager>.Prop_0.DestroyWeapon();
+			SingletonUnity<MenuUIManager>.Instance.DestroyWeapon();
 			NGUITools.SetActive(this.DownLoadObejct, true);
-			this.downloadAsset = SingletonDontDestoryUnity<AssetManager>.Prop_0.GetAsset(assetName);
+			this.downloadAsset = SingletonDontDestoryUnity<AssetManager>.Instance.GetAsset(assetName);
 			if (this.downloadAsset != null)
 			{
 				this.downloadAsset.DownLoad(null, new Action<AssetBase>(this.DownLoadFinish), true);
@@ -642,7 +642,7 @@ public class UIShopWeaponShowMenu : MonoBehaviour
 		else
 		{
 			NGUITools.SetActive(this.DownLoadObejct, false);
-			SingletonUnity<MenuUIManager>.Prop_0.ShopCreateWeapon(this.currentWeaponTable, this.weaponPosition, this.weaponRotation, 1f);
+			SingletonUnity<MenuUIManager>.Instance.ShopCreateWeapon(this.currentWeaponTable, this.weaponPosition, this.weaponRotation, 1f);
 			this.ShowWeaponInfo();
 		}
 	}
@@ -664,7 +664,7 @@ public class UIShopWeaponShowMenu : MonoBehaviour
 		{
 			if (asset.ErrorCode_0 == DownLoadManager.ErrorCode.OK)
 			{
-				SingletonUnity<MenuUIManager>.Prop_0.ShopCreateWeapon(this.currentWeaponTable, this.weaponPosition, this.weaponRotation, 1f);
+				SingletonUnity<MenuUIManager>.Instance.ShopCreateWeapon(this.currentWeaponTable, this.weaponPosition, this.weaponRotation, 1f);
 				if (this.IsCanBuy())
 				{
 					this.BuyOrUseButton.enabled = true;
@@ -678,7 +678,7 @@ public class UIShopWeaponShowMenu : MonoBehaviour
 			}
 			else if (asset.ErrorCode_0 != DownLoadManager.ErrorCode.Canceled)
 			{
-				SingletonUnity<MenuUIManager>.Prop_0.OpenDialog(new Action<object>(this.YesClick), new Action<object>(this.CancelClick), new object[]
+				SingletonUnity<MenuUIManager>.Instance.OpenDialog(new Action<object>(this.YesClick), new Action<object>(this.CancelClick), new object[]
 				{
 					0
 				});
@@ -725,7 +725,7 @@ public class UIShopWeaponShowMenu : MonoBehaviour
 				}
 				this.InitItem(this.weaponTypeIndex);
 				this.CheckGameHelper();
-				SingletonUnity<UITopMenu>.Prop_0.SetEnableOptions(false);
+				SingletonUnity<UITopMenu>.Instance.SetEnableOptions(false);
 				return;
 			case MenuUIManager.UIState.Show3DWeaponTwoState:
 				TweenAlphaScripts.PlayReverse();
@@ -768,7 +768,7 @@ public class UIShopWeaponShowMenu : MonoBehaviour
 			this.selectedItem = this.centerOnChild.centeredObject;
 			this.currentIndex = this.GetIndex(this.selectedItem);
 			this.CreateWeapon(this.weaponNames[this.currentIndex]);
-			SingletonDontDestoryUnity<AudioManager>.Prop_0.PlaySound(AudioManager.string_19);
+			SingletonDontDestoryUnity<AudioManager>.Instance.PlaySound(AudioManager.string_19);
 		}
 	}
 
@@ -912,24 +912,24 @@ public class UIShopWeaponShowMenu : MonoBehaviour
 		Camera camera = UnityEngine.Camera.main;
 		if (useWeaponCamera)
 		{
-			camera = SingletonUnity<MenuUIManager>.Prop_0.WeaponCameraTransform.GetComponent<Camera>();
+			camera = SingletonUnity<MenuUIManager>.Instance.WeaponCameraTransform.GetComponent<Camera>();
 		}
 		return this.Raycast(camera, screenPosition, out raycastHit) && raycastHit.collider.gameObject.layer == layer;
 	}
 
 	private bool isGameHelpeOk(int helpType)
 	{
-		return !this.isGuideActive || SingletonUnity<GameHelperManager>.Prop_0.mType == helpType;
+		return !this.isGuideActive || SingletonUnity<GameHelperManager>.Instance.mType == helpType;
 	}
 
 	private void OnDestroy()
 	{
-		// Boolean_0 guards against touching the manager after it has been destroyed at shutdown.
-		if (SingletonUnity<MenuUIManager>.Boolean_0)
+		// HasInstance guards against touching the manager after it has been destroyed at shutdown.
+		if (SingletonUnity<MenuUIManager>.HasInstance)
 		{
-			MenuUIManager mgr = SingletonUnity<MenuUIManager>.Prop_0;
+			MenuUIManager mgr = SingletonUnity<MenuUIManager>.Instance;
 			mgr.ExitState = (Action<MenuUIManager.UIState, int>)Delegate.Remove(mgr.ExitState, new Action<MenuUIManager.UIState, int>(this.ExitState));
-			MenuUIManager mgr2 = SingletonUnity<MenuUIManager>.Prop_0;
+			MenuUIManager mgr2 = SingletonUnity<MenuUIManager>.Instance;
 			mgr2.EnterFourParmState = (Action<MenuUIManager.UIState, MenuUIManager.UIState, object, object>)Delegate.Remove(mgr2.EnterFourParmState, new Action<MenuUIManager.UIState, MenuUIManager.UIState, object, object>(this.EnterState1));
 		}
 		this.itemPool.Destroy();
@@ -1029,7 +1029,7 @@ public class UIShopWeaponShowMenu : MonoBehaviour
 	{
 		// No model taps while the tutorial runs. The preview camera is used only in the
 		// full-screen state.
-		if (SingletonUnity<MenuUIManager>.Prop_0.UIState_0 != MenuUIManager.UIState.Show3DWeaponTwoState && !isGuideActive)
+		if (SingletonUnity<MenuUIManager>.Instance.UIState_0 != MenuUIManager.UIState.Show3DWeaponTwoState && !isGuideActive)
 		{
 			this.Click3DEvent(false);
 		}
@@ -1186,7 +1186,7 @@ public class UIShopWeaponShowMenu : MonoBehaviour
 	private void YesClick(object param)
 	{
 		string assetName = this.currentWeaponTable.WeaponData_1.weaponName;
-		this.downloadAsset = SingletonDontDestoryUnity<AssetManager>.Prop_0.GetAsset(assetName);
+		this.downloadAsset = SingletonDontDestoryUnity<AssetManager>.Instance.GetAsset(assetName);
 		this.downloadAsset.DownLoad(null, new Action<AssetBase>(this.DownLoadFinish), true);
 		this.BuyOrUseButton.enabled = false;
 	}

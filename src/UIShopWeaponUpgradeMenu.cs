@@ -44,14 +44,14 @@ public class UIShopWeaponUpgradeMenu : MonoBehaviour
 
     private void Awake()
     {
-        SingletonUnity<MenuUIManager>.Prop_0.EnterFourParmState += EnterState1;
+        SingletonUnity<MenuUIManager>.Instance.EnterFourParmState += EnterState1;
     }
 
     private void OnDestroy()
     {
-        if (SingletonUnity<MenuUIManager>.Boolean_0)
+        if (SingletonUnity<MenuUIManager>.HasInstance)
         {
-            SingletonUnity<MenuUIManager>.Prop_0.EnterFourParmState -= EnterState1;
+            SingletonUnity<MenuUIManager>.Instance.EnterFourParmState -= EnterState1;
         }
     }
 
@@ -61,7 +61,7 @@ public class UIShopWeaponUpgradeMenu : MonoBehaviour
         {
             return;
         }
-        MenuUIManager menu = SingletonUnity<MenuUIManager>.Prop_0;
+        MenuUIManager menu = SingletonUnity<MenuUIManager>.Instance;
         int item = itemParam is int ? (int)itemParam : 0;
         string tableName = item >= 4 ? menu.currentWeaponID : item == 2 ? PlayerDataManager.GetCurrentUseVision() : item == 3 ? PlayerDataManager.GetCurrentUseTruck() : PlayerDataManager.GetCurrentUseWeapon();
         weaponTable = DataManager.GetWeaponTableData(tableName);
@@ -77,15 +77,15 @@ public class UIShopWeaponUpgradeMenu : MonoBehaviour
         LevelData level = levelParam as LevelData;
         if (level != null)
         {
-            LevelRequireManager require = Singleton<LevelRequireManager>.Prop_0;
+            LevelRequireManager require = Singleton<LevelRequireManager>.Instance;
             int missed = item == 2 ? require.UpdateOtherState(level) & 16 : item == 3 ? require.UpdateOtherState(level) & 384 : require.UpdateLevelGunState(level);
             selected = Mathf.Max(0, parts.IndexOf(DataManager.GotoUpgradeItem(require.GotoItem(missed), weaponTable)));
         }
-        if (SingletonDontDestoryUnity<AssetManager>.Prop_0.IsCanLoadAsset(weaponTable.WeaponData_1.weaponName))
+        if (SingletonDontDestoryUnity<AssetManager>.Instance.IsCanLoadAsset(weaponTable.WeaponData_1.weaponName))
         {
             menu.ShopCreateWeapon(weaponTable, weaponPosition, weaponRotation, 1f);
         }
-        SingletonUnity<UITopMenu>.Prop_0.SetEnableOptions(false);
+        SingletonUnity<UITopMenu>.Instance.SetEnableOptions(false);
         Refresh();
     }
 
@@ -113,11 +113,11 @@ public class UIShopWeaponUpgradeMenu : MonoBehaviour
         string tableName = weaponTable.WeaponData_0.tableName;
         int slot = parts[selected];
         ImportUpdateManager.UpdateWeaponInfo waiting;
-        if (Singleton<ImportUpdateManager>.Prop_0.isHaveWait(tableName, slot, out waiting))
+        if (Singleton<ImportUpdateManager>.Instance.isHaveWait(tableName, slot, out waiting))
         {
             int seconds = Mathf.Max(0, (int)(waiting.startTime - DateTime.UtcNow).TotalSeconds);
             speedUpInfo = waiting;
-            SingletonUnity<UITopMenu>.Prop_0.ShowSpeedUpTips(SpeedUp, null, waiting.where, (seconds + 60) / 60, seconds);
+            SingletonUnity<UITopMenu>.Instance.ShowSpeedUpTips(SpeedUp, null, waiting.where, (seconds + 60) / 60, seconds);
             return;
         }
         long state = PlayerDataManager.GetWeaponState(tableName);
@@ -130,10 +130,10 @@ public class UIShopWeaponUpgradeMenu : MonoBehaviour
         int left = next.cost > 0 ? PlayerDataManager.UseCoinsOne(next.cost) : PlayerDataManager.UseCoinsTwo(next.cost2);
         if (left < 0)
         {
-            SingletonUnity<UITopMenu>.Prop_0.OpenBuyCoinDialog(next.cost > 0 ? 0 : 1, -left);
+            SingletonUnity<UITopMenu>.Instance.OpenBuyCoinDialog(next.cost > 0 ? 0 : 1, -left);
             return;
         }
-        Singleton<ImportUpdateManager>.Prop_0.AddWeaponInfo(tableName, next.GetGunDisplayName(), slot, deliverySeconds * (level + 1));
+        Singleton<ImportUpdateManager>.Instance.AddWeaponInfo(tableName, next.GetGunDisplayName(), slot, deliverySeconds * (level + 1));
         PlayerDataManager.Save();
         Refresh();
     }
@@ -151,13 +151,13 @@ public class UIShopWeaponUpgradeMenu : MonoBehaviour
     public static void Deliver(ImportUpdateManager.UpdateWeaponInfo info)
     {
         ImportUpdateManager.UpdateWeaponInfo waiting;
-        if (info == null || !Singleton<ImportUpdateManager>.Prop_0.isHaveWait(info.weaponName, info.count, out waiting) || waiting != info)
+        if (info == null || !Singleton<ImportUpdateManager>.Instance.isHaveWait(info.weaponName, info.count, out waiting) || waiting != info)
         {
             return;
         }
         long state = PlayerDataManager.GetWeaponState(info.weaponName);
         PlayerDataManager.SaveWeaponState(info.weaponName, PlayerDataManager.SetUpgrade(state, info.count, PlayerDataManager.GetUpgrade(state, info.count) + 1));
-        Singleton<ImportUpdateManager>.Prop_0.DeletaWeaponInfo(info);
+        Singleton<ImportUpdateManager>.Instance.DeletaWeaponInfo(info);
         PlayerDataManager.Save();
     }
 
@@ -190,7 +190,7 @@ public class UIShopWeaponUpgradeMenu : MonoBehaviour
         partNameLabel.text = weaponTable.GetUpdateWeaponData(slot, Mathf.Min(level + 1, count)).GetGunDisplayName();
         levelLabel.text = level + "/" + count;
         ImportUpdateManager.UpdateWeaponInfo waiting;
-        if (Singleton<ImportUpdateManager>.Prop_0.isHaveWait(weaponTable.WeaponData_0.tableName, slot, out waiting))
+        if (Singleton<ImportUpdateManager>.Instance.isHaveWait(weaponTable.WeaponData_0.tableName, slot, out waiting))
         {
             TimeSpan left = waiting.startTime - DateTime.UtcNow;
             costLabel.text = LocalizationText.GetLocalizeTextByKey("ArrivesIn") + string.Format("{0:D2}:{1:D2}:{2:D2}", Math.Max(0, (int)left.TotalHours), Math.Max(0, left.Minutes), Math.Max(0, left.Seconds));

@@ -29,7 +29,7 @@ public class UIShowMissionInfo : MonoBehaviour
     
     void Awake()
     {
-        levelManager = SingletonDontDestoryUnity<GameManger>.Prop_0.LevelManager_0;
+        levelManager = SingletonDontDestoryUnity<GameManger>.Instance.LevelManager_0;
     }
 
     public void ClickPlayButton()
@@ -38,9 +38,9 @@ public class UIShowMissionInfo : MonoBehaviour
         string regionName = PlayerDataManager.GetCurrentRegionName();
         // Missing region assets return the menu to the mission state instead of starting the
         // level.
-        if (!SingletonDontDestoryUnity<AssetManager>.Prop_0.RegionFileCheck(regionName, out assetBases))
+        if (!SingletonDontDestoryUnity<AssetManager>.Instance.RegionFileCheck(regionName, out assetBases))
         {
-            SingletonUnity<MenuUIManager>.Prop_0.SetState1(MenuUIManager.UIState.ShowMissionState);
+            SingletonUnity<MenuUIManager>.Instance.SetState1(MenuUIManager.UIState.ShowMissionState);
             
         }
         else
@@ -51,22 +51,22 @@ public class UIShowMissionInfo : MonoBehaviour
             {
                 if (!missionRequireManager.Boolean_0)
                 {                 
-                    SingletonDontDestoryUnity<GameManger>.Prop_0.SetLevel(levelData);
+                    SingletonDontDestoryUnity<GameManger>.Instance.SetLevel(levelData);
                     StartCoroutine(NextFrame());
                 }
                 else
                 {
-                    SingletonUnity<UITopMenu>.Prop_0.OpenTips(levelData, uiWidget);
+                    SingletonUnity<UITopMenu>.Instance.OpenTips(levelData, uiWidget);
                 }            
             }
             else
             {
-                SingletonUnity<UITopMenu>.Prop_0.ClickBuyEnergy();
-                SingletonDontDestoryUnity<GameManger>.Prop_0.FlurrySend(GameManger.string_17, GameManger.string_20, PlayerDataManager.GetPlayerLevel().ToString());
+                SingletonUnity<UITopMenu>.Instance.ClickBuyEnergy();
+                SingletonDontDestoryUnity<GameManger>.Instance.FlurrySend(GameManger.string_17, GameManger.string_20, PlayerDataManager.GetPlayerLevel().ToString());
             }
             // Runs on both the play and the buy-energy path, but not when the region files fail
             // the check.
-            SingletonDontDestoryUnity<GameManger>.Prop_0.DisableFeatureView();
+            SingletonDontDestoryUnity<GameManger>.Instance.DisableFeatureView();
         }        
     }
 
@@ -88,9 +88,9 @@ public class UIShowMissionInfo : MonoBehaviour
     public void DirectChangWeapon(LevelData levelData)
     {
         // Reselecting the weapon state while already in it, rather than refreshing the mission.
-        if (SingletonUnity<MenuUIManager>.Prop_0.UIState_0 == MenuUIManager.UIState.ShowWeaponState)
+        if (SingletonUnity<MenuUIManager>.Instance.UIState_0 == MenuUIManager.UIState.ShowWeaponState)
         {
-            SingletonUnity<MenuUIManager>.Prop_0.SetState1(MenuUIManager.UIState.ShowWeaponState);
+            SingletonUnity<MenuUIManager>.Instance.SetState1(MenuUIManager.UIState.ShowWeaponState);
         }
         else
         {
@@ -183,9 +183,9 @@ public class UIShowMissionInfo : MonoBehaviour
 
     void NowLoad()
     {
-        if (SingletonDontDestoryUnity<AssetManager>.Prop_0.IsCanLoadAsset("Second"))
+        if (SingletonDontDestoryUnity<AssetManager>.Instance.IsCanLoadAsset("Second"))
         {
-            SingletonDontDestoryUnity<AssetManager>.Prop_0.LoadAsset("Second");
+            SingletonDontDestoryUnity<AssetManager>.Instance.LoadAsset("Second");
             Application.LoadLevel("Second");
         }
     }
@@ -196,7 +196,7 @@ public class UIShowMissionInfo : MonoBehaviour
 
     public void ShowMissionInfo(LevelData levelData)
     {
-        SingletonUnity<MenuUIManager>.Prop_0.LevelData_0 = levelData;
+        SingletonUnity<MenuUIManager>.Instance.LevelData_0 = levelData;
         AnimalData animalData = DataManager.GetAnimData(levelData.target);
         missionObjectLabel.text = StringUtil.GetObjectInfoStr(levelData, animalData);
         missionBounsLable.text = levelData.bounsValue.ToString();

@@ -84,8 +84,8 @@ public class UIShowMissionMenu : MonoBehaviour
 	/// </summary>
 	private void Awake()
 	{
-		SingletonUnity<MenuUIManager>.Prop_0.ExitState += this.ExitState;
-		SingletonUnity<MenuUIManager>.Prop_0.EnterFourParmState += this.EnterState1;
+		SingletonUnity<MenuUIManager>.Instance.ExitState += this.ExitState;
+		SingletonUnity<MenuUIManager>.Instance.EnterFourParmState += this.EnterState1;
 		int num = this.RegionTipsSprite.Length;
 		this.RegionTipsSpriteClone = new UISprite[num];
 		for (int i = 0; i < num; i++)
@@ -134,9 +134,9 @@ public class UIShowMissionMenu : MonoBehaviour
 			{
 				if (p.Value != null)
 				{
-					if (SingletonDontDestoryUnity<AssetManager>.Boolean_0)
+					if (SingletonDontDestoryUnity<AssetManager>.HasInstance)
 					{
-						SingletonDontDestoryUnity<AssetManager>.Prop_0.CancelDownLoad(p.Value);
+						SingletonDontDestoryUnity<AssetManager>.Instance.CancelDownLoad(p.Value);
 					}
 				}
 			}
@@ -191,14 +191,14 @@ public class UIShowMissionMenu : MonoBehaviour
 		if (!DownLoadChk.ContainsKey(name))
 		{
 			isDown = true;
-			SingletonDontDestoryUnity<AssetManager>.Prop_0.DownLoadRegionFiles(assets,DownLoadFinish,true,name);
+			SingletonDontDestoryUnity<AssetManager>.Instance.DownLoadRegionFiles(assets,DownLoadFinish,true,name);
 			DownLoadChk.Add(name,1);
 			ButtonInfoLabel.text = "CANCEL";
 			SetScreenNeverSleep(true);
 		}
 		else
 		{
-			SingletonDontDestoryUnity<AssetManager>.Prop_0.CancelDownLoad(assets);
+			SingletonDontDestoryUnity<AssetManager>.Instance.CancelDownLoad(assets);
 			DownLoadChk.Remove(name);
 			ButtonInfoLabel.text = "DOWNLOAD";
 			isDown = false;
@@ -283,26 +283,26 @@ public class UIShowMissionMenu : MonoBehaviour
 		outItem = false;
 		outItem2 = false;
 
-		if (SingletonUnity<GameHelperManager>.Prop_0.GetHelperState(GameHelperManager.HelpState.SHOT_STATE))
+		if (SingletonUnity<GameHelperManager>.Instance.GetHelperState(GameHelperManager.HelpState.SHOT_STATE))
 		{
 
 			outItem2 = true;
 
-			SingletonUnity<UITopMenu>.Prop_0.showIndex = 2;
+			SingletonUnity<UITopMenu>.Instance.showIndex = 2;
 
 			int cSelectMission = currentPage + PlayerDataManager.GetCurrentSelectMission(PlayerDataManager.GetCurrentRegionName());
 
 			NGUITools.SetActive(SpritEffect [cSelectMission], true);
 
-			SingletonUnity<GameHelperManager>.Prop_0.AddPanel(HuntModeParents[cSelectMission], 14);
+			SingletonUnity<GameHelperManager>.Instance.AddPanel(HuntModeParents[cSelectMission], 14);
 
 			NGUITools.SetActive(SpritEffect [cSelectMission], false);
 
-			SingletonUnity<GameHelperManager>.Prop_0.ShowHelpState(GameHelperManager.HELPINDEXSTATE.SHOT_STATE_CLICK_STATE, false);
+			SingletonUnity<GameHelperManager>.Instance.ShowHelpState(GameHelperManager.HELPINDEXSTATE.SHOT_STATE_CLICK_STATE, false);
 		}
 		else
 		{
-			SingletonDontDestoryUnity<GameManger>.Prop_0.showFeatureView(0);
+			SingletonDontDestoryUnity<GameManger>.Instance.showFeatureView(0);
 		}
 	}
 	/// <summary>
@@ -330,19 +330,19 @@ public class UIShowMissionMenu : MonoBehaviour
 				SpritEffect [currentSelectMission + currentPage].SetActive(true);
 			}
 
-			if (SingletonUnity<GameHelperManager>.Prop_0.IsHelpIndexState(GameHelperManager.HELPINDEXSTATE.SHOT_STATE_CLICK_STATE))
+			if (SingletonUnity<GameHelperManager>.Instance.IsHelpIndexState(GameHelperManager.HELPINDEXSTATE.SHOT_STATE_CLICK_STATE))
 			{
 				if (PlayerDataManager.GetCurrentUseWeapon() != PlayerDataManager.GetDefaultWeapon())
 				{
-					SingletonUnity<GameHelperManager>.Prop_0.AddPanel(UIContinueObject, 14);
-					SingletonUnity<GameHelperManager>.Prop_0.ShowHelpState(GameHelperManager.HELPINDEXSTATE.SHOT_STATE_EQUIP_WEAPON_GO_HUNTING_STATE);
-					SingletonUnity<UITopMenu>.Prop_0.showIndex = 2;
+					SingletonUnity<GameHelperManager>.Instance.AddPanel(UIContinueObject, 14);
+					SingletonUnity<GameHelperManager>.Instance.ShowHelpState(GameHelperManager.HELPINDEXSTATE.SHOT_STATE_EQUIP_WEAPON_GO_HUNTING_STATE);
+					SingletonUnity<UITopMenu>.Instance.showIndex = 2;
 				}
 				else
 				{
-					SingletonUnity<GameHelperManager>.Prop_0.AddPanel(UIContinueObject, 14);
-					SingletonUnity<GameHelperManager>.Prop_0.ShowHelpState(GameHelperManager.HELPINDEXSTATE.SHOT_STATE_RETURN_MAIN_HUNTING_MENU_STATE, false);
-					SingletonUnity<UITopMenu>.Prop_0.showIndex = 2;
+					SingletonUnity<GameHelperManager>.Instance.AddPanel(UIContinueObject, 14);
+					SingletonUnity<GameHelperManager>.Instance.ShowHelpState(GameHelperManager.HELPINDEXSTATE.SHOT_STATE_RETURN_MAIN_HUNTING_MENU_STATE, false);
+					SingletonUnity<UITopMenu>.Instance.showIndex = 2;
 				}
 
 				SpritEffect [currentSelectMission + currentPage].SetActive(true);
@@ -368,8 +368,8 @@ public class UIShowMissionMenu : MonoBehaviour
 				SpritEffect [currentSelectMission + currentPage].SetActive(true);
 				if (PlayerDataManager.GetChangeMissionModeTips() && PlayerDataManager.GetPlayerLevel() >= 3)
 				{
-					SingletonUnity<GameHelperManager>.Prop_0.ShowHelpState(GameHelperManager.HELPINDEXSTATE.CHANGE_MISSION_TIPS_STATE);
-					SingletonUnity<UITopMenu>.Prop_0.showIndex = 2;
+					SingletonUnity<GameHelperManager>.Instance.ShowHelpState(GameHelperManager.HELPINDEXSTATE.CHANGE_MISSION_TIPS_STATE);
+					SingletonUnity<UITopMenu>.Instance.showIndex = 2;
 					PlayerDataManager.SaveChangeMissionModeTips();
 				}
 			}
@@ -378,7 +378,7 @@ public class UIShowMissionMenu : MonoBehaviour
 				if (!isUnlock[1])
 				{
 					// The "*" in the localized text is replaced with the unlock level.
-					SingletonUnity<MenuUIManager>.Prop_0.Toast(LocalizationText.GetLocalizeTextByKey("UnlockLevel").Replace("*", "3"), 3);
+					SingletonUnity<MenuUIManager>.Instance.Toast(LocalizationText.GetLocalizeTextByKey("UnlockLevel").Replace("*", "3"), 3);
 				}
 			}
 		}
@@ -403,8 +403,8 @@ public class UIShowMissionMenu : MonoBehaviour
 
 				if (PlayerDataManager.GetChangeMissionModeTips() && PlayerDataManager.GetPlayerLevel() >= 3)
 				{
-					SingletonUnity<GameHelperManager>.Prop_0.ShowHelpState(GameHelperManager.HELPINDEXSTATE.CHANGE_MISSION_TIPS_STATE);
-					SingletonUnity<UITopMenu>.Prop_0.showIndex = 2;
+					SingletonUnity<GameHelperManager>.Instance.ShowHelpState(GameHelperManager.HELPINDEXSTATE.CHANGE_MISSION_TIPS_STATE);
+					SingletonUnity<UITopMenu>.Instance.showIndex = 2;
 					PlayerDataManager.SaveChangeMissionModeTips();
 				}
 			}
@@ -412,7 +412,7 @@ public class UIShowMissionMenu : MonoBehaviour
 			{
 				if (!isUnlock[2])
 				{
-					            SingletonUnity<MenuUIManager>.Prop_0.Toast(LocalizationText.GetLocalizeTextByKey("UnlockLevel").Replace("*", "3"), 3);
+					            SingletonUnity<MenuUIManager>.Instance.Toast(LocalizationText.GetLocalizeTextByKey("UnlockLevel").Replace("*", "3"), 3);
 				}
 			}
 		}
@@ -439,7 +439,7 @@ public class UIShowMissionMenu : MonoBehaviour
 			{
 				if (!isUnlock[3])
 				{
-					SingletonUnity<MenuUIManager>.Prop_0.Toast(LocalizationText.GetLocalizeTextByKey("UnlockLevel").Replace("*", "4"), 3);
+					SingletonUnity<MenuUIManager>.Instance.Toast(LocalizationText.GetLocalizeTextByKey("UnlockLevel").Replace("*", "4"), 3);
 				}
 			}
 		}
@@ -472,7 +472,7 @@ public class UIShowMissionMenu : MonoBehaviour
 			if (packageName == name)
 			{
 				object[] obj = new object[]{0};
-				SingletonUnity<MenuUIManager>.Prop_0.OpenDialog(YesClick, CancelClick, obj);
+				SingletonUnity<MenuUIManager>.Instance.OpenDialog(YesClick, CancelClick, obj);
 			}
 			else
 			{
@@ -509,7 +509,7 @@ public class UIShowMissionMenu : MonoBehaviour
 			this.MapItem[1 - this.currentIndex].relativeOffset = new Vector2(1f, 0);
 			
 			this.UpdateEffect(this.ClickCurrentIndex);
-			SingletonUnity<UITopMenu>.Prop_0.SetEnableOptions(false);
+			SingletonUnity<UITopMenu>.Instance.SetEnableOptions(false);
 			this.IsNewMissionUnlockTips();
 			
 			this.CheckGameHelper();
@@ -523,7 +523,7 @@ public class UIShowMissionMenu : MonoBehaviour
 			CancelAllDownLoad();
 			SetScreenNeverSleep (false);
 
-			SingletonDontDestoryUnity<GameManger>.Prop_0.DisableFeatureView();
+			SingletonDontDestoryUnity<GameManger>.Instance.DisableFeatureView();
 		}
 	}
 
@@ -546,7 +546,7 @@ public class UIShowMissionMenu : MonoBehaviour
 
 	public void GoNext()
 	{
-		SingletonUnity<MenuUIManager>.Prop_0.SetState1(MenuUIManager.UIState.ShowWeaponState);
+		SingletonUnity<MenuUIManager>.Instance.SetState1(MenuUIManager.UIState.ShowWeaponState);
 	}
 
 	/// <summary>
@@ -719,7 +719,7 @@ public class UIShowMissionMenu : MonoBehaviour
 		}
 		else
 		{
-			if (SingletonUnity<GameHelperManager>.Prop_0.mType >= type)
+			if (SingletonUnity<GameHelperManager>.Instance.mType >= type)
 			{
 				isOk = true;
 			}
@@ -741,7 +741,7 @@ public class UIShowMissionMenu : MonoBehaviour
 		}
 		else
 		{
-			if (SingletonUnity<GameHelperManager>.Prop_0.mType == type)
+			if (SingletonUnity<GameHelperManager>.Instance.mType == type)
 			{
 				isOk = true;
 			}
@@ -764,11 +764,11 @@ public class UIShowMissionMenu : MonoBehaviour
 		string lastRegionName = currentLevel[currentLevel.Count - 1].RegionName;
 		if (name != lastRegionName)
 		{
-			LevelData level = SingletonDontDestoryUnity<GameManger>.Prop_0.LevelManager_0.GetCurrentMissionByMode(name, LevelData.MissionMode.LevelMode);
+			LevelData level = SingletonDontDestoryUnity<GameManger>.Instance.LevelManager_0.GetCurrentMissionByMode(name, LevelData.MissionMode.LevelMode);
 			if (PlayerDataManager.GetCurrentRegionTips(name) == false && level == null)
 			{
 				object[] obj = new object[]{1};
-				SingletonUnity<MenuUIManager>.Prop_0.OpenDialog(Yes, Cancel, obj);
+				SingletonUnity<MenuUIManager>.Instance.OpenDialog(Yes, Cancel, obj);
 
 				PlayerDataManager.SetCurrentRegionTipsOk(name);
 			}
@@ -822,10 +822,10 @@ public class UIShowMissionMenu : MonoBehaviour
 	}
 	private void OnDestroy()
 	{
-		if (SingletonUnity<MenuUIManager>.Boolean_0)
+		if (SingletonUnity<MenuUIManager>.HasInstance)
 		{
-			SingletonUnity<MenuUIManager>.Prop_0.ExitState -= this.ExitState;
-			SingletonUnity<MenuUIManager>.Prop_0.EnterFourParmState -= this.EnterState1;
+			SingletonUnity<MenuUIManager>.Instance.ExitState -= this.ExitState;
+			SingletonUnity<MenuUIManager>.Instance.EnterFourParmState -= this.EnterState1;
 		}
 
 		if (MapTexture != null)
@@ -855,8 +855,8 @@ public class UIShowMissionMenu : MonoBehaviour
 		{
 			builder.Length = 0;
 			
-			float total = SingletonDontDestoryUnity<AssetManager>.Prop_0.GetToTalSize(assets) / (1024f * 1024f);
-			float down = SingletonDontDestoryUnity<AssetManager>.Prop_0.GetToTalProgress(assets) / (1024f * 1024f);
+			float total = SingletonDontDestoryUnity<AssetManager>.Instance.GetToTalSize(assets) / (1024f * 1024f);
+			float down = SingletonDontDestoryUnity<AssetManager>.Instance.GetToTalProgress(assets) / (1024f * 1024f);
 			builder.AppendFormat("{0:F1}MB / {1:F1}MB", down, total);
 
 			ul.text = builder.ToString();
@@ -952,16 +952,16 @@ public class UIShowMissionMenu : MonoBehaviour
 			string name = DataManager.GetRegionList(regioName)[0];
 			// Devices below NeedLevel always get the shared default map. A region whose map asset
 			// is missing also falls back to it.
-			if (Singleton<PerformanceManager>.Prop_0.GetCurrentPerFormanceLevel() < NeedLevel)
+			if (Singleton<PerformanceManager>.Instance.GetCurrentPerFormanceLevel() < NeedLevel)
 			{
 				name = defaultMap;
 			}
 
-			AssetBase asset = SingletonDontDestoryUnity<AssetManager>.Prop_0.GetAsset(name);
+			AssetBase asset = SingletonDontDestoryUnity<AssetManager>.Instance.GetAsset(name);
 			if (asset == null)
 			{
 				name = defaultMap;
-				asset = SingletonDontDestoryUnity<AssetManager>.Prop_0.GetAsset(name);
+				asset = SingletonDontDestoryUnity<AssetManager>.Instance.GetAsset(name);
 			}
 
 			if (asset != null)
@@ -1006,7 +1006,7 @@ public class UIShowMissionMenu : MonoBehaviour
 
 		if (PlayerDataManager.GetCurrentRegionState(name))
 		{
-			if (SingletonDontDestoryUnity<AssetManager>.Prop_0.RegionFileCheck(name, out assets))
+			if (SingletonDontDestoryUnity<AssetManager>.Instance.RegionFileCheck(name, out assets))
 			{
 				isUnlocks = true;
 
@@ -1067,7 +1067,7 @@ public class UIShowMissionMenu : MonoBehaviour
 				// unless a download for it is already marked in DownLoadChk.
 				if (!DownLoadChk.ContainsKey(regionData.RegionName))
 				{
-					SingletonDontDestoryUnity<AssetManager>.Prop_0.DownLoadRegionFiles(assets,DownLoadFinish,true,regionData.RegionName);
+					SingletonDontDestoryUnity<AssetManager>.Instance.DownLoadRegionFiles(assets,DownLoadFinish,true,regionData.RegionName);
 					DownLoadChk.Add(regionData.RegionName,1);
 					ButtonInfoLabel.text = "CANCEL";
 					isDown = true;
@@ -1093,7 +1093,7 @@ public class UIShowMissionMenu : MonoBehaviour
 		}
 		else
 		{
-			if (SingletonDontDestoryUnity<AssetManager>.Prop_0.RegionFileCheck(name, out assets))
+			if (SingletonDontDestoryUnity<AssetManager>.Instance.RegionFileCheck(name, out assets))
 			{
 				NGUITools.SetActive(UnLockDownloadInfoIcon[currentIndex], false);
 				NGUITools.SetActive(Map[currentIndex], false);
@@ -1188,7 +1188,7 @@ public class UIShowMissionMenu : MonoBehaviour
 	{
 		string name = regionData[ClickCurrentIndex].RegionName;
 		isDown = true;
-		SingletonDontDestoryUnity<AssetManager>.Prop_0.DownLoadRegionFiles(assets,DownLoadFinish,true,name);
+		SingletonDontDestoryUnity<AssetManager>.Instance.DownLoadRegionFiles(assets,DownLoadFinish,true,name);
 		ButtonInfoLabel.text = "CANCEL";
 		SetScreenNeverSleep(true);
 	}

@@ -53,9 +53,9 @@ public class UIShowWeaponMenu : MonoBehaviour
 	/// </summary>
 	private void Awake()
 	{
-		MenuUIManager exitManager = SingletonUnity<MenuUIManager>.Prop_0;
+		MenuUIManager exitManager = SingletonUnity<MenuUIManager>.Instance;
 		exitManager.ExitState += ExitState;
-		MenuUIManager enterManager = SingletonUnity<MenuUIManager>.Prop_0;
+		MenuUIManager enterManager = SingletonUnity<MenuUIManager>.Instance;
 		enterManager.EnterFourParmState = (Action<MenuUIManager.UIState, MenuUIManager.UIState, object, object>)Delegate.Combine(enterManager.EnterFourParmState, new Action<MenuUIManager.UIState, MenuUIManager.UIState, object, object>(EnterState1));
 	}
 
@@ -96,36 +96,36 @@ public class UIShowWeaponMenu : MonoBehaviour
 	/// </summary>
 	private void CheckGameHelper()
 	{
-		if (SingletonUnity<GameHelperManager>.Prop_0.GetHelperState(GameHelperManager.HelpState.SHOT_STATE))
+		if (SingletonUnity<GameHelperManager>.Instance.GetHelperState(GameHelperManager.HelpState.SHOT_STATE))
 		{
-			if (SingletonUnity<GameHelperManager>.Prop_0.IsHelpIndexState(GameHelperManager.HELPINDEXSTATE.SHOT_STATE_RETURN_MAIN_HUNTING_MENU_STATE))
+			if (SingletonUnity<GameHelperManager>.Instance.IsHelpIndexState(GameHelperManager.HELPINDEXSTATE.SHOT_STATE_RETURN_MAIN_HUNTING_MENU_STATE))
 			{
 				if (PlayerDataManager.GetCurrentUseWeapon() == PlayerDataManager.GetDefaultWeapon())
 				{
-					SingletonUnity<GameHelperManager>.Prop_0.AddPanel(WeaponStoreGameObject, 14);
-					SingletonUnity<GameHelperManager>.Prop_0.ShowHelpState(GameHelperManager.HELPINDEXSTATE.SHOT_STATE_GO_WEAPON_STORE_STATE);
+					SingletonUnity<GameHelperManager>.Instance.AddPanel(WeaponStoreGameObject, 14);
+					SingletonUnity<GameHelperManager>.Instance.ShowHelpState(GameHelperManager.HELPINDEXSTATE.SHOT_STATE_GO_WEAPON_STORE_STATE);
 				}
 				else
 				{
-					SingletonUnity<GameHelperManager>.Prop_0.RemovePanel(WeaponStoreGameObject, 10);
-					SingletonUnity<GameHelperManager>.Prop_0.AddPanel(GoHuntingGameObject, 14);
-					SingletonUnity<GameHelperManager>.Prop_0.ShowHelpState(GameHelperManager.HELPINDEXSTATE.SHOT_STATE_EQUIP_WEAPON_GO_HUNTING_STATE);
+					SingletonUnity<GameHelperManager>.Instance.RemovePanel(WeaponStoreGameObject, 10);
+					SingletonUnity<GameHelperManager>.Instance.AddPanel(GoHuntingGameObject, 14);
+					SingletonUnity<GameHelperManager>.Instance.ShowHelpState(GameHelperManager.HELPINDEXSTATE.SHOT_STATE_EQUIP_WEAPON_GO_HUNTING_STATE);
 				}
 				// Every SHOT_STATE branch sets the same top-menu value, so all three paths leave
 				// the top menu in one state.
-				SingletonUnity<UITopMenu>.Prop_0.int_5 = 2;
+				SingletonUnity<UITopMenu>.Instance.int_5 = 2;
 			}
 			else if (PlayerDataManager.GetCurrentUseWeapon() != PlayerDataManager.GetDefaultWeapon())
 			{
-				SingletonUnity<UITopMenu>.Prop_0.int_5 = 2;
-				SingletonUnity<GameHelperManager>.Prop_0.RemovePanel(WeaponStoreGameObject, 10);
-				SingletonUnity<GameHelperManager>.Prop_0.AddPanel(GoHuntingGameObject, 14);
-				SingletonUnity<GameHelperManager>.Prop_0.ShowHelpState(GameHelperManager.HELPINDEXSTATE.SHOT_STATE_EQUIP_WEAPON_GO_HUNTING_STATE);
+				SingletonUnity<UITopMenu>.Instance.int_5 = 2;
+				SingletonUnity<GameHelperManager>.Instance.RemovePanel(WeaponStoreGameObject, 10);
+				SingletonUnity<GameHelperManager>.Instance.AddPanel(GoHuntingGameObject, 14);
+				SingletonUnity<GameHelperManager>.Instance.ShowHelpState(GameHelperManager.HELPINDEXSTATE.SHOT_STATE_EQUIP_WEAPON_GO_HUNTING_STATE);
 			}
 			else
 			{
-				SingletonUnity<UITopMenu>.Prop_0.int_5 = 2;
-				SingletonUnity<GameHelperManager>.Prop_0.ShowHelpState(GameHelperManager.HELPINDEXSTATE.SHOT_STATE_SELECT_MISSSION_STATE);
+				SingletonUnity<UITopMenu>.Instance.int_5 = 2;
+				SingletonUnity<GameHelperManager>.Instance.ShowHelpState(GameHelperManager.HELPINDEXSTATE.SHOT_STATE_SELECT_MISSSION_STATE);
 			}
 		}
 		else if (!uiShowMIssionInfoScript.missionRequireManager.Boolean_0 || !PlayerDataManager.GetUpgradeHelpTips())
@@ -151,7 +151,7 @@ public class UIShowWeaponMenu : MonoBehaviour
 				{
 					// The touch is ignored if NGUI already consumed it or either menu is not
 					// ready, and only the first qualifying finger is tracked until it lifts.
-					if (touches[i].phase == TouchPhase.Began && ! UICamera.UseTouch(touches[i].fingerId) && SingletonUnity<MenuUIManager>.Prop_0.Boolean_1 && SingletonUnity<UITopMenu>.Prop_0.Boolean_1 && activeFingerId == -1 && isClickGameObject(touches[i].position, out pressedTarget))
+					if (touches[i].phase == TouchPhase.Began && ! UICamera.UseTouch(touches[i].fingerId) && SingletonUnity<MenuUIManager>.Instance.Boolean_1 && SingletonUnity<UITopMenu>.Instance.Boolean_1 && activeFingerId == -1 && isClickGameObject(touches[i].position, out pressedTarget))
 					{
 						activeFingerId = touches[i].fingerId;
 					}
@@ -197,22 +197,22 @@ public class UIShowWeaponMenu : MonoBehaviour
 	public void ClickUpgradeButton()
 	{
 		LevelData levelData = uiShowMIssionInfoScript.missionRequireManager.LevelData_0;
-		SingletonUnity<MenuUIManager>.Prop_0.SetState1(MenuUIManager.UIState.ShopWeaponUpgradeState, null, 0);
+		SingletonUnity<MenuUIManager>.Instance.SetState1(MenuUIManager.UIState.ShopWeaponUpgradeState, null, 0);
 	}
 
 	public void ClickWeaponsButton()
 	{
-		SingletonUnity<MenuUIManager>.Prop_0.SetState1(MenuUIManager.UIState.ShopMenuState);
+		SingletonUnity<MenuUIManager>.Instance.SetState1(MenuUIManager.UIState.ShopMenuState);
 	}
 
 	public void ClikcNextButton()
 	{
-		SingletonUnity<MenuUIManager>.Prop_0.SetState1(MenuUIManager.UIState.ShowMissionState);
+		SingletonUnity<MenuUIManager>.Instance.SetState1(MenuUIManager.UIState.ShowMissionState);
 	}
 
 	private void CreateWeapon()
 	{
-		SingletonUnity<MenuUIManager>.Prop_0.CreateWeapon(currentWeaponData, weaponPosition, weaponRotation, 1f);
+		SingletonUnity<MenuUIManager>.Instance.CreateWeapon(currentWeaponData, weaponPosition, weaponRotation, 1f);
 	}
 
 	/// <summary>
@@ -225,14 +225,14 @@ public class UIShowWeaponMenu : MonoBehaviour
 		{
 			Init();
 			CheckGameHelper();
-			SingletonUnity<UITopMenu>.Prop_0.SetEnableOptions(false);
+			SingletonUnity<UITopMenu>.Instance.SetEnableOptions(false);
 		}
 	}
 
 	private void ExitState(MenuUIManager.UIState state, int param)
 	{
 		MenuUIManager.UIState uIState = state;
-		if (uIState == MenuUIManager.UIState.ShowWeaponState && Singleton<PerformanceManager>.Prop_0.GetCurrentPerFormanceLevel() > PerformanceManager.PerformanceLevel.Lowest)
+		if (uIState == MenuUIManager.UIState.ShowWeaponState && Singleton<PerformanceManager>.Instance.GetCurrentPerFormanceLevel() > PerformanceManager.PerformanceLevel.Lowest)
 		{
 			DrawLineOne.CloseLiner();
 			DrwaLineTwo.CloseLiner();
@@ -251,13 +251,13 @@ public class UIShowWeaponMenu : MonoBehaviour
 		currentWeaponData = DataManager.GetWeaponTableData(currentWeaponName);
 		// If the asset is missing, the saved choice is reset so the model and stats come from a
 		// weapon that can load.
-		if (!SingletonDontDestoryUnity<AssetManager>.Prop_0.IsCanLoadAsset(currentWeaponData.WeaponData_1.weaponName))
+		if (!SingletonDontDestoryUnity<AssetManager>.Instance.IsCanLoadAsset(currentWeaponData.WeaponData_1.weaponName))
 		{
 			PlayerDataManager.SetDefaultUseWeapon();
 			currentWeaponName = PlayerDataManager.GetCurrentUseWeapon();
 			currentWeaponData = DataManager.GetWeaponTableData(currentWeaponName);
 		}
-		SingletonUnity<UITopMenu>.Prop_0.SetEnableOptions(false);
+		SingletonUnity<UITopMenu>.Instance.SetEnableOptions(false);
 		PlayerDataManager.string_40 = PlayerDataManager.GetCurrentRegionName();
 		uiShowMIssionInfoScript.InitMission(PlayerDataManager.GetCurrentRegionName());
 		uiShowMIssionInfoScript.ShowMissionInfo(PlayerDataManager.GetCurrentSelectMission(PlayerDataManager.GetCurrentRegionName()));
@@ -306,24 +306,24 @@ public class UIShowWeaponMenu : MonoBehaviour
 		{
 			return;
 		}
-		LevelData currentMissionByMode = SingletonDontDestoryUnity<GameManger>.Prop_0.LevelManager_0.GetCurrentMissionByMode(currentRegionName, LevelData.MissionMode.LevelMode);
+		LevelData currentMissionByMode = SingletonDontDestoryUnity<GameManger>.Instance.LevelManager_0.GetCurrentMissionByMode(currentRegionName, LevelData.MissionMode.LevelMode);
 		if (!PlayerDataManager.GetCurrentRegionTips(currentRegionName) && currentMissionByMode == null)
 		{
 			// The tip is marked as shown before the dialog opens, so it does not appear again even
 			// if the player declines.
 			PlayerDataManager.SetCurrentRegionTipsOk(currentRegionName);
 			object[] dialogParams = new object[1] { 1 };
-			SingletonUnity<MenuUIManager>.Prop_0.OpenDialog(Yes, Cancel, dialogParams);
+			SingletonUnity<MenuUIManager>.Instance.OpenDialog(Yes, Cancel, dialogParams);
 		}
 	}
 
 	private void OnDestroy()
 	{
-		if (SingletonUnity<MenuUIManager>.Boolean_0)
+		if (SingletonUnity<MenuUIManager>.HasInstance)
 		{
-			MenuUIManager exitManager = SingletonUnity<MenuUIManager>.Prop_0;
+			MenuUIManager exitManager = SingletonUnity<MenuUIManager>.Instance;
 			exitManager.ExitState = (Action<MenuUIManager.UIState, int>)Delegate.Remove(exitManager.ExitState, new Action<MenuUIManager.UIState, int>(ExitState));
-			MenuUIManager enterManager = SingletonUnity<MenuUIManager>.Prop_0;
+			MenuUIManager enterManager = SingletonUnity<MenuUIManager>.Instance;
 			enterManager.EnterFourParmState = (Action<MenuUIManager.UIState, MenuUIManager.UIState, object, object>)Delegate.Remove(enterManager.EnterFourParmState, new Action<MenuUIManager.UIState, MenuUIManager.UIState, object, object>(EnterState1));
 		}
 	}
@@ -354,7 +354,7 @@ public class UIShowWeaponMenu : MonoBehaviour
 		carItem2Label.text = (1f - truckData.frequency).ToString("p0");
 		WeaponData visionData = DataManager.GetWeaponTableData(PlayerDataManager.GetCurrentUseVision()).WeaponData_1;
 		// Battery values are replaced with N/A while the thermal tutorial is running.
-		if (SingletonUnity<GameHelperManager>.Prop_0.GetHelperState(GameHelperManager.HelpState.THERMAL_STATE))
+		if (SingletonUnity<GameHelperManager>.Instance.GetHelperState(GameHelperManager.HelpState.THERMAL_STATE))
 		{
 			nightVisionItem1Label.text = "N/A";
 			nightVisionItem2Label.text = "N/A";
@@ -398,6 +398,6 @@ public class UIShowWeaponMenu : MonoBehaviour
 		}
 		num++;
 		PlayerDataManager.SetCurrentRegion(regionDataList[num].RegionName);
-		SingletonUnity<MenuUIManager>.Prop_0.SetState1(MenuUIManager.UIState.ShowMissionState);
+		SingletonUnity<MenuUIManager>.Instance.SetState1(MenuUIManager.UIState.ShowMissionState);
 	}
 }

@@ -17,11 +17,11 @@ public class UISpecialOffers : MonoBehaviour
 	private void Awake()
 	{
 		// Subscribes only if the menu manager exists; otherwise this screen never fills.
-		if (SingletonUnity<MenuUIManager>.Boolean_0)
+		if (SingletonUnity<MenuUIManager>.HasInstance)
 		{
-			MenuUIManager exitManager = SingletonUnity<MenuUIManager>.Prop_0;
+			MenuUIManager exitManager = SingletonUnity<MenuUIManager>.Instance;
 			exitManager.ExitState = (System.Action<MenuUIManager.UIState, int>)System.Delegate.Combine(exitManager.ExitState, new System.Action<MenuUIManager.UIState, int>(ExitState));
-			MenuUIManager enterManager = SingletonUnity<MenuUIManager>.Prop_0;
+			MenuUIManager enterManager = SingletonUnity<MenuUIManager>.Instance;
 			enterManager.EnterFourParmState = (System.Action<MenuUIManager.UIState, MenuUIManager.UIState, object, object>)System.Delegate.Combine(enterManager.EnterFourParmState, new System.Action<MenuUIManager.UIState, MenuUIManager.UIState, object, object>(EnterState1));
 		}
 	}
@@ -38,7 +38,7 @@ public class UISpecialOffers : MonoBehaviour
 	{
 		if (newState == MenuUIManager.UIState.SpecialOfferState)
 		{
-			SingletonUnity<UITopMenu>.Prop_0.SetEnableOptions(false);
+			SingletonUnity<UITopMenu>.Instance.SetEnableOptions(false);
 			InitItem();
 		}
 	}
@@ -85,11 +85,11 @@ public class UISpecialOffers : MonoBehaviour
 
 	private void OnDestroy()
 	{
-		if (SingletonUnity<MenuUIManager>.Boolean_0)
+		if (SingletonUnity<MenuUIManager>.HasInstance)
 		{
-			MenuUIManager exitManager = SingletonUnity<MenuUIManager>.Prop_0;
+			MenuUIManager exitManager = SingletonUnity<MenuUIManager>.Instance;
 			exitManager.ExitState = (System.Action<MenuUIManager.UIState, int>)System.Delegate.Remove(exitManager.ExitState, new System.Action<MenuUIManager.UIState, int>(ExitState));
-			MenuUIManager enterManager = SingletonUnity<MenuUIManager>.Prop_0;
+			MenuUIManager enterManager = SingletonUnity<MenuUIManager>.Instance;
 			enterManager.EnterFourParmState = (System.Action<MenuUIManager.UIState, MenuUIManager.UIState, object, object>)System.Delegate.Remove(enterManager.EnterFourParmState, new System.Action<MenuUIManager.UIState, MenuUIManager.UIState, object, object>(EnterState1));
 		}
 	}

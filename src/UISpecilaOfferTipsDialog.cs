@@ -26,15 +26,15 @@ public class UISpecilaOfferTipsDialog : MonoBehaviour
 	// Shows the package's screen, where it is bought.
 	public void ClickBuy()
 	{
-		SingletonUnity<MenuUIManager>.Prop_0.RemoveDialog(7);
+		SingletonUnity<MenuUIManager>.Instance.RemoveDialog(7);
 		UnityEngine.Object.Destroy(base.gameObject);
-		SingletonUnity<MenuUIManager>.Prop_0.SetState1(MenuUIManager.UIState.SpecilaPackageInfoState, packageData);
+		SingletonUnity<MenuUIManager>.Instance.SetState1(MenuUIManager.UIState.SpecilaPackageInfoState, packageData);
 	}
 
 	public void ClickCancel()
 	{
-		SingletonDontDestoryUnity<GameManger>.Prop_0.showFeatureView(0);
-		SingletonUnity<MenuUIManager>.Prop_0.RemoveDialog(7);
+		SingletonDontDestoryUnity<GameManger>.Instance.showFeatureView(0);
+		SingletonUnity<MenuUIManager>.Instance.RemoveDialog(7);
 		UnityEngine.Object.Destroy(base.gameObject);
 	}
 
@@ -48,7 +48,7 @@ public class UISpecilaOfferTipsDialog : MonoBehaviour
 			endTime = PlayerDataManager.GetFirstStartGameTime(packageData.limitTime);
 			isCounting = true;
 		}
-		SingletonDontDestoryUnity<GameManger>.Prop_0.FlurrySend(GameManger.string_8, data.packageName, "Open");
+		SingletonDontDestoryUnity<GameManger>.Instance.FlurrySend(GameManger.string_8, data.packageName, "Open");
 	}
 
 	private void Start()

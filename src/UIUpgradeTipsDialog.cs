@@ -13,14 +13,14 @@ public class UIUpgradeTipsDialog : MonoBehaviour {
 
 	public void ClickNo()
 	{
-		SingletonUnity<UITopMenu>.Prop_0.CloseDialog();
+		SingletonUnity<UITopMenu>.Instance.CloseDialog();
 	}
 
 	public void ClickoK()
 	{
-		SingletonUnity<UITopMenu>.Prop_0.CloseDialog();
+		SingletonUnity<UITopMenu>.Instance.CloseDialog();
 		// Closes first so the stack is clear before leaving the level for the weapon upgrade shop.
-		SingletonDontDestoryUnity<GameManger>.Prop_0.ExitGamein(MenuUIManager.UIState.ShopWeaponUpgradeState);
+		SingletonDontDestoryUnity<GameManger>.Instance.ExitGamein(MenuUIManager.UIState.ShopWeaponUpgradeState);
 	}
 
 	public void CloseDialog()

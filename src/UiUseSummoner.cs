@@ -23,23 +23,23 @@ public class UIUseSummoner : MonoBehaviour
         int lessGems = PlayerDataManager.UseCoinsTwo(10);
         if (lessGems < 0)
         {
-            SingletonUnity<UITopMenu>.Prop_0.OpenBuyCoinDialog(1, -lessGems);
+            SingletonUnity<UITopMenu>.Instance.OpenBuyCoinDialog(1, -lessGems);
             // Hides options again after the shortage toast, since the dialog stays open.
-            SingletonUnity<UITopMenu>.Prop_0.SetEnableOptions(false);
+            SingletonUnity<UITopMenu>.Instance.SetEnableOptions(false);
         }
         else
         {
-            SingletonUnity<UITopMenu>.Prop_0.CloseDialog();
-            Singleton<AchievementManager>.Prop_0.AddAchievementSummoner();
+            SingletonUnity<UITopMenu>.Instance.CloseDialog();
+            Singleton<AchievementManager>.Instance.AddAchievementSummoner();
 
-            LevelData curLevelData = SingletonDontDestoryUnity<GameManger>.Prop_0.LevelManager_0.LevelData_0;
+            LevelData curLevelData = SingletonDontDestoryUnity<GameManger>.Instance.LevelManager_0.LevelData_0;
             string scenceName = curLevelData.ScenceName;
             // Flags the restart as a revive; the level name is kept in String_0 while the scene
             // loads.
             PlayerDataManager.SetUseAgain(true);
-            SingletonDontDestoryUnity<GameManger>.Prop_0.String_0 = scenceName;
-            SingletonDontDestoryUnity<GameManger>.Prop_0.UnloadResources();
-            SingletonDontDestoryUnity<GameManger>.Prop_0.FlurrySend(GameManger.string_10, GameManger.string_16, curLevelData.LevelName);
+            SingletonDontDestoryUnity<GameManger>.Instance.String_0 = scenceName;
+            SingletonDontDestoryUnity<GameManger>.Instance.UnloadResources();
+            SingletonDontDestoryUnity<GameManger>.Instance.FlurrySend(GameManger.string_10, GameManger.string_16, curLevelData.LevelName);
             // Goes through the "Empty" scene so the unloaded resources are freed before the level
             // loads again.
             Application.LoadLevel("Empty");
@@ -48,23 +48,23 @@ public class UIUseSummoner : MonoBehaviour
 
 	public void ClickCancel()
 	{
-	    SingletonUnity<UITopMenu>.Prop_0.CloseDialog();
-	    SingletonUnity<GameInUIManager>.Prop_0.SetState(GameInUIManager.State.GameOverState);
+	    SingletonUnity<UITopMenu>.Instance.CloseDialog();
+	    SingletonUnity<GameInUIManager>.Instance.SetState(GameInUIManager.State.GameOverState);
 	}
 
 	public void ClickUse()
 	{
-		SingletonUnity<UITopMenu>.Prop_0.CloseDialog();
+		SingletonUnity<UITopMenu>.Instance.CloseDialog();
 		
 		PlayerDataManager.UseSummoner();
-		Singleton<AchievementManager>.Prop_0.AddAchievementSummoner();
+		Singleton<AchievementManager>.Instance.AddAchievementSummoner();
 
-        LevelData curLevelData =   SingletonDontDestoryUnity<GameManger>.Prop_0.LevelManager_0.LevelData_0;
+        LevelData curLevelData =   SingletonDontDestoryUnity<GameManger>.Instance.LevelManager_0.LevelData_0;
 		string scenceName = curLevelData.ScenceName;
 		PlayerDataManager.SetUseAgain(true);
-		SingletonDontDestoryUnity<GameManger>.Prop_0.String_0 = scenceName;
-		SingletonDontDestoryUnity<GameManger>.Prop_0.UnloadResources();
-		SingletonDontDestoryUnity<GameManger>.Prop_0.FlurrySend(GameManger.string_10, GameManger.string_15, curLevelData.LevelName);
+		SingletonDontDestoryUnity<GameManger>.Instance.String_0 = scenceName;
+		SingletonDontDestoryUnity<GameManger>.Instance.UnloadResources();
+		SingletonDontDestoryUnity<GameManger>.Instance.FlurrySend(GameManger.string_10, GameManger.string_15, curLevelData.LevelName);
 		Application.LoadLevel("Empty");
 	}
 
@@ -92,7 +92,7 @@ public class UIUseSummoner : MonoBehaviour
 
 	private void ShowInfo()
 	{
-		LevelManager levelManager = SingletonDontDestoryUnity<GameManger>.Prop_0.LevelManager_0;
+		LevelManager levelManager = SingletonDontDestoryUnity<GameManger>.Instance.LevelManager_0;
 		LevelInfo.text = StringUtil.GetPlayingObjectInfoStr(levelManager);
 		// Must match the 10 gems charged in ClickBuyUse.
 		showPriceLable.text=10+"";

@@ -108,21 +108,21 @@ public class UITopMenu : SingletonUnity<UITopMenu>
 
     public void ClickBackButton()
     {
-        if (SingletonUnity<MenuUIManager>.Boolean_0)
+        if (SingletonUnity<MenuUIManager>.HasInstance)
         {
             // int_5 of 2 or more blocks back navigation; several openers likewise need int_5 to be
             // 0.
             if (int_5 < 2)
             {
-		        SingletonUnity<MenuUIManager>.Prop_0.BackPreState(); 	
+		        SingletonUnity<MenuUIManager>.Instance.BackPreState(); 	
             }
         }
 
-        if (SingletonUnity<GameInUIManager>.Boolean_0)
+        if (SingletonUnity<GameInUIManager>.HasInstance)
         {
             if (int_5 < 2 )
             {
-                SingletonUnity<GameInUIManager>.Prop_0.BackState(true); 
+                SingletonUnity<GameInUIManager>.Instance.BackState(true); 
             }
         }
     }
@@ -216,7 +216,7 @@ public class UITopMenu : SingletonUnity<UITopMenu>
             wasOptionsActive = this.gameObject_0.active;
             SetEnableOptions(false);
             dialogStack.Add(2);
-            SingletonDontDestoryUnity<GameManger>.Prop_0.DisableFeatureView();
+            SingletonDontDestoryUnity<GameManger>.Instance.DisableFeatureView();
         }
 
     }
@@ -296,7 +296,7 @@ public class UITopMenu : SingletonUnity<UITopMenu>
                     {
                         dialogStack.RemoveAt(count - 1);
                         uibuyCoinDialog_0.CloseDialog();
-                        if (SingletonUnity<GameInUIManager>.Boolean_0 && SingletonUnity<GameInUIManager>.Prop_0.State_0 == GameInUIManager.State.GamePreOverState)
+                        if (SingletonUnity<GameInUIManager>.HasInstance && SingletonUnity<GameInUIManager>.Instance.State_0 == GameInUIManager.State.GamePreOverState)
                         {
                             this.SetBkAndOptionEnable(false);
                         }
@@ -316,7 +316,7 @@ public class UITopMenu : SingletonUnity<UITopMenu>
                         {
                             // Resumes the pause screen only once the last in-game buy dialog is
                             // gone.
-                            SingletonUnity<GameInUIManager>.Prop_0.ReturnPause();
+                            SingletonUnity<GameInUIManager>.Instance.ReturnPause();
                         }
                         break;
                     }
@@ -392,32 +392,32 @@ public class UITopMenu : SingletonUnity<UITopMenu>
             if (dialogStack.Count == 0)
             {
                 SetEnableOptions(false);
-                if (SingletonUnity<MenuUIManager>.Boolean_0)
+                if (SingletonUnity<MenuUIManager>.HasInstance)
                 {
-                    SingletonUnity<MenuUIManager>.Prop_0.SetBackButtonEnable(true);
-                    if (SingletonUnity<MenuUIManager>.Prop_0.UIState_0 == MenuUIManager.UIState.ShowMissionState ||
-                        SingletonUnity<MenuUIManager>.Prop_0.UIState_0 == MenuUIManager.UIState.ShowWeaponState)
+                    SingletonUnity<MenuUIManager>.Instance.SetBackButtonEnable(true);
+                    if (SingletonUnity<MenuUIManager>.Instance.UIState_0 == MenuUIManager.UIState.ShowMissionState ||
+                        SingletonUnity<MenuUIManager>.Instance.UIState_0 == MenuUIManager.UIState.ShowWeaponState)
                     {
-                        if (SingletonUnity<UITopMenu>.Prop_0.Boolean_1)
+                        if (SingletonUnity<UITopMenu>.Instance.Boolean_1)
                         {
                             //没有弹出系列
-                            SingletonDontDestoryUnity<GameManger>.Prop_0.showFeatureView(0);
+                            SingletonDontDestoryUnity<GameManger>.Instance.showFeatureView(0);
                         }
                     }
                     else
                     {
-                        if (SingletonUnity<MenuUIManager>.Prop_0.UIState_0 == MenuUIManager.UIState.NoneState)
+                        if (SingletonUnity<MenuUIManager>.Instance.UIState_0 == MenuUIManager.UIState.NoneState)
                         {
                             SetEnableOptions(true);
                         }
                     }
                 }
 
-                if (SingletonUnity<GameInUIManager>.Boolean_0)
+                if (SingletonUnity<GameInUIManager>.HasInstance)
                 {
-                    if (SingletonUnity<GameInUIManager>.Prop_0.State_0 == GameInUIManager.State.GamePauseState)
+                    if (SingletonUnity<GameInUIManager>.Instance.State_0 == GameInUIManager.State.GamePauseState)
                     {
-                        SingletonDontDestoryUnity<GameManger>.Prop_0.showFeatureView(1);
+                        SingletonDontDestoryUnity<GameManger>.Instance.showFeatureView(1);
                     }
 
                 }
@@ -464,13 +464,13 @@ public class UITopMenu : SingletonUnity<UITopMenu>
             wasOptionsActive = false;
             SetEnableOptions(false);
             dialogStack.Add(9);
-            SingletonDontDestoryUnity<GameManger>.Prop_0.FlurrySend(GameManger.string_33);
+            SingletonDontDestoryUnity<GameManger>.Instance.FlurrySend(GameManger.string_33);
         }
     }
 
     public void OpenLevelUpDialog()
     {
-        if (dialogStack.Count == 0 && SingletonUnity<GameInUIManager>.Boolean_0)
+        if (dialogStack.Count == 0 && SingletonUnity<GameInUIManager>.HasInstance)
         {
             uiplayerLevelUp_0.OpenDialog();
             wasOptionsActive = false;
@@ -571,11 +571,11 @@ public class UITopMenu : SingletonUnity<UITopMenu>
             PlayerDataManager.SaveNotificationTips(notifyType);
             if (notifyType == 0)
             {
-                SingletonDontDestoryUnity<GameManger>.Prop_0.FlurrySend(GameManger.string_17, GameManger.string_18, PlayerDataManager.GetPlayerLevel().ToString());
+                SingletonDontDestoryUnity<GameManger>.Instance.FlurrySend(GameManger.string_17, GameManger.string_18, PlayerDataManager.GetPlayerLevel().ToString());
             }
             else
             {
-                SingletonDontDestoryUnity<GameManger>.Prop_0.FlurrySend(GameManger.string_2, GameManger.string_3, PlayerDataManager.GetPlayerLevel().ToString());
+                SingletonDontDestoryUnity<GameManger>.Instance.FlurrySend(GameManger.string_2, GameManger.string_3, PlayerDataManager.GetPlayerLevel().ToString());
             }
         }
     }
@@ -776,11 +776,11 @@ public class UITopMenu : SingletonUnity<UITopMenu>
         this.notifyDialog = null;
         if (alarmIndex == 0)
         {
-            SingletonDontDestoryUnity<GameManger>.Prop_0.FlurrySend(GameManger.string_17, GameManger.string_19, PlayerDataManager.GetPlayerLevel().ToString());
+            SingletonDontDestoryUnity<GameManger>.Instance.FlurrySend(GameManger.string_17, GameManger.string_19, PlayerDataManager.GetPlayerLevel().ToString());
         }
         else
         {
-            SingletonDontDestoryUnity<GameManger>.Prop_0.FlurrySend(GameManger.string_2, GameManger.string_4, PlayerDataManager.GetPlayerLevel().ToString());
+            SingletonDontDestoryUnity<GameManger>.Instance.FlurrySend(GameManger.string_2, GameManger.string_4, PlayerDataManager.GetPlayerLevel().ToString());
         }
     }
     public bool Boolean_1

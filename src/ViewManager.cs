@@ -19,7 +19,7 @@ public class ViewManager : SingletonUnity<ViewManager>
         if (this.viewMode != mode)
         {
             this.viewMode = mode;
-            SingletonDontDestoryUnity<AudioManager>.Prop_0.PlaySound(AudioManager.string_9);
+            SingletonDontDestoryUnity<AudioManager>.Instance.PlaySound(AudioManager.string_9);
             Messager.SetViewMode(mode == InfraredManager.ViewMode.Infrared);
         }
     }
@@ -31,17 +31,17 @@ public class ViewManager : SingletonUnity<ViewManager>
 
     public void RegisterAnimalShadow(Animal animal)
     {
-        if (SingletonUnity<CharacterShadow>.Boolean_0)
+        if (SingletonUnity<CharacterShadow>.HasInstance)
         {
-            SingletonUnity<CharacterShadow>.Prop_0.RegisterShadow(animal.GetComponentsInChildren<Renderer>(), false);
+            SingletonUnity<CharacterShadow>.Instance.RegisterShadow(animal.GetComponentsInChildren<Renderer>(), false);
         }
     }
 
     public void RemoveDieShadow(Animal animal)
     {
-        if (SingletonUnity<CharacterShadow>.Boolean_0)
+        if (SingletonUnity<CharacterShadow>.HasInstance)
         {
-            SingletonUnity<CharacterShadow>.Prop_0.RemoveShadow(animal.GetComponentsInChildren<Renderer>());
+            SingletonUnity<CharacterShadow>.Instance.RemoveShadow(animal.GetComponentsInChildren<Renderer>());
         }
     }
 }

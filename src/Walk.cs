@@ -21,7 +21,7 @@ public class Walk : FSMState<Animal>
         // Walkers steer clear of the other animals as fleeing ones do (Flee), so that two do not
         // end up on one spot.
         Prop_0.SetAdjustorNull();
-        Prop_0.SetAdjustor(new Adjustor[] { null, new ObjectAdjustor(Prop_0.Single_6 * 2f, ListedUnity<Animal>.List_0) });
+        Prop_0.SetAdjustor(new Adjustor[] { null, new ObjectAdjustor(Prop_0.Single_6 * 2f, ListedUnity<Animal>.List) });
         Prop_0.SettingMovePar(1, (Navigation)args[0]);
         // The gait follows the ground speed (Animal.UpdateAnimSpeed).
         Prop_0.Boolean_1 = true;

@@ -70,7 +70,7 @@ public class Weapon : MonoBehaviour
     {
         get
         {
-            return (SingletonUnity<ViewManager>.Boolean_0 && SingletonUnity<ViewManager>.Prop_0.ViewMode_0 == InfraredManager.ViewMode.Infrared) ? SightType.INFRARED : SightType.NORMAL;
+            return (SingletonUnity<ViewManager>.HasInstance && SingletonUnity<ViewManager>.Instance.ViewMode_0 == InfraredManager.ViewMode.Infrared) ? SightType.INFRARED : SightType.NORMAL;
         }
     }
 
@@ -86,8 +86,8 @@ public class Weapon : MonoBehaviour
     public void Init(WeaponData data)
     {
         this.weaponData = data;
-        Transform cameraTransform = SingletonUnity<PlayerCamera>.Prop_0.transform;
-        this.model = Singleton<WeaponFactroy>.Prop_0.CreateWeapon(data.weaponName);
+        Transform cameraTransform = SingletonUnity<PlayerCamera>.Instance.transform;
+        this.model = Singleton<WeaponFactroy>.Instance.CreateWeapon(data.weaponName);
         if (this.model != null)
         {
             Vector3 position = this.model.transform.localPosition;
@@ -104,7 +104,7 @@ public class Weapon : MonoBehaviour
             this.bulletTransform = this.model != null ? this.model.transform : cameraTransform;
         }
         // The reticle is the SightReticle of the sight panel, or a bare one when the panel has none.
-        SightReticle[] reticles = SingletonUnity<GameInUIManager>.Boolean_0 ? SingletonUnity<GameInUIManager>.Prop_0.gameObject_4.GetComponentsInChildren<SightReticle>(true) : new SightReticle[0];
+        SightReticle[] reticles = SingletonUnity<GameInUIManager>.HasInstance ? SingletonUnity<GameInUIManager>.Instance.gameObject_4.GetComponentsInChildren<SightReticle>(true) : new SightReticle[0];
         this.reticle = reticles.Length > 0 ? reticles[0] : new GameObject("SightReticle").AddComponent<SightReticle>();
         this.reticle.SetVisual(false);
         this.sight = base.gameObject.AddComponent<Sight>();
@@ -142,13 +142,13 @@ public class Weapon : MonoBehaviour
             return;
         }
         this.inScope = scope;
-        if (SingletonUnity<GameInUIManager>.Boolean_0)
+        if (SingletonUnity<GameInUIManager>.HasInstance)
         {
-            NGUITools.SetActive(SingletonUnity<GameInUIManager>.Prop_0.gameObject_4, scope);
+            NGUITools.SetActive(SingletonUnity<GameInUIManager>.Instance.gameObject_4, scope);
         }
         if (scope)
         {
-            SingletonDontDestoryUnity<AudioManager>.Prop_0.PlaySound(AudioManager.string_8);
+            SingletonDontDestoryUnity<AudioManager>.Instance.PlaySound(AudioManager.string_8);
         }
         else
         {
@@ -174,7 +174,7 @@ public class Weapon : MonoBehaviour
         }
         this.bullets--;
         this.readyTime = Time.time + this.weaponData.rechamberTime / this.LoadSpeed();
-        Camera camera = SingletonUnity<PlayerCamera>.Prop_0.GetComponent<Camera>();
+        Camera camera = SingletonUnity<PlayerCamera>.Instance.GetComponent<Camera>();
         Vector3 target;
         if (this.weaponData.weaponType == WeaponData.WeaponType.Other)
         {
@@ -187,7 +187,7 @@ public class Weapon : MonoBehaviour
                 distance = groundHit.distance;
             }
             Animal.SettingBoundEnable(true);
-            List<Animal> animals = ListedUnity<Animal>.List_0;
+            List<Animal> animals = ListedUnity<Animal>.List;
             for (int i = 0; i < animals.Count; i++)
             {
                 RaycastHit hit;
@@ -246,7 +246,7 @@ public class Weapon : MonoBehaviour
         Dictionary<Animal, WeaponShotInfo> shots = new Dictionary<Animal, WeaponShotInfo>();
         List<Animal> hitAnimals = new List<Animal>();
         Vector3 target = Vector3.zero;
-        List<Animal> animals = ListedUnity<Animal>.List_0;
+        List<Animal> animals = ListedUnity<Animal>.List;
         Animal.SettingBoundEnable(true);
         for (int r = 0; r < rays; r++)
         {
@@ -349,7 +349,7 @@ public class Weapon : MonoBehaviour
             this.reloading = false;
             this.bullets = Mathf.Max(1, this.weaponData.magazineCapacity);
         }
-        GameInUIManager ui = SingletonUnity<GameInUIManager>.Prop_0;
+        GameInUIManager ui = SingletonUnity<GameInUIManager>.Instance;
         bool playing = ui != null && ui.State_0 == GameInUIManager.State.GamePlayState;
         // In play the sight panel follows the scope (the kill camera and the attack hide it).
         if (playing && ui.gameObject_4.active != this.inScope)
@@ -357,10 +357,10 @@ public class Weapon : MonoBehaviour
             NGUITools.SetActive(ui.gameObject_4, this.inScope);
         }
         this.reticle.SetVisual(this.inScope && playing);
-        if (SingletonUnity<PlayerCamera>.Boolean_0)
+        if (SingletonUnity<PlayerCamera>.HasInstance)
         {
             // Aim sway through the scope grows with the weapon's Shake (1 - stability).
-            SingletonUnity<PlayerCamera>.Prop_0.Single_5 = (this.inScope && playing) ? this.weaponData.Shake : 0f;
+            SingletonUnity<PlayerCamera>.Instance.Single_5 = (this.inScope && playing) ? this.weaponData.Shake : 0f;
         }
     }
 

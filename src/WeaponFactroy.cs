@@ -11,7 +11,7 @@ public class WeaponFactroy : Singleton<WeaponFactroy>
 
     public GameObject CreateWeapon(string weaponName)
     {
-        AssetBase asset = SingletonDontDestoryUnity<AssetManager>.Prop_0.GetAsset(weaponName);
+        AssetBase asset = SingletonDontDestoryUnity<AssetManager>.Instance.GetAsset(weaponName);
         if (asset == null)
         {
             return null;
@@ -20,7 +20,7 @@ public class WeaponFactroy : Singleton<WeaponFactroy>
         {
             this.currentUse.Add(asset);
         }
-        GameObject prefab = SingletonDontDestoryUnity<AssetManager>.Prop_0.LoadAsset(asset, weaponName) as GameObject;
+        GameObject prefab = SingletonDontDestoryUnity<AssetManager>.Instance.LoadAsset(asset, weaponName) as GameObject;
         return prefab != null ? UnityEngine.Object.Instantiate(prefab) as GameObject : null;
     }
 

@@ -50,7 +50,7 @@ public class WeaponIntelligenceCheckManager : Singleton<WeaponIntelligenceCheckM
 
     private bool Fits(LevelData level, WeaponTableData weaponTable, bool upgraded)
     {
-        LevelRequireManager require = Singleton<LevelRequireManager>.Prop_0;
+        LevelRequireManager require = Singleton<LevelRequireManager>.Instance;
         WeaponData.WeaponType type = weaponTable.WeaponData_0.weaponType;
         bool typeOk = type == WeaponData.WeaponType.TVG || type == WeaponData.WeaponType.ORV || require.IsWeaponType(level, type);
         return typeOk && require.Check(level, upgraded ? weaponTable.GetMaxData() : weaponTable.WeaponData_1) == 0;

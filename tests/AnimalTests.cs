@@ -9,7 +9,7 @@ public class AnimalTests
     {
         for (int i = 0; i < nodes.Length; i++)
         {
-            animals[i].SetPlace(NodeManager.Prop_0.GetLevelNode(0, nodes[i]));
+            animals[i].SetPlace(NodeManager.Instance.GetLevelNode(0, nodes[i]));
             animals[i].StateMachine_0.SetState(0);
         }
     }
@@ -42,7 +42,7 @@ public class AnimalTests
         Assert.True(gone.NavigationNode.ContainInside((VectorXZ)gone.Position, 0.6f));
         Assert.False(gone.gameObject.activeSelf || gone.IsAlive); // back in the pool
         // Reused for a deer kind without a horn, it loses its antlers.
-        Assert.Same(gone, AnimalFactroy.Prop_0.CreateAnim(new AnimalData { AnimalAudioName = "Deer", hornType = "null" }, gone.NavigationNode));
+        Assert.Same(gone, AnimalFactroy.Instance.CreateAnim(new AnimalData { AnimalAudioName = "Deer", hornType = "null" }, gone.NavigationNode));
         Assert.Equal(0, gone.transform.Find("Deer_horn").childCount);
     }
 
@@ -65,7 +65,7 @@ public class AnimalTests
         Assert.Equal(AnimationType.Run, deer[1].CurrentAnimType);
 
         Node exit = deer[0].NavigationNode;
-        GameManger.Prop_0.Player_0.UseProp(Player.PropType.Drink);
+        GameManger.Instance.Player_0.UseProp(Player.PropType.Drink);
         Assert.All(deer, a => Assert.IsType<Stun>(a.FSMState_0));
         GameRun.Shoot(deer[2], "Head");
         Assert.IsType<Die>(deer[2].FSMState_0);

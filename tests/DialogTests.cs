@@ -87,7 +87,7 @@ public class DialogTests
         GameRun.Find<UITopMenu>().uibuyCoinDialog_0.OpenDialog(1, 40);
         Do("click UI Root/TopMenu/BuyCoinDialog/Buy");
         Assert.Equal(("50", 10), (Text("UI Root/TopMenu/BuyCoinDialog/Count"), Gems));
-        GameManger.Prop_0.onPurcaseSuccess("diamond_2");
+        GameManger.Instance.onPurcaseSuccess("diamond_2");
         GameRun.Restart(data);
         Assert.Equal((coins + 6000, 140), (Coins, Gems));
     }
@@ -106,7 +106,7 @@ public class DialogTests
         Assert.Equal((20, 3, 3, 2), (Gems, PlayerDataManager.GetDrink(), PlayerDataManager.GetBattery(), PlayerDataManager.GetSummoner()));
         Do("click UI Root/TopMenu/Back", "click UI Root/Offers/Grid/Item0/Button", "click UI Root/PackageInfo/Buy");
         Assert.Equal(0L, PlayerDataManager.GetWeaponState("Rifile_2_S1"));
-        GameManger.Prop_0.onPurcaseSuccess("newbie_pack_499");
+        GameManger.Instance.onPurcaseSuccess("newbie_pack_499");
         Assert.NotNull(At("UI Root/UIBuyPackageOk(Clone)"));
         GameRun.Restart(data);
         Do("click UI Root/MainMenu/Offers");
@@ -174,7 +174,7 @@ public class DialogTests
     {
         string data = GameRun.Menu(("region_progress_AdvancedLevelMode", 6));
         Assert.Null(At("UI Root/MainMenu/Achievement/Badge"));
-        AchievementManager achievements = AchievementManager.Prop_0;
+        AchievementManager achievements = AchievementManager.Instance;
         achievements.AddAchievementBuyWeapon(DataManager.GetWeaponTableData("Rifile_2_S1"));
         achievements.AddAchievementSummoner();
         achievements.AddChievementRegionFinish(DataManager.GetLevelData("Advanced_Trial_4"));

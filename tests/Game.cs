@@ -43,11 +43,11 @@ public static class GameRun
         PlayerPrefs.SetInt("player_level", 3);
         PlayerPrefs.SetInt("player_xp", 250);
         Past(prefs);
-        GameManger.Prop_0.SetLevel(DataManager.GetLevelData(levelName));
+        GameManger.Instance.SetLevel(DataManager.GetLevelData(levelName));
         Run("wait 8");
         if (At("UI Root(Clone)/Preview") != null) Run("click UI Root(Clone)/Preview/Start"); // bird hunts start at once
         Run("wait 1");
-        return GameManger.Prop_0.LevelManager_0;
+        return GameManger.Instance.LevelManager_0;
     }
 
     private static void Past((string key, object value)[] prefs)
@@ -103,15 +103,15 @@ public static class GameRun
     // The live animals of that kind, nearest the camera first.
     public static Animal[] Animals(string name)
     {
-        Vector3 camera = PlayerCamera.Prop_0.transform.position;
-        return ListedUnity<Animal>.List_0.Where(a => a.IsAlive && a.Data.AnimalName == name).OrderBy(a => (a.Position - camera).sqrMagnitude).ToArray();
+        Vector3 camera = PlayerCamera.Instance.transform.position;
+        return ListedUnity<Animal>.List.Where(a => a.IsAlive && a.Data.AnimalName == name).OrderBy(a => (a.Position - camera).sqrMagnitude).ToArray();
     }
 
     // Fires the HUD's shot at that part (null: the body) of the animal turned broadside to the camera,
     // or into the ground behind the camera without one; then waits for the weapon to be ready.
     public static Animal.ShotInfo Shoot(Animal animal, string part = null)
     {
-        Transform camera = PlayerCamera.Prop_0.transform;
+        Transform camera = PlayerCamera.Instance.transform;
         camera.rotation = Quaternion.Euler(30f, 180f, 0f);
         if (animal != null)
         {

@@ -5,9 +5,9 @@ using Xunit;
 // The extras inside a level: thermal view, an animal's charge, pause, buying, the summoner, rockets.
 public class InLevelTests
 {
-    private static GameInUIManager UI => GameInUIManager.Prop_0;
-    private static Player Player => GameManger.Prop_0.Player_0;
-    private static Transform Camera => PlayerCamera.Prop_0.transform;
+    private static GameInUIManager UI => GameInUIManager.Instance;
+    private static Player Player => GameManger.Instance.Player_0;
+    private static Transform Camera => PlayerCamera.Instance.transform;
 
     // Puts the animal 12 m in front (nothing in between) and shoots that part.
     private static Animal.ShotInfo Shoot(Animal animal, string part)
@@ -29,7 +29,7 @@ public class InLevelTests
 
         Sight sight = Player.Weapon_0.Sight_0;
         GameRun.Run("click UI Root(Clone)/Play/Infrared", "wait 2"); // the goggles take 1.5 s
-        Assert.Equal(InfraredManager.ViewMode.Infrared, ViewManager.Prop_0.ViewMode_0);
+        Assert.Equal(InfraredManager.ViewMode.Infrared, ViewManager.Instance.ViewMode_0);
         Assert.Equal("Custom/ThermalBody", deer.BodyRender.material.shader.name);
         Assert.Equal("Custom/ThermalDiffuse", GameObject.Find("Level/Decorations/Trees").GetComponent<Renderer>().material.shader.name);
         Assert.False(Camera.GetComponent<Skybox>().enabled);
@@ -42,7 +42,7 @@ public class InLevelTests
 
         GameRun.Run("wait 20");
         Assert.Equal(0f, sight.Single_4);
-        Assert.Equal(InfraredManager.ViewMode.Default, ViewManager.Prop_0.ViewMode_0);
+        Assert.Equal(InfraredManager.ViewMode.Default, ViewManager.Instance.ViewMode_0);
         Assert.Equal("UI_Game_infrared_noelectricity", Panel("Sight/Infrared").GetComponent<UISprite>().spriteName);
         GameRun.Run("click UI Root(Clone)/Play/Infrared"); // no coolant left: it is offered for coins
         Assert.Equal(GameInUIManager.State.GameBuyState, UI.State_0);
@@ -53,7 +53,7 @@ public class InLevelTests
         PlayerDataManager.AddBattery(1);
         GameRun.Run("click UI Root(Clone)/Play/Battery", "click UI Root(Clone)/Play/Infrared", "wait 2");
         Assert.Equal(0, PlayerDataManager.GetBattery());
-        Assert.Equal(InfraredManager.ViewMode.Infrared, ViewManager.Prop_0.ViewMode_0);
+        Assert.Equal(InfraredManager.ViewMode.Infrared, ViewManager.Instance.ViewMode_0);
         Assert.Equal("UI_Game_infrared_electricity_1", Panel("Sight/Infrared").GetComponent<UISprite>().spriteName);
     }
 
@@ -99,7 +99,7 @@ public class InLevelTests
     {
         LevelManager level = GameRun.Level("Advanced_Special_1");
         Animal bear = Charge();
-        int rings = GameManger.Prop_0.NumButton;
+        int rings = GameManger.Instance.NumButton;
         Assert.InRange(rings, 2, 4);
         Assert.Equal(rings, Rings.Count(r => r.gameObject.activeSelf));
         Assert.Equal(rings, TapRings(bear));
@@ -135,7 +135,7 @@ public class InLevelTests
         GameObject hand = Panel("GameHelper/Hand");
         Assert.Equal(Rings[0].transform.localPosition, hand.transform.localPosition);
         UICamera.SimulateClick(Rings[0].gameObject);
-        Assert.Equal(GameManger.Prop_0.NumButton, TapRings(bear, Rings[0]));
+        Assert.Equal(GameManger.Instance.NumButton, TapRings(bear, Rings[0]));
         Assert.False(bear.IsAlive);
         Assert.Equal(1, PlayerPrefs.GetInt("help_attack"));
         GameRun.Run("wait 3");
@@ -242,7 +242,7 @@ public class InLevelTests
         deer[2].transform.position = new Vector3(-30f, 0f, 25f);
         GameRun.Shoot(deer[0]);
         // A flash stopped and shown again is not hidden by the first one's recycle (0.7 s).
-        EffectManager effects = EffectManager.Prop_0;
+        EffectManager effects = EffectManager.Instance;
         effects.OnWeaponEffect(Player.Weapon_0, true, Vector3.zero);
         effects.OnWeaponEffect(Player.Weapon_0, false, Vector3.zero);
         GameObject flash = Camera.GetComponentsInChildren<Transform>().Select(t => t.gameObject).Last(g => g.name.StartsWith("RocketFire") && g.activeSelf);

@@ -23,7 +23,7 @@ public class InputTests
     {
         GameRun.Level("Advanced_Bounty_1");
         GameRun.Run("click UI Root(Clone)/Play/Scope", "wait 0.5");
-        Camera view = PlayerCamera.Prop_0.GetComponent<Camera>();
+        Camera view = PlayerCamera.Instance.GetComponent<Camera>();
         float wide = view.fieldOfView;
         Assert.Equal("1.0X", GameRun.Text("UI Root(Clone)/Sight/Slider/Label"));
         GameRun.Run("drag 688 324 688 180");

@@ -7,7 +7,7 @@ public class LevelTests
     public void ABodyShotWoundsAndAHeadShotKills()
     {
         LevelManager level = GameRun.Level("Advanced_Bounty_1");
-        Assert.Equal("Forest", GameManger.Prop_0.String_0);
+        Assert.Equal("Forest", GameManger.Instance.String_0);
         Animal deer = GameRun.Animals("Deer")[0];
         Animal.ShotInfo shot = GameRun.Shoot(deer, "Body");
         Assert.Equal("Body", shot.bodyData.BodyName);
@@ -31,9 +31,9 @@ public class LevelTests
         LevelManager level = GameRun.Level("Advanced_Trial_6", ("region_progress_AdvancedLevelMode", 5)); // 3 of 4 deer, 2 ducks around
         GameRun.Shoot(GameRun.Animals("Deer")[0], "Head");
         GameRun.Shoot(GameRun.Animals("Deer")[0], "Head");
-        Assert.False(PlayerCamera.Prop_0.IsDoingLastShow());
+        Assert.False(PlayerCamera.Instance.IsDoingLastShow());
         GameRun.Shoot(GameRun.Animals("Deer")[0], "Lung");
-        Assert.True(PlayerCamera.Prop_0.IsDoingLastShow());
+        Assert.True(PlayerCamera.Instance.IsDoingLastShow());
         GameRun.Run("wait 6");
         Assert.Equal(LevelManager.LevelState.SUCCESS, level.CurrentLeveState);
         GameEndControl end = GameRun.Find<GameEndControl>();

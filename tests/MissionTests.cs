@@ -23,7 +23,7 @@ public class MissionTests
         string[] files = Array.ConvertAll(Directory.GetFiles(folder), Path.GetFileName);
         Array.Sort(files);
         Assert.Equal(new[] { "Desert.unity3d", "Expert_map.unity3d" }, files);
-        AssetManager assets = SingletonDontDestoryUnity<AssetManager>.Prop_0;
+        AssetManager assets = SingletonDontDestoryUnity<AssetManager>.Instance;
         AssetBase[] bundles = { assets.GetAsset("Desert"), assets.GetAsset("Expert_map") };
         Assert.All(bundles, bundle => Assert.True(bundle.Load()));
         assets.DestoryAysn(new List<AssetBase>(bundles));
@@ -35,7 +35,7 @@ public class MissionTests
         GameRun.Run("wait 0.04"); // the loading screen hides its dots, then shows them one by one
         Assert.NotNull(GameRun.At("UI Root/Loading/Dots/Dot_0"));
         Assert.Equal(PlayerDataManager.MaxEnergy - 1, PlayerDataManager.GetPlayerEnergy());
-        Assert.Equal("Desert", GameManger.Prop_0.String_0);
+        Assert.Equal("Desert", GameManger.Instance.String_0);
     }
 
     [Fact]
@@ -59,7 +59,7 @@ public class MissionTests
         Assert.False(PlayerDataManager.GetCurrentRegionState("Expert"));
 
         PlayerPrefs.SetInt("player_level", 3);
-        MenuUIManager.Prop_0.SetState1(MenuUIManager.UIState.ShowMissionState);
+        MenuUIManager.Instance.SetState1(MenuUIManager.UIState.ShowMissionState);
         GameRun.Run("click UI Root/Mission/Page0/Map/ModeB", "click UI Root/Mission/Page0/Map/ModeD");
         Assert.Equal(1, PlayerDataManager.GetCurrentSelectMission("Advanced")); // B opens at level 3, D at 4
     }
@@ -81,10 +81,10 @@ public class MissionTests
         Assert.Equal("Expert Hunter", GameRun.Find<UIShowMissionMenu>().LeftRegionName.text);
 
         GameRun.Menu(("region_progress_AdvancedLevelMode", 6), ("region_open_Expert", 1));
-        MenuUIManager.Prop_0.SetState1(MenuUIManager.UIState.ShowWeaponState);
+        MenuUIManager.Instance.SetState1(MenuUIManager.UIState.ShowWeaponState);
         GameRun.Run("click UI Root/UIDialog(Clone)/Yes");
         Assert.Equal("Expert", PlayerDataManager.GetCurrentRegionName());
-        Assert.Equal(MenuUIManager.UIState.ShowMissionState, MenuUIManager.Prop_0.UIState_0);
+        Assert.Equal(MenuUIManager.UIState.ShowMissionState, MenuUIManager.Instance.UIState_0);
     }
 
     [Fact]
@@ -92,7 +92,7 @@ public class MissionTests
     {
         using CdnServer cdn = GameRun.Cdn();
         GameRun.Start();
-        string url = SingletonDontDestoryUnity<AssetManager>.Prop_0.GetAsset("Desert").String_5;
+        string url = SingletonDontDestoryUnity<AssetManager>.Instance.GetAsset("Desert").String_5;
         string file = Path.Combine(Application.persistentDataPath, "download");
         FileDownLoad download = new FileDownLoad(); // a failed download, then a good one
         download.DownLoadFile(url + "_missing", file);

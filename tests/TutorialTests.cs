@@ -4,7 +4,7 @@ using S = GameHelperManager.HELPINDEXSTATE;
 
 public class TutorialTests
 {
-    private static GameHelperManager Help => GameHelperManager.Prop_0;
+    private static GameHelperManager Help => GameHelperManager.Instance;
 
     // Runs each command and checks the tutorial step shown after it (and its text, when given).
     private static void Walk(params (string command, S step, string text)[] steps)
@@ -36,9 +36,9 @@ public class TutorialTests
         Walk(("wait 5", S.TRUCK_START_SHOW_STATE, "TutorialStart"),
             ("click UI Root/MainMenu/Play | wait 10", S.TRUCK_SHOW_CASE_STATE, "TutorialShowCase"),
             ("click UI Root(Clone)/Preview/Start | wait 1", S.TRUCK_LOOK_TURN_STATE, "TutorialLookTurn"));
-        Assert.Equal(PlayerDataManager.string_43, GameManger.Prop_0.LevelManager_0.LevelData_0.LevelName);
+        Assert.Equal(PlayerDataManager.string_43, GameManger.Instance.LevelManager_0.LevelData_0.LevelName);
         // The truck drives east; the deer are found to the north.
-        Transform camera = PlayerCamera.Prop_0.transform;
+        Transform camera = PlayerCamera.Instance.transform;
         float x = camera.position.x;
         Walk(("drag 400 240 100 240 | drag 400 240 100 240 | wait 0.5", S.TRUCK_SHOT_STATE, "TutorialShot"));
         Assert.InRange(camera.position.x - x, 1f, 3f);
@@ -50,7 +50,7 @@ public class TutorialTests
         Walk(("click UI Root(Clone)/End/Next | wait 8", S.SHOT_STATE_SELECT_MISSSION_STATE, "TutorialSelectMission"),
             ("drag 400 240 400 240 | wait 1", S.SHOT_STATE_CLICK_STATE, null));
         Assert.Equal(MenuUIManager.UIState.ShowMissionState, GameRun.Find<MenuUIManager>().UIState_0);
-        Assert.Equal(2, UITopMenu.Prop_0.int_5);
+        Assert.Equal(2, UITopMenu.Instance.int_5);
     }
 
     [Fact]
@@ -71,7 +71,7 @@ public class TutorialTests
         Assert.Equal("Rifile_2_A", PlayerDataManager.GetCurrentUseWeapon());
         Walk(("click UI Root/Weapon/MissionInfo/GoHunting | wait 10 | click UI Root(Clone)/Preview/Start | wait 1", S.SHOT_STATE_OPEN_SIGHT_STATE, "TutorialOpenSight"),
             ("click UI Root(Clone)/Play/Scope | wait 1", S.SHOT_STATE_SHOT_STATE, "TutorialShot"));
-        Assert.Equal(PlayerDataManager.string_44, GameManger.Prop_0.LevelManager_0.LevelData_0.LevelName);
+        Assert.Equal(PlayerDataManager.string_44, GameManger.Instance.LevelManager_0.LevelData_0.LevelName);
         Kill("Head");
         GameRun.Run("wait 3");
         Assert.Equal(2, PlayerDataManager.GetGameHelper());
@@ -82,7 +82,7 @@ public class TutorialTests
     {
         string data = GameRun.Start();
         PlayerPrefs.SetInt("game_helper", 2);
-        GameManger.Prop_0.SetLevel(DataManager.GetLevelData(PlayerDataManager.string_45));
+        GameManger.Instance.SetLevel(DataManager.GetLevelData(PlayerDataManager.string_45));
         Walk(("wait 8 | click UI Root(Clone)/Preview/Start | wait 1", S.THERMAL_STATE_GIVE_TIPS, "TutorialThermalGive"),
             ("drag 300 200 300 200", S.THERMAL_STATE_CLICK_THERMAL, "TutorialThermalClick"),
             ("click UI Root(Clone)/Play/Scope | click UI Root(Clone)/Play/Infrared | wait 2", S.THERMAL_STATE_SHOT_STATE, "TutorialThermalShot"));
