@@ -96,7 +96,7 @@ public static class Shell
 
     // DownLoadManager's running downloads (each until its unpack ends), read from its private table.
     private static bool Downloading() => SingletonDontDestoryUnity<DownLoadManager>.HasInstance && ((System.Collections.ICollection)typeof(DownLoadManager)
-        .GetField("dictionary_1", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(SingletonDontDestoryUnity<DownLoadManager>.Instance)).Count > 0;
+        .GetField("runningByName", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(SingletonDontDestoryUnity<DownLoadManager>.Instance)).Count > 0;
 
     public static string PathOf(GameObject go)
     {

@@ -101,8 +101,8 @@ public class AchievementManager : Singleton<AchievementManager>
 
     public void AddAchievementBuyWeapon(WeaponTableData weaponTable)
     {
-        AddCount(AchievementData.AchievementType.WEAPON_OWN_COUNT, weaponTable.WeaponData_0.tableName);
-        AddCount(AchievementData.AchievementType.WEAPON_BUY_SPEC, weaponTable.WeaponData_0.tableName);
+        AddCount(AchievementData.AchievementType.WEAPON_OWN_COUNT, weaponTable.BaseData.tableName);
+        AddCount(AchievementData.AchievementType.WEAPON_BUY_SPEC, weaponTable.BaseData.tableName);
     }
 
     /// <summary>
@@ -110,7 +110,7 @@ public class AchievementManager : Singleton<AchievementManager>
     /// </summary>
     public void AddChievementRegionFinish(LevelData levelData)
     {
-        if (SingletonDontDestoryUnity<GameManger>.Instance.LevelManager_0.GetCurrentMissionByMode(levelData.RegionName, LevelData.MissionMode.LevelMode) == null)
+        if (SingletonDontDestoryUnity<GameManger>.Instance.LevelManager.GetCurrentMissionByMode(levelData.RegionName, LevelData.MissionMode.LevelMode) == null)
         {
             AddCount(AchievementData.AchievementType.REGION_FINISH, levelData.RegionName);
         }

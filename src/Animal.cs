@@ -85,7 +85,7 @@ public class Animal : ListedUnity<Animal>
         "TurnToIdle","TurnLeft","TurnRight","Stun"
     };
     private Vector3 velocity = Vector3.zero;
-    private VectorXZ moveDirection = VectorXZ.VectorXZ_1;
+    private VectorXZ moveDirection = VectorXZ.zero;
 
     /*========================动物行为接口 start==========================*/
     public void Notify(int msgid, params object[] args)
@@ -94,13 +94,13 @@ public class Animal : ListedUnity<Animal>
         // camera is playing.
         if (msgid == 0 || msgid == 2)
         {
-            if (levelManager.Single_1 != 1f && levelManager.LevelData_0.gameMode == LevelData.GameMode.Hunt_Mode)
+            if (levelManager.ChaseMusicState != 1f && levelManager.CurrentLevelData.gameMode == LevelData.GameMode.Hunt_Mode)
             {
                 if (!SingletonUnity<PlayerCamera>.Instance.IsDoingLastShow())
                 {
                     SingletonDontDestoryUnity<AudioManager>.Instance.PlayMusic(AudioManager.string_15, true, 1f, 0f, 0f);
                 }
-                levelManager.Single_1 = 1f;
+                levelManager.ChaseMusicState = 1f;
             }
         }
         stateMachine.Notify(msgid, args);
@@ -464,11 +464,11 @@ public class Animal : ListedUnity<Animal>
 
     public bool AnimGo(int moveType, Node target)
     {
-        return AnimGo(moveType, target, VectorXZ.VectorXZ_1);
+        return AnimGo(moveType, target, VectorXZ.zero);
     }
     public bool AnimGo(int moveType, int targetId)
     {
-        return AnimGo(moveType, targetId, VectorXZ.VectorXZ_1);
+        return AnimGo(moveType, targetId, VectorXZ.zero);
     }
     public bool AnimGo(int moveType, Node target, VectorXZ endDirection)
     {
@@ -483,11 +483,11 @@ public class Animal : ListedUnity<Animal>
     }
     public bool AnimGo(int pathType, int moveType, Node target)
     {
-        return AnimGo(pathType, moveType, target, VectorXZ.VectorXZ_1);
+        return AnimGo(pathType, moveType, target, VectorXZ.zero);
     }
     public bool AnimGo(int pathType, int moveType, int targetId)
     {
-        return AnimGo(pathType, moveType, targetId, VectorXZ.VectorXZ_1);
+        return AnimGo(pathType, moveType, targetId, VectorXZ.zero);
     }
     public bool AnimGo(int moveType, int targetId, VectorXZ endDirection)
     {
@@ -884,11 +884,11 @@ public class Animal : ListedUnity<Animal>
     {
         UnityEngine.Random.Range(0, 100);
         AttackPlayer = false;
-        if (levelManager.LevelData_0.attackPlayerValue > -1 && Data.attackChance > -1)
+        if (levelManager.CurrentLevelData.attackPlayerValue > -1 && Data.attackChance > -1)
         {
             // Chance is attackPlayerValue × attackChance out of 10000. Example: 50 × 40 = 2000,
             // about 20%. A level value of 100 always attacks, and −1 on either side never does.
-            if (levelManager.LevelData_0.attackPlayerValue == 100 || UnityEngine.Random.Range(0, 10000) < levelManager.LevelData_0.attackPlayerValue * Data.attackChance)
+            if (levelManager.CurrentLevelData.attackPlayerValue == 100 || UnityEngine.Random.Range(0, 10000) < levelManager.CurrentLevelData.attackPlayerValue * Data.attackChance)
             {
                 AttackPlayer = true;
             }
@@ -961,9 +961,9 @@ public class Animal : ListedUnity<Animal>
     private bool isNeedStartLastCamera(ShotInfo shotInfo)
     {
         LevelManager.AllShotInfo allShotInfo = new LevelManager.AllShotInfo();
-        allShotInfo.animalData_0 = this.Data;
-        allShotInfo.bool_0 = true;
-        allShotInfo.shotInfo_0 = shotInfo;
+        allShotInfo.animalData = this.Data;
+        allShotInfo.isGoalKill = true;
+        allShotInfo.shotInfo = shotInfo;
         return this.levelManager.isNeedStartLastCamera(allShotInfo);
     }
     public static bool isUseBodyPart(string bodyname)
@@ -984,7 +984,7 @@ public class Animal : ListedUnity<Animal>
                 damage = 0f,
                 isInfraredView = (SingletonUnity<ViewManager>.Instance.ViewMode_0 == InfraredManager.ViewMode.Infrared),
                 hitResults = null,
-                bodyData = GetTargetBodyData(levelManager.LevelData_0.OrgameName)
+                bodyData = GetTargetBodyData(levelManager.CurrentLevelData.OrgameName)
             };
             // Near-kill is scored like NotifyHit(): health to 0 and base points, with the body
             // part from GetTargetBodyData.
@@ -1058,7 +1058,7 @@ public class Animal : ListedUnity<Animal>
         isMoveLocked = true;
         boundCollider.isTrigger = true;
         boundCollider.enabled = false;
-        moveDirection = VectorXZ.VectorXZ_1;
+        moveDirection = VectorXZ.zero;
         currentPitch = float.MaxValue;
         stopDuration = 0f;
         ShotInterval = 5f;
@@ -1145,7 +1145,7 @@ public class Animal : ListedUnity<Animal>
     {
         this.animalData = newAnimalData;
         AnimalAudio = DataManager.GetAnimalAudioData(newAnimalData.AnimalAudioName);
-        LevelData levelData = SingletonDontDestoryUnity<GameManger>.Instance.LevelManager_0.LevelData_0;
+        LevelData levelData = SingletonDontDestoryUnity<GameManger>.Instance.LevelManager.CurrentLevelData;
         // Both current and full health come from the level's organ setting, and the bar uses their
         // ratio.
         killValue = originKillValue = animalData.GetAnimalHealth(levelData.organName);
@@ -1433,7 +1433,7 @@ public class Animal : ListedUnity<Animal>
         stateMachine.AddState(new BirdDie(this), (int)AnimalState.Bird_Die);
         stateMachine.AddState(new Stun(this), (int)AnimalState.Stun);
         spawnTime = Time.time;
-        levelManager = SingletonDontDestoryUnity<GameManger>.Instance.LevelManager_0;
+        levelManager = SingletonDontDestoryUnity<GameManger>.Instance.LevelManager;
         skinnedCollisionHelpers = base.GetComponentsInChildren<SkinnedCollisionHelper>();
     }
 
@@ -1449,7 +1449,7 @@ public class Animal : ListedUnity<Animal>
             }
         }
         // Normalized only above 1, so weak combined steering keeps its smaller length.
-        if (vectorXZ.Single_1 > 1f)
+        if (vectorXZ.Magnitude > 1f)
         {
             vectorXZ.Normalize();
         }
@@ -1583,7 +1583,7 @@ public class Animal : ListedUnity<Animal>
     {
         get
         {
-            return SingletonDontDestoryUnity<GameManger>.HasInstance && SingletonDontDestoryUnity<GameManger>.Instance.Player_0.Weapon_0.Boolean_0;
+            return SingletonDontDestoryUnity<GameManger>.HasInstance && SingletonDontDestoryUnity<GameManger>.Instance.CurrentPlayer.Weapon_0.Boolean_0;
         }
     }
 
@@ -1591,7 +1591,7 @@ public class Animal : ListedUnity<Animal>
     {
         get
         {
-            return IsAttackOrGameEnd || stateMachine.Int32_0 == (int)AnimalState.AttackRun;
+            return IsAttackOrGameEnd || stateMachine.CurrentId == (int)AnimalState.AttackRun;
         }
     }
 
@@ -1599,7 +1599,7 @@ public class Animal : ListedUnity<Animal>
     {
         get
         {
-            return stateMachine.Int32_0 == (int)AnimalState.Flee;
+            return stateMachine.CurrentId == (int)AnimalState.Flee;
         }
     }
 
@@ -1607,7 +1607,7 @@ public class Animal : ListedUnity<Animal>
     {
         get
         {
-            return stateMachine.Int32_0 == (int)AnimalState.Attack || isGameEnd;
+            return stateMachine.CurrentId == (int)AnimalState.Attack || isGameEnd;
         }
     }
 
@@ -1671,7 +1671,7 @@ public class Animal : ListedUnity<Animal>
     {
         get
         {
-            return stateMachine.FSMState_0;
+            return stateMachine.CurrentState;
         }
     }
 
@@ -1997,6 +1997,6 @@ public class Animal : ListedUnity<Animal>
     public AnimalData AnimalData_0 { get { return animalData; } }
     public AnimalAudioData AnimalAudioData_0 { get { return animalAudioData; } }
     public StateMachine<Animal> StateMachine_0 { get { return stateMachine; } }
-    public FSMState<Animal> FSMState_0 { get { return stateMachine.FSMState_0; } }
+    public FSMState<Animal> FSMState_0 { get { return stateMachine.CurrentState; } }
 }
 /*===============================动物 end===========================*/

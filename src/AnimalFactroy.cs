@@ -44,7 +44,7 @@ public class AnimalFactroy : Singleton<AnimalFactroy>
                         }
                         // Loading is skipped once the bundle already holds an object, so several
                         // animals share one load.
-                        if (!asset.Boolean_4)
+                        if (!asset.IsLoaded)
                         {
                             asset.Load();
                         }
@@ -78,7 +78,7 @@ public class AnimalFactroy : Singleton<AnimalFactroy>
                 {
                     this.loadedTextures.Add(asset);
                 }
-                if (!asset.Boolean_4)
+                if (!asset.IsLoaded)
                 {
                     asset.Load();
                 }
@@ -342,7 +342,7 @@ public class AnimalFactroy : Singleton<AnimalFactroy>
         {
             this.loadedAssets.Add(asset);
         }
-        if (!asset.Boolean_4)
+        if (!asset.IsLoaded)
         {
             asset.Load();
         }

@@ -8,10 +8,10 @@ using UnityEngine;
 public class AssetBase
 {
     /// <summary>
-    /// action_0 is the start callback and action_1 the finish callback, both set by DownLoad.
+    /// startCallback is the start callback and finishCallback the finish callback, both set by DownLoad.
     /// </summary>
-    public Action<AssetBase> action_0;
-    public Action<AssetBase> action_1;
+    public Action<AssetBase> startCallback;
+    public Action<AssetBase> finishCallback;
     private bool decompressFinished;
     private bool keepLocalFile;
     private bool isDone;
@@ -36,10 +36,10 @@ public class AssetBase
     /// <summary>
     /// Downloads whose path extension contains this suffix are treated as archives for IsZipFile.
     /// </summary>
-    public const string string_0 = "_zip";
-    protected StringBuilder stringBuilder_0 = new StringBuilder(512);
+    public const string ZIP_SUFFIX = "_zip";
+    protected StringBuilder pathBuilder = new StringBuilder(512);
 
-    public AssetsType AssetsType_0
+    public AssetsType Kind
     {
         get
         {
@@ -51,7 +51,7 @@ public class AssetBase
         }
     }
 
-    public bool Boolean_0
+    public bool DecompressFinished
     {
         get
         {
@@ -63,7 +63,7 @@ public class AssetBase
         }
     }
 
-    public bool Boolean_1
+    public bool KeepLocalFile
     {
         get
         {
@@ -75,7 +75,7 @@ public class AssetBase
         }
     }
 
-    public bool Boolean_2
+    public bool IsPaused
     {
         get
         {
@@ -87,7 +87,7 @@ public class AssetBase
         }
     }
 
-    public bool Boolean_3
+    public bool IsCanceled
     {
         get
         {
@@ -102,15 +102,15 @@ public class AssetBase
     /// <summary>
     /// True once a load has stored an object; loaders use it to skip a repeat Load.
     /// </summary>
-    public virtual bool Boolean_4
+    public virtual bool IsLoaded
     {
         get
         {
-            return this.Object_0 != null;
+            return this.LoadedObject != null;
         }
     }
 
-    public virtual bool Boolean_5
+    public virtual bool IsDone
     {
         get
         {
@@ -122,15 +122,15 @@ public class AssetBase
         }
     }
 
-    public virtual bool Boolean_6
+    public virtual bool IsDownloading
     {
         get
         {
-            return this.FileDownLoad_0 != null;
+            return this.Downloader != null;
         }
     }
 
-    public DownLoadManager.ErrorCode ErrorCode_0
+    public DownLoadManager.ErrorCode Error
     {
         get
         {
@@ -142,7 +142,7 @@ public class AssetBase
         }
     }
 
-    public FileDownLoad FileDownLoad_0
+    public FileDownLoad Downloader
     {
         get
         {
@@ -154,7 +154,7 @@ public class AssetBase
         }
     }
 
-    public int Int32_0
+    public int FolderNumber
     {
         get
         {
@@ -166,7 +166,7 @@ public class AssetBase
         }
     }
 
-    public int Int32_1
+    public int Size
     {
         get
         {
@@ -178,7 +178,7 @@ public class AssetBase
         }
     }
 
-    public object Object_0
+    public object LoadedObject
     {
         get
         {
@@ -192,19 +192,19 @@ public class AssetBase
 
     /// <summary>
     /// Download progress from 0 to 1; the download counts for only 90%, with the last 10% reached
-    /// when Boolean_5 is set; e.g. half downloaded gives 0.45.
+    /// when IsDone is set; e.g. half downloaded gives 0.45.
     /// </summary>
-    public float Single_0
+    public float Progress
     {
         get
         {
-            if (this.Boolean_5)
+            if (this.IsDone)
             {
                 return 1f;
             }
-            if (this.Boolean_6)
+            if (this.IsDownloading)
             {
-                return this.FileDownLoad_0.Single_0 * 0.9f;
+                return this.Downloader.Progress * 0.9f;
             }
             return 0f;
         }
@@ -213,23 +213,23 @@ public class AssetBase
     /// <summary>
     /// Bytes done on the same 90% scale, e.g. size 1000 at half download gives 450.
     /// </summary>
-    public float Single_1
+    public float DownloadedSize
     {
         get
         {
-            if (this.Boolean_5)
+            if (this.IsDone)
             {
-                return (float)this.Int32_1;
+                return (float)this.Size;
             }
-            if (this.Boolean_6)
+            if (this.IsDownloading)
             {
-                return this.FileDownLoad_0.Single_0 * (float)this.Int32_1 * 0.9f;
+                return this.Downloader.Progress * (float)this.Size * 0.9f;
             }
             return 0f;
         }
     }
 
-    public string String_0
+    public string AssetName
     {
         get
         {
@@ -241,7 +241,7 @@ public class AssetBase
         }
     }
 
-    public string String_1
+    public string AssetPath
     {
         get
         {
@@ -253,7 +253,7 @@ public class AssetBase
         }
     }
 
-    public string String_2
+    public string Md5
     {
         get
         {
@@ -265,7 +265,7 @@ public class AssetBase
         }
     }
 
-    public virtual string String_3
+    public virtual string LocalPath
     {
         get
         {
@@ -277,7 +277,7 @@ public class AssetBase
         }
     }
 
-    public virtual string String_4
+    public virtual string DownloadPath
     {
         get
         {
@@ -289,7 +289,7 @@ public class AssetBase
         }
     }
 
-    public virtual string String_5
+    public virtual string ResourcePath
     {
         get
         {
@@ -301,7 +301,7 @@ public class AssetBase
         }
     }
 
-    public virtual Uri Uri_0
+    public virtual Uri LocalUri
     {
         get
         {
@@ -316,13 +316,13 @@ public class AssetBase
     //强制停止
     public void Cancel()
     {
-        if (!this.Boolean_3)
+        if (!this.IsCanceled)
         {
-            this.Boolean_3 = true;
-            if (this.FileDownLoad_0 != null)
+            this.IsCanceled = true;
+            if (this.Downloader != null)
             {
-                this.FileDownLoad_0.CancelDownLoad();
-                this.FileDownLoad_0 = null;
+                this.Downloader.CancelDownLoad();
+                this.Downloader = null;
             }
             if (this.fileDecompress != null)
             {
@@ -337,7 +337,7 @@ public class AssetBase
     /// </summary>
     public bool ConparisonMd5()
     {
-        if (string.IsNullOrEmpty(this.String_2))
+        if (string.IsNullOrEmpty(this.Md5))
         {
             return true;
         }
@@ -347,7 +347,7 @@ public class AssetBase
             return false;
         }
         // GetMd5Hash writes lowercase hex, so the stored hash must also be lowercase to match.
-        return Md5Hash.CompareTo(this.String_2) == 0;
+        return Md5Hash.CompareTo(this.Md5) == 0;
     }
 
     /// <summary>
@@ -358,36 +358,36 @@ public class AssetBase
     {
         if (!success)
         {
-            this.ErrorCode_0 = DownLoadManager.ErrorCode.Decompress;
+            this.Error = DownLoadManager.ErrorCode.Decompress;
         }
-        File.Delete(this.String_4);
+        File.Delete(this.DownloadPath);
         this.fileDecompress = null;
         GC.Collect();
-        this.Boolean_0 = true;
+        this.DecompressFinished = true;
     }
 
     /// <summary>
-    /// Keeps the file when Boolean_1 is set; the hidden flag is cleared first so the delete is not
+    /// Keeps the file when KeepLocalFile is set; the hidden flag is cleared first so the delete is not
     /// blocked on platforms that refuse hidden files.
     /// </summary>
     public void DeleteLocalFile()
     {
-        if (!this.Boolean_1 && File.Exists(this.String_3))
+        if (!this.KeepLocalFile && File.Exists(this.LocalPath))
         {
-            FileAttributes attributes = File.GetAttributes(this.String_3);
+            FileAttributes attributes = File.GetAttributes(this.LocalPath);
             if ((attributes & FileAttributes.Hidden) == FileAttributes.Hidden)
             {
                 attributes &= ~FileAttributes.Hidden;
-                File.SetAttributes(this.String_3, attributes);
+                File.SetAttributes(this.LocalPath, attributes);
             }
-            File.Delete(this.String_3);
+            File.Delete(this.LocalPath);
         }
     }
 
     public virtual void DownLoad(Action<AssetBase> onStart, Action<AssetBase> onFinish, bool flag)
     {
-        this.action_0 = onStart;
-        this.action_1 = onFinish;
+        this.startCallback = onStart;
+        this.finishCallback = onFinish;
 
         SingletonDontDestoryUnity<DownLoadManager>.Instance.DownLoad(this,
             new Action<AssetBase>(this.OnStartDownLoad), new Action<AssetBase>(this.OnFinishDownLoad), flag);
@@ -399,7 +399,7 @@ public class AssetBase
         {
             // An open failure is caught below and yields null; the stream is not closed if hashing
             // throws.
-            FileStream stream = new FileStream(this.String_3, FileMode.Open);
+            FileStream stream = new FileStream(this.LocalPath, FileMode.Open);
             byte[] buffer = new MD5CryptoServiceProvider().ComputeHash(stream);
             stream.Close();
             StringBuilder builder = new StringBuilder();
@@ -422,13 +422,13 @@ public class AssetBase
 
     public bool IsZipFile()
     {
-        return Path.GetExtension(this.String_4).Contains(string_0);
+        return Path.GetExtension(this.DownloadPath).Contains(ZIP_SUFFIX);
     }
 
     //同步加载，拿到 Asset
     public virtual bool Load()
     {
-        return this.Boolean_4;
+        return this.IsLoaded;
     }
 
     public virtual object LoadAsset()
@@ -453,41 +453,41 @@ public class AssetBase
     public void OnFinishDownLoad(AssetBase asset)
     {
         // A failed or cancelled download keeps its error: a cancel is reported as one, not as MD5Erro.
-        if (this.ErrorCode_0 == DownLoadManager.ErrorCode.OK && !this.ConparisonMd5())
+        if (this.Error == DownLoadManager.ErrorCode.OK && !this.ConparisonMd5())
         {
-            asset.ErrorCode_0 = DownLoadManager.ErrorCode.MD5Erro;
+            asset.Error = DownLoadManager.ErrorCode.MD5Erro;
         }
-        if (this.FileDownLoad_0 != null)
+        if (this.Downloader != null)
         {
-            this.FileDownLoad_0.Destory();
-            this.FileDownLoad_0 = null;
+            this.Downloader.Destory();
+            this.Downloader = null;
         }
-        if (this.action_1 != null)
+        if (this.finishCallback != null)
         {
-            this.action_1(asset);
+            this.finishCallback(asset);
         }
-        if (this.ErrorCode_0 != DownLoadManager.ErrorCode.OK)
+        if (this.Error != DownLoadManager.ErrorCode.OK)
         {
-            // A failed download removes its local file, unless Boolean_1 says to keep it.
+            // A failed download removes its local file, unless KeepLocalFile says to keep it.
             this.DeleteLocalFile();
         }
-        this.Boolean_3 = false;
-        this.ErrorCode_0 = DownLoadManager.ErrorCode.OK;
+        this.IsCanceled = false;
+        this.Error = DownLoadManager.ErrorCode.OK;
     }
 
     public void OnStartDownLoad()
     {
-        if (this.action_0 != null)
+        if (this.startCallback != null)
         {
-            this.action_0(this);
+            this.startCallback(this);
         }
     }
 
     public void OnStartDownLoad(AssetBase asset)
     {
-        if (this.action_0 != null)
+        if (this.startCallback != null)
         {
-            this.action_0(asset);
+            this.startCallback(asset);
         }
     }
 
@@ -497,14 +497,14 @@ public class AssetBase
     /// </summary>
     public void PauseCancel()
     {
-        if (!this.Boolean_3)
+        if (!this.IsCanceled)
         {
-            this.Boolean_2 = true;
-            this.Boolean_3 = true;
-            if (this.FileDownLoad_0 != null)
+            this.IsPaused = true;
+            this.IsCanceled = true;
+            if (this.Downloader != null)
             {
-                this.FileDownLoad_0.CancelDownLoad();
-                this.FileDownLoad_0 = null;
+                this.Downloader.CancelDownLoad();
+                this.Downloader = null;
             }
             if (this.fileDecompress != null)
             {
@@ -519,8 +519,8 @@ public class AssetBase
     /// </summary>
     public void StartDecompress()
     {
-        this.Boolean_0 = false;
-        this.fileDecompress = new FileDecompress(this.String_4, this.String_3, new Action<bool>(this.DecompressFinish));
+        this.DecompressFinished = false;
+        this.fileDecompress = new FileDecompress(this.DownloadPath, this.LocalPath, new Action<bool>(this.DecompressFinish));
         this.fileDecompress.Decompress();
     }
 

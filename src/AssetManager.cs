@@ -10,9 +10,9 @@ using UnityEngine;
 /// </summary>
 public class AssetManager : SingletonDontDestoryUnity<AssetManager>
 {
-	private static string LocalVersionA = "MainFile";
+	private static string MainFileName = "MainFile";
 
-	private static string LocalVersionB = "MainFileDebug";
+	private static string DebugMainFileName = "MainFileDebug";
 
 	public static string VersionStr = "V001";
 
@@ -36,10 +36,10 @@ public class AssetManager : SingletonDontDestoryUnity<AssetManager>
 	/// </summary>
 	private void AddAsset(AssetBase asset)
 	{
-		Dictionary<string, AssetBase> assetByName = this.GetAssetByName(asset.AssetsType_0);
-		if (!assetByName.ContainsKey(asset.String_0))
+		Dictionary<string, AssetBase> assetByName = this.GetAssetByName(asset.Kind);
+		if (!assetByName.ContainsKey(asset.AssetName))
 		{
-			assetByName.Add(asset.String_0, asset);
+			assetByName.Add(asset.AssetName, asset);
 		}
 	}
 
@@ -58,11 +58,11 @@ public class AssetManager : SingletonDontDestoryUnity<AssetManager>
 			this.InitAssetFileDict();
 			if (AssetManager.IsUseLocalVersion)
 			{
-				this.ProcessAssetFile(AssetManager.LocalVersionB);
+				this.ProcessAssetFile(AssetManager.DebugMainFileName);
 			}
 			else
 			{
-				this.ProcessAssetFile(AssetManager.LocalVersionA);
+				this.ProcessAssetFile(AssetManager.MainFileName);
 			}
 			this.DeleteNoUseFiles(AssetManager.localAssetRoot);
 		}
@@ -75,7 +75,7 @@ public class AssetManager : SingletonDontDestoryUnity<AssetManager>
 			AssetBase assetBase = assets[i];
 			if (assetBase != null)
 			{
-				SingletonDontDestoryUnity<DownLoadManager>.Instance.CancelDownload(assetBase.String_0);
+				SingletonDontDestoryUnity<DownLoadManager>.Instance.CancelDownload(assetBase.AssetName);
 			}
 		}
 	}
@@ -138,7 +138,7 @@ public class AssetManager : SingletonDontDestoryUnity<AssetManager>
 			assetBase = assets[0];
 			assets.RemoveAt(0);
 			assetBase.UnLoad(true);
-			Debug.Log(assetBase.String_1);
+			Debug.Log(assetBase.AssetPath);
 		}
 		yield break;
 	}
@@ -148,7 +148,7 @@ public class AssetManager : SingletonDontDestoryUnity<AssetManager>
 		List<AssetBase> list = new List<AssetBase>();
 		string currentUseWeapon = PlayerDataManager.GetCurrentUseWeapon();
 		WeaponTableData weaponTableData = DataManager.GetWeaponTableData(currentUseWeapon);
-		string weaponName = weaponTableData.WeaponData_1.weaponName;
+		string weaponName = weaponTableData.CurrentData.weaponName;
 		if (!this.IsCanLoadAsset(weaponName))
 		{
 			list.Add(this.GetAsset(weaponName));
@@ -175,16 +175,16 @@ public class AssetManager : SingletonDontDestoryUnity<AssetManager>
 		Action<AssetBase> finshCallback = delegate(AssetBase asset)
 		{
 			// Calls flagged by Boolean_2 are ignored and do not count toward completion.
-			if (asset.Boolean_2)
+			if (asset.IsPaused)
 			{
 				return;
 			}
 			finishedCount++;
-			if (!asset.Boolean_5)
+			if (!asset.IsDone)
 			{
 				// A single cancelled asset makes the overall result CANCEL rather than FAIL, even
 				// when other assets failed for other reasons.
-				if (asset.ErrorCode_0 == DownLoadManager.ErrorCode.Canceled)
+				if (asset.Error == DownLoadManager.ErrorCode.Canceled)
 				{
 					errorCode = DownLoadManager.ErrorCode.Canceled;
 				}
@@ -216,7 +216,7 @@ public class AssetManager : SingletonDontDestoryUnity<AssetManager>
 			{
 				// Assets already marked Boolean_5 count as finished at once, so the callback can
 				// fire synchronously inside this loop.
-				if (assetBase.Boolean_5)
+				if (assetBase.IsDone)
 				{
 					finshCallback(assetBase);
 				}
@@ -240,14 +240,14 @@ public class AssetManager : SingletonDontDestoryUnity<AssetManager>
 		bool canceled = false;
 		Action<AssetBase> finshCallback = delegate(AssetBase asset)
 		{
-			if (asset.Boolean_2)
+			if (asset.IsPaused)
 			{
 				return;
 			}
 			finishedCount++;
-			if (!asset.Boolean_5)
+			if (!asset.IsDone)
 			{
-				if (asset.ErrorCode_0 == DownLoadManager.ErrorCode.Canceled)
+				if (asset.Error == DownLoadManager.ErrorCode.Canceled)
 				{
 					canceled = true;
 				}
@@ -277,7 +277,7 @@ public class AssetManager : SingletonDontDestoryUnity<AssetManager>
 			AssetBase assetBase = assets[i];
 			if (assetBase != null)
 			{
-				if (assetBase.Boolean_5)
+				if (assetBase.IsDone)
 				{
 					finshCallback(assetBase);
 				}
@@ -357,7 +357,7 @@ public class AssetManager : SingletonDontDestoryUnity<AssetManager>
 			AssetBase assetBase = assets[i];
 			if (assetBase != null)
 			{
-				num += (float)assetBase.Int32_1 * assetBase.Single_0;
+				num += (float)assetBase.Size * assetBase.Progress;
 			}
 		}
 		return num;
@@ -371,7 +371,7 @@ public class AssetManager : SingletonDontDestoryUnity<AssetManager>
 			AssetBase assetBase = assets[i];
 			if (assetBase != null)
 			{
-				num += (long)assetBase.Int32_1;
+				num += (long)assetBase.Size;
 			}
 		}
 		return num;
@@ -399,7 +399,7 @@ public class AssetManager : SingletonDontDestoryUnity<AssetManager>
 		{
 			return false;
 		}
-		if (!asset.Boolean_4 && !asset.Boolean_5)
+		if (!asset.IsLoaded && !asset.IsDone)
 		{
 			return false;
 		}
@@ -419,27 +419,27 @@ public class AssetManager : SingletonDontDestoryUnity<AssetManager>
 		{
 			return result;
 		}
-		if (asset.AssetsType_0 == AssetsType.AssetBundles)
+		if (asset.Kind == AssetsType.AssetBundles)
 		{
 			BundleAsset bundleAsset = asset as BundleAsset;
 			if (bundleAsset != null)
 			{
-				if (!bundleAsset.Boolean_4)
+				if (!bundleAsset.IsLoaded)
 				{
 					bundleAsset.Load();
 				}
 				return bundleAsset.LoadAsset(name);
 			}
-			Debug.LogError("Load bundle erro" + asset.String_0);
+			Debug.LogError("Load bundle erro" + asset.AssetName);
 			return result;
 		}
 		else
 		{
-			if (!asset.Boolean_4)
+			if (!asset.IsLoaded)
 			{
 				asset.Load();
 			}
-			return asset.Object_0;
+			return asset.LoadedObject;
 		}
 	}
 
@@ -460,7 +460,7 @@ public class AssetManager : SingletonDontDestoryUnity<AssetManager>
 		}
 		// A file whose full path differs from the expected path String_3 counts as stale and is
 		// deleted. The comparison is culture-sensitive CompareTo.
-		if (asset.String_3.CompareTo(file.FullName) != 0)
+		if (asset.LocalPath.CompareTo(file.FullName) != 0)
 		{
 			this.DeleteLocalFile(file.FullName);
 		}

@@ -18,7 +18,7 @@ public class Attack : FSMState<Animal>
 
 	public Attack(Animal animal)
 	{
-		base.Prop_0 = animal;
+		base.Owner = animal;
 	}
 
 	/// <summary>
@@ -27,23 +27,23 @@ public class Attack : FSMState<Animal>
 	/// </summary>
 	public void AttackFailure()
 	{
-		Player player = SingletonDontDestoryUnity<GameManger>.Instance.Player_0;
+		Player player = SingletonDontDestoryUnity<GameManger>.Instance.CurrentPlayer;
 		player.NearWeapon_0.SetState(2);
-		base.Prop_0.SetPlayAnimSpeed(1f);
+		base.Owner.SetPlayAnimSpeed(1f);
 		float num = 3.5f;
-		SingletonDontDestoryUnity<GameManger>.Instance.Player_0.Boolean_1 = true;
+		SingletonDontDestoryUnity<GameManger>.Instance.CurrentPlayer.Boolean_1 = true;
 		// The camera is parented to the animal's head so the camera clip plays relative to the
 		// attacking animal.
-		SingletonUnity<PlayerCamera>.Instance.transform.parent = base.Prop_0.HeadTransform;
-		player.PlayCameraAnim(base.Prop_0.AnimalData_0);
-		num = SingletonUnity<PlayerCamera>.Instance.GetComponent<Animation>()["attackCamera_" + base.Prop_0.AnimalData_0.resName].length;
-		SingletonDontDestoryUnity<GameManger>.Instance.LevelManager_0.SetLevelEnd(LevelManager.LevelState.Lost, num);
+		SingletonUnity<PlayerCamera>.Instance.transform.parent = base.Owner.HeadTransform;
+		player.PlayCameraAnim(base.Owner.AnimalData_0);
+		num = SingletonUnity<PlayerCamera>.Instance.GetComponent<Animation>()["attackCamera_" + base.Owner.AnimalData_0.resName].length;
+		SingletonDontDestoryUnity<GameManger>.Instance.LevelManager.SetLevelEnd(LevelManager.LevelState.Lost, num);
 		this.PlayerDieFX(num);
 	}
 
 	public void AttackSucceed()
 	{
-		SingletonDontDestoryUnity<GameManger>.Instance.Player_0.NearWeapon_0.SetState(1);
+		SingletonDontDestoryUnity<GameManger>.Instance.CurrentPlayer.NearWeapon_0.SetState(1);
 		this.PlayNearKill();
 		SingletonUnity<GameInUIManager>.Instance.SetState(GameInUIManager.State.GamePlayState);
 		this.step = 2;
@@ -51,24 +51,24 @@ public class Attack : FSMState<Animal>
 
 	public override void Enter(int stateId)
 	{
-		base.Prop_0.Boolean_7 = true;
-		base.Prop_0.PlayAnim(AnimationType.AttackIng, 0.2f);
+		base.Owner.Boolean_7 = true;
+		base.Owner.PlayAnim(AnimationType.AttackIng, 0.2f);
 		this.step = 0;
 		PlayerCamera camera = SingletonUnity<PlayerCamera>.Instance;
-		SingletonUnity<PlayerCamera>.Instance.LookAtAnimalPart(base.Prop_0.HeadTransform.position, base.Prop_0.AnimalData_0.attackStartTime + 0.1f);
+		SingletonUnity<PlayerCamera>.Instance.LookAtAnimalPart(base.Owner.HeadTransform.position, base.Owner.AnimalData_0.attackStartTime + 0.1f);
 		camera.SetCameraState(PlayerCamera.State.Attack);
-		SingletonDontDestoryUnity<GameManger>.Instance.Player_0.ShowNearWeapon(true);
+		SingletonDontDestoryUnity<GameManger>.Instance.CurrentPlayer.ShowNearWeapon(true);
 		// Rise target is camera height minus the animal's Vector3_1 height minus 1.2. For example
 		// a camera at 3.0 and an animal at 0.5 gives 1.3.
-		this.riseHeight = camera.transform.position.y - base.Prop_0.Vector3_1.y - 1.2f;
+		this.riseHeight = camera.transform.position.y - base.Owner.Vector3_1.y - 1.2f;
 		this.riseTimer = 0f;
-		this.riseDuration = base.Prop_0.AnimalData_0.attackStartTime;
-		Vector3 v = SingletonUnity<PlayerCamera>.Instance.transform.position - base.Prop_0.Vector3_1;
+		this.riseDuration = base.Owner.AnimalData_0.attackStartTime;
+		Vector3 v = SingletonUnity<PlayerCamera>.Instance.transform.position - base.Owner.Vector3_1;
 		v.y = 0f;
 		this.targetRotation = Quaternion.LookRotation(v);
-		this.startRotation = base.Prop_0.transform.rotation;
-		this.startPosition = base.Prop_0.Vector3_1;
-		SingletonDontDestoryUnity<GameManger>.Instance.StartAttack(base.Prop_0);
+		this.startRotation = base.Owner.transform.rotation;
+		this.startPosition = base.Owner.Vector3_1;
+		SingletonDontDestoryUnity<GameManger>.Instance.StartAttack(base.Owner);
 	}
 
 	public override void Exit(int stateId)
@@ -77,8 +77,8 @@ public class Attack : FSMState<Animal>
 
 	public void KillHit()
 	{
-		base.Prop_0.NotifyNearKill();
-		base.Prop_0.SpecialProcessingHit(true);
+		base.Owner.NotifyNearKill();
+		base.Owner.SpecialProcessingHit(true);
 	}
 
 	public void PlayerDieFX(float duration)
@@ -108,16 +108,16 @@ public class Attack : FSMState<Animal>
 
 	public void ReturnAnimaSpeed()
 	{
-		float num = base.Prop_0.AnimalData_0.attackEndTime - base.Prop_0.AnimalData_0.attackStartTime;
+		float num = base.Owner.AnimalData_0.attackEndTime - base.Owner.AnimalData_0.attackStartTime;
 		// NumButton minus 1 hang intervals span the remaining attack clip. With NumButton at 1 or
 		// less, the speed stays at 1.
-		float num2 = SingletonDontDestoryUnity<GameManger>.Instance.LevelManager_0.LevelData_0.attackHangTime * (float)(SingletonDontDestoryUnity<GameManger>.Instance.NumButton - 1);
+		float num2 = SingletonDontDestoryUnity<GameManger>.Instance.LevelManager.CurrentLevelData.attackHangTime * (float)(SingletonDontDestoryUnity<GameManger>.Instance.NumButton - 1);
 		float playAnimSpeed = 1f;
 		if (num2 > 0f)
 		{
 			playAnimSpeed = num / num2;
 		}
-		base.Prop_0.SetPlayAnimSpeed(playAnimSpeed);
+		base.Owner.SetPlayAnimSpeed(playAnimSpeed);
 	}
 
 	public override void Update()
@@ -128,22 +128,22 @@ public class Attack : FSMState<Animal>
 		{
 			// Until attackStartTime, the animal rises and turns toward the camera over
 			// riseDuration, clamped to 0–1.
-			if (base.Prop_0.AnimationState_0.time < base.Prop_0.AnimalData_0.attackStartTime)
+			if (base.Owner.AnimationState_0.time < base.Owner.AnimalData_0.attackStartTime)
 			{
 				this.riseTimer += Time.deltaTime;
 				float value = this.riseTimer / this.riseDuration;
 				float value2 = Mathf.Clamp01(value);
-				Vector3 vector_ = base.Prop_0.Vector3_1;
+				Vector3 vector_ = base.Owner.Vector3_1;
 				vector_.y = this.startPosition.y + Mathf.Lerp(0f, this.riseHeight, value2);
-				base.Prop_0.transform.position = vector_;
-				base.Prop_0.transform.rotation = Quaternion.Slerp(this.startRotation, this.targetRotation, value2);
+				base.Owner.transform.position = vector_;
+				base.Owner.transform.rotation = Quaternion.Slerp(this.startRotation, this.targetRotation, value2);
 			}
 			else
 			{
-				float num = base.Prop_0.AnimalData_0.attackEndTime - base.Prop_0.AnimalData_0.attackStartTime;
-				float num2 = SingletonDontDestoryUnity<GameManger>.Instance.LevelManager_0.LevelData_0.attackHangTime;
+				float num = base.Owner.AnimalData_0.attackEndTime - base.Owner.AnimalData_0.attackStartTime;
+				float num2 = SingletonDontDestoryUnity<GameManger>.Instance.LevelManager.CurrentLevelData.attackHangTime;
 				// The Drink prop doubles the hang time, which slows the clip.
-				if (SingletonDontDestoryUnity<GameManger>.Instance.Player_0.IsUseProp(Player.PropType.Drink))
+				if (SingletonDontDestoryUnity<GameManger>.Instance.CurrentPlayer.IsUseProp(Player.PropType.Drink))
 				{
 					num2 *= 2f;
 				}
@@ -151,7 +151,7 @@ public class Attack : FSMState<Animal>
 				{
 					// When the helper reports attack state, the animation is frozen instead of
 					// being stretched.
-					base.Prop_0.SetPlayAnimSpeed(0f);
+					base.Owner.SetPlayAnimSpeed(0f);
 				}
 				else
 				{
@@ -159,15 +159,15 @@ public class Attack : FSMState<Animal>
 					// 1.0s over 0.5×4 gives 0.5.
 					num2 *= (float)SingletonDontDestoryUnity<GameManger>.Instance.NumButton;
 					float playAnimSpeed = num / num2;
-					base.Prop_0.SetPlayAnimSpeed(playAnimSpeed);
+					base.Owner.SetPlayAnimSpeed(playAnimSpeed);
 				}
 				this.step = 1;
 			}
-			SingletonUnity<PlayerCamera>.Instance.UpdateLookAtAnimalPart(base.Prop_0.HeadTransform.transform.position);
+			SingletonUnity<PlayerCamera>.Instance.UpdateLookAtAnimalPart(base.Owner.HeadTransform.transform.position);
 			break;
 		}
 		case 1:
-			SingletonUnity<PlayerCamera>.Instance.UpdateLookAtAnimalPart(base.Prop_0.HeadTransform.transform.position);
+			SingletonUnity<PlayerCamera>.Instance.UpdateLookAtAnimalPart(base.Owner.HeadTransform.transform.position);
 			break;
 		}
 	}

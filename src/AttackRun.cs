@@ -38,7 +38,7 @@ public class AttackRun : FSMState<Animal>
 
 	public AttackRun(Animal animal)
 	{
-		base.Prop_0 = animal;
+		base.Owner = animal;
 	}
 
 	public override void Enter(int stateId)
@@ -46,12 +46,12 @@ public class AttackRun : FSMState<Animal>
 		Node nearWithCameraNode = this.GetNearWithCameraNode();
 		// When a better node exists and AnimGo succeeds, steering goes by node first (moveStep 0);
 		// otherwise the animal navigates straight at the target.
-		if (nearWithCameraNode != null && nearWithCameraNode != base.Prop_0.Node_1)
+		if (nearWithCameraNode != null && nearWithCameraNode != base.Owner.Node_1)
 		{
-			if (!base.Prop_0.AnimGo(0, nearWithCameraNode))
+			if (!base.Owner.AnimGo(0, nearWithCameraNode))
 			{
 				this.adjustors[0] = null;
-				base.Prop_0.SettingMovePar(0, new TargetNavigation(base.Prop_0));
+				base.Owner.SettingMovePar(0, new TargetNavigation(base.Owner));
 				this.adjustors[1] = null;
 				this.adjustors[2] = null;
 				this.moveStep = 1;
@@ -67,19 +67,19 @@ public class AttackRun : FSMState<Animal>
 		else
 		{
 			this.adjustors[0] = null;
-			base.Prop_0.SettingMovePar(0, new TargetNavigation(base.Prop_0));
+			base.Owner.SettingMovePar(0, new TargetNavigation(base.Owner));
 			this.adjustors[1] = null;
 			this.adjustors[2] = null;
 			this.moveStep = 1;
 		}
-		base.Prop_0.SetAdjustor(this.adjustors);
-		base.Prop_0.Boolean_1 = true;
-		base.Prop_0.Boolean_10 = false;
-		base.Prop_0.PlayAnim(AnimationType.Run, WrapMode.Loop, 0.333f);
+		base.Owner.SetAdjustor(this.adjustors);
+		base.Owner.Boolean_1 = true;
+		base.Owner.Boolean_10 = false;
+		base.Owner.PlayAnim(AnimationType.Run, WrapMode.Loop, 0.333f);
 		this.CurrentAttackState = AttackRun.AttackState.AttackRun;
 		this.cameraTransform = SingletonUnity<PlayerCamera>.Instance.transform;
 		this.attackStep = 0;
-		this.attackDistance = base.Prop_0.AnimalData_0.attackDistanceFromCamera;
+		this.attackDistance = base.Owner.AnimalData_0.attackDistanceFromCamera;
 	}
 
 	public override void Enter(int stateId, object[] args)
@@ -87,15 +87,15 @@ public class AttackRun : FSMState<Animal>
 		int num = (int)args[0];
 		if (num == 1)
 		{
-			base.Prop_0.SettingMovePar(0);
-			base.Prop_0.PlayAnim(AnimationType.Run, WrapMode.Loop, 0.333f);
+			base.Owner.SettingMovePar(0);
+			base.Owner.PlayAnim(AnimationType.Run, WrapMode.Loop, 0.333f);
 		}
 	}
 
 	private void EnterAttackWaiting()
 	{
-		base.Prop_0.PlayAnim(AnimationType.Idle1, WrapMode.Loop, 0.5f);
-		base.Prop_0.Boolean_7 = true;
+		base.Owner.PlayAnim(AnimationType.Idle1, WrapMode.Loop, 0.5f);
+		base.Owner.Boolean_7 = true;
 	}
 
 	public override void Exit(int stateId)
@@ -164,13 +164,13 @@ public class AttackRun : FSMState<Animal>
 		{
 			if (this.moveStep == 0)
 			{
-				if (base.Prop_0.Node_0 != null && base.Prop_0.Node_1 == base.Prop_0.Node_0)
+				if (base.Owner.Node_0 != null && base.Owner.Node_1 == base.Owner.Node_0)
 				{
 					this.adjustors[0] = null;
-					base.Prop_0.SettingMovePar(0, new TargetNavigation(base.Prop_0));
+					base.Owner.SettingMovePar(0, new TargetNavigation(base.Owner));
 					this.adjustors[1] = null;
 					this.adjustors[2] = null;
-					base.Prop_0.SetAdjustor(this.adjustors);
+					base.Owner.SetAdjustor(this.adjustors);
 					this.moveStep = 1;
 				}
 			}
@@ -178,29 +178,29 @@ public class AttackRun : FSMState<Animal>
 			{
 				Vector3 position = this.cameraTransform.position;
 				// The range check uses the XZ plane only, so height differences are ignored.
-				if (VectorXZ.SqrMagnitude((VectorXZ)(base.Prop_0.Vector3_1 - position)) <= this.attackDistance * this.attackDistance)
+				if (VectorXZ.SqrMagnitude((VectorXZ)(base.Owner.Vector3_1 - position)) <= this.attackDistance * this.attackDistance)
 				{
 					this.IsStartAttacking();
 				}
 				if (this.attackStep < 2)
 				{
 					Vector3 position2 = this.cameraTransform.position;
-					float num = VectorXZ.Distance((VectorXZ)base.Prop_0.Vector3_1, (VectorXZ)position2);
+					float num = VectorXZ.Distance((VectorXZ)base.Owner.Vector3_1, (VectorXZ)position2);
 					// Seconds until the animal is within range at speed Single_10. For example 5 −
 					// 2.2 at 2.8 gives 1.0, so lock-on starts now.
-					this.remainTime = (num - this.attackDistance) / base.Prop_0.Single_10;
+					this.remainTime = (num - this.attackDistance) / base.Owner.Single_10;
 					if (this.remainTime <= 1f && this.attackStep == 0)
 					{
-						SingletonUnity<PlayerCamera>.Instance.LookAttackAnimal(base.Prop_0.HeadTransform.position, this.remainTime * 0.7f);
+						SingletonUnity<PlayerCamera>.Instance.LookAttackAnimal(base.Owner.HeadTransform.position, this.remainTime * 0.7f);
 						SingletonUnity<PlayerCamera>.Instance.SetCameraState(PlayerCamera.State.AttackRun);
 						this.lookStartTime = this.remainTime;
 						this.attackStep = 1;
-						SingletonDontDestoryUnity<GameManger>.Instance.Player_0.StartAttack();
+						SingletonDontDestoryUnity<GameManger>.Instance.CurrentPlayer.StartAttack();
 					}
 					else if (this.remainTime < this.lookStartTime * 0.5f && this.attackStep == 1)
 					{
 						this.attackStep = 2;
-						Player player = SingletonDontDestoryUnity<GameManger>.Instance.Player_0;
+						Player player = SingletonDontDestoryUnity<GameManger>.Instance.CurrentPlayer;
 						player.AttackChangeSightTurnState(this.lookStartTime * 0.2f);
 						player.ChangeWeapon(this.lookStartTime * 0.2f);
 					}

@@ -276,7 +276,7 @@ public class AudioManager : SingletonDontDestoryUnity<AudioManager>
             Debug.LogWarning("Audios Has NO" + clipName);
             return null;
         }
-        if (!asset.Boolean_4)
+        if (!asset.IsLoaded)
         {
             asset.Load();
             this.AddClipsLoad(asset);

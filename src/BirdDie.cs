@@ -32,7 +32,7 @@ public class BirdDie : FSMState<Animal>
 
     public BirdDie(Animal animal)
     {
-        this.Prop_0 = animal;
+        this.Owner = animal;
     }
 
     public override void Enter(int stateId, params object[] args)
@@ -44,7 +44,7 @@ public class BirdDie : FSMState<Animal>
         // Integer Range(-2, 2) yields -2..1, and Sign(0) is 1, so the spin is clockwise three
         // times in four.
         this.spinAxis = new Vector3(0f, Mathf.Sign((float)UnityEngine.Random.Range(-2, 2)), 0f);
-        this.Prop_0.PlayAnim(AnimationType.HitToDrop);
+        this.Owner.PlayAnim(AnimationType.HitToDrop);
         this.spinSpeed = UnityEngine.Random.Range(20, 35);
         this.isDropping = false;
         this.hasLanded = false;
@@ -54,29 +54,29 @@ public class BirdDie : FSMState<Animal>
     {
         if (Time.time - this.dieTime > 5f)
         {
-            AnimalFactroy.Instance.DestroyAnimal(this.Prop_0);
+            AnimalFactroy.Instance.DestroyAnimal(this.Owner);
             return;
         }
         if (!this.hasLanded)
         {
-            if (this.Prop_0.IsAnimDone() && !this.isDropping)
+            if (this.Owner.IsAnimDone() && !this.isDropping)
             {
                 this.isDropping = true;
-                this.Prop_0.PlayAnim(AnimationType.Drop, WrapMode.Loop, 0.1f);
+                this.Owner.PlayAnim(AnimationType.Drop, WrapMode.Loop, 0.1f);
             }
             this.spinSpeed += 30f * Time.deltaTime;
-            this.Prop_0.transform.Rotate(this.spinAxis * Time.deltaTime * this.spinSpeed, Space.World);
+            this.Owner.transform.Rotate(this.spinAxis * Time.deltaTime * this.spinSpeed, Space.World);
             // Per-axis drag slows horizontal motion (1.5) faster than vertical (1).
             this.velocity -= Vector3.Scale(this.velocity, this.drag * Time.deltaTime);
             this.velocity.y -= this.gravity * Time.deltaTime;
-            Animal animal = this.Prop_0;
+            Animal animal = this.Owner;
             animal.Vector3_1 += this.velocity * Time.deltaTime;
             // Terrain layer 11 only, probed 1.5 units below. On a hit the bird is placed half of
             // Single_7 above the ground point.
-            if (Physics.Raycast(this.Prop_0.Vector3_1, Vector3.down, out this.groundHit, 1.5f, this.terrainMask))
+            if (Physics.Raycast(this.Owner.Vector3_1, Vector3.down, out this.groundHit, 1.5f, this.terrainMask))
             {
-                this.Prop_0.Vector3_1 = this.groundHit.point + Vector3.up * this.Prop_0.Single_7 * 0.5f;
-                this.Prop_0.PlayAnim(AnimationType.Impact);
+                this.Owner.Vector3_1 = this.groundHit.point + Vector3.up * this.Owner.Single_7 * 0.5f;
+                this.Owner.PlayAnim(AnimationType.Impact);
                 this.hasLanded = true;
             }
         }

@@ -63,14 +63,14 @@ public class BirdFly : FSMState<Animal>
 
     public BirdFly(Animal animal)
     {
-        this.Prop_0 = animal;
+        this.Owner = animal;
     }
 
     public override void Enter(int stateId)
     {
         this.flyTime = 0f;
-        this.startPosition = this.Prop_0.Vector3_1;
-        this.Prop_0.transform.Rotate(Vector3.up * UnityEngine.Random.Range(-180, 180), Space.World);
+        this.startPosition = this.Owner.Vector3_1;
+        this.Owner.transform.Rotate(Vector3.up * UnityEngine.Random.Range(-180, 180), Space.World);
         // Each bird gets its own randomized speed profile; Lerp blends start to end values over
         // climbDuration and accelerateDuration.
         this.climbDuration = 3f * UnityEngine.Random.Range(0.5f, 1.5f);
@@ -94,12 +94,12 @@ public class BirdFly : FSMState<Animal>
     {
         if (eventId == 1)
         {
-            SingletonDontDestoryUnity<AudioManager>.Instance.PlaySound(this.Prop_0.AnimalAudioData_0.animalDieAudio);
+            SingletonDontDestoryUnity<AudioManager>.Instance.PlaySound(this.Owner.AnimalAudioData_0.animalDieAudio);
             object[] array = new object[]
             {
                 this.velocity
             };
-            this.Prop_0.StateMachine_0.SetState(9, array);
+            this.Owner.StateMachine_0.SetState(9, array);
         }
     }
 
@@ -111,19 +111,19 @@ public class BirdFly : FSMState<Animal>
             this.soundTimer = UnityEngine.Random.Range(5f, 9f);
             if (UnityEngine.Random.Range(0, 100) < 20)
             {
-                SingletonDontDestoryUnity<AudioManager>.Instance.PlaySound(this.Prop_0.AnimalAudioData_0.animalRunAudio);
+                SingletonDontDestoryUnity<AudioManager>.Instance.PlaySound(this.Owner.AnimalAudioData_0.animalRunAudio);
             }
         }
     }
 
     private void PlayFlyAnim()
     {
-        this.Prop_0.PlayAnim(AnimationType.fly, WrapMode.Loop, 0.33f);
+        this.Owner.PlayAnim(AnimationType.fly, WrapMode.Loop, 0.33f);
         float num = 3.25f;
         float num2 = 11.25f;
         // Maps endForwardSpeed from the 3.25..11.25 range to an animation speed of 0.65..1.4, so
         // faster birds flap faster.
-        this.Prop_0.SetPlayAnimSpeed(MathUtil.ClampScale(this.endForwardSpeed, num, num2, 0.65f, 1.4f));
+        this.Owner.SetPlayAnimSpeed(MathUtil.ClampScale(this.endForwardSpeed, num, num2, 0.65f, 1.4f));
     }
 
     private void StartGliding()
@@ -131,7 +131,7 @@ public class BirdFly : FSMState<Animal>
         if (!this.isGliding)
         {
             this.isGliding = true;
-            this.Prop_0.PlayAnim(AnimationType.Glide, WrapMode.Loop, 0.33f);
+            this.Owner.PlayAnim(AnimationType.Glide, WrapMode.Loop, 0.33f);
         }
     }
 
@@ -162,29 +162,29 @@ public class BirdFly : FSMState<Animal>
         // velocity is rebuilt from zero each frame, so it holds only the current climb plus
         // forward speed. BirdDie inherits exactly this value.
         this.velocity.y = Mathf.Lerp(this.startClimbSpeed, this.endClimbSpeed, Mathf.Clamp01(this.flyTime / this.climbDuration));
-        Vector3 vector = this.Prop_0.transform.forward;
+        Vector3 vector = this.Owner.transform.forward;
         vector.y = 0f;
         vector *= Mathf.Lerp(this.startForwardSpeed, this.endForwardSpeed, Mathf.Clamp01(this.flyTime / this.accelerateDuration));
         this.velocity += vector;
-        this.Prop_0.transform.position += this.velocity * Time.deltaTime;
+        this.Owner.transform.position += this.velocity * Time.deltaTime;
         float num = MathUtil.Heading(this.flyDirection);
-        float y = this.Prop_0.transform.rotation.eulerAngles.y;
+        float y = this.Owner.transform.rotation.eulerAngles.y;
         num = Mathf.SmoothDampAngle(y, num, ref this.headingVelocity, 2f);
         float num2 = MathUtil.RotationDir(y, num);
         // Bank angle is ten times the turn size. The sign is dropped, so the bird rolls the same
         // way whichever way it turns.
         float z = (num2 <= 0f) ? (-num2 * 10f) : (num2 * 10f);
         Quaternion quaternion = Quaternion.AngleAxis(num, Vector3.up) * Quaternion.AngleAxis(z, Vector3.forward);
-        if (quaternion != this.Prop_0.transform.rotation)
+        if (quaternion != this.Owner.transform.rotation)
         {
-            this.Prop_0.transform.rotation = quaternion;
+            this.Owner.transform.rotation = quaternion;
         }
         this.UpdateBirdAnim();
         this.PlayBirdSound();
         // 25600 is 160 squared, compared with SqrMagnitude to avoid a square root.
-        if (Time.time > this.leaveTime && Vector3.SqrMagnitude(this.startPosition - this.Prop_0.Vector3_1) > 25600f)
+        if (Time.time > this.leaveTime && Vector3.SqrMagnitude(this.startPosition - this.Owner.Vector3_1) > 25600f)
         {
-            AnimalFactroy.Instance.DestroyAnimal(this.Prop_0);
+            AnimalFactroy.Instance.DestroyAnimal(this.Owner);
         }
     }
 
@@ -220,7 +220,7 @@ public class BirdFly : FSMState<Animal>
         this.flyDirection = Vector3.zero;
         if (biasEndTime > Time.time)
         {
-            Vector3 a = SingletonUnity<PlayerCamera>.Instance.transform.position - this.Prop_0.transform.position;
+            Vector3 a = SingletonUnity<PlayerCamera>.Instance.transform.position - this.Owner.transform.position;
             a.y = 0f;
             this.targetDistance = a.magnitude;
             if (this.targetDistance > 0.5f)
@@ -237,7 +237,7 @@ public class BirdFly : FSMState<Animal>
             zero.x = Mathf.Cos(Time.time * this.orbitSpeed);
             zero.z = Mathf.Sin(Time.time * this.orbitSpeed);
             position += zero * this.orbitRadius;
-            Vector3 b = position - this.Prop_0.transform.position;
+            Vector3 b = position - this.Owner.transform.position;
             b.y = 0f;
             this.targetDistance = b.magnitude;
             if (this.targetDistance > 0.5f)
@@ -249,7 +249,7 @@ public class BirdFly : FSMState<Animal>
         // A random point 1000 units from the camera adds a strong pull outward in a random
         // direction, which is what carries the bird away after leaveTime.
         Vector3 outterCirlclePos = SingletonUnity<PlayerCamera>.Instance.transform.position + new Vector3(Mathf.Cos(radians), 0f, Mathf.Sin(radians)) * 1000f;
-        Vector3 b2 = outterCirlclePos - this.Prop_0.transform.position;
+        Vector3 b2 = outterCirlclePos - this.Owner.transform.position;
         b2.y = 0f;
         this.targetDistance = b2.magnitude;
         if (this.targetDistance > 0.5f)

@@ -4,15 +4,15 @@ using UnityEngine;
 
 public class BundleAsset : AssetBase
 {
-	public AssetBundle AssetBundle_0
+	public AssetBundle Bundle
 	{
 		get
 		{
-			return this.Object_0 as AssetBundle;
+			return this.LoadedObject as AssetBundle;
 		}
 		set
 		{
-			this.Object_0 = value;
+			this.LoadedObject = value;
 		}
 	}
 
@@ -22,23 +22,23 @@ public class BundleAsset : AssetBase
 	/// </summary>
 	public void GetName()
 	{
-		if (string.IsNullOrEmpty(this.String_1))
+		if (string.IsNullOrEmpty(this.AssetPath))
 		{
-			this.String_0 = string.Empty;
+			this.AssetName = string.Empty;
 			Debug.LogError("Name is Erro!!!!!");
 		}
 		else
 		{
-			this.String_0 = Path.GetFileNameWithoutExtension(this.String_1);
+			this.AssetName = Path.GetFileNameWithoutExtension(this.AssetPath);
 			// Also strips a backslash folder prefix where backslash is not the platform separator.
-			int num = this.String_0.LastIndexOf('\\');
+			int num = this.AssetName.LastIndexOf('\\');
 			if (num != -1)
 			{
-				this.String_0 = this.String_0.Substring(num + 1);
+				this.AssetName = this.AssetName.Substring(num + 1);
 			}
-			if (this.String_0.Contains(string_0))
+			if (this.AssetName.Contains(ZIP_SUFFIX))
 			{
-				this.String_0 = this.String_0.Replace(string_0, string.Empty);
+				this.AssetName = this.AssetName.Replace(ZIP_SUFFIX, string.Empty);
 			}
 		}
 	}
@@ -50,24 +50,24 @@ public class BundleAsset : AssetBase
 	/// </summary>
 	public void GetPathName()
 	{
-		this.String_1 = this.String_1.Replace('\\', '/');
-		this.stringBuilder_0.Length = 0;
-		this.stringBuilder_0.AppendFormat("{0}/{1}/{2}", AssetManager.VersionFileBaseName, AssetManager.VersionStr, this.String_1);
-		this.String_5 = DownLoadManager.TEST_DOWNLOAD_URL + this.stringBuilder_0.ToString();
-		this.String_5 = this.String_5.Replace(Path.DirectorySeparatorChar, '/');
-		this.stringBuilder_0.Length = 0;
-		this.stringBuilder_0.AppendFormat("{0}/{1}/{2}", AssetManager.VersionFileBaseName, this.Int32_0.ToString("D4"), this.String_1);
-		this.String_4 = Path.Combine(Application.persistentDataPath, this.stringBuilder_0.ToString());
-		this.stringBuilder_0 = this.stringBuilder_0.Replace(string_0, string.Empty);
-		this.String_3 = Path.Combine(Application.persistentDataPath, this.stringBuilder_0.ToString());
-		this.String_3 = this.String_3.Replace('/', Path.DirectorySeparatorChar);
+		this.AssetPath = this.AssetPath.Replace('\\', '/');
+		this.pathBuilder.Length = 0;
+		this.pathBuilder.AppendFormat("{0}/{1}/{2}", AssetManager.VersionFileBaseName, AssetManager.VersionStr, this.AssetPath);
+		this.ResourcePath = DownLoadManager.TEST_DOWNLOAD_URL + this.pathBuilder.ToString();
+		this.ResourcePath = this.ResourcePath.Replace(Path.DirectorySeparatorChar, '/');
+		this.pathBuilder.Length = 0;
+		this.pathBuilder.AppendFormat("{0}/{1}/{2}", AssetManager.VersionFileBaseName, this.FolderNumber.ToString("D4"), this.AssetPath);
+		this.DownloadPath = Path.Combine(Application.persistentDataPath, this.pathBuilder.ToString());
+		this.pathBuilder = this.pathBuilder.Replace(ZIP_SUFFIX, string.Empty);
+		this.LocalPath = Path.Combine(Application.persistentDataPath, this.pathBuilder.ToString());
+		this.LocalPath = this.LocalPath.Replace('/', Path.DirectorySeparatorChar);
 		if (AssetManager.IsUseLocalVersion)
 		{
-			string text = this.String_1.Replace(string_0, string.Empty).Replace("Assets", string.Empty);
-			this.String_3 = Application.dataPath + text;
+			string text = this.AssetPath.Replace(ZIP_SUFFIX, string.Empty).Replace("Assets", string.Empty);
+			this.LocalPath = Application.dataPath + text;
 		}
 		// String_3 must be absolute here, or the Uri constructor throws.
-		this.Uri_0 = new Uri(this.String_3);
+		this.LocalUri = new Uri(this.LocalPath);
 	}
 
 	public override void Init()
@@ -82,7 +82,7 @@ public class BundleAsset : AssetBase
 	/// </summary>
 	public override bool Load()
 	{
-		bool loaded = this.Boolean_4;
+		bool loaded = this.IsLoaded;
 		bool result;
 		if (loaded)
 		{
@@ -92,12 +92,12 @@ public class BundleAsset : AssetBase
 		{
 			try
 			{
-				this.AssetBundle_0 = AssetBundle.LoadFromFile(this.String_3);
-				result = (this.AssetBundle_0 != null);
+				this.Bundle = AssetBundle.LoadFromFile(this.LocalPath);
+				result = (this.Bundle != null);
 			}
 			catch (Exception)
 			{
-				Debug.Log(this.String_0 + "asset May be some erro,need delete file");
+				Debug.Log(this.AssetName + "asset May be some erro,need delete file");
 				this.DeleteLocalFile();
 				result = false;
 			}
@@ -107,7 +107,7 @@ public class BundleAsset : AssetBase
 
 	public override object LoadAsset()
 	{
-		return this.LoadAsset(this.String_0);
+		return this.LoadAsset(this.AssetName);
 	}
 
 	public override object LoadAsset(string assetName)
@@ -115,7 +115,7 @@ public class BundleAsset : AssetBase
 		object result;
 		try
 		{
-			result = this.AssetBundle_0.LoadAsset(assetName);
+			result = this.Bundle.LoadAsset(assetName);
 		}
 		catch (NullReferenceException)
 		{
@@ -132,23 +132,23 @@ public class BundleAsset : AssetBase
 	/// </summary>
 	public override void UnLoad(bool unloadAllLoadedObjects)
 	{
-		AssetBundle bundle = this.AssetBundle_0;
+		AssetBundle bundle = this.Bundle;
 		if (bundle != null)
 		{
 			bundle.Unload(unloadAllLoadedObjects);
 			UnityEngine.Object.Destroy(bundle);
-			this.AssetBundle_0 = null;
-			this.Object_0 = null;
+			this.Bundle = null;
+			this.LoadedObject = null;
 			Resources.UnloadUnusedAssets();
 		}
 	}
 
-	public override bool Boolean_5
+	public override bool IsDone
 	{
 		get
 		{
 			// True only when the file exists and Boolean_6 is false.
-			return File.Exists(this.String_3) && !this.Boolean_6;
+			return File.Exists(this.LocalPath) && !this.IsDownloading;
 		}
 	}
 }

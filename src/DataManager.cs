@@ -43,9 +43,9 @@ public class DataManager : SingletonDontDestoryUnity<DataManager>
 
 	private static Dictionary<string, List<string>> dynamicLoadPaths;
 
-	public PerformanceManager.PerformanceLevel performanceLevel_0 = PerformanceManager.PerformanceLevel.Low;
+	public PerformanceManager.PerformanceLevel minPerformanceLevel = PerformanceManager.PerformanceLevel.Low;
 
-	public static bool Boolean_1
+	public static bool IsDataInitialized
 	{
 		get
 		{
@@ -328,7 +328,7 @@ public class DataManager : SingletonDontDestoryUnity<DataManager>
 		{
 			bestValue = float.MaxValue;
 		}
-		long weaponState = PlayerDataManager.GetWeaponState(weaponTable.WeaponData_1.tableName);
+		long weaponState = PlayerDataManager.GetWeaponState(weaponTable.CurrentData.tableName);
 		for (int i = 0; i < 12; i++)
 		{
 			int count = weaponTable.GetUpdateWeaponList(i).Count;
@@ -401,11 +401,11 @@ public class DataManager : SingletonDontDestoryUnity<DataManager>
 
 	public void InitData()
 	{
-		if (!Boolean_1)
+		if (!IsDataInitialized)
 		{
-			// Low performance means the device ranks below the level set in performanceLevel_0, so
+			// Low performance means the device ranks below the level set in minPerformanceLevel, so
 			// it is a separate test from the VeryLow and Low branches below.
-			isLowPerformance = performanceLevel_0 > Singleton<PerformanceManager>.Instance.GetCurrentPerFormanceLevel();
+			isLowPerformance = minPerformanceLevel > Singleton<PerformanceManager>.Instance.GetCurrentPerFormanceLevel();
 			bodyDataList = DataReader.LoadImportData<BodyData>("BodyData");
 			levelDataList = DataReader.LoadImportData<LevelData>("LevelData");
 			// The level trimming runs before the region and name tables are built, because both
@@ -503,7 +503,7 @@ public class DataManager : SingletonDontDestoryUnity<DataManager>
 			FilterTipsData(tipsDataList);
 			// The flag is set only at the end, so a load that throws part way leaves it false and
 			// InitData can run again.
-			Boolean_1 = true;
+			IsDataInitialized = true;
 		}
 	}
 
@@ -587,7 +587,7 @@ public class DataManager : SingletonDontDestoryUnity<DataManager>
 			WeaponTableData weaponTableData = GetWeaponTableData(PlayerDataManager.GetCurrentUseWeapon());
 			if (Singleton<WeaponIntelligenceCheckManager>.Instance.CheckNeedChangeWeapon(levelData, weaponTableData))
 			{
-				string newWeaponName = Singleton<WeaponIntelligenceCheckManager>.Instance.String_0;
+				string newWeaponName = Singleton<WeaponIntelligenceCheckManager>.Instance.WeaponName;
 				if (string.IsNullOrEmpty(newWeaponName))
 				{
 					Debug.LogError("changeWeaponErro!!!");
@@ -600,10 +600,10 @@ public class DataManager : SingletonDontDestoryUnity<DataManager>
 					weaponTableData = GetWeaponTableData(currentUseWeapon);
 					if (usePremiumCost)
 					{
-						if (weaponTableData.WeaponData_1.cost2 > 0)
+						if (weaponTableData.CurrentData.cost2 > 0)
 						{
-							totalCost += (float)weaponTableData.WeaponData_1.cost2;
-							weaponPurchaseCost = weaponTableData.WeaponData_1.cost2;
+							totalCost += (float)weaponTableData.CurrentData.cost2;
+							weaponPurchaseCost = weaponTableData.CurrentData.cost2;
 						}
 						else
 						{
@@ -611,7 +611,7 @@ public class DataManager : SingletonDontDestoryUnity<DataManager>
 							weaponPurchaseCost = 888888;
 						}
 					}
-					else if (weaponTableData.WeaponData_1.cost > 0)
+					else if (weaponTableData.CurrentData.cost > 0)
 					{
 						purchasedWeaponCount++;
 						// From the third weapon bought within a level, any coins still needed
@@ -619,14 +619,14 @@ public class DataManager : SingletonDontDestoryUnity<DataManager>
 						// cost of 500 with 100 coins left needs 400 more, which is 1 pack.
 						if (purchasedWeaponCount > 2)
 						{
-							if (coinBudget - totalCost < (float)weaponTableData.WeaponData_1.cost)
+							if (coinBudget - totalCost < (float)weaponTableData.CurrentData.cost)
 							{
-								extraCoinNeeded = (float)weaponTableData.WeaponData_1.cost - (coinBudget - totalCost);
+								extraCoinNeeded = (float)weaponTableData.CurrentData.cost - (coinBudget - totalCost);
 							}
 							extraPackCount = Mathf.CeilToInt(extraCoinNeeded / 400f);
 						}
-						totalCost += (float)weaponTableData.WeaponData_1.cost;
-						weaponPurchaseCost = weaponTableData.WeaponData_1.cost;
+						totalCost += (float)weaponTableData.CurrentData.cost;
+						weaponPurchaseCost = weaponTableData.CurrentData.cost;
 					}
 					else
 					{
@@ -649,13 +649,13 @@ public class DataManager : SingletonDontDestoryUnity<DataManager>
 				int upgradePart = GotoUpgradeItem(Singleton<LevelRequireManager>.Instance.GotoItem(requireState), weaponTableData);
 				if (upgradePart != -1)
 				{
-					weaponState = PlayerDataManager.GetWeaponState(weaponTableData.WeaponData_1.tableName);
+					weaponState = PlayerDataManager.GetWeaponState(weaponTableData.CurrentData.tableName);
 					int upgrade = PlayerDataManager.GetUpgrade(weaponState, upgradePart);
 					// The weapon state is read again each round because the previous round saved a
 					// new value.
 					weaponState = PlayerDataManager.SetUpgrade(weaponState, upgradePart, upgrade + 1);
 					WeaponData updateWeaponData = weaponTableData.GetUpdateWeaponData(upgradePart, upgrade + 1);
-					PlayerDataManager.SaveWeaponState(weaponTableData.WeaponData_1.tableName, weaponState);
+					PlayerDataManager.SaveWeaponState(weaponTableData.CurrentData.tableName, weaponState);
 					gunUpgradeCount++;
 					upgradeNames = upgradeNames + updateWeaponData.weaponName + "#";
 					// A coin cost takes precedence; if there is none, the premium cost is counted.
@@ -688,7 +688,7 @@ public class DataManager : SingletonDontDestoryUnity<DataManager>
 					weaponTableData = GetWeaponTableData(PlayerDataManager.GetCurrentUseVision());
 					if (Singleton<WeaponIntelligenceCheckManager>.Instance.CheckNeedChangeWeapon(levelData, weaponTableData))
 					{
-						string newVisionName = Singleton<WeaponIntelligenceCheckManager>.Instance.String_0;
+						string newVisionName = Singleton<WeaponIntelligenceCheckManager>.Instance.WeaponName;
 						if (!string.IsNullOrEmpty(newVisionName))
 						{
 							PlayerDataManager.SetCurrentUseVision(newVisionName);
@@ -696,9 +696,9 @@ public class DataManager : SingletonDontDestoryUnity<DataManager>
 							{
 								string currentUseVision = PlayerDataManager.GetCurrentUseVision();
 								weaponTableData = GetWeaponTableData(currentUseVision);
-								if (weaponTableData.WeaponData_1.cost > 0)
+								if (weaponTableData.CurrentData.cost > 0)
 								{
-									totalCost += (float)weaponTableData.WeaponData_1.cost;
+									totalCost += (float)weaponTableData.CurrentData.cost;
 								}
 								PlayerDataManager.SaveWeaponState(currentUseVision, 1L);
 							}
@@ -721,11 +721,11 @@ public class DataManager : SingletonDontDestoryUnity<DataManager>
 					int otherUpgradePart = GotoUpgradeItem(Singleton<LevelRequireManager>.Instance.GotoItem(requireState), weaponTableData);
 					if (otherUpgradePart != -1)
 					{
-						weaponState = PlayerDataManager.GetWeaponState(weaponTableData.WeaponData_1.tableName);
+						weaponState = PlayerDataManager.GetWeaponState(weaponTableData.CurrentData.tableName);
 						int upgrade2 = PlayerDataManager.GetUpgrade(weaponState, otherUpgradePart);
 						weaponState = PlayerDataManager.SetUpgrade(weaponState, otherUpgradePart, upgrade2 + 1);
 						WeaponData updateWeaponData2 = weaponTableData.GetUpdateWeaponData(otherUpgradePart, upgrade2 + 1);
-						PlayerDataManager.SaveWeaponState(weaponTableData.WeaponData_1.tableName, weaponState);
+						PlayerDataManager.SaveWeaponState(weaponTableData.CurrentData.tableName, weaponState);
 						otherUpgradeCount++;
 						if (updateWeaponData2.cost > 0)
 						{
@@ -821,7 +821,7 @@ public class DataManager : SingletonDontDestoryUnity<DataManager>
 		for (int i = 0; i < weaponNameList.Count; i++)
 		{
 			WeaponData maxData = GetWeaponTableData(weaponNameList[i]).GetMaxData();
-			WeaponData baseData = GetWeaponTableData(weaponNameList[i]).WeaponData_0;
+			WeaponData baseData = GetWeaponTableData(weaponNameList[i]).BaseData;
 			if (maxData.Shake < 0f)
 			{
 				Debug.Log("shake Erroo!!!!!" + maxData.tableName);

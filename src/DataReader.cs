@@ -331,12 +331,12 @@ public static class DataReader{
 				}else{
 					asset = Activator.CreateInstance(typeof(LocalAsset)) as AssetBase;
 				}
-				asset.String_1 = array6[0].Trim();
-				asset.AssetsType_0 = (AssetsType)Enum.Parse(typeof(AssetsType), array6[1].Trim());
-				asset.Boolean_1 = bool.Parse(array6[2]);
-				asset.Int32_0 = int.Parse(array6[3]);
-				asset.Int32_1 = int.Parse(array6[4]);
-				asset.String_2 = array6[5].Trim();
+				asset.AssetPath = array6[0].Trim();
+				asset.Kind = (AssetsType)Enum.Parse(typeof(AssetsType), array6[1].Trim());
+				asset.KeepLocalFile = bool.Parse(array6[2]);
+				asset.FolderNumber = int.Parse(array6[3]);
+				asset.Size = int.Parse(array6[4]);
+				asset.Md5 = array6[5].Trim();
 				asset.Init();
 				list.Add(asset);
 			}else{

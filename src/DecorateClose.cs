@@ -7,9 +7,9 @@ public class DecorateClose : MonoBehaviour
     void Start()
     {
         // Level decorations are hidden only while a level is loaded and it plays in SnapShot mode.
-        LevelManager lm = SingletonDontDestoryUnity<GameManger>.Instance.LevelManager_0;
+        LevelManager lm = SingletonDontDestoryUnity<GameManger>.Instance.LevelManager;
        
-        if(lm!=null&&lm.LevelData_0.animType==AnimalData.AnimalType.Bird)
+        if(lm!=null&&lm.CurrentLevelData.animType==AnimalData.AnimalType.Bird)
         {
             gameObject.SetActiveRecursively(false);
         }

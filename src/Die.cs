@@ -5,7 +5,7 @@ public class Die : FSMState<Animal>
 {
     public Die(Animal animal)
     {
-        Prop_0 = animal;
+        Owner = animal;
     }
 
     /// <summary>
@@ -16,7 +16,7 @@ public class Die : FSMState<Animal>
     {
         // drop is reset on each entry, so only the Attack path schedules a recycle.
         drop = false;
-        Prop_0.Boolean_7 = true;
+        Owner.Boolean_7 = true;
         Animal.AnimalState state = (Animal.AnimalState)nextState;
         switch (state)
         {
@@ -33,28 +33,28 @@ public class Die : FSMState<Animal>
                         //抓捕
                         if (isMiddle())
                         {
-                            Prop_0.PlayAnim(AnimationType.DeathFront, 0.2f);
+                            Owner.PlayAnim(AnimationType.DeathFront, 0.2f);
                         }
                         else if (isFront())
                         {
-                            if (Prop_0.HasAnim(AnimationType.DeathLeft))
+                            if (Owner.HasAnim(AnimationType.DeathLeft))
                             {
-                                Prop_0.PlayAnim(AnimationType.DeathLeft, 0.2f);
+                                Owner.PlayAnim(AnimationType.DeathLeft, 0.2f);
                             }
                             else
                             {
-                                Prop_0.PlayAnim(AnimationType.DeathFront, 0.2f);
+                                Owner.PlayAnim(AnimationType.DeathFront, 0.2f);
                             }
                         }
                         else
                         {
-                            if (Prop_0.HasAnim(AnimationType.DeathRight))
+                            if (Owner.HasAnim(AnimationType.DeathRight))
                             {
-                                Prop_0.PlayAnim(AnimationType.DeathRight, 0.2f);
+                                Owner.PlayAnim(AnimationType.DeathRight, 0.2f);
                             }
                             else
                             {
-                                Prop_0.PlayAnim(AnimationType.DeathFront, 0.2f);
+                                Owner.PlayAnim(AnimationType.DeathFront, 0.2f);
                             }
                         }
                     }
@@ -63,24 +63,24 @@ public class Die : FSMState<Animal>
                         //射杀
                         if (!isFront())
                         {
-                            if (Prop_0.HasAnim(AnimationType.DeathRight))
+                            if (Owner.HasAnim(AnimationType.DeathRight))
                             {
-                                Prop_0.PlayAnim(AnimationType.DeathRight, 0.2f);
+                                Owner.PlayAnim(AnimationType.DeathRight, 0.2f);
                             }
                             else
                             {
-                                Prop_0.PlayAnim(AnimationType.DeathFront, 0.2f);
+                                Owner.PlayAnim(AnimationType.DeathFront, 0.2f);
                             }
                         }
                         else
                         {
-                            if (Prop_0.HasAnim(AnimationType.DeathLeft))
+                            if (Owner.HasAnim(AnimationType.DeathLeft))
                             {
-                                Prop_0.PlayAnim(AnimationType.DeathLeft, 0.2f);
+                                Owner.PlayAnim(AnimationType.DeathLeft, 0.2f);
                             }
                             else
                             {
-                                Prop_0.PlayAnim(AnimationType.DeathFront, 0.2f);
+                                Owner.PlayAnim(AnimationType.DeathFront, 0.2f);
                             }
                         }
                     }
@@ -88,13 +88,13 @@ public class Die : FSMState<Animal>
                 }
                 break;
             case Animal.AnimalState.Alert:
-                if (Prop_0.HasAnim(AnimationType.VigilanceToDeath))
+                if (Owner.HasAnim(AnimationType.VigilanceToDeath))
                 {
-                    Prop_0.PlayAnim(AnimationType.VigilanceToDeath, 0.2f);
+                    Owner.PlayAnim(AnimationType.VigilanceToDeath, 0.2f);
                 }
                 else
                 {
-                    Prop_0.PlayAnim(AnimationType.RunDeath, 0.2f);
+                    Owner.PlayAnim(AnimationType.RunDeath, 0.2f);
                 }
                 break;
             case Animal.AnimalState.Flee:
@@ -103,30 +103,30 @@ public class Die : FSMState<Animal>
                     int hitType = GetHitType();
                     if (hitType!=0)//抓捕
                     {
-                        Prop_0.PlayAnim(AnimationType.RunDeath, 0.2f);
+                        Owner.PlayAnim(AnimationType.RunDeath, 0.2f);
                     }
                     else//射击
                     {
                         if (!isFront())
                         {
-                            if (Prop_0.HasAnim(AnimationType.RunDeathHeadRight))
+                            if (Owner.HasAnim(AnimationType.RunDeathHeadRight))
                             {
-                                Prop_0.PlayAnim(AnimationType.RunDeathHeadRight, 0.2f);
+                                Owner.PlayAnim(AnimationType.RunDeathHeadRight, 0.2f);
                             }
                             else
                             {
-                                Prop_0.PlayAnim(AnimationType.RunDeath, 0.2f);
+                                Owner.PlayAnim(AnimationType.RunDeath, 0.2f);
                             }
                         }
                         else
                         {
-                            if (Prop_0.HasAnim(AnimationType.RunDeathHeadLeft))
+                            if (Owner.HasAnim(AnimationType.RunDeathHeadLeft))
                             {
-                                Prop_0.PlayAnim(AnimationType.RunDeathHeadLeft, 0.2f);
+                                Owner.PlayAnim(AnimationType.RunDeathHeadLeft, 0.2f);
                             }
                             else
                             {
-                                Prop_0.PlayAnim(AnimationType.RunDeath, 0.2f);
+                                Owner.PlayAnim(AnimationType.RunDeath, 0.2f);
                             }
                         }
 
@@ -136,14 +136,14 @@ public class Die : FSMState<Animal>
                 break;
             case Animal.AnimalState.Attack:
                 drop = true;
-                Prop_0.PlayAnim(AnimationType.AttackDie, 0.2f);
+                Owner.PlayAnim(AnimationType.AttackDie, 0.2f);
                 break;
         }
     }
 
     private int GetHitType() { 
         //1.分抓和射杀
-        Animal.ShotInfo shotInfo = Prop_0.GetLastShotInfo(false);
+        Animal.ShotInfo shotInfo = Owner.GetLastShotInfo(false);
         // BodyName must be non-null. CompareTo is ordinal by culture, so case matters.
         if (shotInfo.bodyData.BodyName.CompareTo("Head") != 0 && shotInfo.bodyData.BodyName.CompareTo("Neck") != 0)
         {
@@ -161,8 +161,8 @@ public class Die : FSMState<Animal>
         Vector3 cameraPos = SingletonUnity<PlayerCamera>.Instance.transform.position;
         // A negative dot means the camera lies on the animal's right side. Here isFront means
         // camera-right, not facing.
-        Vector3 flatCameraAndAnimal = Prop_0.Vector3_1 - cameraPos;
-        Vector3 animalRoght = Prop_0.transform.right;
+        Vector3 flatCameraAndAnimal = Owner.Vector3_1 - cameraPos;
+        Vector3 animalRoght = Owner.transform.right;
         return Vector3.Dot(flatCameraAndAnimal, animalRoght)<0;
     }
 
@@ -173,9 +173,9 @@ public class Die : FSMState<Animal>
     private bool isMiddle()
     {
         Vector3 cameraPos = SingletonUnity<PlayerCamera>.Instance.transform.position;
-        Vector3 flatCameraAndAnimal = cameraPos - Prop_0.Vector3_1;
+        Vector3 flatCameraAndAnimal = cameraPos - Owner.Vector3_1;
         flatCameraAndAnimal.Normalize();
-        Vector3 animalForword = Prop_0.transform.forward;
+        Vector3 animalForword = Owner.transform.forward;
         // The dot of unit vectors is above 0.7, so the camera is within about 45 degrees of the
         // animal's forward direction.
         return  Vector3.Dot(flatCameraAndAnimal, animalForword) >0.7f;
@@ -186,14 +186,14 @@ public class Die : FSMState<Animal>
     {
         // The shadow removal runs every frame once the animation has ended. drop ensures the
         // recycle happens only once.
-        if (Prop_0.IsAnimDone())
+        if (Owner.IsAnimDone())
         {
             //关闭动物下的影子
-            SingletonUnity<ViewManager>.Instance.RemoveDieShadow(Prop_0);
+            SingletonUnity<ViewManager>.Instance.RemoveDieShadow(Owner);
             if (drop)
             {
                 drop = false;
-                Prop_0.RecyleNearKillAnimal(1.5f);
+                Owner.RecyleNearKillAnimal(1.5f);
             }
         }
     }

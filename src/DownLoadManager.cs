@@ -20,19 +20,19 @@ public class DownLoadManager : SingletonDontDestoryUnity<DownLoadManager>
 		Decompress=5,
 	}
 
-	private object object_0 = new object();
-	private object object_1 = new object();
+	private object queueLock = new object();
+	private object runningLock = new object();
 	//是否可以同时下载多个资源
 	private const int INT_CAN_DOWN_COUNT = 2;
-	private bool bool_0 = true;
-	private List<AssetBase> list_0 = new List<AssetBase>(20);
-	private Dictionary<string, AssetBase> dictionary_0 = new Dictionary<string, AssetBase>(20);
+	private bool canStart = true;
+	private List<AssetBase> queue = new List<AssetBase>(20);
+	private Dictionary<string, AssetBase> queuedByName = new Dictionary<string, AssetBase>(20);
 	/// <summary>
 	/// This holds the active downloads, which Update caps at 2.
 	/// </summary>
-	private Dictionary<string, AssetBase> dictionary_1 = new Dictionary<string, AssetBase>(INT_CAN_DOWN_COUNT);
-	private float float_0 = 0f;
-	private bool bool_1 = true;
+	private Dictionary<string, AssetBase> runningByName = new Dictionary<string, AssetBase>(INT_CAN_DOWN_COUNT);
+	private float resumeTime = 0f;
+	private bool isAppActive = true;
 	public static string TEST_DOWNLOAD_URL;
 	
 	static DownLoadManager()
@@ -41,27 +41,27 @@ public class DownLoadManager : SingletonDontDestoryUnity<DownLoadManager>
 			// RegisterPrefix leaves a prefix that is already registered as it is.
 			WebRequest.RegisterPrefix("http", new HttpRequestCreator());
 
-        ServicePointManager.ServerCertificateValidationCallback = remoteCertificateValidationCallback_0;
+        ServicePointManager.ServerCertificateValidationCallback = certificateCheck;
 	
     }
 
-    private static System.Net.Security.RemoteCertificateValidationCallback remoteCertificateValidationCallback_0 = (object_2, x509Certificate_0, x509Chain_0, sslPolicyErrors_0)=>{ return sslPolicyErrors_0 == SslPolicyErrors.None; };
+    private static System.Net.Security.RemoteCertificateValidationCallback certificateCheck = (object_2, x509Certificate_0, x509Chain_0, sslPolicyErrors_0)=>{ return sslPolicyErrors_0 == SslPolicyErrors.None; };
 
 	public void CancelAllDownload()
 	{
 		base.StopAllCoroutines();
-		lock (this.object_0)
+		lock (this.queueLock)
 		{
-			this.list_0.Clear();
-			this.dictionary_0.Clear();
+			this.queue.Clear();
+			this.queuedByName.Clear();
 		}
-		lock (this.object_1)
+		lock (this.runningLock)
 		{
-			foreach (KeyValuePair<string, AssetBase> current in this.dictionary_1)
+			foreach (KeyValuePair<string, AssetBase> current in this.runningByName)
 			{
 				current.Value.Cancel();
 			}
-			this.dictionary_1.Clear();
+			this.runningByName.Clear();
 		}
 	}
 	
@@ -73,27 +73,27 @@ public class DownLoadManager : SingletonDontDestoryUnity<DownLoadManager>
 		if (!string.IsNullOrEmpty(string_1))
 		{
 			AssetBase value = null;
-			if (this.dictionary_1.TryGetValue(string_1, out value))
+			if (this.runningByName.TryGetValue(string_1, out value))
 			{
 				// The lookup happens outside the lock, so the entry may already be gone by the
 				// time it is removed.
-				Monitor.Enter(this.object_1);
+				Monitor.Enter(this.runningLock);
 				try
 				{
-					this.dictionary_1.Remove(value.String_0);
+					this.runningByName.Remove(value.AssetName);
 				}
 				finally
 				{
-					Monitor.Exit(this.object_1);
+					Monitor.Exit(this.runningLock);
 				}
 				value.Cancel();
 			}
-			else if (this.dictionary_0.TryGetValue(string_1, out value))
+			else if (this.queuedByName.TryGetValue(string_1, out value))
 			{
-				lock (this.object_0)
+				lock (this.queueLock)
 				{
-					this.list_0.Remove(value);
-					this.dictionary_0.Remove(value.String_0);
+					this.queue.Remove(value);
+					this.queuedByName.Remove(value.AssetName);
 				}
 			}
 		}
@@ -105,32 +105,32 @@ public class DownLoadManager : SingletonDontDestoryUnity<DownLoadManager>
 	public void DownLoad(AssetBase assetBase_0, Action<AssetBase> action_0, Action<AssetBase> action_1, bool bool_2)
 	{
 		AssetBase assetBase = null;
-		if (!this.dictionary_1.TryGetValue(assetBase_0.String_0, out assetBase))
+		if (!this.runningByName.TryGetValue(assetBase_0.AssetName, out assetBase))
 		{
-			if (this.dictionary_0.TryGetValue(assetBase_0.String_0, out assetBase))
+			if (this.queuedByName.TryGetValue(assetBase_0.AssetName, out assetBase))
 			{
 				if (bool_2)
 				{
-					lock (this.object_0)
+					lock (this.queueLock)
 					{
-						this.list_0.Remove(assetBase);
-						this.list_0.Insert(0, assetBase);
+						this.queue.Remove(assetBase);
+						this.queue.Insert(0, assetBase);
 					}
 				}
 			}
 			else
 			{
-				lock (this.object_0)
+				lock (this.queueLock)
 				{
 					if (bool_2)
 					{
-						this.list_0.Insert(0, assetBase_0);
+						this.queue.Insert(0, assetBase_0);
 					}
 					else
 					{
-						this.list_0.Add(assetBase_0);
+						this.queue.Add(assetBase_0);
 					}
-					this.dictionary_0.Add(assetBase_0.String_0, assetBase_0);
+					this.queuedByName.Add(assetBase_0.AssetName, assetBase_0);
 				}
 			}
 		}
@@ -138,7 +138,7 @@ public class DownLoadManager : SingletonDontDestoryUnity<DownLoadManager>
 
 	/// <summary>
 	/// On Android a pause (bool_2 true) pauses the running downloads; a resume delays restarts by
-	/// 1 second through float_0.
+	/// 1 second through resumeTime.
 	/// </summary>
 	private void OnApplicationPause(bool bool_2)
 	{
@@ -147,15 +147,15 @@ public class DownLoadManager : SingletonDontDestoryUnity<DownLoadManager>
 		{
 			if (bool_2)
 			{
-				this.bool_1 = false;
-				this.bool_0 = false;
+				this.isAppActive = false;
+				this.canStart = false;
 				this.PauseDownload();
 			}
 			else
 			{
-				this.bool_1 = true;
-				this.float_0 = Time.realtimeSinceStartup + 1f;
-				this.bool_0 = true;
+				this.isAppActive = true;
+				this.resumeTime = Time.realtimeSinceStartup + 1f;
+				this.canStart = true;
 			}
 		}
 	}
@@ -172,59 +172,59 @@ public class DownLoadManager : SingletonDontDestoryUnity<DownLoadManager>
 	/// </summary>
 	public void OnFinishDownload(AssetBase assetBase_0)
 	{
-		if (assetBase_0.ErrorCode_0 != ErrorCode.Decompress)
+		if (assetBase_0.Error != ErrorCode.Decompress)
 		{
-			assetBase_0.ErrorCode_0 = ErrorCode.OK;
+			assetBase_0.Error = ErrorCode.OK;
 
-			if (assetBase_0.Boolean_3)
+			if (assetBase_0.IsCanceled)
 			{
-				assetBase_0.ErrorCode_0 = ErrorCode.Canceled;
+				assetBase_0.Error = ErrorCode.Canceled;
 			}
-			else if (!string.IsNullOrEmpty(assetBase_0.FileDownLoad_0.String_0))
+			else if (!string.IsNullOrEmpty(assetBase_0.Downloader.Error))
 			{
-				assetBase_0.ErrorCode_0 = ErrorCode.Other;
+				assetBase_0.Error = ErrorCode.Other;
 			}
 		}
-		Monitor.Enter(this.object_1);
+		Monitor.Enter(this.runningLock);
 		try
 		{
-			this.dictionary_1.Remove(assetBase_0.String_0);
+			this.runningByName.Remove(assetBase_0.AssetName);
 		}
 		finally
 		{
-			Monitor.Exit(this.object_1);
+			Monitor.Exit(this.runningLock);
 		}
 		assetBase_0.OnFinishDownLoad();
 	}
 
 	/// <summary>
-	/// Both locks are taken in the same order as elsewhere: object_0 first, then object_1. Paused
+	/// Both locks are taken in the same order as elsewhere: queueLock first, then runningLock. Paused
 	/// items go to the queue front to resume first.
 	/// </summary>
 	public void PauseDownload()
 	{
-		Monitor.Enter(this.object_0);
-		Monitor.Enter(this.object_1);
+		Monitor.Enter(this.queueLock);
+		Monitor.Enter(this.runningLock);
 		try
 		{
-			foreach (KeyValuePair<string, AssetBase> current in this.dictionary_1)
+			foreach (KeyValuePair<string, AssetBase> current in this.runningByName)
 			{
 				current.Value.PauseCancel();
-				this.list_0.Insert(0, current.Value);
-				this.dictionary_0.Add(current.Value.String_0, current.Value);
+				this.queue.Insert(0, current.Value);
+				this.queuedByName.Add(current.Value.AssetName, current.Value);
 			}
-			this.dictionary_1.Clear();
+			this.runningByName.Clear();
 		}
 		finally
 		{
-			Monitor.Exit(this.object_1);
-			Monitor.Exit(this.object_0);
+			Monitor.Exit(this.runningLock);
+			Monitor.Exit(this.queueLock);
 		}
 	}
 
 	private void PauseStartDownload()
 	{
-		this.bool_0 = true;
+		this.canStart = true;
 	}
 
 	private void SetScreenNeverSleep(bool bool_2)
@@ -243,7 +243,7 @@ public class DownLoadManager : SingletonDontDestoryUnity<DownLoadManager>
 	private IEnumerator StartDecompress(AssetBase assetBase_0)
 	{
 		assetBase_0.StartDecompress();
-		while (!assetBase_0.Boolean_0)
+		while (!assetBase_0.DecompressFinished)
 		{
 			yield return null;
 		}
@@ -253,19 +253,19 @@ public class DownLoadManager : SingletonDontDestoryUnity<DownLoadManager>
 
 	private IEnumerator StartDownLoad(AssetBase assetBase_0)
 	{
-		assetBase_0.FileDownLoad_0 = new FileDownLoad();
-		assetBase_0.FileDownLoad_0.DownLoadFile(assetBase_0.String_5, assetBase_0.String_4);
+		assetBase_0.Downloader = new FileDownLoad();
+		assetBase_0.Downloader.DownLoadFile(assetBase_0.ResourcePath, assetBase_0.DownloadPath);
 		//预加载
 		assetBase_0.OnStartDownLoad();
-		assetBase_0.Boolean_2 = false;
-		this.bool_0 = true;
+		assetBase_0.IsPaused = false;
+		this.canStart = true;
 		// The loop polls until the download finishes. Decompression runs only for zip files that
 		// succeeded and were not cancelled.
-		while (assetBase_0.FileDownLoad_0 != null && assetBase_0.FileDownLoad_0.Boolean_0)
+		while (assetBase_0.Downloader != null && assetBase_0.Downloader.IsDownloading)
 		{
 			yield return null;
 		}
-		if (!assetBase_0.Boolean_3 && string.IsNullOrEmpty(assetBase_0.FileDownLoad_0.String_0) && assetBase_0.IsZipFile())
+		if (!assetBase_0.IsCanceled && string.IsNullOrEmpty(assetBase_0.Downloader.Error) && assetBase_0.IsZipFile())
 		{
 			if (assetBase_0.IsZipFile())
 			{
@@ -279,25 +279,25 @@ public class DownLoadManager : SingletonDontDestoryUnity<DownLoadManager>
 	
 	private void Update()
 	{
-		// The bool_0 check inside is always true here, so starting depends only on the resume
+		// The canStart check inside is always true here, so starting depends only on the resume
 		// delay.
-		if (this.dictionary_0.Count > 0 && this.dictionary_1.Count < 2 && this.bool_0)
+		if (this.queuedByName.Count > 0 && this.runningByName.Count < 2 && this.canStart)
 		{
-			if (!this.bool_0 || this.float_0 < Time.realtimeSinceStartup)
+			if (!this.canStart || this.resumeTime < Time.realtimeSinceStartup)
 			{
 				AssetBase assetBase = null;
-				lock (this.object_0)
+				lock (this.queueLock)
 				{
-					assetBase = this.list_0[0];
-					this.list_0.RemoveAt(0);
-					this.dictionary_0.Remove(assetBase.String_0);
+					assetBase = this.queue[0];
+					this.queue.RemoveAt(0);
+					this.queuedByName.Remove(assetBase.AssetName);
 				}
 				// Cancelled items are discarded once dequeued and never reported.
-				if (assetBase != null && !assetBase.Boolean_3)
+				if (assetBase != null && !assetBase.IsCanceled)
 				{
-					lock (this.object_1)
+					lock (this.runningLock)
 					{
-						this.dictionary_1.Add(assetBase.String_0, assetBase);
+						this.runningByName.Add(assetBase.AssetName, assetBase);
 					}
 					base.StartCoroutine(this.StartDownLoad(assetBase));
 				}

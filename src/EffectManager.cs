@@ -69,11 +69,11 @@ public class EffectManager : SingletonUnity<EffectManager>
     protected override void OnDestroy()
     {
         base.OnDestroy();
-        Messager.action_0 -= new Action<Animal, List<Animal.HitResult>, bool>(this.onAnimalHit);
-        Messager.action_3 -= new Action<RaycastHit>(this.onEnvironmentHit);
-        Messager.action_6 -= new Action<Weapon, bool, Vector3>(this.OnWeaponEffect);
-        Messager.action_7 -= new Action<Weapon, Vector3>(this.OnStartRocket);
-        Messager.action_8 -= new Action<Vector3, string>(this.OnExplosion);
+        Messager.AnimalHit -= new Action<Animal, List<Animal.HitResult>, bool>(this.onAnimalHit);
+        Messager.EnvironmentHit -= new Action<RaycastHit>(this.onEnvironmentHit);
+        Messager.WeaponEffect -= new Action<Weapon, bool, Vector3>(this.OnWeaponEffect);
+        Messager.StartRocket -= new Action<Weapon, Vector3>(this.OnStartRocket);
+        Messager.Exploded -= new Action<Vector3, string>(this.OnExplosion);
     }
 
     public void onEnvironmentHit(RaycastHit hit)
@@ -174,11 +174,11 @@ public class EffectManager : SingletonUnity<EffectManager>
 
     private void Start()
     {
-        Messager.action_0 += new Action<Animal, List<Animal.HitResult>, bool>(this.onAnimalHit);
-        Messager.action_3 += new Action<RaycastHit>(this.onEnvironmentHit);
-        Messager.action_6 += new Action<Weapon, bool, Vector3>(this.OnWeaponEffect);
-        Messager.action_7 += new Action<Weapon, Vector3>(this.OnStartRocket);
-        Messager.action_8 += new Action<Vector3, string>(this.OnExplosion);
+        Messager.AnimalHit += new Action<Animal, List<Animal.HitResult>, bool>(this.onAnimalHit);
+        Messager.EnvironmentHit += new Action<RaycastHit>(this.onEnvironmentHit);
+        Messager.WeaponEffect += new Action<Weapon, bool, Vector3>(this.OnWeaponEffect);
+        Messager.StartRocket += new Action<Weapon, Vector3>(this.OnStartRocket);
+        Messager.Exploded += new Action<Vector3, string>(this.OnExplosion);
         this.Init();
     }
 }

@@ -19,11 +19,11 @@ public class EmptyLoading : MonoBehaviour
 
     private void Load()
     {
-        if (SingletonDontDestoryUnity<AssetManager>.Instance.IsCanLoadAsset(SingletonDontDestoryUnity<GameManger>.Instance.String_0))
+        if (SingletonDontDestoryUnity<AssetManager>.Instance.IsCanLoadAsset(SingletonDontDestoryUnity<GameManger>.Instance.NextSceneName))
         {
-            SingletonDontDestoryUnity<AssetManager>.Instance.LoadAsset(SingletonDontDestoryUnity<GameManger>.Instance.String_0);
+            SingletonDontDestoryUnity<AssetManager>.Instance.LoadAsset(SingletonDontDestoryUnity<GameManger>.Instance.NextSceneName);
         }
-        Application.LoadLevel(SingletonDontDestoryUnity<GameManger>.Instance.String_0);
+        Application.LoadLevel(SingletonDontDestoryUnity<GameManger>.Instance.NextSceneName);
     }
 
     private void ShowDownLoading()
@@ -66,11 +66,11 @@ public class EmptyLoading : MonoBehaviour
     private IEnumerator StartLoading()
     {
         SingletonDontDestoryUnity<AudioManager>.Instance.StopAll(1f);
-        if (SingletonDontDestoryUnity<AssetManager>.Instance.IsCanLoadAsset(SingletonDontDestoryUnity<GameManger>.Instance.String_0))
+        if (SingletonDontDestoryUnity<AssetManager>.Instance.IsCanLoadAsset(SingletonDontDestoryUnity<GameManger>.Instance.NextSceneName))
         {
-            SingletonDontDestoryUnity<AssetManager>.Instance.LoadAsset(SingletonDontDestoryUnity<GameManger>.Instance.String_0);
+            SingletonDontDestoryUnity<AssetManager>.Instance.LoadAsset(SingletonDontDestoryUnity<GameManger>.Instance.NextSceneName);
         }
-        this.loadOperation = Application.LoadLevelAsync(SingletonDontDestoryUnity<GameManger>.Instance.String_0);
+        this.loadOperation = Application.LoadLevelAsync(SingletonDontDestoryUnity<GameManger>.Instance.NextSceneName);
         yield return this.loadOperation;
     }
 

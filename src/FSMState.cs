@@ -1,5 +1,5 @@
 /// <summary>
-/// Base state for StateMachine; Instance is the owner and StateMachine_0 must be set before SetState
+/// Base state for StateMachine, acting on its Owner; Machine must be set before SetState
 /// is called.
 /// </summary>
 public class FSMState<T>
@@ -41,24 +41,24 @@ public class FSMState<T>
     /// </summary>
     public void SetState(int state)
     {
-        StateMachine_0.SetState(state);
+        Machine.SetState(state);
     }
 
     public void SetState(int state, params object[] args)
     {
-        StateMachine_0.SetState(state, args);
+        Machine.SetState(state, args);
     }
 
     public virtual void Update()
     {
     }
 
-    public static bool Boolean_0
+    public static bool HasInstance
     {
         get { return mInstance != null; }
     }
 
-    public static FSMState<T> FSMState_0
+    public static FSMState<T> Instance
     {
         get
         {
@@ -71,13 +71,13 @@ public class FSMState<T>
         }
     }
 
-    public T Prop_0
+    public T Owner
     {
         get { return baseObject; }
         set { baseObject = value; }
     }
 
-    public StateMachine<T> StateMachine_0
+    public StateMachine<T> Machine
     {
         get { return stateMachine; }
         set { stateMachine = value; }

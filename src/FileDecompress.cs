@@ -5,11 +5,11 @@ using SevenZip.Compression.LZMA;
 using UnityEngine;
 
 /// <summary>
-/// Unpacks an LZMA file on a background thread and reports success through action_0 when done.
+/// Unpacks an LZMA file on a background thread and reports success through finishCallback when done.
 /// </summary>
 public class FileDecompress
 {
-    public Action<bool> action_0;
+    public Action<bool> finishCallback;
 
     private BackgroundWorker worker;
 
@@ -26,7 +26,7 @@ public class FileDecompress
         sourcePath = source;
         targetPath = target;
         success = true;
-        action_0 = null;
+        finishCallback = null;
     }
 
     public FileDecompress(string source, string target, Action<bool> onFinished)
@@ -35,8 +35,8 @@ public class FileDecompress
         sourcePath = source;
         targetPath = target;
         success = true;
-        action_0 = onFinished;
-        Single_0 = 0f;
+        finishCallback = onFinished;
+        Progress = 0f;
     }
 
     public void Cancel()
@@ -75,9 +75,9 @@ public class FileDecompress
             success = false;
         }
 
-        if (action_0 != null)
+        if (finishCallback != null)
         {
-            action_0(success);
+            finishCallback(success);
         }
     }
 
@@ -114,7 +114,7 @@ public class FileDecompress
         }
     }
 
-    public float Single_0
+    public float Progress
     {
         get
         {

@@ -35,18 +35,18 @@ public class FileDownLoad
 
     public FileDownLoad()
     {
-        Boolean_0 = false;
-        String_0 = string.Empty;
-        Single_0 = 0f;
+        IsDownloading = false;
+        Error = string.Empty;
+        Progress = 0f;
         // -1 marks the total size as unknown until the response headers arrive.
-        Int64_0 = -1L;
+        TotalBytes = -1L;
     }
 
     public void CancelDownLoad()
     {
-        if (Boolean_0)
+        if (IsDownloading)
         {
-            Boolean_0 = false;
+            IsDownloading = false;
             if ((object)worker != null && worker.IsBusy)
             {
                 worker.CancelAsync();
@@ -62,7 +62,7 @@ public class FileDownLoad
             Destory();
         }
 
-        Single_0 = 0f;
+        Progress = 0f;
     }
 
     public void Destory()
@@ -90,10 +90,10 @@ public class FileDownLoad
                 fileStream = new FileStream(savePath, FileMode.Create);
                 // ContentLength is -1 when the server sends no length; the body is then read to its
                 // end.
-                Int64_0 = response.ContentLength;
+                TotalBytes = response.ContentLength;
                 // The loop also ends on a zero-length read, so a body shorter than announced does
                 // not hang.
-                while (Int64_0 < 0 || downloadedBytes < Int64_0)
+                while (TotalBytes < 0 || downloadedBytes < TotalBytes)
                 {
                     if (backgroundWorker.CancellationPending)
                     {
@@ -112,11 +112,11 @@ public class FileDownLoad
                     downloadedBytes += read;
                     fileStream.Write(buffer, 0, read);
                     int percentProgress = 0;
-                    if (downloadedBytes > 0 && Int64_0 > 0)
+                    if (downloadedBytes > 0 && TotalBytes > 0)
                     {
                         // Float math keeps large sizes from overflowing; for example 512 of 2048
                         // bytes gives 25.
-                        percentProgress = (int) ((float) downloadedBytes / (float) Int64_0 * 100f);
+                        percentProgress = (int) ((float) downloadedBytes / (float) TotalBytes * 100f);
                     }
 
                     backgroundWorker.ReportProgress(percentProgress);
@@ -133,10 +133,10 @@ public class FileDownLoad
         {
             Debug.Log(((object) ex).ToString());
             // Errors are only recorded here; DownLoadFinish runs as usual, so callers must check
-            // String_0 to tell failure from success. A cancelled run leaves it to the next one.
+            // Error to tell failure from success. A cancelled run leaves it to the next one.
             if (!backgroundWorker.CancellationPending)
             {
-                String_0 = ((object) ex).ToString();
+                Error = ((object) ex).ToString();
             }
         }
     }
@@ -150,7 +150,7 @@ public class FileDownLoad
     {
         // Only one download runs at a time; further calls are ignored until the current one
         // finishes or is cancelled.
-        if (Boolean_0)
+        if (IsDownloading)
         {
             return;
         }
@@ -168,9 +168,9 @@ public class FileDownLoad
         timeout = timeoutMilliseconds;
         // The error text is reset so an earlier transfer's failure does not count toward the new
         // one's result; each run counts its bytes itself (DoDownLoadWork).
-        String_0 = string.Empty;
+        Error = string.Empty;
         worker = new BackgroundWorker();
-        Boolean_0 = true;
+        IsDownloading = true;
         worker.DoWork += DoDownLoadWork;
         worker.ProgressChanged += DownLoadProgressChanged;
         worker.RunWorkerCompleted += DownLoadFinish;
@@ -187,34 +187,34 @@ public class FileDownLoad
             onFinished();
         }
 
-        Boolean_0 = false;
+        IsDownloading = false;
     }
 
     public void DownLoadProgressChanged(object sender, ProgressChangedEventArgs e)
     {
         // Converts the worker's 0..100 percent into the 0..1 range; for example 25 becomes 0.25.
-        Single_0 = e.ProgressPercentage * 0.01f;
+        Progress = e.ProgressPercentage * 0.01f;
     }
 
-    public bool Boolean_0
+    public bool IsDownloading
     {
         get { return isDownloading; }
         private set { isDownloading = value; }
     }
 
-    public long Int64_0
+    public long TotalBytes
     {
         get { return totalBytes; }
         private set { totalBytes = value; }
     }
 
-    public float Single_0
+    public float Progress
     {
         get { return progress; }
         private set { progress = value; }
     }
 
-    public string String_0
+    public string Error
     {
         get { return error; }
         set { error = value; }

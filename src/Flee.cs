@@ -13,7 +13,7 @@ public class Flee : FSMState<Animal>
 
     public Flee(Animal animal)
     {
-        Prop_0 = animal;
+        Owner = animal;
     }
 
     private void CollisionEvent(Animal self, Animal other, VectorXZ direction)
@@ -23,42 +23,42 @@ public class Flee : FSMState<Animal>
     public override void Enter(int previousState)
     {
         isHitReacting = false;
-        Node[] levelNodes = Singleton<NodeManager>.Instance.GetLevelNodes(Prop_0.Int32_0, 0);
+        Node[] levelNodes = Singleton<NodeManager>.Instance.GetLevelNodes(Owner.Int32_0, 0);
         // Random.Range with int arguments excludes the maximum, so the index stays in bounds; an
         // empty node list would throw here.
         Node node = levelNodes[Random.Range(0, levelNodes.Length)];
-        if (Prop_0.Boolean_0)
+        if (Owner.Boolean_0)
         {
             // If no route to the chosen node is found, the call is repeated with 0 in place of the
             // node.
-            if (!Prop_0.AnimGo(Prop_0.Int32_0, 2, node))
+            if (!Owner.AnimGo(Owner.Int32_0, 2, node))
             {
-                Prop_0.AnimGo(Prop_0.Int32_0, 2, 0);
+                Owner.AnimGo(Owner.Int32_0, 2, 0);
             }
         }
-        else if (!Prop_0.AnimGo(Prop_0.Int32_0, 0, node))
+        else if (!Owner.AnimGo(Owner.Int32_0, 0, node))
         {
-            Prop_0.AnimGo(Prop_0.Int32_0, 0, 0);
+            Owner.AnimGo(Owner.Int32_0, 0, 0);
         }
 
         Adjustor[] adjustors = new Adjustor[3];
         adjustors[0] = null;
         // The collision radius is twice Single_6, checked against every listed animal.
-        ObjectAdjustor objectAdjustor = new ObjectAdjustor(Prop_0.Single_6 * 2f, ListedUnity<Animal>.List);
+        ObjectAdjustor objectAdjustor = new ObjectAdjustor(Owner.Single_6 * 2f, ListedUnity<Animal>.List);
         objectAdjustor.SetOnCollision(CollisionEvent);
         adjustors[1] = objectAdjustor;
         adjustors[2] = null;
-        Prop_0.SetAdjustor(adjustors);
-        Prop_0.Boolean_1 = true;
+        Owner.SetAdjustor(adjustors);
+        Owner.Boolean_1 = true;
         // Coming from state 5, the blend is shorter at 0.2 and Single_9 is taken from Single_13.
         if (previousState == 5)
         {
-            Prop_0.PlayAnim(!Prop_0.Boolean_0 ? AnimationType.Run : AnimationType.WoundWalk, WrapMode.Loop, 0.2f);
-            Prop_0.Single_9 = Prop_0.Single_13;
+            Owner.PlayAnim(!Owner.Boolean_0 ? AnimationType.Run : AnimationType.WoundWalk, WrapMode.Loop, 0.2f);
+            Owner.Single_9 = Owner.Single_13;
         }
         else
         {
-            Prop_0.PlayAnim(!Prop_0.Boolean_0 ? AnimationType.Run : AnimationType.WoundWalk, WrapMode.Loop, 0.3f);
+            Owner.PlayAnim(!Owner.Boolean_0 ? AnimationType.Run : AnimationType.WoundWalk, WrapMode.Loop, 0.3f);
         }
 
         hasExited = false;
@@ -71,46 +71,46 @@ public class Flee : FSMState<Animal>
         // adjustors.
         if (mode == 1)
         {
-            if (Prop_0.Boolean_0)
+            if (Owner.Boolean_0)
             {
-                Prop_0.SettingMovePar(2);
+                Owner.SettingMovePar(2);
             }
             else
             {
-                Prop_0.SettingMovePar(0);
+                Owner.SettingMovePar(0);
             }
 
-            Prop_0.PlayAnim(!Prop_0.Boolean_0 ? AnimationType.Run : AnimationType.WoundWalk, WrapMode.Loop, 0.3f);
+            Owner.PlayAnim(!Owner.Boolean_0 ? AnimationType.Run : AnimationType.WoundWalk, WrapMode.Loop, 0.3f);
             return;
         }
 
         isHitReacting = false;
         VectorXZ direction = (VectorXZ) args[1];
-        Node[] levelNodes = Singleton<NodeManager>.Instance.GetLevelNodes(Prop_0.Int32_0, 0);
+        Node[] levelNodes = Singleton<NodeManager>.Instance.GetLevelNodes(Owner.Int32_0, 0);
         Node node = levelNodes[Random.Range(0, levelNodes.Length)];
-        Prop_0.AnimGo(Prop_0.Int32_0, 0, node, direction);
+        Owner.AnimGo(Owner.Int32_0, 0, node, direction);
         Adjustor[] adjustors = new Adjustor[3];
         adjustors[0] = null;
-        ObjectAdjustor objectAdjustor = new ObjectAdjustor(Prop_0.Single_6 * 2f, ListedUnity<Animal>.List);
+        ObjectAdjustor objectAdjustor = new ObjectAdjustor(Owner.Single_6 * 2f, ListedUnity<Animal>.List);
         objectAdjustor.SetOnCollision(CollisionEvent);
         adjustors[1] = objectAdjustor;
         adjustors[2] = null;
-        Prop_0.SetAdjustor(adjustors);
-        Prop_0.Boolean_1 = true;
-        Prop_0.PlayAnim(!Prop_0.Boolean_0 ? AnimationType.Run : AnimationType.WoundWalk, WrapMode.Loop, 0.3f);
+        Owner.SetAdjustor(adjustors);
+        Owner.Boolean_1 = true;
+        Owner.PlayAnim(!Owner.Boolean_0 ? AnimationType.Run : AnimationType.WoundWalk, WrapMode.Loop, 0.3f);
         hasExited = false;
     }
 
     public override void Exit(int nextState)
     {
-        Prop_0.Boolean_7 = true;
+        Owner.Boolean_7 = true;
     }
 
     private bool isFront()
     {
         Vector3 position = SingletonUnity<PlayerCamera>.Instance.transform.position;
-        Vector3 vector = Prop_0.Vector3_1 - position;
-        Vector3 forward = Prop_0.transform.forward;
+        Vector3 vector = Owner.Vector3_1 - position;
+        Vector3 forward = Owner.transform.forward;
         return Vector3.Dot(vector, forward) > 0f;
     }
 
@@ -120,20 +120,20 @@ public class Flee : FSMState<Animal>
         {
             // Update resumes the loop animation once 80% of the hit reaction has played.
             isHitReacting = true;
-            if (Prop_0.AnimationType_0 != AnimationType.Run)
+            if (Owner.AnimationType_0 != AnimationType.Run)
             {
-                Prop_0.PlayAnim(AnimationType.WoundedWalkHitReact);
+                Owner.PlayAnim(AnimationType.WoundedWalkHitReact);
             }
-            else if (Prop_0.Boolean_0)
+            else if (Owner.Boolean_0)
             {
-                Prop_0.PlayAnim(AnimationType.RunHitToWounded);
+                Owner.PlayAnim(AnimationType.RunHitToWounded);
                 // A hit during a wounded run switches movement to the wounded set, matching the
                 // animation change.
-                Prop_0.SettingMovePar(2);
+                Owner.SettingMovePar(2);
             }
             else
             {
-                Prop_0.PlayAnim(AnimationType.RunToHitReactToRun);
+                Owner.PlayAnim(AnimationType.RunToHitReactToRun);
             }
         }
         else if (eventId == 2)
@@ -145,29 +145,29 @@ public class Flee : FSMState<Animal>
     private IEnumerator NotifyOtherIdleFlee()
     {
         yield return new WaitForSeconds(3.5f);
-        if (Prop_0.Boolean_6 && !Prop_0.Boolean_4)
+        if (Owner.Boolean_6 && !Owner.Boolean_4)
         {
-            Prop_0.Flee(0, VectorXZ.VectorXZ_1);
+            Owner.Flee(0, VectorXZ.zero);
         }
     }
 
     public override void Update()
     {
         // Because && binds tighter than ||, Boolean_7 alone is enough to return to state 0.
-        if (Prop_0.Boolean_10 && Prop_0.Single_9 == 0f || Prop_0.Boolean_7)
+        if (Owner.Boolean_10 && Owner.Single_9 == 0f || Owner.Boolean_7)
         {
             SetState(0);
         }
 
-        if (isHitReacting && Prop_0.AnimationState_0.normalizedTime > 0.8f)
+        if (isHitReacting && Owner.AnimationState_0.normalizedTime > 0.8f)
         {
-            if (Prop_0.Boolean_0)
+            if (Owner.Boolean_0)
             {
-                Prop_0.PlayAnim(AnimationType.WoundWalk, WrapMode.Loop, 0.2f);
+                Owner.PlayAnim(AnimationType.WoundWalk, WrapMode.Loop, 0.2f);
             }
             else
             {
-                Prop_0.PlayAnim(AnimationType.Run, WrapMode.Loop, 0.2f);
+                Owner.PlayAnim(AnimationType.Run, WrapMode.Loop, 0.2f);
             }
 
             isHitReacting = false;
@@ -175,16 +175,16 @@ public class Flee : FSMState<Animal>
 
         // The exit runs once, when the animal is within 0.6 of its target node; hasExited stops a
         // second destroy.
-        if (!(Prop_0.Node_0 !=
-              null) || !Prop_0.Node_0.ContainInside((VectorXZ) Prop_0.Vector3_1, 0.6f) ||
+        if (!(Owner.Node_0 !=
+              null) || !Owner.Node_0.ContainInside((VectorXZ) Owner.Vector3_1, 0.6f) ||
             hasExited)
         {
             return;
         }
 
         hasExited = true;
-        Prop_0.SetNode(null);
-        Messager.onAnimalExited(Prop_0);
-        Singleton<AnimalFactroy>.Instance.DestroyAnimal(Prop_0);
+        Owner.SetNode(null);
+        Messager.onAnimalExited(Owner);
+        Singleton<AnimalFactroy>.Instance.DestroyAnimal(Owner);
     }
 }

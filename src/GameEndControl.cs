@@ -67,18 +67,18 @@ public class GameEndControl : MonoBehaviour
             return;
         
         LevelManager levelManager;
-        levelManager = SingletonDontDestoryUnity<GameManger>.Instance.LevelManager_0;
+        levelManager = SingletonDontDestoryUnity<GameManger>.Instance.LevelManager;
         // The first call passes true and its result decides whether energy is available. The call
         // with false further down is the one that performs the spend, after the button has been
         // disabled.
-        if (PlayerDataManager.UsePlayerEnergy(levelManager.LevelData_0.energyCost, true))
+        if (PlayerDataManager.UsePlayerEnergy(levelManager.CurrentLevelData.energyCost, true))
         {
             // retryTime is assigned here, but this class never reads it.
             retryTime = Time.realtimeSinceStartup + 1.5f;
             SingletonUnity<GameInUIManager>.Instance.SetClickEnable();
             // The retry button is greyed out one frame later, not right away.
             StartCoroutine(NextFrame());
-            PlayerDataManager.UsePlayerEnergy(levelManager.LevelData_0.energyCost, false);
+            PlayerDataManager.UsePlayerEnergy(levelManager.CurrentLevelData.energyCost, false);
             SingletonDontDestoryUnity<GameManger>.Instance.SetGameStateNone();
             SingletonDontDestoryUnity<GameManger>.Instance.DisableFeatureView();
             // The delay gives the interface changes above a moment to take effect before the scene
@@ -89,7 +89,7 @@ public class GameEndControl : MonoBehaviour
         else
         {
             SingletonUnity<UITopMenu>.Instance.ClickBuyEnergy();
-            SingletonDontDestoryUnity<GameManger>.Instance.FlurrySend(GameManger.string_17, GameManger.string_20, PlayerDataManager.GetPlayerLevel().ToString());
+            SingletonDontDestoryUnity<GameManger>.Instance.FlurrySend(GameManger.EVENT_USEENERGY, GameManger.PARAM_ENERGYEMPTY, PlayerDataManager.GetPlayerLevel().ToString());
         }
     }
     void EnterState(GameInUIManager.State state)
@@ -224,11 +224,11 @@ public class GameEndControl : MonoBehaviour
         gameManager = SingletonDontDestoryUnity<GameManger>.Instance;
         gameManager.UnloadResources();
         LevelManager levelManager;
-        levelManager = gameManager.LevelManager_0;
+        levelManager = gameManager.LevelManager;
         // The level's scene name is stored on the manager before the "Empty" scene is loaded, and
         // that scene then starts again from this level.
-        gameManager.String_0 = levelManager.LevelData_0.ScenceName;
-        gameManager.FlurrySend(GameManger.string_0, "level_fail_retry", levelManager.LevelData_0.missionMode.ToString());
+        gameManager.NextSceneName = levelManager.CurrentLevelData.ScenceName;
+        gameManager.FlurrySend(GameManger.EVENT_LEVEL, "level_fail_retry", levelManager.CurrentLevelData.missionMode.ToString());
         Application.LoadLevel("Empty");
     }
     public void ShowInfo()
@@ -292,7 +292,7 @@ public class GameEndControl : MonoBehaviour
         CytarenSdk.Instance.ShowInterstitial();
         DoubleBtn.SetActive(true);
         isBusy = false;
-        currentLevelManager = SingletonDontDestoryUnity<GameManger>.Instance.LevelManager_0;
+        currentLevelManager = SingletonDontDestoryUnity<GameManger>.Instance.LevelManager;
         ShowInfo();
         SingletonUnity<UITopMenu>.Instance.SetEnableOptions(false);
 
@@ -301,11 +301,11 @@ public class GameEndControl : MonoBehaviour
 
         // This counter is shared across results screens. The full-screen ad appears on every third
         // one, and then the counter resets to 0.
-        PlayerDataManager.int_15 ++;
-        if (PlayerDataManager.int_15 == 3)
+        PlayerDataManager.ResultScreenCount ++;
+        if (PlayerDataManager.ResultScreenCount == 3)
         {
             SingletonDontDestoryUnity<GameManger>.Instance.ShowGameInFullScreen();
-            PlayerDataManager.int_15 = 0;
+            PlayerDataManager.ResultScreenCount = 0;
         }
         
         if (SingletonUnity<GameHelperManager>.Instance.GetHelperState(GameHelperManager.HelpState.TRUCK_STATE))
@@ -317,7 +317,7 @@ public class GameEndControl : MonoBehaviour
             }
             else
             {
-                PlayerDataManager.AddPlayerValue(currentLevelManager.LevelData_0.playerValue);
+                PlayerDataManager.AddPlayerValue(currentLevelManager.CurrentLevelData.playerValue);
 
                 if (SingletonUnity<UITopMenu>.HasInstance)
                 {
@@ -336,12 +336,12 @@ public class GameEndControl : MonoBehaviour
             PlayerDataManager.SetGameHelper(GameHelperManager.HelpState.SHOT_STATE);
             if (currentLevelManager.CurrentLeveState == LevelManager.LevelState.Normal)
             {
-                if (PlayerDataManager.AddPlayerValue(currentLevelManager.LevelData_0.playerValue))
+                if (PlayerDataManager.AddPlayerValue(currentLevelManager.CurrentLevelData.playerValue))
                 {
                     StartCoroutine(WaitTimeShowLevelUp(1f));
                     string value;
-                    value = currentLevelManager.LevelData_0.RegionName + "--" + currentLevelManager.LevelData_0.missionMode + "--" + currentLevelManager.LevelData_0.LevelName;
-                    SingletonDontDestoryUnity<GameManger>.Instance.FlurrySend(GameManger.string_9, "Level" + PlayerDataManager.GetPlayerLevel().ToString(), value);
+                    value = currentLevelManager.CurrentLevelData.RegionName + "--" + currentLevelManager.CurrentLevelData.missionMode + "--" + currentLevelManager.CurrentLevelData.LevelName;
+                    SingletonDontDestoryUnity<GameManger>.Instance.FlurrySend(GameManger.EVENT_XP, "Level" + PlayerDataManager.GetPlayerLevel().ToString(), value);
                 }
                 if (SingletonUnity<UITopMenu>.HasInstance)
                 {
@@ -359,7 +359,7 @@ public class GameEndControl : MonoBehaviour
             SingletonUnity<GameHelperManager>.Instance.AddPanel(UIWeaponStoreObject, 14);
             SingletonUnity<GameHelperManager>.Instance.ShowHelpState(GameHelperManager.HELPINDEXSTATE.THERMAL_STATE_GO_WEAPON_STATE);
             PlayerDataManager.SetGameHelper(GameHelperManager.HelpState.THERMAL_STATE);
-            PlayerDataManager.bool_1 = true;
+            PlayerDataManager.shopEquip = true;
         }
                 
         else
@@ -367,12 +367,12 @@ public class GameEndControl : MonoBehaviour
             if (currentLevelManager.CurrentLeveState == LevelManager.LevelState.Normal)// 切关胜利
             {
                 SingletonDontDestoryUnity<GameManger>.Instance.showFeatureView(0);
-                if (PlayerDataManager.AddPlayerValue(currentLevelManager.LevelData_0.playerValue))
+                if (PlayerDataManager.AddPlayerValue(currentLevelManager.CurrentLevelData.playerValue))
                 {
                     StartCoroutine(WaitTimeShowLevelUp(1f));
                     string value;
-                    value = currentLevelManager.LevelData_0.RegionName + "--" + currentLevelManager.LevelData_0.missionMode + "--" + currentLevelManager.LevelData_0.LevelName;
-                    SingletonDontDestoryUnity<GameManger>.Instance.FlurrySend(GameManger.string_9, "Level" + PlayerDataManager.GetPlayerLevel().ToString(), value);
+                    value = currentLevelManager.CurrentLevelData.RegionName + "--" + currentLevelManager.CurrentLevelData.missionMode + "--" + currentLevelManager.CurrentLevelData.LevelName;
+                    SingletonDontDestoryUnity<GameManger>.Instance.FlurrySend(GameManger.EVENT_XP, "Level" + PlayerDataManager.GetPlayerLevel().ToString(), value);
                 }
                 else
                 {
@@ -385,7 +385,7 @@ public class GameEndControl : MonoBehaviour
                     // region. It is skipped on screens where the counter has just reset to 0.
                     // Index 1 is only tried when index 0 is no longer pending and more than 8
                     // levels are done.
-                    if (i1 > 4 && PlayerDataManager.int_15 !=0)
+                    if (i1 > 4 && PlayerDataManager.ResultScreenCount !=0)
                     {
                         if (PlayerDataManager.GetShowFiveStarState(0))
                         {

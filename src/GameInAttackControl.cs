@@ -109,9 +109,9 @@ public class GameInAttackControl : MonoBehaviour {
     private void EnterState(GameInUIManager.State state) {
         if (state == GameInUIManager.State.GameAttackState) {
             buttonCilCount = SingletonDontDestoryUnity<GameManger>.Instance.NumButton;
-            attackHoldTime = SingletonDontDestoryUnity<GameManger>.Instance.LevelManager_0.LevelData_0.attackHangTime;
+            attackHoldTime = SingletonDontDestoryUnity<GameManger>.Instance.LevelManager.CurrentLevelData.attackHangTime;
             // The Drink prop doubles the hold time, for example 3 seconds becomes 6.
-            if (SingletonDontDestoryUnity<GameManger>.Instance.Player_0.IsUseProp(Player.PropType.Drink)) {
+            if (SingletonDontDestoryUnity<GameManger>.Instance.CurrentPlayer.IsUseProp(Player.PropType.Drink)) {
                 attackHoldTime *= 2;
             }
             //开始设置为默认状态

@@ -23,8 +23,8 @@ public class GameInPauseControl : MonoBehaviour {
     /// The first call only checks that energy is enough; the second call, with false, spends it.
     /// </summary>
     public void ClicRetry() {
-        LevelManager levelmanager = SingletonDontDestoryUnity<GameManger>.Instance.LevelManager_0;
-        if (PlayerDataManager.UsePlayerEnergy(levelmanager.LevelData_0.energyCost, true)) {
+        LevelManager levelmanager = SingletonDontDestoryUnity<GameManger>.Instance.LevelManager;
+        if (PlayerDataManager.UsePlayerEnergy(levelmanager.CurrentLevelData.energyCost, true)) {
             PlayerDataManager.CounterShootNum++;
             // Real time is used because the paused game may have Time.timeScale at 0; Update
             // reloads about one second later.
@@ -35,7 +35,7 @@ public class GameInPauseControl : MonoBehaviour {
 
             SingletonUnity<GameInUIManager>.Instance.SetClickEnable();
             //消耗体力，用于重玩
-            PlayerDataManager.UsePlayerEnergy(levelmanager.LevelData_0.energyCost,false);
+            PlayerDataManager.UsePlayerEnergy(levelmanager.CurrentLevelData.energyCost,false);
             //销毁之前关卡的人物
             SingletonDontDestoryUnity<GameManger>.Instance.SetGameStateNone();
             SingletonDontDestoryUnity<GameManger>.Instance.DisableFeatureView();
@@ -43,7 +43,7 @@ public class GameInPauseControl : MonoBehaviour {
         else{
             //调用购买体力
             SingletonUnity<UITopMenu>.Instance.ClickBuyEnergy();
-            SingletonDontDestoryUnity<GameManger>.Instance.FlurrySend(GameManger.string_17, GameManger.string_20, PlayerDataManager.GetPlayerLevel().ToString());
+            SingletonDontDestoryUnity<GameManger>.Instance.FlurrySend(GameManger.EVENT_USEENERGY, GameManger.PARAM_ENERGYEMPTY, PlayerDataManager.GetPlayerLevel().ToString());
         }
     }
 
@@ -93,17 +93,17 @@ public class GameInPauseControl : MonoBehaviour {
         Time.timeScale = 1;
 
         SingletonDontDestoryUnity<GameManger>.Instance.UnloadResources();
-        LevelManager levelmanager = SingletonDontDestoryUnity<GameManger>.Instance.LevelManager_0;
-        SingletonDontDestoryUnity<GameManger>.Instance.String_0 = levelmanager.LevelData_0.ScenceName;
-        SingletonDontDestoryUnity<GameManger>.Instance.FlurrySend(GameManger.string_0, "level_pause_retry", levelmanager.LevelData_0.missionMode.ToString());
+        LevelManager levelmanager = SingletonDontDestoryUnity<GameManger>.Instance.LevelManager;
+        SingletonDontDestoryUnity<GameManger>.Instance.NextSceneName = levelmanager.CurrentLevelData.ScenceName;
+        SingletonDontDestoryUnity<GameManger>.Instance.FlurrySend(GameManger.EVENT_LEVEL, "level_pause_retry", levelmanager.CurrentLevelData.missionMode.ToString());
         Application.LoadLevel("Empty");
     }
 
     private void ShowInfo() {
-        LevelManager levelmanager = SingletonDontDestoryUnity<GameManger>.Instance.LevelManager_0;
+        LevelManager levelmanager = SingletonDontDestoryUnity<GameManger>.Instance.LevelManager;
         //暂停设置显示人数，追击，BOSSDB要不就捕获动物
         ObjectLabel.text = StringUtil.GetPlayingObjectInfoStr(levelmanager);
-        SingletonDontDestoryUnity<GameManger>.Instance.Player_0.Weapon_0.SightReticle_0.SetVisual(false);
+        SingletonDontDestoryUnity<GameManger>.Instance.CurrentPlayer.Weapon_0.SightReticle_0.SetVisual(false);
     }
 
     void Update() {

@@ -39,7 +39,7 @@ public class GameInPlayControl : MonoBehaviour
 
     private Player Player_0
     {
-        get { return SingletonDontDestoryUnity<GameManger>.Instance.Player_0; }
+        get { return SingletonDontDestoryUnity<GameManger>.Instance.CurrentPlayer; }
     }
 
     public void ClickPause()
@@ -130,12 +130,12 @@ public class GameInPlayControl : MonoBehaviour
         {
             return;
         }
-        LevelManager levelManager = SingletonDontDestoryUnity<GameManger>.Instance.LevelManager_0;
-        int seconds = Mathf.CeilToInt(levelManager.Single_0);
+        LevelManager levelManager = SingletonDontDestoryUnity<GameManger>.Instance.LevelManager;
+        int seconds = Mathf.CeilToInt(levelManager.TimeLeft);
         this.TimeLabel.text = (seconds / 60) + ":" + (seconds % 60).ToString("00");
-        if (this.shownKills != levelManager.Int32_0)
+        if (this.shownKills != levelManager.KillCount)
         {
-            this.shownKills = levelManager.Int32_0;
+            this.shownKills = levelManager.KillCount;
             this.ObjectLabel.text = StringUtil.GetPlayingObjectInfoStr(levelManager);
         }
         Weapon weapon = player.Weapon_0;
@@ -165,9 +165,9 @@ public class GameInPlayControl : MonoBehaviour
                 help.ShowHelpState(GameHelperManager.HELPINDEXSTATE.TRUCK_LOOK_TURN_STATE);
                 this.helpStep = 1;
             }
-            else if (levelManager.Int32_0 > this.helpKills && levelManager.CurrentLeveState == LevelManager.LevelState.NONE)
+            else if (levelManager.KillCount > this.helpKills && levelManager.CurrentLeveState == LevelManager.LevelState.NONE)
             {
-                this.helpKills = levelManager.Int32_0;
+                this.helpKills = levelManager.KillCount;
                 help.ShowHelpState(GameHelperManager.HELPINDEXSTATE.TRUCK_SHOT_NEXT_STATE);
                 this.helpStep = 2;
             }

@@ -65,15 +65,15 @@ public class GameInPreviewControl : MonoBehaviour {
     /// 显示当前这么获取奖励
     /// </summary>
     public void ShowObjectInfo() {
-        LevelManager levelmanager = SingletonDontDestoryUnity<GameManger>.Instance.LevelManager_0;
+        LevelManager levelmanager = SingletonDontDestoryUnity<GameManger>.Instance.LevelManager;
         ObjectShowLabel.text = StringUtil.GetObjectInfoStr(levelmanager);
-        RewardUILabel.text = levelmanager.LevelData_0.bounsValue.ToString();
+        RewardUILabel.text = levelmanager.CurrentLevelData.bounsValue.ToString();
     }
 
     void Start() {
-        LevelManager levelmanager = SingletonDontDestoryUnity<GameManger>.Instance.LevelManager_0;
+        LevelManager levelmanager = SingletonDontDestoryUnity<GameManger>.Instance.LevelManager;
         //表示不是直接进入状态，就需要显示这个界面
-        if (levelmanager.LevelData_0.animType != AnimalData.AnimalType.Bird) {
+        if (levelmanager.CurrentLevelData.animType != AnimalData.AnimalType.Bird) {
             StartCaseCamera();
             ShowObjectInfo();
             CheckGameHelper();
@@ -81,7 +81,7 @@ public class GameInPreviewControl : MonoBehaviour {
         else {
             SingletonDontDestoryUnity<GameManger>.Instance.StartLevel();
         }
-        SingletonDontDestoryUnity<GameManger>.Instance.FlurrySend(GameManger.string_0, "level_enter",levelmanager.LevelData_0.missionMode.ToString());
+        SingletonDontDestoryUnity<GameManger>.Instance.FlurrySend(GameManger.EVENT_LEVEL, "level_enter",levelmanager.CurrentLevelData.missionMode.ToString());
     }
     /// <summary>
     /// 开始游戏的时候有个摄像移动

@@ -7,7 +7,7 @@ using UnityEngine;
 public class GameInSightUIControl : MonoBehaviour {
    	
 	void Start () {
-        player = SingletonDontDestoryUnity<GameManger>.Instance.Player_0;
+        player = SingletonDontDestoryUnity<GameManger>.Instance.CurrentPlayer;
         InitSlider();
 	}
 

@@ -158,7 +158,7 @@ public class GameInUIManager : SingletonUnity<GameInUIManager>
 	public void GameInPauseExit()
 	{
 		// Counts exits made from the pause menu before leaving the level.
-		PlayerDataManager.int_16++;
+		PlayerDataManager.CounterShootNum++;
 		Time.timeScale = 1f;
 		SingletonDontDestoryUnity<GameManger>.Instance.ExitGamein();
 	}
@@ -349,7 +349,7 @@ public class GameInUIManager : SingletonUnity<GameInUIManager>
 
 	private void Start()
 	{
-		LevelData levelData = SingletonDontDestoryUnity<GameManger>.Instance.LevelManager_0.LevelData_0;
+		LevelData levelData = SingletonDontDestoryUnity<GameManger>.Instance.LevelManager.CurrentLevelData;
 		// The level's music starts once the scene begins, taking its clip name from the current
 		// level data.
 		SingletonDontDestoryUnity<AudioManager>.Instance.PlayMusicClock(levelData.audioName, 1f, 1f, 2f, 16f);

@@ -7,55 +7,55 @@ using UnityEngine;
 
 public class GameManger : SingletonDontDestoryUnity<GameManger>
 {
-    public static string string_0 = "LevelEvents";
+    public static string EVENT_LEVEL = "LevelEvents";
 
     public static bool bool_0 = false;
 
-    public static string string_1 = "WeaponStoreEvents";
+    public static string EVENT_WEAPONSTORE = "WeaponStoreEvents";
 
-    public static string string_2 = "WeaponUpgradeEvents";
+    public static string EVENT_WEAPONUPGRADE = "WeaponUpgradeEvents";
 
-    public static string string_3 = "upgrade_notification_dialog_tips";
+    public static string PARAM_UPGRADENOTIFY = "upgrade_notification_dialog_tips";
 
-    public static string string_4 = "upgrade_notification_dialog_tips_yes";
-    public static string string_5 = "jump_weapon_import_click";
-    public static string string_6 = "jump_weapon_import_ok";
+    public static string PARAM_UPGRADENOTIFYYES = "upgrade_notification_dialog_tips_yes";
+    public static string PARAM_IMPORTCLICK = "jump_weapon_import_click";
+    public static string PARAM_IMPORTOK = "jump_weapon_import_ok";
 
-    public static string string_7 = "AchievementEvent";
+    public static string EVENT_ACHIEVEMENT = "AchievementEvent";
 
-    public static string string_8 = "LimitTimeOfferEvents";
+    public static string EVENT_LIMITTIMEOFFER = "LimitTimeOfferEvents";
 
-    public static string string_9 = "XPEvents";
-    public static string string_10 = "PropUseEvents";
-    public static string string_11 = "battery_use";
-    public static string string_12 = "battery_buy";
-    public static string string_13 = "drink_use";
-    public static string string_14 = "drink_buy";
-    public static string string_15 = "summoner_use";
-    public static string string_16 = "summoner_buy";
+    public static string EVENT_XP = "XPEvents";
+    public static string EVENT_GAMEIN = "PropUseEvents";
+    public static string PARAM_USEBATTERY = "battery_use";
+    public static string PARAM_BUYBATTERY = "battery_buy";
+    public static string PARAM_USEDRINK = "drink_use";
+    public static string PARAM_BUYDRINK = "drink_buy";
+    public static string PARAM_USESUMMONER = "summoner_use";
+    public static string PARAM_BUYSUMMONER = "summoner_buy";
 
-    public static string string_17 = "EnergyEvents";
-    public static string string_18 = "energy_notification_dialog_tips";
-    public static string string_19 = "energy_notification_dialog_tips_yes";
-    public static string string_20 = "energy_empty_tips";
-    public static string string_21 = "jump_energy_buy";
-    public static string string_22 = "energy_buy_Click";
+    public static string EVENT_USEENERGY = "EnergyEvents";
+    public static string PARAM_ENERGYNOTIFY = "energy_notification_dialog_tips";
+    public static string PARAM_ENERGYNOTIFYYES = "energy_notification_dialog_tips_yes";
+    public static string PARAM_ENERGYEMPTY = "energy_empty_tips";
+    public static string PARAM_BUYCOINS = "jump_energy_buy";
+    public static string PARAM_OPENSHOP = "energy_buy_Click";
 
-    public static string string_23 = "energy_buy_ok";
-    public static string string_24 = "IapEvents";
-    public static string string_25 = "jump_diamond_direct";
-    public static string string_26 = "jump_money_direct";
-    public static string string_27 = "jump_diamond_weapon";
-    public static string string_28 = "jump_diamond_upgrade";
-    public static string string_29 = "jump_money_weapon";
-    public static string string_30 = "jump_money_upgrade";
-    public static string string_31 = "iap_buy_ok";
-    public static string string_32 = "iap_buy_click";
+    public static string PARAM_USEDIAMOND = "energy_buy_ok";
+    public static string EVENT_IAP = "IapEvents";
+    public static string PARAM_DIAMONDDIRECT = "jump_diamond_direct";
+    public static string PARAM_MONEYDIRECT = "jump_money_direct";
+    public static string PARAM_DIAMONDWEAPON = "jump_diamond_weapon";
+    public static string PARAM_DIAMONDUPGRADE = "jump_diamond_upgrade";
+    public static string PARAM_MONEYWEAPON = "jump_money_weapon";
+    public static string PARAM_MONEYUPGRADE = "jump_money_upgrade";
+    public static string PARAM_IAPBUYOK = "iap_buy_ok";
+    public static string PARAM_IAPBUYCLICK = "iap_buy_click";
 
-    public static string string_33 = "rate_tips";
-    public static string string_34 = "rate_click";
-    public static string string_35 = "more_game_click";
-    public static string string_36 = "Wild Hunter";
+    public static string EVENT_RATETIPS = "rate_tips";
+    public static string EVENT_RATE = "rate_click";
+    public static string EVENT_MOREGAME = "more_game_click";
+    public static string NOTIFICATION_TITLE = "Wild Hunter";
 
     private GameManger.GameState gameState = GameManger.GameState.NONE;
 
@@ -79,11 +79,11 @@ public class GameManger : SingletonDontDestoryUnity<GameManger>
 
     public int NumButton = (int)0;
 
-    public static AndroidJavaObject androidJavaObject_0;
+    public static AndroidJavaObject AndroidObject;
 
-    public static AndroidJavaClass androidJavaClass_0;
+    public static AndroidJavaClass AndroidClass;
 
-    public string String_0
+    public string NextSceneName
     {
         get
         {
@@ -95,7 +95,7 @@ public class GameManger : SingletonDontDestoryUnity<GameManger>
         }
     }
 
-    public LevelManager LevelManager_0
+    public LevelManager LevelManager
     {
         get
         {
@@ -103,7 +103,7 @@ public class GameManger : SingletonDontDestoryUnity<GameManger>
         }
     }
 
-    public Player Player_0
+    public Player CurrentPlayer
     {
         get
         {
@@ -186,15 +186,15 @@ public class GameManger : SingletonDontDestoryUnity<GameManger>
             Singleton<ImportUpdateManager>.Instance.Read();
             this.gameState = GameManger.GameState.NONE;
             this.levelManager = new LevelManager();
-            Messager.action_5 += new Action<LevelManager.LevelState>(this.OnLevelEnd);
+            Messager.LevelEnd += new Action<LevelManager.LevelState>(this.OnLevelEnd);
         }
     }
 
     protected override void OnDestroy()
     {
-        if (Messager.action_5 != null)
+        if (Messager.LevelEnd != null)
         {
-            Messager.action_5 -= new Action<LevelManager.LevelState>(this.OnLevelEnd);
+            Messager.LevelEnd -= new Action<LevelManager.LevelState>(this.OnLevelEnd);
         }
         if (this.levelManager != null)
         {
@@ -212,18 +212,18 @@ public class GameManger : SingletonDontDestoryUnity<GameManger>
     }
     public void ClearNotification(int id)
     {
-        if (GameManger.androidJavaObject_0 != null)
+        if (GameManger.AndroidObject != null)
         {
             object[] objArray = new object[] { id };
-            GameManger.androidJavaObject_0.Call("CancelNotification", objArray);
+            GameManger.AndroidObject.Call("CancelNotification", objArray);
         }
     }
 
     public void CreateBilling()
     {
-        if (GameManger.androidJavaObject_0 != null)
+        if (GameManger.AndroidObject != null)
         {
-            GameManger.androidJavaObject_0.Call("internalStartBilling", new object[0]);
+            GameManger.AndroidObject.Call("internalStartBilling", new object[0]);
         }
     }
 
@@ -239,33 +239,33 @@ public class GameManger : SingletonDontDestoryUnity<GameManger>
 
     public void DirectToMarket()
     {
-        if (GameManger.androidJavaObject_0 != null)
+        if (GameManger.AndroidObject != null)
         {
-            GameManger.androidJavaObject_0.Call("internalDirectToMarket", new object[0]);
+            GameManger.AndroidObject.Call("internalDirectToMarket", new object[0]);
         }
     }
 
     public void DirectToMoreGame()
     {
-        if (GameManger.androidJavaObject_0 != null)
+        if (GameManger.AndroidObject != null)
         {
-            GameManger.androidJavaObject_0.Call("internalMoreGames", new object[0]);
+            GameManger.AndroidObject.Call("internalMoreGames", new object[0]);
         }
     }
 
     public void DisableFeatureView()
     {
-        if (GameManger.androidJavaObject_0 != null)
+        if (GameManger.AndroidObject != null)
         {
-            GameManger.androidJavaObject_0.Call("internalHideFeatureView", new object[0]);
+            GameManger.AndroidObject.Call("internalHideFeatureView", new object[0]);
         }
     }
 
     public void DisableFullScreenExit()
     {
-        if (GameManger.androidJavaObject_0 != null)
+        if (GameManger.AndroidObject != null)
         {
-            GameManger.androidJavaObject_0.Call("internalHideFullScreenSmall", new object[0]);
+            GameManger.AndroidObject.Call("internalHideFullScreenSmall", new object[0]);
         }
     }
 
@@ -278,13 +278,13 @@ public class GameManger : SingletonDontDestoryUnity<GameManger>
     {
         this.gameState = GameManger.GameState.NONE;
         SingletonDontDestoryUnity<GameManger>.Instance.DisableFeatureView();
-        if (this.LevelManager_0.CurrentLeveState == LevelManager.LevelState.SUCCESS)
+        if (this.LevelManager.CurrentLeveState == LevelManager.LevelState.SUCCESS)
         {
-            this.LevelManager_0.LevelData_0 = this.LevelManager_0.GetNextLevelData(this.LevelManager_0.LevelData_0);
+            this.LevelManager.CurrentLevelData = this.LevelManager.GetNextLevelData(this.LevelManager.CurrentLevelData);
         }
         this.NeedState = MenuUIManager.UIState.ShowMissionState;
         this.UnloadResources();
-        this.String_0 = "Main";
+        this.NextSceneName = "Main";
         Application.LoadLevel("Empty");
     }
 
@@ -292,48 +292,48 @@ public class GameManger : SingletonDontDestoryUnity<GameManger>
     {
         this.gameState = GameManger.GameState.NONE;
         SingletonDontDestoryUnity<GameManger>.Instance.DisableFeatureView();
-        if (this.LevelManager_0.CurrentLeveState == LevelManager.LevelState.SUCCESS)
+        if (this.LevelManager.CurrentLeveState == LevelManager.LevelState.SUCCESS)
         {
-            this.LevelManager_0.LevelData_0 = this.LevelManager_0.GetNextLevelData(this.LevelManager_0.LevelData_0);
+            this.LevelManager.CurrentLevelData = this.LevelManager.GetNextLevelData(this.LevelManager.CurrentLevelData);
         }
         this.NeedState = uiState;
         this.UnloadResources();
-        this.String_0 = "Main";
+        this.NextSceneName = "Main";
         Application.LoadLevel("Empty");
     }
 
     public void FlurrySend(string eventName)
     {
-        if (GameManger.androidJavaObject_0 != null)
+        if (GameManger.AndroidObject != null)
         {
             object[] objArray = new object[] { eventName };
-            GameManger.androidJavaObject_0.Call("flurrySend", objArray);
+            GameManger.AndroidObject.Call("flurrySend", objArray);
         }
     }
 
     public void FlurrySend(string eventName, string key, string value)
     {
-        if (GameManger.androidJavaObject_0 != null)
+        if (GameManger.AndroidObject != null)
         {
             object[] objArray = new object[] { eventName, key, value };
-            GameManger.androidJavaObject_0.Call("flurrySendMap", objArray);
+            GameManger.AndroidObject.Call("flurrySendMap", objArray);
         }
     }
 
     public long GetElapsedRealTime()
     {
-        if (GameManger.androidJavaObject_0 != null)
+        if (GameManger.AndroidObject != null)
         {
-            return GameManger.androidJavaObject_0.Call<long>("getElapsedRealTime", new object[0]);
+            return GameManger.AndroidObject.Call<long>("getElapsedRealTime", new object[0]);
         }
         return (long)-1;
     }
 
     public long GetServerTime()
     {
-        if (GameManger.androidJavaObject_0 != null)
+        if (GameManger.AndroidObject != null)
         {
-            return GameManger.androidJavaObject_0.Call<long>("getServerTime", new object[0]);
+            return GameManger.AndroidObject.Call<long>("getServerTime", new object[0]);
         }
         return (long)-1;
     }
@@ -349,27 +349,27 @@ public class GameManger : SingletonDontDestoryUnity<GameManger>
 
     public bool IsFullScreenSmallShowing()
     {
-        if (PlayerDataManager.ReadAddFree() || GameManger.androidJavaObject_0 == null)
+        if (PlayerDataManager.ReadAddFree() || GameManger.AndroidObject == null)
         {
             return false;
         }
-        return GameManger.androidJavaObject_0.Call<bool>("internalIsFullScreenSmallShowing", new object[0]);
+        return GameManger.AndroidObject.Call<bool>("internalIsFullScreenSmallShowing", new object[0]);
     }
 
     public bool IsFulScreenSmallReady()
     {
-        if (PlayerDataManager.ReadAddFree() || GameManger.androidJavaObject_0 == null)
+        if (PlayerDataManager.ReadAddFree() || GameManger.AndroidObject == null)
         {
             return false;
         }
-        return GameManger.androidJavaObject_0.Call<bool>("internalIsFulScreenSmallReady", new object[0]);
+        return GameManger.AndroidObject.Call<bool>("internalIsFulScreenSmallReady", new object[0]);
     }
 
     public void LevelInternalEnd(LevelManager.LevelState levelState)
     {
         if (PlayerDataManager.GetGameHelper() > 2)
         {
-            PlayerDataManager.int_16++;
+            PlayerDataManager.CounterShootNum++;
         }
         SingletonDontDestoryUnity<AudioManager>.Instance.Stop(AudioManager.string_15, 0.5f);
         SingletonDontDestoryUnity<AudioManager>.Instance.Stop(AudioManager.string_16, 0.5f);
@@ -380,11 +380,11 @@ public class GameManger : SingletonDontDestoryUnity<GameManger>
             if (levelState != LevelManager.LevelState.SUCCESS)
             {
                 PlayerDataManager.AddGameFaiure();
-                if (Singleton<PerformanceManager>.Instance.GetCurrentPerFormanceLevel() != PerformanceManager.PerformanceLevel.Low && (this.LevelManager_0.LevelData_0.LevelName == PlayerDataManager.string_43 || this.LevelManager_0.LevelData_0.LevelName == PlayerDataManager.string_44 || this.LevelManager_0.LevelData_0.LevelName == PlayerDataManager.string_45))
+                if (Singleton<PerformanceManager>.Instance.GetCurrentPerFormanceLevel() != PerformanceManager.PerformanceLevel.Low && (this.LevelManager.CurrentLevelData.LevelName == PlayerDataManager.TUTORIAL_LEVEL_1 || this.LevelManager.CurrentLevelData.LevelName == PlayerDataManager.TUTORIAL_LEVEL_2 || this.LevelManager.CurrentLevelData.LevelName == PlayerDataManager.TUTORIAL_LEVEL_3))
                 {
                     SingletonUnity<GameInUIManager>.Instance.SetState(GameInUIManager.State.GameHelpOverState);
                 }
-                else if (!(this.LevelManager_0.LevelData_0.goal == 1) && !(this.LevelManager_0.Int32_0 == 0) && !SingletonUnity<GameHelperManager>.Instance.GetHelperState(GameHelperManager.HelpState.TRUCK_STATE))
+                else if (!(this.LevelManager.CurrentLevelData.goal == 1) && !(this.LevelManager.KillCount == 0) && !SingletonUnity<GameHelperManager>.Instance.GetHelperState(GameHelperManager.HelpState.TRUCK_STATE))
                 {
                     SingletonDontDestoryUnity<AudioManager>.Instance.PlaySound(AudioManager.string_2, 0.5f, 0f);
                     SingletonUnity<GameInUIManager>.Instance.SetState(GameInUIManager.State.GamePreOverState);
@@ -394,38 +394,38 @@ public class GameManger : SingletonDontDestoryUnity<GameManger>
                     SingletonDontDestoryUnity<AudioManager>.Instance.PlaySound(AudioManager.string_2, 0.5f, 0f);
                     SingletonUnity<GameInUIManager>.Instance.SetState(GameInUIManager.State.GameOverState);
                 }
-                SingletonDontDestoryUnity<GameManger>.Instance.FlurrySend(GameManger.string_0, "level_fail", this.LevelManager_0.LevelData_0.missionMode.ToString());
+                SingletonDontDestoryUnity<GameManger>.Instance.FlurrySend(GameManger.EVENT_LEVEL, "level_fail", this.LevelManager.CurrentLevelData.missionMode.ToString());
             }
             else
             {
                 SingletonUnity<GameInUIManager>.Instance.SetState(GameInUIManager.State.GameOverState);
                 SingletonDontDestoryUnity<AudioManager>.Instance.PlaySound(AudioManager.string_1, 0.5f, 0f);
                 PlayerDataManager.RemoveGameFaiure();
-                SingletonDontDestoryUnity<GameManger>.Instance.FlurrySend(GameManger.string_0, "level_success", this.LevelManager_0.LevelData_0.missionMode.ToString());
-                if (this.LevelManager_0.LevelData_0.missionMode == LevelData.MissionMode.RandomMode || this.LevelManager_0.LevelData_0.missionMode == LevelData.MissionMode.SpecialMode || this.LevelManager_0.LevelData_0.missionMode == LevelData.MissionMode.ChallengeMode)
+                SingletonDontDestoryUnity<GameManger>.Instance.FlurrySend(GameManger.EVENT_LEVEL, "level_success", this.LevelManager.CurrentLevelData.missionMode.ToString());
+                if (this.LevelManager.CurrentLevelData.missionMode == LevelData.MissionMode.RandomMode || this.LevelManager.CurrentLevelData.missionMode == LevelData.MissionMode.SpecialMode || this.LevelManager.CurrentLevelData.missionMode == LevelData.MissionMode.ChallengeMode)
                 {
-                    if (this.LevelManager_0.LevelData_0.missionMode == LevelData.MissionMode.ChallengeMode)
+                    if (this.LevelManager.CurrentLevelData.missionMode == LevelData.MissionMode.ChallengeMode)
                     {
                         DailyQuestManager.AddProgress(DailyQuestManager.DailyQuestType.DailyQuest_ChallengeMode);
                     }
-                    else if (this.LevelManager_0.LevelData_0.missionMode == LevelData.MissionMode.SpecialMode)
+                    else if (this.LevelManager.CurrentLevelData.missionMode == LevelData.MissionMode.SpecialMode)
                     {
                         DailyQuestManager.AddProgress(DailyQuestManager.DailyQuestType.DailyQuest_SpecialMode);
                     }
-                    if (PlayerDataManager.bool_6)
+                    if (PlayerDataManager.IsLowestPerformance)
                     {
-                        PlayerDataManager.AddRegionLevelName(string.Concat(this.LevelManager_0.LevelData_0.RegionName, this.LevelManager_0.LevelData_0.missionMode));
+                        PlayerDataManager.AddRegionLevelName(string.Concat(this.LevelManager.CurrentLevelData.RegionName, this.LevelManager.CurrentLevelData.missionMode));
                     }
                     else
                     {
-                        this.LevelManager_0.UpdateRandomMission(PlayerDataManager.GetCurrentRegionName(), this.LevelManager_0.LevelData_0);
+                        this.LevelManager.UpdateRandomMission(PlayerDataManager.GetCurrentRegionName(), this.LevelManager.CurrentLevelData);
                     }
                 }
-                else if (this.LevelManager_0.LevelData_0.missionMode == LevelData.MissionMode.LevelMode)
+                else if (this.LevelManager.CurrentLevelData.missionMode == LevelData.MissionMode.LevelMode)
                 {
-                    PlayerDataManager.AddRegionLevelName(string.Concat(this.LevelManager_0.LevelData_0.RegionName, this.LevelManager_0.LevelData_0.missionMode));
-                    Singleton<AchievementManager>.Instance.AddChievementRegionFinish(this.LevelManager_0.LevelData_0);
-                    if (SingletonDontDestoryUnity<GameManger>.Instance.LevelManager_0.GetCurrentMissionByMode(this.LevelManager_0.LevelData_0.RegionName, LevelData.MissionMode.LevelMode) == null)
+                    PlayerDataManager.AddRegionLevelName(string.Concat(this.LevelManager.CurrentLevelData.RegionName, this.LevelManager.CurrentLevelData.missionMode));
+                    Singleton<AchievementManager>.Instance.AddChievementRegionFinish(this.LevelManager.CurrentLevelData);
+                    if (SingletonDontDestoryUnity<GameManger>.Instance.LevelManager.GetCurrentMissionByMode(this.LevelManager.CurrentLevelData.RegionName, LevelData.MissionMode.LevelMode) == null)
                     {
                         List<RegionData> regionDataList = DataManager.GetRegionDataList();
                         string currentRegionName = PlayerDataManager.GetCurrentRegionName();
@@ -446,9 +446,9 @@ public class GameManger : SingletonDontDestoryUnity<GameManger>
                     }
                 }
             }
-            if (this.Player_0 != null)
+            if (this.CurrentPlayer != null)
             {
-                this.Player_0.LevelEnd();
+                this.CurrentPlayer.LevelEnd();
             }
         }
         SingletonUnity<PlayerCamera>.Instance.Single_5 = 0f;
@@ -529,7 +529,7 @@ public class GameManger : SingletonDontDestoryUnity<GameManger>
         long energyFullTimes = PlayerDataManager.GetEnergyFullTimes() * (long)1000;
         if (energyFullTimes > (long)0)
         {
-            this.SetNotification(GameManger.notificationId++, energyFullTimes, GameManger.string_36, LocalizationText.GetLocalizeTextByKey("HuntingPassFull"));
+            this.SetNotification(GameManger.notificationId++, energyFullTimes, GameManger.NOTIFICATION_TITLE, LocalizationText.GetLocalizeTextByKey("HuntingPassFull"));
         }
     }
 
@@ -539,7 +539,7 @@ public class GameManger : SingletonDontDestoryUnity<GameManger>
         long num = Singleton<ImportUpdateManager>.Instance.AlramManagerRegister(out updateWeaponInfo) * (long)1000;
         if (num > (long)0)
         {
-            this.SetNotification(GameManger.notificationId++, num, GameManger.string_36, LocalizationText.GetLocalizeTextByKey("GearUpgradeFinished"));
+            this.SetNotification(GameManger.notificationId++, num, GameManger.NOTIFICATION_TITLE, LocalizationText.GetLocalizeTextByKey("GearUpgradeFinished"));
         }
     }
 
@@ -568,7 +568,7 @@ public class GameManger : SingletonDontDestoryUnity<GameManger>
         long totalSeconds = (long)nowTime.TotalSeconds * (long)1000;
         if (totalSeconds > (long)0)
         {
-            this.SetNotification(GameManger.notificationId++, totalSeconds, GameManger.string_36, LocalizationText.GetLocalizeTextByKey("ComeBack"));
+            this.SetNotification(GameManger.notificationId++, totalSeconds, GameManger.NOTIFICATION_TITLE, LocalizationText.GetLocalizeTextByKey("ComeBack"));
         }
     }
     public void RemoveRegisterLocalNotification()
@@ -594,10 +594,10 @@ public class GameManger : SingletonDontDestoryUnity<GameManger>
     {
         SingletonDontDestoryUnity<GameManger>.Instance.DisableFeatureView();
         this.NeedState = MenuUIManager.UIState.MainMenuState;
-        this.LevelManager_0.LevelData_0 = levelData;
+        this.LevelManager.CurrentLevelData = levelData;
         PlayerDataManager.UsePlayerEnergy(levelData.energyCost, false);
-        this.String_0 = this.LevelManager_0.LevelData_0.ScenceName;
-        PlayerDataManager.string_40 = string.Empty;
+        this.NextSceneName = this.LevelManager.CurrentLevelData.ScenceName;
+        PlayerDataManager.LastRegionName = string.Empty;
         if (!SingletonUnity<MenuUIManager>.HasInstance)
         {
             delay = 0.001f;
@@ -612,56 +612,56 @@ public class GameManger : SingletonDontDestoryUnity<GameManger>
     public void SetNext()
     {
         SingletonDontDestoryUnity<GameManger>.Instance.DisableFeatureView();
-        this.LevelManager_0.LevelData_0 = this.LevelManager_0.GetNextLevelData(this.LevelManager_0.LevelData_0);
+        this.LevelManager.CurrentLevelData = this.LevelManager.GetNextLevelData(this.LevelManager.CurrentLevelData);
         this.NeedState = MenuUIManager.UIState.ShowWeaponState;
-        this.String_0 = "Main";
+        this.NextSceneName = "Main";
         this.UnloadResources();
         Application.LoadLevel("Empty");
     }
 
     public void SetNotification(int id, long delay, string title, string message)
     {
-        if (GameManger.androidJavaObject_0 != null)
+        if (GameManger.AndroidObject != null)
         {
             object[] objArray = new object[] { id, delay, title, message };
-            GameManger.androidJavaObject_0.Call("SetNotification", objArray);
+            GameManger.AndroidObject.Call("SetNotification", objArray);
         }
     }
     public void showFeatureView(int position)
     {
-        if (PlayerDataManager.ReadAddFree() || GameManger.androidJavaObject_0 == null)
+        if (PlayerDataManager.ReadAddFree() || GameManger.AndroidObject == null)
         {
             return;
         }
         object[] objArray = new object[] { position };
-        GameManger.androidJavaObject_0.Call("internalShowFeatureView", objArray);
+        GameManger.AndroidObject.Call("internalShowFeatureView", objArray);
     }
 
     public void ShowFullScreen()
     {
-        if (GameManger.androidJavaObject_0 != null)
+        if (GameManger.AndroidObject != null)
         {
-            GameManger.androidJavaObject_0.Call("internalHideFakeLoading", new object[0]);
+            GameManger.AndroidObject.Call("internalHideFakeLoading", new object[0]);
         }
-        if (!PlayerDataManager.ReadAddFree() && GameManger.androidJavaObject_0 != null)
+        if (!PlayerDataManager.ReadAddFree() && GameManger.AndroidObject != null)
         {
-            GameManger.androidJavaObject_0.Call("interalShowFullScreen", new object[0]);
+            GameManger.AndroidObject.Call("interalShowFullScreen", new object[0]);
         }
     }
 
     public void ShowFullScreenExit()
     {
-        if (!PlayerDataManager.ReadAddFree() && GameManger.androidJavaObject_0 != null)
+        if (!PlayerDataManager.ReadAddFree() && GameManger.AndroidObject != null)
         {
-            GameManger.androidJavaObject_0.Call("interalShowFullScreenExit", new object[0]);
+            GameManger.AndroidObject.Call("interalShowFullScreenExit", new object[0]);
         }
     }
 
     public void ShowGameInFullScreen()
     {
-        if (!PlayerDataManager.ReadAddFree() && GameManger.androidJavaObject_0 != null)
+        if (!PlayerDataManager.ReadAddFree() && GameManger.AndroidObject != null)
         {
-            GameManger.androidJavaObject_0.Call("interalShowFullScreen", new object[0]);
+            GameManger.AndroidObject.Call("interalShowFullScreen", new object[0]);
         }
     }
 
@@ -687,7 +687,7 @@ public class GameManger : SingletonDontDestoryUnity<GameManger>
     {
         this.EndCaseCamera();
         SingletonUnity<GameInUIManager>.Instance.SetState(GameInUIManager.State.GamePlayState);
-        this.LevelManager_0.StartLevel();
+        this.LevelManager.StartLevel();
         this.gameState = GameManger.GameState.PLAYING;
         this.player.SetWeaponIn();
     }
@@ -704,10 +704,10 @@ public class GameManger : SingletonDontDestoryUnity<GameManger>
     }
     public void Toatast(string message)
     {
-        if (GameManger.androidJavaObject_0 != null)
+        if (GameManger.AndroidObject != null)
         {
             object[] objArray = new object[] { message };
-            GameManger.androidJavaObject_0.Call("internalShowTotal", objArray);
+            GameManger.AndroidObject.Call("internalShowTotal", objArray);
         }
     }
 
@@ -744,7 +744,7 @@ public class GameManger : SingletonDontDestoryUnity<GameManger>
     {
         if (this.gameState == GameManger.GameState.PLAYING)
         {
-            this.LevelManager_0.Update();
+            this.LevelManager.Update();
         }
     }
 

@@ -16,7 +16,7 @@ public class Hit : FSMState<Animal>
 	private	int			mHitState		=	0;
 
     private bool mIsPlayTurning;
-    private Animal Animal { get { return Prop_0; } set { Prop_0 = value; } }
+    private Animal Animal { get { return Owner; } set { Owner = value; } }
 	
 	public Hit(Animal animal)
 	{

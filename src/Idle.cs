@@ -6,7 +6,7 @@ public class Idle : FSMState<Animal>
 {
     private	bool		mIdleTime;
     private	float		mTimeStart;
-    private Animal Animal { get { return Prop_0; } set { Prop_0 = value; } }
+    private Animal Animal { get { return Owner; } set { Owner = value; } }
 
     public	Idle(Animal animal)
     {

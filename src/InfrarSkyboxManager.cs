@@ -21,7 +21,7 @@ public class InfrarSkyboxManager : MonoBehaviour
 
 	private void OnDisable()
 	{
-		Messager.action_9 -= new Action<bool>(this.SetInfrared);
+		Messager.OnUseNVG -= new Action<bool>(this.SetInfrared);
 	}
 
 	private void OnEnable()
@@ -31,7 +31,7 @@ public class InfrarSkyboxManager : MonoBehaviour
 			base.enabled = false;
 			return;
 		}
-		Messager.action_9 += new Action<bool>(this.SetInfrared);
+		Messager.OnUseNVG += new Action<bool>(this.SetInfrared);
 	}
 
 	public void SetInfrared(bool _infrared)

@@ -177,7 +177,7 @@ public class InfraredManager : MonoBehaviour
 
 	private void OnDisable()
 	{
-		Messager.action_9 -= new Action<bool>(this.SetInfrared);
+		Messager.OnUseNVG -= new Action<bool>(this.SetInfrared);
 	}
 
 	private void OnEnable()
@@ -189,7 +189,7 @@ public class InfraredManager : MonoBehaviour
 			base.enabled = false;
 			return;
 		}
-		Messager.action_9 += new Action<bool>(this.SetInfrared);
+		Messager.OnUseNVG += new Action<bool>(this.SetInfrared);
 		this.dyingInfrared = false;
 	}
 

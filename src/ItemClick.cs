@@ -129,7 +129,7 @@ public class ItemClick : MonoBehaviour
         if (string.IsNullOrEmpty(packageData.packageName))
         {
             name = packageData.weaponName;
-            Namelabel.text = DataManager.GetWeaponTableData(packageData.weaponName).WeaponData_1.GetGunDisplayName();
+            Namelabel.text = DataManager.GetWeaponTableData(packageData.weaponName).CurrentData.GetGunDisplayName();
         }
         else
         {

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Runs the level in LevelData_0: spawns its animals, counts the kills against the goal, ends the
+/// Runs the level in CurrentLevelData: spawns its animals, counts the kills against the goal, ends the
 /// level on success, time-out or a lost attack and works out the rewards. It also answers the
 /// menus' mission queries. Made once by GameManger and kept across scenes.
 /// </summary>
@@ -23,9 +23,9 @@ public class LevelManager
     /// </summary>
     public class AllShotInfo
     {
-        public AnimalData animalData_0;
-        public bool bool_0;
-        public Animal.ShotInfo shotInfo_0;
+        public AnimalData animalData;
+        public bool isGoalKill;
+        public Animal.ShotInfo shotInfo;
     }
 
     private LevelData levelData;
@@ -44,10 +44,10 @@ public class LevelManager
 
     public LevelManager()
     {
-        Messager.action_1 += new Action<Animal>(this.OnAnimalKilled);
+        Messager.AnimalKilled += new Action<Animal>(this.OnAnimalKilled);
     }
 
-    public LevelData LevelData_0
+    public LevelData CurrentLevelData
     {
         get { return this.levelData; }
         set { this.levelData = value; }
@@ -61,7 +61,7 @@ public class LevelManager
     /// <summary>
     /// Kills that count toward the goal.
     /// </summary>
-    public int Int32_0
+    public int KillCount
     {
         get { return this.killCount; }
     }
@@ -69,7 +69,7 @@ public class LevelManager
     /// <summary>
     /// Seconds left before the time limit ends the level.
     /// </summary>
-    public float Single_0
+    public float TimeLeft
     {
         get { return this.timeLeft; }
     }
@@ -77,7 +77,7 @@ public class LevelManager
     /// <summary>
     /// 1 once the chase music of a hunt level has started (set by Animal.Notify).
     /// </summary>
-    public float Single_1 { get; set; }
+    public float ChaseMusicState { get; set; }
 
     public void StartLevel()
     {
@@ -90,11 +90,11 @@ public class LevelManager
         PlayerDataManager.SetUseAgain(false);
         this.levelState = LevelState.NONE;
         this.endDelay = -1f;
-        this.Single_1 = 0f;
+        this.ChaseMusicState = 0f;
         this.rewardGiven = false;
         this.timeLeft = this.levelData.levelTime;
         WeaponTableData weapon = DataManager.GetWeaponTableData(PlayerDataManager.GetCurrentUseWeapon());
-        this.weaponQuality = weapon != null ? weapon.WeaponData_1.Quality : 0f;
+        this.weaponQuality = weapon != null ? weapon.CurrentData.Quality : 0f;
         AnimalData target = DataManager.GetAnimData(this.levelData.target);
         Node[] specific = this.levelData.GetSpecificNode(this.levelData.regionIndex);
         int count = Mathf.Max(this.levelData.minSpwanCount, this.levelData.goal - this.killCount);
@@ -180,7 +180,7 @@ public class LevelManager
     /// </summary>
     public bool isNeedStartLastCamera(AllShotInfo allShotInfo)
     {
-        return this.levelState == LevelState.NONE && allShotInfo.shotInfo_0 != null && allShotInfo.shotInfo_0.isLastShot && this.IsGoalKill(allShotInfo.animalData_0, allShotInfo.shotInfo_0) && this.killCount + 1 >= this.levelData.goal;
+        return this.levelState == LevelState.NONE && allShotInfo.shotInfo != null && allShotInfo.shotInfo.isLastShot && this.IsGoalKill(allShotInfo.animalData, allShotInfo.shotInfo) && this.killCount + 1 >= this.levelData.goal;
     }
 
     private void OnAnimalKilled(Animal animal)
@@ -190,22 +190,22 @@ public class LevelManager
             return;
         }
         AllShotInfo kill = new AllShotInfo();
-        kill.animalData_0 = animal.Data;
-        kill.shotInfo_0 = animal.GetLastShotInfo(false);
-        kill.bool_0 = this.IsGoalKill(kill.animalData_0, kill.shotInfo_0);
+        kill.animalData = animal.Data;
+        kill.shotInfo = animal.GetLastShotInfo(false);
+        kill.isGoalKill = this.IsGoalKill(kill.animalData, kill.shotInfo);
         this.kills.Add(kill);
-        if (kill.bool_0)
+        if (kill.isGoalKill)
         {
             this.killCount++;
         }
-        if (kill.animalData_0.animalType == AnimalData.AnimalType.Bird)
+        if (kill.animalData.animalType == AnimalData.AnimalType.Bird)
         {
             DailyQuestManager.AddProgress(DailyQuestManager.DailyQuestType.DailyQuest_ShotFlying);
         }
-        else if (kill.shotInfo_0 != null && kill.shotInfo_0.bodyData != null)
+        else if (kill.shotInfo != null && kill.shotInfo.bodyData != null)
         {
             DailyQuestManager.DailyQuestType quest;
-            if (Enum.TryParse("DailyQuest_" + kill.shotInfo_0.bodyData.BodyName + "Shot", out quest))
+            if (Enum.TryParse("DailyQuest_" + kill.shotInfo.bodyData.BodyName + "Shot", out quest))
             {
                 DailyQuestManager.AddProgress(quest);
             }
@@ -297,7 +297,7 @@ public class LevelManager
 
     public void OnDestroy()
     {
-        Messager.action_1 -= new Action<Animal>(this.OnAnimalKilled);
+        Messager.AnimalKilled -= new Action<Animal>(this.OnAnimalKilled);
     }
 
     /// <summary>
@@ -320,9 +320,9 @@ public class LevelManager
         this.levelReward = this.levelData.bounsValue;
         for (int i = 0; i < this.kills.Count; i++)
         {
-            Animal.ShotInfo shot = this.kills[i].shotInfo_0;
-            float value = shot != null ? shot.needKillValue : this.kills[i].animalData_0.KillValue;
-            int extra = Mathf.Max(0, Mathf.RoundToInt(value - this.kills[i].animalData_0.KillValue));
+            Animal.ShotInfo shot = this.kills[i].shotInfo;
+            float value = shot != null ? shot.needKillValue : this.kills[i].animalData.KillValue;
+            int extra = Mathf.Max(0, Mathf.RoundToInt(value - this.kills[i].animalData.KillValue));
             this.levelReward += Mathf.RoundToInt(value) - extra;
             string part = (shot != null && shot.bodyData != null) ? shot.bodyData.BodyName : string.Empty;
             if (part.Contains("Heart"))

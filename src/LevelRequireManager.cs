@@ -12,12 +12,12 @@ public class LevelRequireManager : Singleton<LevelRequireManager>
     /// <summary>
     /// Some requirement of the level last checked is missed.
     /// </summary>
-    public bool bool_0;
+    public bool requireMissed;
 
     /// <summary>
     /// The weapon type the level asks for when the equipped gun is not one, else empty.
     /// </summary>
-    public string string_0 = string.Empty;
+    public string missingWeaponType = string.Empty;
 
     private int gunState;
 
@@ -25,15 +25,15 @@ public class LevelRequireManager : Singleton<LevelRequireManager>
     {
         WeaponTableData weaponTable = DataManager.GetWeaponTableData(PlayerDataManager.GetCurrentUseWeapon());
         gunState = GetGunState(level, weaponTable);
-        string_0 = IsWeaponType(level, weaponTable.WeaponData_0.weaponType) ? string.Empty : level.requireTypeOne;
-        bool_0 = gunState != 0;
+        missingWeaponType = IsWeaponType(level, weaponTable.BaseData.weaponType) ? string.Empty : level.requireTypeOne;
+        requireMissed = gunState != 0;
         return gunState;
     }
 
     public int UpdateOtherState(LevelData level)
     {
-        int state = Check(level, DataManager.GetWeaponTableData(PlayerDataManager.GetCurrentUseVision()).WeaponData_1) | Check(level, DataManager.GetWeaponTableData(PlayerDataManager.GetCurrentUseTruck()).WeaponData_1);
-        bool_0 = (gunState | state) != 0;
+        int state = Check(level, DataManager.GetWeaponTableData(PlayerDataManager.GetCurrentUseVision()).CurrentData) | Check(level, DataManager.GetWeaponTableData(PlayerDataManager.GetCurrentUseTruck()).CurrentData);
+        requireMissed = (gunState | state) != 0;
         return state;
     }
 
@@ -60,8 +60,8 @@ public class LevelRequireManager : Singleton<LevelRequireManager>
     /// </summary>
     public int GetGunState(LevelData level, WeaponTableData weaponTable)
     {
-        int state = Check(level, weaponTable.WeaponData_1);
-        if (!IsWeaponType(level, weaponTable.WeaponData_0.weaponType) || Check(level, weaponTable.GetMaxData()) != 0)
+        int state = Check(level, weaponTable.CurrentData);
+        if (!IsWeaponType(level, weaponTable.BaseData.weaponType) || Check(level, weaponTable.GetMaxData()) != 0)
         {
             state |= 32;
         }

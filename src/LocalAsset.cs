@@ -9,30 +9,30 @@ public class LocalAsset : AssetBase
 {
     public override void Init()
     {
-        String_1 = String_1.Replace('\\', '/');
-        String_0 = Path.GetFileNameWithoutExtension(String_1);
-        int index = String_1.IndexOf("Resources/");
-        String_5 = Path.ChangeExtension(index < 0 ? String_1 : String_1.Substring(index + "Resources/".Length), null);
+        AssetPath = AssetPath.Replace('\\', '/');
+        AssetName = Path.GetFileNameWithoutExtension(AssetPath);
+        int index = AssetPath.IndexOf("Resources/");
+        ResourcePath = Path.ChangeExtension(index < 0 ? AssetPath : AssetPath.Substring(index + "Resources/".Length), null);
         // No local file: an empty path keeps the file clean-up and deletes away from it.
-        String_3 = string.Empty;
+        LocalPath = string.Empty;
     }
 
     public override bool Load()
     {
-        if (!Boolean_4)
+        if (!IsLoaded)
         {
-            Object_0 = Resources.Load(String_5);
+            LoadedObject = Resources.Load(ResourcePath);
         }
-        return Boolean_4;
+        return IsLoaded;
     }
 
     public override object LoadAsset(string name)
     {
         Load();
-        return Object_0;
+        return LoadedObject;
     }
 
-    public override bool Boolean_5
+    public override bool IsDone
     {
         get { return true; }
     }

@@ -224,7 +224,7 @@ public class MenuUIManager : SingletonUnity<MenuUIManager>
         if (currentState == UIState.ShopWeaponUpgradeState && (back == UIState.ShopShowWeaponState || back == UIState.SpecialOfferWeaponState) && !string.IsNullOrEmpty(currentWeaponID))
         {
             // The shop list opens again on the item that was upgraded.
-            WeaponData.WeaponType weaponType = DataManager.GetWeaponTableData(currentWeaponID).WeaponData_0.weaponType;
+            WeaponData.WeaponType weaponType = DataManager.GetWeaponTableData(currentWeaponID).BaseData.weaponType;
             type = (int)weaponType;
             index = DataManager.GetWeaponNameList(weaponType).IndexOf(currentWeaponID);
         }
@@ -366,8 +366,8 @@ public class MenuUIManager : SingletonUnity<MenuUIManager>
     public void CreateWeapon(WeaponTableData weaponTable, Vector3 position, Vector3 eulerAngles, float scale)
     {
         DestroyWeapon();
-        currentWeaponID = weaponTable.WeaponData_0.tableName;
-        GameObject prefab = SingletonDontDestoryUnity<AssetManager>.Instance.LoadAsset(weaponTable.WeaponData_1.weaponName) as GameObject;
+        currentWeaponID = weaponTable.BaseData.tableName;
+        GameObject prefab = SingletonDontDestoryUnity<AssetManager>.Instance.LoadAsset(weaponTable.CurrentData.weaponName) as GameObject;
         if (prefab == null)
         {
             return;

@@ -11,25 +11,25 @@ public static class Messager
 	/// Raised by onAnimalHit with the animal, its hit results and the caller's flag, passed on
 	/// unchanged.
 	/// </summary>
-	public static System.Action<Animal, List<Animal.HitResult>, bool> action_0;
+	public static System.Action<Animal, List<Animal.HitResult>, bool> AnimalHit;
 
-	public static System.Action<Animal> action_1;
+	public static System.Action<Animal> AnimalKilled;
 
-	public static System.Action<Animal> action_2;
+	public static System.Action<Animal> AnimalExited;
 
-	public static System.Action<RaycastHit> action_3;
+	public static System.Action<RaycastHit> EnvironmentHit;
 
-	public static System.Action<object> action_4;
+	public static System.Action<object> LevelTimeEnd;
 
-	public static System.Action<LevelManager.LevelState> action_5;
+	public static System.Action<LevelManager.LevelState> LevelEnd;
 
-	public static System.Action<Weapon, bool, Vector3> action_6;
+	public static System.Action<Weapon, bool, Vector3> WeaponEffect;
 
-	public static System.Action<Weapon, Vector3> action_7;
+	public static System.Action<Weapon, Vector3> StartRocket;
 
-	public static System.Action<Vector3, string> action_8;
+	public static System.Action<Vector3, string> Exploded;
 
-	public static System.Action<bool> action_9;
+	public static System.Action<bool> OnUseNVG;
 
 	/// <summary>
 	/// Handlers are read from the static fields at call time, so subscribing or unsubscribing takes
@@ -37,81 +37,81 @@ public static class Messager
 	/// </summary>
 	public static void onAnimalExited(Animal animal)
 	{
-		if (action_2 != null)
+		if (AnimalExited != null)
 		{
-			action_2(animal);
+			AnimalExited(animal);
 		}
 	}
 
 	public static void onAnimalHit(Animal animal, List<Animal.HitResult> hitResults, bool flag)
 	{
-		if (action_0 != null)
+		if (AnimalHit != null)
 		{
-			action_0(animal, hitResults, flag);
+			AnimalHit(animal, hitResults, flag);
 		}
 	}
 
 	public static void onAnimalKilled(Animal animal)
 	{
-		if (action_1 != null)
+		if (AnimalKilled != null)
 		{
-			action_1(animal);
+			AnimalKilled(animal);
 		}
 	}
 
 	public static void onEnvironmentHit(RaycastHit hit)
 	{
-		if (action_3 != null)
+		if (EnvironmentHit != null)
 		{
-			action_3(hit);
+			EnvironmentHit(hit);
 		}
 	}
 
 	public static void OnExplosion(Vector3 position, string effectName)
 	{
-		if (action_8 != null)
+		if (Exploded != null)
 		{
-			action_8(position, effectName);
+			Exploded(position, effectName);
 		}
 	}
 
 	public static void OnLevelEnd(LevelManager.LevelState levelState)
 	{
-		if (action_5 != null)
+		if (LevelEnd != null)
 		{
-			action_5(levelState);
+			LevelEnd(levelState);
 		}
 	}
 
 	public static void OnLevelTimeEnd(object sender)
 	{
-		if (action_4 != null)
+		if (LevelTimeEnd != null)
 		{
-			action_4(sender);
+			LevelTimeEnd(sender);
 		}
 	}
 
 	public static void OnStartRocket(Weapon weapon, Vector3 position)
 	{
-		if (action_7 != null)
+		if (StartRocket != null)
 		{
-			action_7(weapon, position);
+			StartRocket(weapon, position);
 		}
 	}
 
 	public static void OnWeaponEffect(Weapon weapon, bool flag, Vector3 position)
 	{
-		if (action_6 != null)
+		if (WeaponEffect != null)
 		{
-			action_6(weapon, flag, position);
+			WeaponEffect(weapon, flag, position);
 		}
 	}
 
 	public static void SetViewMode(bool viewMode)
 	{
-		if (action_9 != null)
+		if (OnUseNVG != null)
 		{
-			action_9(viewMode);
+			OnUseNVG(viewMode);
 		}
 	}
 }

@@ -45,15 +45,15 @@ public class MissionRequireManager : MonoBehaviour
 
 	private LevelData levelData;
 
-	public bool Boolean_0
+	public bool RequireMissed
 	{
 		get
 		{
-			return Singleton<LevelRequireManager>.Instance.bool_0;
+			return Singleton<LevelRequireManager>.Instance.requireMissed;
 		}
 	}
 
-	public int Int32_0
+	public int GunState
 	{
 		get
 		{
@@ -61,7 +61,7 @@ public class MissionRequireManager : MonoBehaviour
 		}
 	}
 
-	public LevelData LevelData_0
+	public LevelData CurrentLevelData
 	{
 		get
 		{
@@ -69,7 +69,7 @@ public class MissionRequireManager : MonoBehaviour
 		}
 	}
 
-	public string String_0
+	public string SpecialText
 	{
 		get
 		{
@@ -77,11 +77,11 @@ public class MissionRequireManager : MonoBehaviour
 		}
 	}
 
-	public string String_1
+	public string MissingWeaponType
 	{
 		get
 		{
-			return Singleton<LevelRequireManager>.Instance.string_0;
+			return Singleton<LevelRequireManager>.Instance.missingWeaponType;
 		}
 	}
 
@@ -172,11 +172,11 @@ public class MissionRequireManager : MonoBehaviour
 	{
 		WeaponTableData currentWeapon = DataManager.GetWeaponTableData(PlayerDataManager.GetCurrentUseWeapon());
 		Singleton<WeaponIntelligenceCheckManager>.Instance.CheckNeedChangeWeaponNoUpgrade(levelData, currentWeapon);
-		string weaponId = Singleton<WeaponIntelligenceCheckManager>.Instance.String_0;
+		string weaponId = Singleton<WeaponIntelligenceCheckManager>.Instance.WeaponName;
 		bool flag = true;
 		if (!string.IsNullOrEmpty(weaponId) && PlayerDataManager.GetWeaponState(weaponId) > 0L)
 		{
-			string weaponName = DataManager.GetWeaponTableData(weaponId).WeaponData_1.weaponName;
+			string weaponName = DataManager.GetWeaponTableData(weaponId).CurrentData.weaponName;
 			if (SingletonDontDestoryUnity<AssetManager>.Instance.IsCanLoadAsset(weaponName))
 			{
 				PlayerDataManager.SetCurrentUseWeapon(weaponId);
@@ -190,8 +190,8 @@ public class MissionRequireManager : MonoBehaviour
 		}
 		if (flag)
 		{
-			int category = Singleton<WeaponIntelligenceCheckManager>.Instance.Int32_0;
-			int index = Singleton<WeaponIntelligenceCheckManager>.Instance.Int32_1;
+			int category = Singleton<WeaponIntelligenceCheckManager>.Instance.WeaponClass;
+			int index = Singleton<WeaponIntelligenceCheckManager>.Instance.WeaponIndex;
 			SingletonUnity<MenuUIManager>.Instance.SetState1(MenuUIManager.UIState.ShopShowWeaponState, category, index);
 		}
 	}
@@ -326,8 +326,8 @@ public class MissionRequireManager : MonoBehaviour
 		{
 			WeaponTableData currentWeapon = DataManager.GetWeaponTableData(PlayerDataManager.GetCurrentUseWeapon());
 			Singleton<WeaponIntelligenceCheckManager>.Instance.CheckNeedChangeWeapon(this.levelData, currentWeapon);
-			int category = Singleton<WeaponIntelligenceCheckManager>.Instance.Int32_0;
-			int index = Singleton<WeaponIntelligenceCheckManager>.Instance.Int32_1;
+			int category = Singleton<WeaponIntelligenceCheckManager>.Instance.WeaponClass;
+			int index = Singleton<WeaponIntelligenceCheckManager>.Instance.WeaponIndex;
 			SingletonUnity<MenuUIManager>.Instance.SetState1(MenuUIManager.UIState.ShopShowWeaponState, category, index);
 			return;
 		}

@@ -5,15 +5,15 @@ using UnityEngine;
 /// </summary>
 public class MyGlobalDefine
 {
-	public const float float_0 = 800f;
+	public const float ReferenceWidth = 800f;
 
-	public const float float_1 = 480f;
+	public const float ReferenceHeight = 480f;
 
-	public static Vector2 vector2_0;
+	public static Vector2 ScreenScale;
 
-	public static Vector2 vector2_1;
+	public static Vector2 ScreenScaleRec;
 
-	public static bool bool_0;
+	public static bool IsInited;
 
 	public MyGlobalDefine()
 	{
@@ -32,20 +32,20 @@ public class MyGlobalDefine
 
 	public static Vector2 GetScreenScale()
 	{
-		if (!MyGlobalDefine.bool_0)
+		if (!MyGlobalDefine.IsInited)
 		{
 			MyGlobalDefine.init();
 		}
-		return MyGlobalDefine.vector2_0;
+		return MyGlobalDefine.ScreenScale;
 	}
 
 	public static Vector2 GetScreenScaleRec()
 	{
-		if (!MyGlobalDefine.bool_0)
+		if (!MyGlobalDefine.IsInited)
 		{
 			MyGlobalDefine.init();
 		}
-		return MyGlobalDefine.vector2_1;
+		return MyGlobalDefine.ScreenScaleRec;
 	}
 
 	/// <summary>
@@ -54,10 +54,10 @@ public class MyGlobalDefine
 	/// </summary>
 	public static void init()
 	{
-		MyGlobalDefine.vector2_0.x = Mathf.Clamp(Screen.width / 800f, 0.6f, 1.8f);
-		MyGlobalDefine.vector2_0.y = Mathf.Clamp(Screen.height / 480f, 0.6f, 1.8f);
-		MyGlobalDefine.vector2_1.y = Mathf.Clamp(480f / Screen.height, 0.6f, 1.8f);
-		MyGlobalDefine.vector2_1.x = Mathf.Clamp(800f / Screen.width, 0.6f, 1.8f);
-		MyGlobalDefine.bool_0 = true;
+		MyGlobalDefine.ScreenScale.x = Mathf.Clamp(Screen.width / 800f, 0.6f, 1.8f);
+		MyGlobalDefine.ScreenScale.y = Mathf.Clamp(Screen.height / 480f, 0.6f, 1.8f);
+		MyGlobalDefine.ScreenScaleRec.y = Mathf.Clamp(480f / Screen.height, 0.6f, 1.8f);
+		MyGlobalDefine.ScreenScaleRec.x = Mathf.Clamp(800f / Screen.width, 0.6f, 1.8f);
+		MyGlobalDefine.IsInited = true;
 	}
 }

@@ -5,7 +5,7 @@ public class NearWeaponFailure : FSMState<NearWeapon>
 {
 	public NearWeaponFailure(NearWeapon nearWeapon)
 	{
-		base.Prop_0 = nearWeapon;
+		base.Owner = nearWeapon;
 	}
 
 	/// <summary>
@@ -13,6 +13,6 @@ public class NearWeaponFailure : FSMState<NearWeapon>
 	/// </summary>
 	public override void Enter(int previousState)
 	{
-		base.Prop_0.GetComponent<Animation>().Play("FailureCounter");
+		base.Owner.GetComponent<Animation>().Play("FailureCounter");
 	}
 }

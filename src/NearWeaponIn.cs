@@ -5,7 +5,7 @@ public class NearWeaponIn : FSMState<NearWeapon>
 {
 	public NearWeaponIn(NearWeapon nearWeapon)
 	{
-		base.Prop_0 = nearWeapon;
+		base.Owner = nearWeapon;
 	}
 
 	/// <summary>
@@ -13,6 +13,6 @@ public class NearWeaponIn : FSMState<NearWeapon>
 	/// </summary>
 	public override void Enter(int previousState)
 	{
-		base.Prop_0.GetComponent<Animation>().Play("StartCounter");
+		base.Owner.GetComponent<Animation>().Play("StartCounter");
 	}
 }

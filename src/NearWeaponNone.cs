@@ -7,6 +7,6 @@ public class NearWeaponNone : FSMState<NearWeapon>
 {
 	public NearWeaponNone(NearWeapon nearWeapon)
 	{
-		base.Prop_0 = nearWeapon;
+		base.Owner = nearWeapon;
 	}
 }

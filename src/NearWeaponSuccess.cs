@@ -9,7 +9,7 @@ public class NearWeaponSuccess : FSMState<NearWeapon>
 
 	public NearWeaponSuccess(NearWeapon nearWeapon)
 	{
-		base.Prop_0 = nearWeapon;
+		base.Owner = nearWeapon;
 	}
 
 	/// <summary>
@@ -18,8 +18,8 @@ public class NearWeaponSuccess : FSMState<NearWeapon>
 	public override void Enter(int previousState)
 	{
 		this.bloodDelay = 0.15f;
-		this.animationLength = base.Prop_0.GetComponent<Animation>()["SuccessfulCounter"].length;
-		base.Prop_0.GetComponent<Animation>().Play("SuccessfulCounter");
+		this.animationLength = base.Owner.GetComponent<Animation>()["SuccessfulCounter"].length;
+		base.Owner.GetComponent<Animation>().Play("SuccessfulCounter");
 	}
 
 	public void PlayBloodFx()
@@ -49,10 +49,10 @@ public class NearWeaponSuccess : FSMState<NearWeapon>
 	/// </summary>
 	public override void Update()
 	{
-		if (!base.Prop_0.GetComponent<Animation>().isPlaying)
+		if (!base.Owner.GetComponent<Animation>().isPlaying)
 		{
-			SingletonDontDestoryUnity<GameManger>.Instance.Player_0.FinishAttackState();
-			SingletonDontDestoryUnity<GameManger>.Instance.Player_0.ShowNearWeapon(false);
+			SingletonDontDestoryUnity<GameManger>.Instance.CurrentPlayer.FinishAttackState();
+			SingletonDontDestoryUnity<GameManger>.Instance.CurrentPlayer.ShowNearWeapon(false);
 			SingletonUnity<PlayerCamera>.Instance.SetCameraState(PlayerCamera.State.Play);
 			SetState(3);
 		}

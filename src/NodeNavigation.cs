@@ -1,7 +1,7 @@
 /// <summary>
 /// Follows a NavPath route node by node: the animal joins each node whose circle it enters
 /// (Animal.SetNode) and brakes once inside half the last node's radius, turning to endDirection
-/// when one is given (VectorXZ.VectorXZ_1 means none).
+/// when one is given (VectorXZ.zero means none).
 /// </summary>
 public class NodeNavigation : Navigation
 {
@@ -43,7 +43,7 @@ public class NodeNavigation : Navigation
         }
         if (animal.Boolean_10)
         {
-            return endDirection.Equals(VectorXZ.VectorXZ_1) ? animal.Forward : endDirection;
+            return endDirection.Equals(VectorXZ.zero) ? animal.Forward : endDirection;
         }
         VectorXZ direction = (VectorXZ)(node.transform.position - animal.Vector3_1);
         direction.Normalize();

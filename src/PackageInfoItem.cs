@@ -55,7 +55,7 @@ public class PackageInfoItem : MonoBehaviour {
 			// Row 0 shows the weapon through an instantiated icon prefab instead of the sprite and
 			// count label.
 			case 0:
-				WeaponData gunData = DataManager.GetWeaponTableData(data.weaponName).WeaponData_1;
+				WeaponData gunData = DataManager.GetWeaponTableData(data.weaponName).CurrentData;
 				InfoNameLabel.text = gunData.GetGunDisplayName();
 				NGUITools.SetActive(InfoValueLabel.gameObject, false);
                 

@@ -50,7 +50,7 @@ public class Player : MonoBehaviour
         base.transform.localPosition = Vector3.zero;
         base.transform.localRotation = Quaternion.identity;
         this.weapon = base.gameObject.AddComponent<Weapon>();
-        this.weapon.Init(DataManager.GetWeaponTableData(PlayerDataManager.GetCurrentUseWeapon()).WeaponData_1);
+        this.weapon.Init(DataManager.GetWeaponTableData(PlayerDataManager.GetCurrentUseWeapon()).CurrentData);
         GameObject near = UnityEngine.Object.Instantiate(Resources.Load("NeedRecord/Weapon/NearWeapon")) as GameObject;
         Vector3 position = near.transform.localPosition;
         Quaternion rotation = near.transform.localRotation;

@@ -173,7 +173,7 @@ public class PlayerCamera : SingletonUnity<PlayerCamera>
                 all[i].StartLastShow();
             }
         }
-        Player player = SingletonDontDestoryUnity<GameManger>.Instance.Player_0;
+        Player player = SingletonDontDestoryUnity<GameManger>.Instance.CurrentPlayer;
         this.bulletFrom = player != null ? player.Weapon_0.BulletTransform.position : base.transform.position;
         this.bulletTo = (shotInfo.hitResults != null && animal.Data.animalType != AnimalData.AnimalType.Bird) ? Animal.GetShowBloodHitPoint(shotInfo.hitResults) : Vector3.zero;
         if (this.bulletTo == Vector3.zero)
@@ -213,7 +213,7 @@ public class PlayerCamera : SingletonUnity<PlayerCamera>
         this.lastAnimal.ProcessingHit(true);
         this.lastAnimal = null;
         GameInUIManager ui = SingletonUnity<GameInUIManager>.Instance;
-        if (ui.State_0 == GameInUIManager.State.GameLastShowState && SingletonDontDestoryUnity<GameManger>.Instance.LevelManager_0.CurrentLeveState == LevelManager.LevelState.NONE)
+        if (ui.State_0 == GameInUIManager.State.GameLastShowState && SingletonDontDestoryUnity<GameManger>.Instance.LevelManager.CurrentLeveState == LevelManager.LevelState.NONE)
         {
             ui.SetState(GameInUIManager.State.GamePlayState);
         }
@@ -268,7 +268,7 @@ public class PlayerCamera : SingletonUnity<PlayerCamera>
     /// </summary>
     private void UpdateTruck()
     {
-        LevelData.GameMode mode = SingletonDontDestoryUnity<GameManger>.Instance.LevelManager_0.LevelData_0.gameMode;
+        LevelData.GameMode mode = SingletonDontDestoryUnity<GameManger>.Instance.LevelManager.CurrentLevelData.gameMode;
         GameInUIManager ui = SingletonUnity<GameInUIManager>.Instance;
         if (this.truckPath == null || (mode != LevelData.GameMode.Motion_Hunt_Mode && mode != LevelData.GameMode.Motion_Wave_Mode) || ui == null || ui.State_0 != GameInUIManager.State.GamePlayState)
         {
@@ -285,7 +285,7 @@ public class PlayerCamera : SingletonUnity<PlayerCamera>
         }
         this.truckTime = Mathf.Min(1f, this.truckTime + this.TruckSpeed * Time.deltaTime / this.truckPath.Single_0);
         this.truckPath.Evaluate(this.truckTime, ref position, ref rotation, ref this.truckAngles);
-        WeaponData truck = DataManager.GetWeaponTableData(PlayerDataManager.GetCurrentUseTruck()).WeaponData_1;
+        WeaponData truck = DataManager.GetWeaponTableData(PlayerDataManager.GetCurrentUseTruck()).CurrentData;
         position.y += this.truckTime < 1f ? Mathf.Sin(Time.time * 30f * truck.frequency) * truck.shock * 0.1f : 0f;
         base.transform.position = position;
         Vector3 heading = rotation.eulerAngles;
@@ -299,7 +299,7 @@ public class PlayerCamera : SingletonUnity<PlayerCamera>
     private void UpdateTurn()
     {
         GameInUIManager ui = SingletonUnity<GameInUIManager>.Instance;
-        Player player = SingletonDontDestoryUnity<GameManger>.Instance.Player_0;
+        Player player = SingletonDontDestoryUnity<GameManger>.Instance.CurrentPlayer;
         bool allowed = ui != null && ui.State_0 == GameInUIManager.State.GamePlayState && player != null && player.Boolean_0;
         if (allowed && ui.gameObject_4.active)
         {

@@ -18,31 +18,27 @@ public class PlayerDataManager
     public const int StartCoinsTwo = 20;
 
     // Results screens since the last full-screen ad (GameEndControl shows one on every third).
-    public static int int_15;
+    public static int ResultScreenCount;
 
     // Levels left, by ending or quitting them.
-    public static int int_16;
-
-    public static int CounterShootNum { get { return int_16; } set { int_16 = value; } }
+    public static int CounterShootNum;
 
     // The shop opens on the goggles hint once (thermal tutorial).
     public static bool shopEquip;
 
-    public static bool bool_1 { get { return shopEquip; } set { shopEquip = value; } }
-
     // Set by InitPerformanceParm: random missions come from the level lists in order, as the
     // random animal table is not loaded on the lowest tier.
-    public static bool bool_6;
+    public static bool IsLowestPerformance;
 
     // The region the mission menu last made current.
-    public static string string_40 = string.Empty;
+    public static string LastRegionName = string.Empty;
 
     // The tutorial levels (truck, shot, thermal).
-    public static string string_43 = "Tutorial_1";
+    public static string TUTORIAL_LEVEL_1 = "Tutorial_1";
 
-    public static string string_44 = "Tutorial_2";
+    public static string TUTORIAL_LEVEL_2 = "Tutorial_2";
 
-    public static string string_45 = "Tutorial_3";
+    public static string TUTORIAL_LEVEL_3 = "Tutorial_3";
 
     // Milliseconds the server clock is ahead of the device clock.
     public static long ServerTimeDeviation;
@@ -76,7 +72,7 @@ public class PlayerDataManager
 
     public static void InitPerformanceParm()
     {
-        bool_6 = Singleton<PerformanceManager>.Instance.GetCurrentPerFormanceLevel() < PerformanceManager.PerformanceLevel.Low;
+        IsLowestPerformance = Singleton<PerformanceManager>.Instance.GetCurrentPerFormanceLevel() < PerformanceManager.PerformanceLevel.Low;
     }
 
     public static void Save()

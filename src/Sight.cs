@@ -58,8 +58,8 @@ public class Sight : MonoBehaviour
         WeaponTableData vision = DataManager.GetWeaponTableData(PlayerDataManager.GetCurrentUseVision());
         if (vision != null)
         {
-            this.batteryLife = vision.WeaponData_1.batteryLife;
-            this.putOnTime = vision.WeaponData_1.PutOnTime;
+            this.batteryLife = vision.CurrentData.batteryLife;
+            this.putOnTime = vision.CurrentData.PutOnTime;
         }
     }
 

@@ -18,20 +18,20 @@ public class StateMachine<T>
         this.states = new FSMState<T>[capacity];
     }
 
-    public int Int32_0
+    public int CurrentId
     {
         get { return mCurrentId; }
     }
 
-    public FSMState<T> FSMState_0
+    public FSMState<T> CurrentState
     {
         get { return currentState; }
     }
 
     public void AddState(FSMState<T> state, int id)
     {
-        state.Prop_0 = owner;
-        state.StateMachine_0 = this;
+        state.Owner = owner;
+        state.Machine = this;
         states[id] = state;
     }
 

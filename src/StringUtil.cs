@@ -8,7 +8,7 @@ public class StringUtil
 {
     public static string GetObjectInfoStr(LevelManager levelManager)
     {
-        LevelData levelData = levelManager.LevelData_0;
+        LevelData levelData = levelManager.CurrentLevelData;
         return GetObjectInfoStr(levelData, DataManager.GetAnimData(levelData.target));
     }
 
@@ -19,8 +19,8 @@ public class StringUtil
 
     public static string GetPlayingObjectInfoStr(LevelManager levelManager)
     {
-        LevelData levelData = levelManager.LevelData_0;
-        return GetInfoStr(levelData, DataManager.GetAnimData(levelData.target), levelManager.Int32_0 + "/" + levelData.goal);
+        LevelData levelData = levelManager.CurrentLevelData;
+        return GetInfoStr(levelData, DataManager.GetAnimData(levelData.target), levelManager.KillCount + "/" + levelData.goal);
     }
 
     private static string GetInfoStr(LevelData levelData, AnimalData animalData, string count)

@@ -8,14 +8,14 @@ public class Stun : FSMState<Animal>
 
     public Stun(Animal animal)
     {
-        Prop_0 = animal;
+        Owner = animal;
     }
 
     public override void Enter(int previousState)
     {
         resumeState = previousState;
-        Prop_0.Boolean_7 = true;
-        Prop_0.PlayAnim(AnimationType.Stun, 0.2f);
+        Owner.Boolean_7 = true;
+        Owner.PlayAnim(AnimationType.Stun, 0.2f);
     }
 
     public override void Notify(int eventId, params object[] args)
@@ -28,7 +28,7 @@ public class Stun : FSMState<Animal>
 
     public override void Update()
     {
-        if (!Prop_0.IsAnimDone())
+        if (!Owner.IsAnimDone())
         {
             return;
         }

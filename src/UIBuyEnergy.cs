@@ -16,7 +16,7 @@ public class UIBuyEnergy : MonoBehaviour {
 	
 	public void ClickBuyEnergy()
     {
-        SingletonDontDestoryUnity<GameManger>.Instance.FlurrySend(GameManger.string_17, GameManger.string_22, PlayerDataManager.GetPlayerLevel().ToString()); 
+        SingletonDontDestoryUnity<GameManger>.Instance.FlurrySend(GameManger.EVENT_USEENERGY, GameManger.PARAM_OPENSHOP, PlayerDataManager.GetPlayerLevel().ToString()); 
         // Costs 15 diamonds. A negative result is the shortfall, which is passed on to the coin
         // dialog.
         int result = PlayerDataManager.UseCoinsTwo(15);
@@ -24,13 +24,13 @@ public class UIBuyEnergy : MonoBehaviour {
         {
             // Type 1 opens the diamond shop.
             SingletonUnity<UITopMenu>.Instance.OpenBuyCoinDialog(1, -result);
-            SingletonDontDestoryUnity<GameManger>.Instance.FlurrySend(GameManger.string_17, GameManger.string_21, PlayerDataManager.GetPlayerLevel().ToString()); 
+            SingletonDontDestoryUnity<GameManger>.Instance.FlurrySend(GameManger.EVENT_USEENERGY, GameManger.PARAM_BUYCOINS, PlayerDataManager.GetPlayerLevel().ToString()); 
         }
         else
         {
             PlayerDataManager.AddFullEnergy();
             SingletonUnity<UITopMenu>.Instance.CloseDialog();
-            SingletonDontDestoryUnity<GameManger>.Instance.FlurrySend(GameManger.string_17, GameManger.string_23, PlayerDataManager.GetPlayerLevel().ToString()); 
+            SingletonDontDestoryUnity<GameManger>.Instance.FlurrySend(GameManger.EVENT_USEENERGY, GameManger.PARAM_USEDIAMOND, PlayerDataManager.GetPlayerLevel().ToString()); 
         }
     }
 

@@ -24,7 +24,7 @@ public class UIBuyPackageOk : MonoBehaviour {
         if (string.IsNullOrEmpty(pack_prefab_name))
         {
             pack_prefab_name = packge.weaponName;
-            WeaponData weaponData = DataManager.GetWeaponTableData(pack_prefab_name).WeaponData_1;
+            WeaponData weaponData = DataManager.GetWeaponTableData(pack_prefab_name).CurrentData;
             NameLabel.text = weaponData.GetGunDisplayName();
         }
         else

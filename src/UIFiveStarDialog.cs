@@ -16,7 +16,7 @@ public class UIFiveStarDialog : MonoBehaviour {
         // Records that the player accepted, so the prompt is not shown again.
         PlayerDataManager.SetShowFiveStarState(1);
         SingletonDontDestoryUnity<GameManger>.Instance.DirectToMarket();
-        SingletonDontDestoryUnity<GameManger>.Instance.FlurrySend(GameManger.string_34);
+        SingletonDontDestoryUnity<GameManger>.Instance.FlurrySend(GameManger.EVENT_RATE);
     }
 
     public void CloseDialog()

@@ -23,7 +23,7 @@ public class UIGameInBuy : MonoBehaviour {
         }
         else
         {
-            LevelData mCurrentLevelData = SingletonDontDestoryUnity<GameManger>.Instance.LevelManager_0.LevelData_0;
+            LevelData mCurrentLevelData = SingletonDontDestoryUnity<GameManger>.Instance.LevelManager.CurrentLevelData;
             // Closes the dialog first, then uses the item right away.
             SingletonUnity<UITopMenu>.Instance.CloseDialog();
             if (mType == 0)
@@ -31,13 +31,13 @@ public class UIGameInBuy : MonoBehaviour {
                 PlayerDataManager.AddDrink(1);
                 SingletonUnity<GameInUIManager>.Instance.SendGameInUIMessage("ClickUseDrink");
                 Debug.Log("11111111111111111111SingletonUnity<GameInUIManager>.Prop_0.SendGameInUIMessage");
-                SingletonDontDestoryUnity<GameManger>.Instance.FlurrySend(GameManger.string_10, GameManger.string_14, mCurrentLevelData.LevelName);
+                SingletonDontDestoryUnity<GameManger>.Instance.FlurrySend(GameManger.EVENT_GAMEIN, GameManger.PARAM_BUYDRINK, mCurrentLevelData.LevelName);
            }
             else
             {
                 PlayerDataManager.AddBattery(1);
                 SingletonUnity<GameInUIManager>.Instance.SendGameInUIMessage("ClickUseBattery");
-                SingletonDontDestoryUnity<GameManger>.Instance.FlurrySend(GameManger.string_10, GameManger.string_12, mCurrentLevelData.LevelName);
+                SingletonDontDestoryUnity<GameManger>.Instance.FlurrySend(GameManger.EVENT_GAMEIN, GameManger.PARAM_BUYBATTERY, mCurrentLevelData.LevelName);
             }
         }
     }

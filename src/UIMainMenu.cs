@@ -159,7 +159,7 @@ public class UIMainMenu : SingletonUnity<UIMainMenu>
         // level-mode mission of the current region directly.
         if (SingletonUnity<GameHelperManager>.Instance.GetHelperState(GameHelperManager.HelpState.TRUCK_STATE))
         {
-            LevelData currentMissionByMode = SingletonDontDestoryUnity<GameManger>.Instance.LevelManager_0.GetCurrentMissionByMode(PlayerDataManager.GetCurrentRegionName(), LevelData.MissionMode.LevelMode);
+            LevelData currentMissionByMode = SingletonDontDestoryUnity<GameManger>.Instance.LevelManager.GetCurrentMissionByMode(PlayerDataManager.GetCurrentRegionName(), LevelData.MissionMode.LevelMode);
             SingletonDontDestoryUnity<GameManger>.Instance.SetLevel(currentMissionByMode, 0.001f);
             return;
         }
@@ -169,7 +169,7 @@ public class UIMainMenu : SingletonUnity<UIMainMenu>
     public void ClickMoreGameBtn()
     {
         SingletonDontDestoryUnity<GameManger>.Instance.DirectToMoreGame();
-        SingletonDontDestoryUnity<GameManger>.Instance.FlurrySend(GameManger.string_35);
+        SingletonDontDestoryUnity<GameManger>.Instance.FlurrySend(GameManger.EVENT_MOREGAME);
     }
 
     private void OnEnable()
@@ -187,7 +187,7 @@ public class UIMainMenu : SingletonUnity<UIMainMenu>
     public void ClickRate()
     {
         SingletonDontDestoryUnity<GameManger>.Instance.DirectToMarket();
-        SingletonDontDestoryUnity<GameManger>.Instance.FlurrySend(GameManger.string_34);
+        SingletonDontDestoryUnity<GameManger>.Instance.FlurrySend(GameManger.EVENT_RATE);
     }
 
     private void GetFreeCoin()

@@ -91,8 +91,8 @@ public class UIMissionTips : MonoBehaviour
             var weaponTableData = DataManager.GetWeaponTableData(PlayerDataManager.GetCurrentUseWeapon());
             if (Singleton<WeaponIntelligenceCheckManager>.Instance.CheckNeedChangeWeapon(currentLevel, weaponTableData))
             {
-                int weaponArgOne = Singleton<WeaponIntelligenceCheckManager>.Instance.Int32_0;
-                int weaponArgTwo = Singleton<WeaponIntelligenceCheckManager>.Instance.Int32_1;
+                int weaponArgOne = Singleton<WeaponIntelligenceCheckManager>.Instance.WeaponClass;
+                int weaponArgTwo = Singleton<WeaponIntelligenceCheckManager>.Instance.WeaponIndex;
                 SingletonUnity<MenuUIManager>.Instance.SetState1(MenuUIManager.UIState.ShopShowWeaponState, weaponArgOne, weaponArgTwo);
                 return;
             }

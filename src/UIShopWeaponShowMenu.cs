@@ -383,7 +383,7 @@ public class UIShopWeaponShowMenu : MonoBehaviour
 		currentWeaponTable = DataManager.GetWeaponTableData(currentWeaponName);
 		if (PlayerDataManager.GetWeaponState(currentWeaponName) < 1L)
 		{
-			int num = this.UseCoins(this.currentWeaponTable.WeaponData_1);
+			int num = this.UseCoins(this.currentWeaponTable.CurrentData);
 			// A negative result from UseCoins is the shortfall. It is negated and passed as the
 			// amount to the buy-coins dialog.
 			if (num < 0)
@@ -550,11 +550,11 @@ public class UIShopWeaponShowMenu : MonoBehaviour
 				// Passed as a parameter to the upgrade state: 4 for ordinary weapons, 6 for ORV, 5
 				// for TVG. The upgrade screen returns to ShopShowWeaponState.
 				int num = 4;
-				if (currentWeaponTable.WeaponData_0.weaponType == WeaponData.WeaponType.ORV)
+				if (currentWeaponTable.BaseData.weaponType == WeaponData.WeaponType.ORV)
 				{
 					num = 6;
 				}
-				else if (currentWeaponTable.WeaponData_0.weaponType == WeaponData.WeaponType.TVG)
+				else if (currentWeaponTable.BaseData.weaponType == WeaponData.WeaponType.TVG)
 				{
 					num = 5;
 				}
@@ -571,12 +571,12 @@ public class UIShopWeaponShowMenu : MonoBehaviour
 	{
 		this.currentWeaponName = weaponName;
 		this.currentWeaponTable = DataManager.GetWeaponTableData(weaponName);
-		if (this.currentWeaponTable.WeaponData_0.weaponType == WeaponData.WeaponType.ORV)
+		if (this.currentWeaponTable.BaseData.weaponType == WeaponData.WeaponType.ORV)
 		{
 			this.getCurrentUse = new Func<string>(PlayerDataManager.GetCurrentUseTruck);
 			this.setCurrentUse = new Action<string>(PlayerDataManager.SetCurrentUseTruck);
 		}
-		else if (this.currentWeaponTable.WeaponData_0.weaponType == WeaponData.WeaponType.TVG)
+		else if (this.currentWeaponTable.BaseData.weaponType == WeaponData.WeaponType.TVG)
 		{
 			this.getCurrentUse = new Func<string>(PlayerDataManager.GetCurrentUseVision);
 			this.setCurrentUse = new Action<string>(PlayerDataManager.SetCurrentUseVision);
@@ -586,7 +586,7 @@ public class UIShopWeaponShowMenu : MonoBehaviour
 			this.getCurrentUse = new Func<string>(PlayerDataManager.GetCurrentUseWeapon);
 			this.setCurrentUse = new Action<string>(PlayerDataManager.SetCurrentUseWeapon);
 		}
-		string assetName = this.currentWeaponTable.WeaponData_1.weaponName;
+		string assetName = this.currentWeaponTable.CurrentData.weaponName;
 		// For unowned items the button depends on IsCanBuy. The price comes from WeaponData_1,
 		// which is also the source of the asset name.
 		if (PlayerDataManager.GetWeaponState(weaponName) < 1L)
@@ -601,7 +601,7 @@ public class UIShopWeaponShowMenu : MonoBehaviour
 			}
 			NGUITools.SetActive(this.UpgradeButton, false);
 			this.BuyOrUseLabel.text = LocalizationText.GetLocalizeTextByKey("Buy");
-			this.UpdateLabelInfo(0, this.currentWeaponTable.WeaponData_1, this.coinType);
+			this.UpdateLabelInfo(0, this.currentWeaponTable.CurrentData, this.coinType);
 		}
 		else
 		{
@@ -660,9 +660,9 @@ public class UIShopWeaponShowMenu : MonoBehaviour
 	{
 		// Drops callbacks for an asset that is no longer the current weapon (the player scrolled
 		// on) or that arrive while this menu is inactive.
-		if (asset.String_0 == this.currentWeaponTable.WeaponData_1.weaponName && base.gameObject != null && base.gameObject.active)
+		if (asset.AssetName == this.currentWeaponTable.CurrentData.weaponName && base.gameObject != null && base.gameObject.active)
 		{
-			if (asset.ErrorCode_0 == DownLoadManager.ErrorCode.OK)
+			if (asset.Error == DownLoadManager.ErrorCode.OK)
 			{
 				SingletonUnity<MenuUIManager>.Instance.ShopCreateWeapon(this.currentWeaponTable, this.weaponPosition, this.weaponRotation, 1f);
 				if (this.IsCanBuy())
@@ -670,13 +670,13 @@ public class UIShopWeaponShowMenu : MonoBehaviour
 					this.BuyOrUseButton.enabled = true;
 				}
 				// State above 0 counts as owned here, which includes an active trial.
-				if (PlayerDataManager.GetWeaponState(this.currentWeaponTable.WeaponData_0.tableName) > 0L)
+				if (PlayerDataManager.GetWeaponState(this.currentWeaponTable.BaseData.tableName) > 0L)
 				{
 					NGUITools.SetActive(this.UpgradeButton, true);
 				}
 				NGUITools.SetActive(this.DownLoadObejct, false);
 			}
-			else if (asset.ErrorCode_0 != DownLoadManager.ErrorCode.Canceled)
+			else if (asset.Error != DownLoadManager.ErrorCode.Canceled)
 			{
 				SingletonUnity<MenuUIManager>.Instance.OpenDialog(new Action<object>(this.YesClick), new Action<object>(this.CancelClick), new object[]
 				{
@@ -816,7 +816,7 @@ public class UIShopWeaponShowMenu : MonoBehaviour
 				gameObject.name = "WeaponItem" + i;
 				this.itemObjects.Add(gameObject);
 				UILabel component2 = gameObject.transform.Find("UIWeaponClassALabel").gameObject.GetComponent<UILabel>();
-				WeaponData weaponData = DataManager.GetWeaponTableData(this.weaponNames[i]).WeaponData_1;
+				WeaponData weaponData = DataManager.GetWeaponTableData(this.weaponNames[i]).CurrentData;
 				component2.text = weaponData.GetGunDisplayName();
 				if (PlayerDataManager.GetWeaponState(this.weaponNames[i]) > 0L)
 				{
@@ -966,7 +966,7 @@ public class UIShopWeaponShowMenu : MonoBehaviour
 
 	public void ShowWeaponInfo()
 	{
-		WeaponData weaponData = currentWeaponTable.WeaponData_1;
+		WeaponData weaponData = currentWeaponTable.CurrentData;
 		weaponNameLabel.text = weaponData.GetGunDisplayName();
 		if (weaponData.weaponType == WeaponData.WeaponType.ORV)
 		{
@@ -1052,11 +1052,11 @@ public class UIShopWeaponShowMenu : MonoBehaviour
 		{
 			this.progressBuilder.Length = 0;
 			// Sizes are divided by 1024 to show KB with one decimal.
-			float num = (float)this.downloadAsset.Int32_1 / 1024f;
-			float num2 = this.downloadAsset.Single_1 / 1024f;
+			float num = (float)this.downloadAsset.Size / 1024f;
+			float num2 = this.downloadAsset.DownloadedSize / 1024f;
 			this.progressBuilder.AppendFormat("{0:F1}KB / {1:F1}KB", num2, num);
 			this.DownLoadProgressTips.text = this.progressBuilder.ToString();
-			this.DownLoadSlider.fillAmount = this.downloadAsset.Single_0;
+			this.DownLoadSlider.fillAmount = this.downloadAsset.Progress;
 		}
 	}
 
@@ -1185,7 +1185,7 @@ public class UIShopWeaponShowMenu : MonoBehaviour
 
 	private void YesClick(object param)
 	{
-		string assetName = this.currentWeaponTable.WeaponData_1.weaponName;
+		string assetName = this.currentWeaponTable.CurrentData.weaponName;
 		this.downloadAsset = SingletonDontDestoryUnity<AssetManager>.Instance.GetAsset(assetName);
 		this.downloadAsset.DownLoad(null, new Action<AssetBase>(this.DownLoadFinish), true);
 		this.BuyOrUseButton.enabled = false;

@@ -81,7 +81,7 @@ public class UIShopWeaponUpgradeMenu : MonoBehaviour
             int missed = item == 2 ? require.UpdateOtherState(level) & 16 : item == 3 ? require.UpdateOtherState(level) & 384 : require.UpdateLevelGunState(level);
             selected = Mathf.Max(0, parts.IndexOf(DataManager.GotoUpgradeItem(require.GotoItem(missed), weaponTable)));
         }
-        if (SingletonDontDestoryUnity<AssetManager>.Instance.IsCanLoadAsset(weaponTable.WeaponData_1.weaponName))
+        if (SingletonDontDestoryUnity<AssetManager>.Instance.IsCanLoadAsset(weaponTable.CurrentData.weaponName))
         {
             menu.ShopCreateWeapon(weaponTable, weaponPosition, weaponRotation, 1f);
         }
@@ -110,7 +110,7 @@ public class UIShopWeaponUpgradeMenu : MonoBehaviour
         {
             return;
         }
-        string tableName = weaponTable.WeaponData_0.tableName;
+        string tableName = weaponTable.BaseData.tableName;
         int slot = parts[selected];
         ImportUpdateManager.UpdateWeaponInfo waiting;
         if (Singleton<ImportUpdateManager>.Instance.isHaveWait(tableName, slot, out waiting))
@@ -172,8 +172,8 @@ public class UIShopWeaponUpgradeMenu : MonoBehaviour
 
     private void Refresh()
     {
-        weaponNameLabel.text = weaponTable.WeaponData_1.GetGunDisplayName();
-        float[] now = Stats(weaponTable.WeaponData_1);
+        weaponNameLabel.text = weaponTable.CurrentData.GetGunDisplayName();
+        float[] now = Stats(weaponTable.CurrentData);
         float[] max = Stats(weaponTable.GetMaxData());
         for (int i = 0; i < statLabels.Length && i < now.Length; i++)
         {
@@ -186,11 +186,11 @@ public class UIShopWeaponUpgradeMenu : MonoBehaviour
         }
         int slot = parts[selected];
         int count = weaponTable.GetUpdateWeaponList(slot).Count;
-        int level = PlayerDataManager.GetUpgrade(PlayerDataManager.GetWeaponState(weaponTable.WeaponData_0.tableName), slot);
+        int level = PlayerDataManager.GetUpgrade(PlayerDataManager.GetWeaponState(weaponTable.BaseData.tableName), slot);
         partNameLabel.text = weaponTable.GetUpdateWeaponData(slot, Mathf.Min(level + 1, count)).GetGunDisplayName();
         levelLabel.text = level + "/" + count;
         ImportUpdateManager.UpdateWeaponInfo waiting;
-        if (Singleton<ImportUpdateManager>.Instance.isHaveWait(weaponTable.WeaponData_0.tableName, slot, out waiting))
+        if (Singleton<ImportUpdateManager>.Instance.isHaveWait(weaponTable.BaseData.tableName, slot, out waiting))
         {
             TimeSpan left = waiting.startTime - DateTime.UtcNow;
             costLabel.text = LocalizationText.GetLocalizeTextByKey("ArrivesIn") + string.Format("{0:D2}:{1:D2}:{2:D2}", Math.Max(0, (int)left.TotalHours), Math.Max(0, left.Minutes), Math.Max(0, left.Seconds));

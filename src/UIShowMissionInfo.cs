@@ -29,7 +29,7 @@ public class UIShowMissionInfo : MonoBehaviour
     
     void Awake()
     {
-        levelManager = SingletonDontDestoryUnity<GameManger>.Instance.LevelManager_0;
+        levelManager = SingletonDontDestoryUnity<GameManger>.Instance.LevelManager;
     }
 
     public void ClickPlayButton()
@@ -45,11 +45,11 @@ public class UIShowMissionInfo : MonoBehaviour
         }
         else
         {
-            LevelData levelData = missionRequireManager.LevelData_0;
+            LevelData levelData = missionRequireManager.CurrentLevelData;
             // Only a check (checkOnly): SetLevel spends the energy, here or after the tips' accept.
             if (PlayerDataManager.UsePlayerEnergy(levelData.energyCost, true))
             {
-                if (!missionRequireManager.Boolean_0)
+                if (!missionRequireManager.RequireMissed)
                 {                 
                     SingletonDontDestoryUnity<GameManger>.Instance.SetLevel(levelData);
                     StartCoroutine(NextFrame());
@@ -62,7 +62,7 @@ public class UIShowMissionInfo : MonoBehaviour
             else
             {
                 SingletonUnity<UITopMenu>.Instance.ClickBuyEnergy();
-                SingletonDontDestoryUnity<GameManger>.Instance.FlurrySend(GameManger.string_17, GameManger.string_20, PlayerDataManager.GetPlayerLevel().ToString());
+                SingletonDontDestoryUnity<GameManger>.Instance.FlurrySend(GameManger.EVENT_USEENERGY, GameManger.PARAM_ENERGYEMPTY, PlayerDataManager.GetPlayerLevel().ToString());
             }
             // Runs on both the play and the buy-energy path, but not when the region files fail
             // the check.

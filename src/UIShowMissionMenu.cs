@@ -764,7 +764,7 @@ public class UIShowMissionMenu : MonoBehaviour
 		string lastRegionName = currentLevel[currentLevel.Count - 1].RegionName;
 		if (name != lastRegionName)
 		{
-			LevelData level = SingletonDontDestoryUnity<GameManger>.Instance.LevelManager_0.GetCurrentMissionByMode(name, LevelData.MissionMode.LevelMode);
+			LevelData level = SingletonDontDestoryUnity<GameManger>.Instance.LevelManager.GetCurrentMissionByMode(name, LevelData.MissionMode.LevelMode);
 			if (PlayerDataManager.GetCurrentRegionTips(name) == false && level == null)
 			{
 				object[] obj = new object[]{1};
@@ -966,7 +966,7 @@ public class UIShowMissionMenu : MonoBehaviour
 
 			if (asset != null)
 			{
-				if (asset.Boolean_4 == false)
+				if (asset.IsLoaded == false)
 				{
 					asset.Load();
 				}
@@ -1018,10 +1018,10 @@ public class UIShowMissionMenu : MonoBehaviour
 
 				// string_40 remembers the last region written, so SetCurrentRegion runs only when
 				// the region actually changes.
-				if (name != PlayerDataManager.string_40)
+				if (name != PlayerDataManager.LastRegionName)
 				{
 					PlayerDataManager.SetCurrentRegion(name);
-					PlayerDataManager.string_40 = name;
+					PlayerDataManager.LastRegionName = name;
 				}
 
 				uiShowMissionInfoScript.InitMission(name);
@@ -1056,10 +1056,10 @@ public class UIShowMissionMenu : MonoBehaviour
 				RegionName.text = regionData.RegionName;
 				RegionLableInfo.text = regionData.Tips;
 
-				if (name != PlayerDataManager.string_40)
+				if (name != PlayerDataManager.LastRegionName)
 				{
 					PlayerDataManager.SetCurrentRegion(name);
-					PlayerDataManager.string_40 = name;
+					PlayerDataManager.LastRegionName = name;
 					uiShowMissionInfoScript.InitMission(name);
 				}
 

@@ -128,7 +128,7 @@ public class UIShowWeaponMenu : MonoBehaviour
 				SingletonUnity<GameHelperManager>.Instance.ShowHelpState(GameHelperManager.HELPINDEXSTATE.SHOT_STATE_SELECT_MISSSION_STATE);
 			}
 		}
-		else if (!uiShowMIssionInfoScript.missionRequireManager.Boolean_0 || !PlayerDataManager.GetUpgradeHelpTips())
+		else if (!uiShowMIssionInfoScript.missionRequireManager.RequireMissed || !PlayerDataManager.GetUpgradeHelpTips())
 		{
 			if (!ShowSpecialOffer())
 			{
@@ -196,7 +196,7 @@ public class UIShowWeaponMenu : MonoBehaviour
 
 	public void ClickUpgradeButton()
 	{
-		LevelData levelData = uiShowMIssionInfoScript.missionRequireManager.LevelData_0;
+		LevelData levelData = uiShowMIssionInfoScript.missionRequireManager.CurrentLevelData;
 		SingletonUnity<MenuUIManager>.Instance.SetState1(MenuUIManager.UIState.ShopWeaponUpgradeState, null, 0);
 	}
 
@@ -251,14 +251,14 @@ public class UIShowWeaponMenu : MonoBehaviour
 		currentWeaponData = DataManager.GetWeaponTableData(currentWeaponName);
 		// If the asset is missing, the saved choice is reset so the model and stats come from a
 		// weapon that can load.
-		if (!SingletonDontDestoryUnity<AssetManager>.Instance.IsCanLoadAsset(currentWeaponData.WeaponData_1.weaponName))
+		if (!SingletonDontDestoryUnity<AssetManager>.Instance.IsCanLoadAsset(currentWeaponData.CurrentData.weaponName))
 		{
 			PlayerDataManager.SetDefaultUseWeapon();
 			currentWeaponName = PlayerDataManager.GetCurrentUseWeapon();
 			currentWeaponData = DataManager.GetWeaponTableData(currentWeaponName);
 		}
 		SingletonUnity<UITopMenu>.Instance.SetEnableOptions(false);
-		PlayerDataManager.string_40 = PlayerDataManager.GetCurrentRegionName();
+		PlayerDataManager.LastRegionName = PlayerDataManager.GetCurrentRegionName();
 		uiShowMIssionInfoScript.InitMission(PlayerDataManager.GetCurrentRegionName());
 		uiShowMIssionInfoScript.ShowMissionInfo(PlayerDataManager.GetCurrentSelectMission(PlayerDataManager.GetCurrentRegionName()));
 		ShowWeaponInfo();
@@ -306,7 +306,7 @@ public class UIShowWeaponMenu : MonoBehaviour
 		{
 			return;
 		}
-		LevelData currentMissionByMode = SingletonDontDestoryUnity<GameManger>.Instance.LevelManager_0.GetCurrentMissionByMode(currentRegionName, LevelData.MissionMode.LevelMode);
+		LevelData currentMissionByMode = SingletonDontDestoryUnity<GameManger>.Instance.LevelManager.GetCurrentMissionByMode(currentRegionName, LevelData.MissionMode.LevelMode);
 		if (!PlayerDataManager.GetCurrentRegionTips(currentRegionName) && currentMissionByMode == null)
 		{
 			// The tip is marked as shown before the dialog opens, so it does not appear again even
@@ -342,17 +342,17 @@ public class UIShowWeaponMenu : MonoBehaviour
 
 	public void ShowWeaponInfo()
 	{
-		DamageLabel.text = currentWeaponData.WeaponData_1.damage.ToString();
-		MaxPowerLabel.text = currentWeaponData.WeaponData_1.maxPower.ToString();
+		DamageLabel.text = currentWeaponData.CurrentData.damage.ToString();
+		MaxPowerLabel.text = currentWeaponData.CurrentData.maxPower.ToString();
 		// Stability is shown as the complement of shake: a Shake of 0.2 gives "80 %" under "p0"
 		// formatting.
-		StableLabel.text = (1f - currentWeaponData.WeaponData_1.Shake).ToString("p0");
-		magzineLabel.text = currentWeaponData.WeaponData_1.magazineCapacity.ToString();
-		qualityLabel.text = currentWeaponData.WeaponData_1.Quality.ToString("p0");
-		WeaponData truckData = DataManager.GetWeaponTableData(PlayerDataManager.GetCurrentUseTruck()).WeaponData_1;
+		StableLabel.text = (1f - currentWeaponData.CurrentData.Shake).ToString("p0");
+		magzineLabel.text = currentWeaponData.CurrentData.magazineCapacity.ToString();
+		qualityLabel.text = currentWeaponData.CurrentData.Quality.ToString("p0");
+		WeaponData truckData = DataManager.GetWeaponTableData(PlayerDataManager.GetCurrentUseTruck()).CurrentData;
 		carItem1Label.text = (1f - truckData.shock).ToString("p0");
 		carItem2Label.text = (1f - truckData.frequency).ToString("p0");
-		WeaponData visionData = DataManager.GetWeaponTableData(PlayerDataManager.GetCurrentUseVision()).WeaponData_1;
+		WeaponData visionData = DataManager.GetWeaponTableData(PlayerDataManager.GetCurrentUseVision()).CurrentData;
 		// Battery values are replaced with N/A while the thermal tutorial is running.
 		if (SingletonUnity<GameHelperManager>.Instance.GetHelperState(GameHelperManager.HelpState.THERMAL_STATE))
 		{

@@ -48,7 +48,7 @@ public class UISpecilaOfferTipsDialog : MonoBehaviour
 			endTime = PlayerDataManager.GetFirstStartGameTime(packageData.limitTime);
 			isCounting = true;
 		}
-		SingletonDontDestoryUnity<GameManger>.Instance.FlurrySend(GameManger.string_8, data.packageName, "Open");
+		SingletonDontDestoryUnity<GameManger>.Instance.FlurrySend(GameManger.EVENT_LIMITTIMEOFFER, data.packageName, "Open");
 	}
 
 	private void Start()

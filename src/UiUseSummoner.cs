@@ -32,14 +32,14 @@ public class UIUseSummoner : MonoBehaviour
             SingletonUnity<UITopMenu>.Instance.CloseDialog();
             Singleton<AchievementManager>.Instance.AddAchievementSummoner();
 
-            LevelData curLevelData = SingletonDontDestoryUnity<GameManger>.Instance.LevelManager_0.LevelData_0;
+            LevelData curLevelData = SingletonDontDestoryUnity<GameManger>.Instance.LevelManager.CurrentLevelData;
             string scenceName = curLevelData.ScenceName;
             // Flags the restart as a revive; the level name is kept in String_0 while the scene
             // loads.
             PlayerDataManager.SetUseAgain(true);
-            SingletonDontDestoryUnity<GameManger>.Instance.String_0 = scenceName;
+            SingletonDontDestoryUnity<GameManger>.Instance.NextSceneName = scenceName;
             SingletonDontDestoryUnity<GameManger>.Instance.UnloadResources();
-            SingletonDontDestoryUnity<GameManger>.Instance.FlurrySend(GameManger.string_10, GameManger.string_16, curLevelData.LevelName);
+            SingletonDontDestoryUnity<GameManger>.Instance.FlurrySend(GameManger.EVENT_GAMEIN, GameManger.PARAM_BUYSUMMONER, curLevelData.LevelName);
             // Goes through the "Empty" scene so the unloaded resources are freed before the level
             // loads again.
             Application.LoadLevel("Empty");
@@ -59,12 +59,12 @@ public class UIUseSummoner : MonoBehaviour
 		PlayerDataManager.UseSummoner();
 		Singleton<AchievementManager>.Instance.AddAchievementSummoner();
 
-        LevelData curLevelData =   SingletonDontDestoryUnity<GameManger>.Instance.LevelManager_0.LevelData_0;
+        LevelData curLevelData =   SingletonDontDestoryUnity<GameManger>.Instance.LevelManager.CurrentLevelData;
 		string scenceName = curLevelData.ScenceName;
 		PlayerDataManager.SetUseAgain(true);
-		SingletonDontDestoryUnity<GameManger>.Instance.String_0 = scenceName;
+		SingletonDontDestoryUnity<GameManger>.Instance.NextSceneName = scenceName;
 		SingletonDontDestoryUnity<GameManger>.Instance.UnloadResources();
-		SingletonDontDestoryUnity<GameManger>.Instance.FlurrySend(GameManger.string_10, GameManger.string_15, curLevelData.LevelName);
+		SingletonDontDestoryUnity<GameManger>.Instance.FlurrySend(GameManger.EVENT_GAMEIN, GameManger.PARAM_USESUMMONER, curLevelData.LevelName);
 		Application.LoadLevel("Empty");
 	}
 
@@ -92,7 +92,7 @@ public class UIUseSummoner : MonoBehaviour
 
 	private void ShowInfo()
 	{
-		LevelManager levelManager = SingletonDontDestoryUnity<GameManger>.Instance.LevelManager_0;
+		LevelManager levelManager = SingletonDontDestoryUnity<GameManger>.Instance.LevelManager;
 		LevelInfo.text = StringUtil.GetPlayingObjectInfoStr(levelManager);
 		// Must match the 10 gems charged in ClickBuyUse.
 		showPriceLable.text=10+"";

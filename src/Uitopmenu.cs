@@ -464,7 +464,7 @@ public class UITopMenu : SingletonUnity<UITopMenu>
             wasOptionsActive = false;
             SetEnableOptions(false);
             dialogStack.Add(9);
-            SingletonDontDestoryUnity<GameManger>.Instance.FlurrySend(GameManger.string_33);
+            SingletonDontDestoryUnity<GameManger>.Instance.FlurrySend(GameManger.EVENT_RATETIPS);
         }
     }
 
@@ -571,11 +571,11 @@ public class UITopMenu : SingletonUnity<UITopMenu>
             PlayerDataManager.SaveNotificationTips(notifyType);
             if (notifyType == 0)
             {
-                SingletonDontDestoryUnity<GameManger>.Instance.FlurrySend(GameManger.string_17, GameManger.string_18, PlayerDataManager.GetPlayerLevel().ToString());
+                SingletonDontDestoryUnity<GameManger>.Instance.FlurrySend(GameManger.EVENT_USEENERGY, GameManger.PARAM_ENERGYNOTIFY, PlayerDataManager.GetPlayerLevel().ToString());
             }
             else
             {
-                SingletonDontDestoryUnity<GameManger>.Instance.FlurrySend(GameManger.string_2, GameManger.string_3, PlayerDataManager.GetPlayerLevel().ToString());
+                SingletonDontDestoryUnity<GameManger>.Instance.FlurrySend(GameManger.EVENT_WEAPONUPGRADE, GameManger.PARAM_UPGRADENOTIFY, PlayerDataManager.GetPlayerLevel().ToString());
             }
         }
     }
@@ -776,11 +776,11 @@ public class UITopMenu : SingletonUnity<UITopMenu>
         this.notifyDialog = null;
         if (alarmIndex == 0)
         {
-            SingletonDontDestoryUnity<GameManger>.Instance.FlurrySend(GameManger.string_17, GameManger.string_19, PlayerDataManager.GetPlayerLevel().ToString());
+            SingletonDontDestoryUnity<GameManger>.Instance.FlurrySend(GameManger.EVENT_USEENERGY, GameManger.PARAM_ENERGYNOTIFYYES, PlayerDataManager.GetPlayerLevel().ToString());
         }
         else
         {
-            SingletonDontDestoryUnity<GameManger>.Instance.FlurrySend(GameManger.string_2, GameManger.string_4, PlayerDataManager.GetPlayerLevel().ToString());
+            SingletonDontDestoryUnity<GameManger>.Instance.FlurrySend(GameManger.EVENT_WEAPONUPGRADE, GameManger.PARAM_UPGRADENOTIFYYES, PlayerDataManager.GetPlayerLevel().ToString());
         }
     }
     public bool Boolean_1

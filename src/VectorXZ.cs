@@ -12,7 +12,7 @@ public struct VectorXZ
     /// <summary>
     /// The zero vector, passed where no direction is given (an optional end direction).
     /// </summary>
-    public static readonly VectorXZ VectorXZ_1 = new VectorXZ(0f, 0f);
+    public static readonly VectorXZ zero = new VectorXZ(0f, 0f);
 
     public VectorXZ(float x, float z)
     {
@@ -20,14 +20,14 @@ public struct VectorXZ
         this.z = z;
     }
 
-    public float Single_1
+    public float Magnitude
     {
         get { return Mathf.Sqrt(x * x + z * z); }
     }
 
     public void Normalize()
     {
-        float length = Single_1;
+        float length = Magnitude;
         if (length > 1E-05f)
         {
             x /= length;

@@ -8,13 +8,13 @@ public class Vigilance : FSMState<Animal>
 {
     public Vigilance(Animal animal)
     {
-        Prop_0 = animal;
+        Owner = animal;
     }
 
     public override void Enter(int previousState)
     {
-        Prop_0.Boolean_7 = true;
-        Prop_0.PlayAnim(AnimationType.Vigilance, 0.2f);
+        Owner.Boolean_7 = true;
+        Owner.PlayAnim(AnimationType.Vigilance, 0.2f);
     }
 
     public override void Notify(int eventId, params object[] args)
@@ -31,9 +31,9 @@ public class Vigilance : FSMState<Animal>
 
     public override void Update()
     {
-        if (Prop_0.IsAnimDone())
+        if (Owner.IsAnimDone())
         {
-            SetState(Prop_0.AttackPlayer && !Prop_0.Boolean_0 && Animal.isCanStartAttack(Prop_0) ? 6 : 3);
+            SetState(Owner.AttackPlayer && !Owner.Boolean_0 && Animal.isCanStartAttack(Owner) ? 6 : 3);
         }
     }
 }

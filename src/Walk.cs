@@ -8,36 +8,36 @@ public class Walk : FSMState<Animal>
 {
     public Walk(Animal animal)
     {
-        Prop_0 = animal;
+        Owner = animal;
     }
 
     public override void Enter(int previousState)
     {
-        Enter(previousState, new WalkNavigation(Prop_0));
+        Enter(previousState, new WalkNavigation(Owner));
     }
 
     public override void Enter(int previousState, params object[] args)
     {
         // Walkers steer clear of the other animals as fleeing ones do (Flee), so that two do not
         // end up on one spot.
-        Prop_0.SetAdjustorNull();
-        Prop_0.SetAdjustor(new Adjustor[] { null, new ObjectAdjustor(Prop_0.Single_6 * 2f, ListedUnity<Animal>.List) });
-        Prop_0.SettingMovePar(1, (Navigation)args[0]);
+        Owner.SetAdjustorNull();
+        Owner.SetAdjustor(new Adjustor[] { null, new ObjectAdjustor(Owner.Single_6 * 2f, ListedUnity<Animal>.List) });
+        Owner.SettingMovePar(1, (Navigation)args[0]);
         // The gait follows the ground speed (Animal.UpdateAnimSpeed).
-        Prop_0.Boolean_1 = true;
-        if (previousState == 0 && Prop_0.HasAnim(AnimationType.IdleToWalk))
+        Owner.Boolean_1 = true;
+        if (previousState == 0 && Owner.HasAnim(AnimationType.IdleToWalk))
         {
-            Prop_0.PlayAnim(AnimationType.IdleToWalk, 0.2f);
+            Owner.PlayAnim(AnimationType.IdleToWalk, 0.2f);
         }
         else
         {
-            Prop_0.PlayAnim(AnimationType.Walk, WrapMode.Loop, 0.3f);
+            Owner.PlayAnim(AnimationType.Walk, WrapMode.Loop, 0.3f);
         }
     }
 
     public override void Exit(int nextState)
     {
-        Prop_0.Boolean_7 = true;
+        Owner.Boolean_7 = true;
     }
 
     public override void Notify(int eventId, params object[] args)
@@ -58,13 +58,13 @@ public class Walk : FSMState<Animal>
 
     public override void Update()
     {
-        if (Prop_0.AnimationType_0 == AnimationType.IdleToWalk && Prop_0.IsAnimDone())
+        if (Owner.AnimationType_0 == AnimationType.IdleToWalk && Owner.IsAnimDone())
         {
-            Prop_0.PlayAnim(AnimationType.Walk, WrapMode.Loop, 0.2f);
+            Owner.PlayAnim(AnimationType.Walk, WrapMode.Loop, 0.2f);
         }
-        if (Prop_0.Boolean_10 && Prop_0.Single_9 == 0f || Prop_0.Boolean_7)
+        if (Owner.Boolean_10 && Owner.Single_9 == 0f || Owner.Boolean_7)
         {
-            if (Prop_0.HasAnim(AnimationType.WalkToIdle))
+            if (Owner.HasAnim(AnimationType.WalkToIdle))
             {
                 SetState(0, (int)AnimationType.WalkToIdle);
             }

@@ -15,7 +15,7 @@ public class WalkNavigation : Navigation
     public override VectorXZ CalculateDirection(Animal animal)
     {
         VectorXZ direction = (VectorXZ)(target.toVector3(0f) - animal.Vector3_1);
-        if (animal.Boolean_10 || direction.Single_1 < animal.Single_6 + 0.5f)
+        if (animal.Boolean_10 || direction.Magnitude < animal.Single_6 + 0.5f)
         {
             animal.Boolean_10 = true;
             return animal.Forward;

@@ -2,8 +2,8 @@ using System;
 
 /// <summary>
 /// Suggests another weapon (or goggles, or truck) for a level the equipped one cannot take on:
-/// Int32_0 is its class and Int32_1 its place in the class list, as the shop screen takes them,
-/// and String_0 its table name (empty when nothing fits: the class and place are then those of
+/// WeaponClass is its class and WeaponIndex its place in the class list, as the shop screen takes them,
+/// and WeaponName its table name (empty when nothing fits: the class and place are then those of
 /// the item checked).
 /// </summary>
 public class WeaponIntelligenceCheckManager : Singleton<WeaponIntelligenceCheckManager>
@@ -14,17 +14,17 @@ public class WeaponIntelligenceCheckManager : Singleton<WeaponIntelligenceCheckM
 
     private string weaponName = string.Empty;
 
-    public int Int32_0
+    public int WeaponClass
     {
         get { return weaponClass; }
     }
 
-    public int Int32_1
+    public int WeaponIndex
     {
         get { return weaponIndex; }
     }
 
-    public string String_0
+    public string WeaponName
     {
         get { return weaponName; }
     }
@@ -51,15 +51,15 @@ public class WeaponIntelligenceCheckManager : Singleton<WeaponIntelligenceCheckM
     private bool Fits(LevelData level, WeaponTableData weaponTable, bool upgraded)
     {
         LevelRequireManager require = Singleton<LevelRequireManager>.Instance;
-        WeaponData.WeaponType type = weaponTable.WeaponData_0.weaponType;
+        WeaponData.WeaponType type = weaponTable.BaseData.weaponType;
         bool typeOk = type == WeaponData.WeaponType.TVG || type == WeaponData.WeaponType.ORV || require.IsWeaponType(level, type);
-        return typeOk && require.Check(level, upgraded ? weaponTable.GetMaxData() : weaponTable.WeaponData_1) == 0;
+        return typeOk && require.Check(level, upgraded ? weaponTable.GetMaxData() : weaponTable.CurrentData) == 0;
     }
 
     private bool Find(LevelData level, WeaponTableData current, bool upgraded)
     {
-        WeaponData.WeaponType kind = current.WeaponData_0.weaponType;
-        Set(current.WeaponData_0.tableName, kind);
+        WeaponData.WeaponType kind = current.BaseData.weaponType;
+        Set(current.BaseData.tableName, kind);
         weaponName = string.Empty;
         string first = null;
         WeaponData.WeaponType firstType = kind;

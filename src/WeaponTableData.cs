@@ -29,7 +29,7 @@ public class WeaponTableData
         }
     }
 
-    public WeaponData WeaponData_0
+    public WeaponData BaseData
     {
         get { return baseData; }
     }
@@ -37,7 +37,7 @@ public class WeaponTableData
     /// <summary>
     /// The base row with the part levels that the player's saved state of this item holds.
     /// </summary>
-    public WeaponData WeaponData_1
+    public WeaponData CurrentData
     {
         get
         {

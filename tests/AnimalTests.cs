@@ -31,13 +31,13 @@ public class AnimalTests
         Assert.True(GameRun.Wait(() => (deer[0].Position - deer[1].Position).magnitude > near));
 
         List<Animal> exited = new List<Animal>();
-        Messager.action_2 += exited.Add;
+        Messager.AnimalExited += exited.Add;
         GameRun.Shoot(null);
         Assert.All(deer, a => Assert.IsType<Vigilance>(a.FSMState_0));
         GameRun.Run("wait 2.5");
         Assert.All(deer, a => { Assert.IsType<Flee>(a.FSMState_0); Assert.Equal(0, a.NavigationNode.Int32_0); });
         Assert.True(GameRun.Wait(() => exited.Count > 0)); // a second one gone loses the hunt
-        Messager.action_2 -= exited.Add;
+        Messager.AnimalExited -= exited.Add;
         Animal gone = exited[0];
         Assert.True(gone.NavigationNode.ContainInside((VectorXZ)gone.Position, 0.6f));
         Assert.False(gone.gameObject.activeSelf || gone.IsAlive); // back in the pool
@@ -65,7 +65,7 @@ public class AnimalTests
         Assert.Equal(AnimationType.Run, deer[1].CurrentAnimType);
 
         Node exit = deer[0].NavigationNode;
-        GameManger.Instance.Player_0.UseProp(Player.PropType.Drink);
+        GameManger.Instance.CurrentPlayer.UseProp(Player.PropType.Drink);
         Assert.All(deer, a => Assert.IsType<Stun>(a.FSMState_0));
         GameRun.Shoot(deer[2], "Head");
         Assert.IsType<Die>(deer[2].FSMState_0);

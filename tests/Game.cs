@@ -10,7 +10,7 @@ public static class GameRun
     public static string Start(string scene = "Main", string data = null)
     {
         data ??= Path.Combine(Path.GetTempPath(), "game_" + Guid.NewGuid().ToString("N"));
-        DataManager.Boolean_1 = false; // tables and session flags are read anew, as in a new process
+        DataManager.IsDataInitialized = false; // tables and session flags are read anew, as in a new process
         UIMainMenu.bool_0 = false;
         Shell.Start(new[] { "--data", data, "--scene", scene });
         return data;
@@ -47,7 +47,7 @@ public static class GameRun
         Run("wait 8");
         if (At("UI Root(Clone)/Preview") != null) Run("click UI Root(Clone)/Preview/Start"); // bird hunts start at once
         Run("wait 1");
-        return GameManger.Instance.LevelManager_0;
+        return GameManger.Instance.LevelManager;
     }
 
     private static void Past((string key, object value)[] prefs)

@@ -6,7 +6,7 @@ using Xunit;
 public class InLevelTests
 {
     private static GameInUIManager UI => GameInUIManager.Instance;
-    private static Player Player => GameManger.Instance.Player_0;
+    private static Player Player => GameManger.Instance.CurrentPlayer;
     private static Transform Camera => PlayerCamera.Instance.transform;
 
     // Puts the animal 12 m in front (nothing in between) and shoots that part.
@@ -207,7 +207,7 @@ public class InLevelTests
     {
         LevelManager level = GameRun.Level("Advanced_Bounty_1"); // 2 deer
         Shoot(GameRun.Animals("Deer")[0], "Head");
-        Assert.Equal(1, level.Int32_0);
+        Assert.Equal(1, level.KillCount);
         GameRun.Run("wait 121");
         Assert.Equal(GameInUIManager.State.GamePreOverState, UI.State_0);
         Assert.True(Panel("TopMenu/UseSummoner/Buy").activeInHierarchy); // none held: 10 gems
@@ -220,7 +220,7 @@ public class InLevelTests
         GameRun.Run("click UI Root(Clone)/TopMenu/UseSummoner/Buy", "wait 8", "click UI Root(Clone)/Preview/Start", "wait 1");
         Assert.Equal(10, PlayerDataManager.GetCurrentCoinsTwo());
         Assert.Equal(GameInUIManager.State.GamePlayState, UI.State_0);
-        Assert.Equal(1, level.Int32_0); // the kill is kept
+        Assert.Equal(1, level.KillCount); // the kill is kept
 
         PlayerDataManager.AddSummoner(1);
         GameRun.Run("wait 121", "click UI Root(Clone)/TopMenu/UseSummoner/Use", "wait 8", "click UI Root(Clone)/Preview/Start", "wait 1");
@@ -252,6 +252,6 @@ public class InLevelTests
         Assert.False(deer[1].IsAlive);
         Assert.True(deer[2].IsAlive);
         Assert.IsNotType<Idle>(deer[2].FSMState_0);
-        Assert.Equal(2, level.Int32_0);
+        Assert.Equal(2, level.KillCount);
     }
 }

@@ -7,21 +7,21 @@ public class LevelTests
     public void ABodyShotWoundsAndAHeadShotKills()
     {
         LevelManager level = GameRun.Level("Advanced_Bounty_1");
-        Assert.Equal("Forest", GameManger.Instance.String_0);
+        Assert.Equal("Forest", GameManger.Instance.NextSceneName);
         Animal deer = GameRun.Animals("Deer")[0];
         Animal.ShotInfo shot = GameRun.Shoot(deer, "Body");
         Assert.Equal("Body", shot.bodyData.BodyName);
         Assert.Equal(60f, shot.damage);
         Assert.True(deer.IsAlive);
         Assert.Equal(0.4f, deer.HealthRatio, 3);
-        Assert.Equal(0, level.Int32_0);
+        Assert.Equal(0, level.KillCount);
 
         shot = GameRun.Shoot(deer, "Head");
         Assert.Equal("Head", shot.bodyData.BodyName);
         Assert.Equal(180f, shot.damage);
         Assert.Equal(300f * 3 + 300f, shot.needKillValue);
         Assert.False(deer.IsAlive);
-        Assert.Equal(1, level.Int32_0);
+        Assert.Equal(1, level.KillCount);
         Assert.Equal(LevelManager.LevelState.NONE, level.CurrentLeveState);
     }
 
@@ -54,7 +54,7 @@ public class LevelTests
     [Fact]
     public void WinningTheFifthTrialOfARegionAsksForARating()
     {
-        PlayerDataManager.int_15 = 0; // no advert is due on this results screen
+        PlayerDataManager.ResultScreenCount = 0; // no advert is due on this results screen
         GameRun.Level("Advanced_Trial_5", ("region_progress_AdvancedLevelMode", 4), ("player_xp", 0));
         GameRun.Shoot(GameRun.Animals("Deer")[0], "Head");
         GameRun.Shoot(GameRun.Animals("Deer")[0], "Head");

@@ -28,14 +28,14 @@ public class MissionTests
         Assert.All(bundles, bundle => Assert.True(bundle.Load()));
         assets.DestoryAysn(new List<AssetBase>(bundles));
         GameRun.Run("wait 0.1");
-        Assert.All(bundles, bundle => Assert.False(bundle.Boolean_4)); // each one unloaded
+        Assert.All(bundles, bundle => Assert.False(bundle.IsLoaded)); // each one unloaded
 
         GameRun.Run("click UI Root/Mission/MissionInfo/GoHunting", "click UI Root/TopMenu/MissionTips/Accept");
         Assert.True(GameRun.Wait(() => GameRun.Find<EmptyLoading>() != null));
         GameRun.Run("wait 0.04"); // the loading screen hides its dots, then shows them one by one
         Assert.NotNull(GameRun.At("UI Root/Loading/Dots/Dot_0"));
         Assert.Equal(PlayerDataManager.MaxEnergy - 1, PlayerDataManager.GetPlayerEnergy());
-        Assert.Equal("Desert", GameManger.Instance.String_0);
+        Assert.Equal("Desert", GameManger.Instance.NextSceneName);
     }
 
     [Fact]
@@ -92,15 +92,15 @@ public class MissionTests
     {
         using CdnServer cdn = GameRun.Cdn();
         GameRun.Start();
-        string url = SingletonDontDestoryUnity<AssetManager>.Instance.GetAsset("Desert").String_5;
+        string url = SingletonDontDestoryUnity<AssetManager>.Instance.GetAsset("Desert").ResourcePath;
         string file = Path.Combine(Application.persistentDataPath, "download");
         FileDownLoad download = new FileDownLoad(); // a failed download, then a good one
         download.DownLoadFile(url + "_missing", file);
-        Assert.True(GameRun.Until(() => !download.Boolean_0));
-        Assert.NotEmpty(download.String_0);
+        Assert.True(GameRun.Until(() => !download.IsDownloading));
+        Assert.NotEmpty(download.Error);
         download.DownLoadFile(url, file);
-        Assert.True(GameRun.Until(() => !download.Boolean_0));
-        Assert.Empty(download.String_0);
+        Assert.True(GameRun.Until(() => !download.IsDownloading));
+        Assert.Empty(download.Error);
 
         // Servers that take a request and never answer: the cancelled run fails while the next one waits.
         TcpListener first = new TcpListener(IPAddress.Loopback, 0), second = new TcpListener(IPAddress.Loopback, 0);
@@ -112,9 +112,9 @@ public class MissionTests
         download.DownLoadFile("http://" + second.LocalEndpoint + "/", file);
         first.Stop();
         System.Threading.Thread.Sleep(1000);
-        Assert.True(download.Boolean_0);
-        Assert.Empty(download.String_0);
+        Assert.True(download.IsDownloading);
+        Assert.Empty(download.Error);
         second.Stop();
-        Assert.True(GameRun.Until(() => !download.Boolean_0));
+        Assert.True(GameRun.Until(() => !download.IsDownloading));
     }
 }

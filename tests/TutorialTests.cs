@@ -36,7 +36,7 @@ public class TutorialTests
         Walk(("wait 5", S.TRUCK_START_SHOW_STATE, "TutorialStart"),
             ("click UI Root/MainMenu/Play | wait 10", S.TRUCK_SHOW_CASE_STATE, "TutorialShowCase"),
             ("click UI Root(Clone)/Preview/Start | wait 1", S.TRUCK_LOOK_TURN_STATE, "TutorialLookTurn"));
-        Assert.Equal(PlayerDataManager.string_43, GameManger.Instance.LevelManager_0.LevelData_0.LevelName);
+        Assert.Equal(PlayerDataManager.TUTORIAL_LEVEL_1, GameManger.Instance.LevelManager.CurrentLevelData.LevelName);
         // The truck drives east; the deer are found to the north.
         Transform camera = PlayerCamera.Instance.transform;
         float x = camera.position.x;
@@ -71,7 +71,7 @@ public class TutorialTests
         Assert.Equal("Rifile_2_A", PlayerDataManager.GetCurrentUseWeapon());
         Walk(("click UI Root/Weapon/MissionInfo/GoHunting | wait 10 | click UI Root(Clone)/Preview/Start | wait 1", S.SHOT_STATE_OPEN_SIGHT_STATE, "TutorialOpenSight"),
             ("click UI Root(Clone)/Play/Scope | wait 1", S.SHOT_STATE_SHOT_STATE, "TutorialShot"));
-        Assert.Equal(PlayerDataManager.string_44, GameManger.Instance.LevelManager_0.LevelData_0.LevelName);
+        Assert.Equal(PlayerDataManager.TUTORIAL_LEVEL_2, GameManger.Instance.LevelManager.CurrentLevelData.LevelName);
         Kill("Head");
         GameRun.Run("wait 3");
         Assert.Equal(2, PlayerDataManager.GetGameHelper());
@@ -82,7 +82,7 @@ public class TutorialTests
     {
         string data = GameRun.Start();
         PlayerPrefs.SetInt("game_helper", 2);
-        GameManger.Instance.SetLevel(DataManager.GetLevelData(PlayerDataManager.string_45));
+        GameManger.Instance.SetLevel(DataManager.GetLevelData(PlayerDataManager.TUTORIAL_LEVEL_3));
         Walk(("wait 8 | click UI Root(Clone)/Preview/Start | wait 1", S.THERMAL_STATE_GIVE_TIPS, "TutorialThermalGive"),
             ("drag 300 200 300 200", S.THERMAL_STATE_CLICK_THERMAL, "TutorialThermalClick"),
             ("click UI Root(Clone)/Play/Scope | click UI Root(Clone)/Play/Infrared | wait 2", S.THERMAL_STATE_SHOT_STATE, "TutorialThermalShot"));

@@ -27,13 +27,13 @@ public sealed class CdnServer : IDisposable
                 continue;
             }
             string path = row[0].Trim();
-            string source = Path.Combine(cdn, "files", path.Replace(AssetBase.string_0, string.Empty));
+            string source = Path.Combine(cdn, "files", path.Replace(AssetBase.ZIP_SUFFIX, string.Empty));
             string url = "/" + AssetManager.VersionFileBaseName + "/" + AssetManager.VersionStr + "/" + path;
             if (!File.Exists(source))
             {
                 Console.WriteLine("cdn: no source for " + path);
             }
-            else if (path.EndsWith(AssetBase.string_0))
+            else if (path.EndsWith(AssetBase.ZIP_SUFFIX))
             {
                 string packed = Path.GetTempFileName();
                 new FileCompress(source, packed).CompressFileLZMA();
