@@ -60,7 +60,7 @@ public class AchievementItem : MonoBehaviour
             }
 
             manager.UpdateGetList(0.6f);
-            SingletonDontDestoryUnity<AudioManager>.Instance.PlaySound(AudioManager.string_1);
+            SingletonDontDestoryUnity<AudioManager>.Instance.PlaySound(AudioManager.CLAIM_INFO);
         }
     }
 

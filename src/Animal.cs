@@ -25,7 +25,7 @@ public class Animal : ListedUnity<Animal>
     private bool isPlayDisplay;
     private bool isGameEnd;
     private float deccSpeed;
-    private bool isAttackingPlayer;
+    private bool isAnimSpeedSynced;
     private bool isBraking;
     private float pitchVelocity;
     private Collider boundCollider;
@@ -44,7 +44,7 @@ public class Animal : ListedUnity<Animal>
     private Navigation navigation;
     private float minSpeed;
     private InfraredManager infraredManager;
-    private int hitState;
+    private int regionIndex;
     private bool isMarked;
     private float spawnTime;
     private float maxSpeed;
@@ -52,7 +52,7 @@ public class Animal : ListedUnity<Animal>
     private float speedAccel;
     private GameObject textObject;
     private StateMachine<Animal> stateMachine;
-    private string movieName;
+    private string currentAnimName;
     private Transform displayTransform;
     private Transform healthTransform;
     private Transform textTransform;
@@ -74,7 +74,7 @@ public class Animal : ListedUnity<Animal>
     private float lastAnimSpeed = -1f;
     private readonly List<ShotInfo> lst_shotinfo = new List<ShotInfo>();
     private float ShotInterval = 5f;
-    private float animSpeedTemp = 1f;
+    private float hpTrailFill = 1f;
     private float killValue = 100f;
     private float originKillValue = 100f;
     private string[] aniStrs = new string[]
@@ -98,7 +98,7 @@ public class Animal : ListedUnity<Animal>
             {
                 if (!SingletonUnity<PlayerCamera>.Instance.IsDoingLastShow())
                 {
-                    SingletonDontDestoryUnity<AudioManager>.Instance.PlayMusic(AudioManager.string_15, true, 1f, 0f, 0f);
+                    SingletonDontDestoryUnity<AudioManager>.Instance.PlayMusic(AudioManager.BGM_ANIMAL_RUN1, true, 1f, 0f, 0f);
                 }
                 levelManager.ChaseMusicState = 1f;
             }
@@ -116,7 +116,7 @@ public class Animal : ListedUnity<Animal>
             ShotInfo shotInfo = new ShotInfo();
             shotInfo.time = Time.time;
             shotInfo.damage = 0;
-            shotInfo.isInfraredView = SingletonUnity<ViewManager>.Instance.ViewMode_0 == InfraredManager.ViewMode.Infrared;
+            shotInfo.isInfraredView = SingletonUnity<ViewManager>.Instance.Mode == InfraredManager.ViewMode.Infrared;
             shotInfo.hitResults = null;
             shotInfo.bodyData = DataManager.GetBodyData("Body");
             // Forced kill: health goes straight to 0 and the shot is scored as a body kill with
@@ -136,8 +136,8 @@ public class Animal : ListedUnity<Animal>
             ShotInfo shotInfo1 = new ShotInfo();
             shotInfo1.time = Time.time;
             shotInfo1.damage = 0;
-            shotInfo1.isInfraredView = SingletonUnity<ViewManager>.Instance.ViewMode_0 == InfraredManager.ViewMode.Infrared;
-            List<HitResult> hitResults = shotInfo.list_0;
+            shotInfo1.isInfraredView = SingletonUnity<ViewManager>.Instance.Mode == InfraredManager.ViewMode.Infrared;
+            List<HitResult> hitResults = shotInfo.hitResults;
             BodyData tempBodyData = null;
             BodyData hitPartBodyData = null;
             bool isGoalPart = false;
@@ -156,14 +156,14 @@ public class Animal : ListedUnity<Animal>
 
                     // Damage is the largest single part's base damage times its multiplier, not
                     // the sum over all parts the ray crossed.
-                    float damage = shotInfo.float_0 * tempBodyData.DamgeMultiple;
+                    float damage = shotInfo.damage * tempBodyData.DamgeMultiple;
                     if (damage > shotInfo1.damage)
                     {
                         shotInfo1.damage = damage;
                     }
 
                     // The first hit on a goal part wins and locks in. After that, a later part
-                    // replaces it only if isContainsBodyData ranks it higher. Before any goal
+                    // replaces it only if ShouldReplaceBodyData ranks it higher. Before any goal
                     // part, the last valid part seen is kept.
                     if (levelManager.IsShotGoalPart(tempBodyData.BodyName) && !isGoalPart)
                     {
@@ -174,7 +174,7 @@ public class Animal : ListedUnity<Animal>
                     {
                         hitPartBodyData = tempBodyData;
                     }
-                    else if (isContainsBodyData(hitPartBodyData, tempBodyData))
+                    else if (ShouldReplaceBodyData(hitPartBodyData, tempBodyData))
                     {
                         hitPartBodyData = tempBodyData;
                     }
@@ -199,8 +199,8 @@ public class Animal : ListedUnity<Animal>
                 {
                     shotInfo1.isLastShot = true;
                     // The kill camera starts only when none is playing and the level manager asks
-                    // for it. isLastShot starts it itself.
-                    startLastCamera = isLastShot(animals, shotInfo1);
+                    // for it. TryStartLastCamera starts it itself.
+                    startLastCamera = TryStartLastCamera(animals, shotInfo1);
                     killValue = 0;
                     shotInfo1.needKillValue += Data.KillValue;
                 }
@@ -208,7 +208,7 @@ public class Animal : ListedUnity<Animal>
             else
             {
                 shotInfo1.isLastShot = true;
-                startLastCamera = isLastShot(animals, shotInfo1);
+                startLastCamera = TryStartLastCamera(animals, shotInfo1);
                 // Health is clamped to 0 on the killing shot so it never stays negative.
                 killValue = 0;
                 shotInfo1.needKillValue += Data.KillValue;
@@ -243,16 +243,16 @@ public class Animal : ListedUnity<Animal>
                 // Example: 30 left of 100 shows a 0.3 fill.
                 float hp = Mathf.Clamp01(killValue / originKillValue);
                 hpFillSprite.fillAmount = hp;
-                if (hp < animSpeedTemp)
+                if (hp < hpTrailFill)
                 {
                     // The trailing bar falls at 0.25 per second toward the real fill and never
                     // below it, so damage shows as a shrinking strip.
-                    animSpeedTemp -= Time.deltaTime * 0.25f;
-                    if (animSpeedTemp < hp)
+                    hpTrailFill -= Time.deltaTime * 0.25f;
+                    if (hpTrailFill < hp)
                     {
-                        animSpeedTemp = hp;
+                        hpTrailFill = hp;
                     }
-                    hpTrailSprite.fillAmount = animSpeedTemp;
+                    hpTrailSprite.fillAmount = hpTrailFill;
                 }
             }
             if (!textObject.active)
@@ -563,7 +563,7 @@ public class Animal : ListedUnity<Animal>
             state1.speed = 1f;
             state1.time = 0f;
             this.currentAnimState = state1;
-            this.movieName = state;
+            this.currentAnimName = state;
             this.currentAnimType = animationType;
             return state1;
         }
@@ -817,7 +817,7 @@ public class Animal : ListedUnity<Animal>
     {
         Vector3 result = Vector3.zero;
         float num = float.MaxValue;
-        Vector3 cameraPosition = SingletonUnity<PlayerCamera>.Instance.Vector3_1;
+        Vector3 cameraPosition = SingletonUnity<PlayerCamera>.Instance.Position;
         int i = 0;
         List<HitResult> usedResults = new List<HitResult>();
         for (i = 0; i < hitResults.Count; i++)
@@ -835,7 +835,7 @@ public class Animal : ListedUnity<Animal>
             usedResults = hitResults;
             for (i = 0; i < usedResults.Count; i++)
             {
-                if (Animal.isUseBodyPart1(usedResults[i].BodyName))
+                if (Animal.IsOuterBodyPart(usedResults[i].BodyName))
                 {
                     float num2 = Vector3.SqrMagnitude(cameraPosition - usedResults[i].hitInfo.vector3_0);
                     if (num2 < num)
@@ -922,7 +922,7 @@ public class Animal : ListedUnity<Animal>
         }
         return true;
     }
-    public bool isContainsBodyData(BodyData bodyData_0, BodyData bodyData_1)
+    public bool ShouldReplaceBodyData(BodyData bodyData_0, BodyData bodyData_1)
     {
         // True when bodyData_1 should replace bodyData_0 as the shown part. Organs rank over each
         // other as Brain < Heart/Lung rules. Outer trunk parts only beat Leg, Tail or Antler.
@@ -949,7 +949,7 @@ public class Animal : ListedUnity<Animal>
     {
         return true;
     }
-    private bool isLastShot(List<Animal> animals, ShotInfo shotInfo)
+    private bool TryStartLastCamera(List<Animal> animals, ShotInfo shotInfo)
     {
         if (!SingletonUnity<PlayerCamera>.Instance.IsDoingLastShow() && this.isNeedStartLastCamera(shotInfo))
         {
@@ -970,7 +970,7 @@ public class Animal : ListedUnity<Animal>
     {
         return bodyname.Contains("Body") || bodyname.Contains("Neck") || bodyname.Contains("Head");
     }
-    public static bool isUseBodyPart1(string bodyname)
+    public static bool IsOuterBodyPart(string bodyname)
     {
         return !bodyname.Contains("Heart") && !bodyname.Contains("Lung") && !bodyname.Contains("Brain");
     }
@@ -982,7 +982,7 @@ public class Animal : ListedUnity<Animal>
             {
                 time = Time.time,
                 damage = 0f,
-                isInfraredView = (SingletonUnity<ViewManager>.Instance.ViewMode_0 == InfraredManager.ViewMode.Infrared),
+                isInfraredView = (SingletonUnity<ViewManager>.Instance.Mode == InfraredManager.ViewMode.Infrared),
                 hitResults = null,
                 bodyData = GetTargetBodyData(levelManager.CurrentLevelData.OrgameName)
             };
@@ -1047,7 +1047,7 @@ public class Animal : ListedUnity<Animal>
                 object[] args = new object[] { 0 };
                 stateMachine.Notify(1, args);
             }
-            SingletonDontDestoryUnity<AudioManager>.Instance.PlaySound(AudioManager.string_24);
+            SingletonDontDestoryUnity<AudioManager>.Instance.PlaySound(AudioManager.BULLET_HIT);
         }
     }
 
@@ -1067,16 +1067,16 @@ public class Animal : ListedUnity<Animal>
         prePosition = Vector3.zero;
         isShowCaseAnimal = false;
         isAlive = true;
-        // −1 sits below any fill, so the trail bar does not move until SetAnimaPlay sets it back
+        // −1 sits below any fill, so the trail bar does not move until SetAnimDisplay sets it back
         // to 1.
-        animSpeedTemp = -1f;
+        hpTrailFill = -1f;
         spawnTime = Time.time;
         killTime = 0f;
         AttackPlayer = false;
         IsBraking = false;
         isGameEnd = false;
         isStartLastShow = false;
-        IsAttackingPlayer = false;
+        IsAnimSpeedSynced = false;
         lst_shotinfo.Clear();
         gameObject.active = true;
         InitView();
@@ -1093,7 +1093,7 @@ public class Animal : ListedUnity<Animal>
         }
         prePosition = Vector3.zero;
         // A recycled animal joins infrared view at once if that view is already on.
-        if (SingletonUnity<ViewManager>.HasInstance && SingletonUnity<ViewManager>.Instance.ViewMode_0 == InfraredManager.ViewMode.Infrared)
+        if (SingletonUnity<ViewManager>.HasInstance && SingletonUnity<ViewManager>.Instance.Mode == InfraredManager.ViewMode.Infrared)
         {
             InfraredManager infrared = GetComponent<InfraredManager>();
             if (infrared != null)
@@ -1122,7 +1122,7 @@ public class Animal : ListedUnity<Animal>
             adjustors[i] = null;
         }
     }
-    public void SetAnimaPlay(GameObject displayObject)
+    public void SetAnimDisplay(GameObject displayObject)
     {
         if (displayObject != null)
         {
@@ -1137,7 +1137,7 @@ public class Animal : ListedUnity<Animal>
             valueLabel = textTransform.Find("AnimValue").GetComponent<UILabel>();
             healthObject.SetActive(false);
             textObject.SetActive(false);
-            animSpeedTemp = 1f;
+            hpTrailFill = 1f;
         }
     }
 
@@ -1149,7 +1149,7 @@ public class Animal : ListedUnity<Animal>
         // Both current and full health come from the level's organ setting, and the bar uses their
         // ratio.
         killValue = originKillValue = animalData.GetAnimalHealth(levelData.organName);
-        HitState = 0;
+        RegionIndex = 0;
         // Relative to the scale already applied, so a reused animal is not scaled twice.
         float scale = animalData.scale / transform.localScale.x;
         // Collision and spacing sizes scale with the model so larger animals keep more room.
@@ -1188,11 +1188,11 @@ public class Animal : ListedUnity<Animal>
         {
             if (lastNode != null)
             {
-                lastNode.List_1.Remove(this);
+                lastNode.AnimalList.Remove(this);
             }
             if (node != null)
             {
-                node.List_1.Add(this);
+                node.AnimalList.Add(this);
             }
             lastNode = node;
         }
@@ -1212,7 +1212,7 @@ public class Animal : ListedUnity<Animal>
     }
     private void SetSpecialAnimalDir(Node firstNode)
     {
-        Node[] array = firstNode.Node_0;
+        Node[] array = firstNode.Neighbours;
         float num = 100000000f;
         Node node = null;
         for (int i = 0; i < array.Length; i++)
@@ -1377,7 +1377,7 @@ public class Animal : ListedUnity<Animal>
         this.DisplayGameObject.transform.localScale = Vector3.one;
         if (DisplayGameObject != null)
         {
-            SetAnimaPlay(this.DisplayGameObject);
+            SetAnimDisplay(this.DisplayGameObject);
         }
     }
     public void StartAttack()
@@ -1459,7 +1459,7 @@ public class Animal : ListedUnity<Animal>
     #region UpdateAnimSpeed
     private void UpdateAnimSpeed()
     {
-        if (IsAttackingPlayer)
+        if (IsAnimSpeedSynced)
         {
             // Animation speed follows ground speed so the gait matches. At maxSpeed it plays at 1.
             float animSpeed = speed / referenceSpeed;
@@ -1468,7 +1468,7 @@ public class Animal : ListedUnity<Animal>
     }
     #endregion
 
-    private IEnumerator Stop1(float stopTime)
+    private IEnumerator StopFor(float stopTime)
     {
         // Restores the previous lock state rather than unlocking, so a stop inside an already
         // locked phase keeps it locked.
@@ -1555,15 +1555,15 @@ public class Animal : ListedUnity<Animal>
         }
     }
 
-    public bool IsAttackingPlayer
+    public bool IsAnimSpeedSynced
     {
         get
         {
-            return isAttackingPlayer;
+            return isAnimSpeedSynced;
         }
         set
         {
-            isAttackingPlayer = value;
+            isAnimSpeedSynced = value;
         }
     }
 
@@ -1583,7 +1583,7 @@ public class Animal : ListedUnity<Animal>
     {
         get
         {
-            return SingletonDontDestoryUnity<GameManger>.HasInstance && SingletonDontDestoryUnity<GameManger>.Instance.CurrentPlayer.Weapon_0.Boolean_0;
+            return SingletonDontDestoryUnity<GameManger>.HasInstance && SingletonDontDestoryUnity<GameManger>.Instance.CurrentPlayer.Weapon.InScope;
         }
     }
 
@@ -1675,15 +1675,15 @@ public class Animal : ListedUnity<Animal>
         }
     }
 
-    public int HitState
+    public int RegionIndex
     {
         get
         {
-            return hitState;
+            return regionIndex;
         }
         set
         {
-            hitState = value;
+            regionIndex = value;
         }
     }
 
@@ -1701,7 +1701,7 @@ public class Animal : ListedUnity<Animal>
         {
             if (CurrentNavigation != null)
             {
-                return CurrentNavigation.Node_0;
+                return CurrentNavigation.TargetNode;
             }
             return null;
         }
@@ -1968,35 +1968,5 @@ public class Animal : ListedUnity<Animal>
             base.transform.forward = value.toVector3(0f);
         }
     }
-
-    // The names that the other files use for the values above.
-    public bool Boolean_0 { get { return HasLegShot; } }
-    public bool Boolean_1 { get { return isAttackingPlayer; } set { isAttackingPlayer = value; } }
-    public bool IsAttackPlayer { get { return isAttackingPlayer; } set { isAttackingPlayer = value; } }
-    public bool Boolean_4 { get { return IsFleeing; } }
-    public bool Boolean_5 { get { return IsAttackOrGameEnd; } }
-    public bool Boolean_6 { get { return isAlive; } set { isAlive = value; } }
-    public bool Boolean_7 { get { return isMoveLocked; } set { isMoveLocked = value; } }
-    public bool Boolean_10 { get { return isBraking; } set { isBraking = value; } }
-    public bool mEnableIdle4 { get { return isStay; } }
-    public int Int32_0 { get { return hitState; } set { hitState = value; } }
-    public float Single_0 { get { return spawnTime; } }
-    public float Single_1 { get { return killTime; } }
-    public float Single_6 { get { return radius; } set { radius = value; } }
-    public float Single_7 { get { return height; } set { height = value; } }
-    public float Single_8 { get { return emptyRadius; } set { emptyRadius = value; } }
-    public float Single_9 { get { return speed; } set { speed = value; } }
-    public float Single_10 { get { return referenceSpeed; } }
-    public float Single_13 { get { return maxSpeed; } }
-    public Vector3 Vector3_1 { get { return Position; } set { Position = value; } }
-    public Vector3 EyepositionCaculte { get { return HeadPosition; } }
-    public Node Node_0 { get { return NavigationNode; } }
-    public Node Node_1 { get { return lastNode; } }
-    public AnimationState AnimationState_0 { get { return currentAnimState; } }
-    public AnimationType AnimationType_0 { get { return currentAnimType; } }
-    public AnimalData AnimalData_0 { get { return animalData; } }
-    public AnimalAudioData AnimalAudioData_0 { get { return animalAudioData; } }
-    public StateMachine<Animal> StateMachine_0 { get { return stateMachine; } }
-    public FSMState<Animal> FSMState_0 { get { return stateMachine.CurrentState; } }
 }
 /*===============================动物 end===========================*/

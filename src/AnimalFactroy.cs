@@ -172,7 +172,7 @@ public class AnimalFactroy : Singleton<AnimalFactroy>
         // instance may have been skinned for another AnimalData with the same AnimalName.
         animal.SetAnimalData(animalData);
         animal.SetPlace(node);
-        animal.Int32_0 = id;
+        animal.RegionIndex = id;
         return animal;
     }
 
@@ -224,7 +224,7 @@ public class AnimalFactroy : Singleton<AnimalFactroy>
         this.ChangeAnimalHorn(animal.gameObject, animalData);
         animal.SetAnimalData(animalData);
         animal.SetPlace(node);
-        animal.Int32_0 = id;
+        animal.RegionIndex = id;
         return animal;
     }
 
@@ -249,7 +249,7 @@ public class AnimalFactroy : Singleton<AnimalFactroy>
     //Recyle 时将动物模型数据保存到对象池, 然后修改动物模型位置, 等到 CreateAnim 再重用动物模型
     public void DestroyAnimal(Animal animal, bool moveDown)
     {
-        string animalName = animal.AnimalData_0.AnimalName;
+        string animalName = animal.Data.AnimalName;
         List<Animal> list = null;
         if (this.animalPool.TryGetValue(animalName, out list))
         {
@@ -273,13 +273,13 @@ public class AnimalFactroy : Singleton<AnimalFactroy>
         //移除动物死亡的阴影
         SingletonUnity<ViewManager>.Instance.RemoveDieShadow(animal);
 
-        animal.Boolean_6 = false;
+        animal.IsAlive = false;
         // Marks the animal as recycled; Recycle is called when it is taken from the pool again.
         animal.isStartLastShow = true;
 
         // Non-birds with moveDown drop 100 units from where they stand; birds, and any call with
         // moveDown false, go to a fixed point far below the scene.
-        if (animal.AnimalData_0.animalType != AnimalData.AnimalType.Bird && moveDown)
+        if (animal.Data.animalType != AnimalData.AnimalType.Bird && moveDown)
         {
             var t = ((Component)animal).gameObject.transform;
             t.position += Vector3.down * 100f;
@@ -359,7 +359,7 @@ public class AnimalFactroy : Singleton<AnimalFactroy>
         List<Animal> all = ListedUnity<Animal>.List;
         for (int index = 0; index < all.Count; ++index)
         {
-            if (!all[index].Boolean_6 && Time.time - all[index].Single_1 > 5f)
+            if (!all[index].IsAlive && Time.time - all[index].KillTime > 5f)
             {
                 this.DestroyAnimal(all[index]);
             }
@@ -377,9 +377,9 @@ public class AnimalFactroy : Singleton<AnimalFactroy>
         float num = 5f;
         for (int i = 0; i < list.Count; i++)
         {
-            if (Time.time - list[i].Single_0 > num)
+            if (Time.time - list[i].SpawnTime > num)
             {
-                num = Time.time - list[i].Single_0;
+                num = Time.time - list[i].SpawnTime;
                 animal = list[i];
             }
         }

@@ -28,9 +28,9 @@ public class AnimalLoad : MonoBehaviour
         animal.antlerColliderArray = AntlerColliderArray;
 
         animal.HeadTransform = HeadTransform;
-        animal.Single_8 = mRadius;
-        animal.Single_7 = mHalfHeight;
-        animal.Single_6 = mWidthHeight;
+        animal.EmptyRadius = mRadius;
+        animal.Height = mHalfHeight;
+        animal.Radius = mWidthHeight;
 
         //看到的时候会变色
         InfraredManager infraredManager = (InfraredManager)base.GetComponent(typeof(InfraredManager));

@@ -28,22 +28,22 @@ public class Attack : FSMState<Animal>
 	public void AttackFailure()
 	{
 		Player player = SingletonDontDestoryUnity<GameManger>.Instance.CurrentPlayer;
-		player.NearWeapon_0.SetState(2);
+		player.NearWeapon.SetState(2);
 		base.Owner.SetPlayAnimSpeed(1f);
 		float num = 3.5f;
-		SingletonDontDestoryUnity<GameManger>.Instance.CurrentPlayer.Boolean_1 = true;
+		SingletonDontDestoryUnity<GameManger>.Instance.CurrentPlayer.IsDead = true;
 		// The camera is parented to the animal's head so the camera clip plays relative to the
 		// attacking animal.
 		SingletonUnity<PlayerCamera>.Instance.transform.parent = base.Owner.HeadTransform;
-		player.PlayCameraAnim(base.Owner.AnimalData_0);
-		num = SingletonUnity<PlayerCamera>.Instance.GetComponent<Animation>()["attackCamera_" + base.Owner.AnimalData_0.resName].length;
+		player.PlayCameraAnim(base.Owner.Data);
+		num = SingletonUnity<PlayerCamera>.Instance.GetComponent<Animation>()["attackCamera_" + base.Owner.Data.resName].length;
 		SingletonDontDestoryUnity<GameManger>.Instance.LevelManager.SetLevelEnd(LevelManager.LevelState.Lost, num);
 		this.PlayerDieFX(num);
 	}
 
 	public void AttackSucceed()
 	{
-		SingletonDontDestoryUnity<GameManger>.Instance.CurrentPlayer.NearWeapon_0.SetState(1);
+		SingletonDontDestoryUnity<GameManger>.Instance.CurrentPlayer.NearWeapon.SetState(1);
 		this.PlayNearKill();
 		SingletonUnity<GameInUIManager>.Instance.SetState(GameInUIManager.State.GamePlayState);
 		this.step = 2;
@@ -51,23 +51,23 @@ public class Attack : FSMState<Animal>
 
 	public override void Enter(int stateId)
 	{
-		base.Owner.Boolean_7 = true;
+		base.Owner.IsMoveLocked = true;
 		base.Owner.PlayAnim(AnimationType.AttackIng, 0.2f);
 		this.step = 0;
 		PlayerCamera camera = SingletonUnity<PlayerCamera>.Instance;
-		SingletonUnity<PlayerCamera>.Instance.LookAtAnimalPart(base.Owner.HeadTransform.position, base.Owner.AnimalData_0.attackStartTime + 0.1f);
+		SingletonUnity<PlayerCamera>.Instance.LookAtAnimalPart(base.Owner.HeadTransform.position, base.Owner.Data.attackStartTime + 0.1f);
 		camera.SetCameraState(PlayerCamera.State.Attack);
 		SingletonDontDestoryUnity<GameManger>.Instance.CurrentPlayer.ShowNearWeapon(true);
 		// Rise target is camera height minus the animal's Vector3_1 height minus 1.2. For example
 		// a camera at 3.0 and an animal at 0.5 gives 1.3.
-		this.riseHeight = camera.transform.position.y - base.Owner.Vector3_1.y - 1.2f;
+		this.riseHeight = camera.transform.position.y - base.Owner.Position.y - 1.2f;
 		this.riseTimer = 0f;
-		this.riseDuration = base.Owner.AnimalData_0.attackStartTime;
-		Vector3 v = SingletonUnity<PlayerCamera>.Instance.transform.position - base.Owner.Vector3_1;
+		this.riseDuration = base.Owner.Data.attackStartTime;
+		Vector3 v = SingletonUnity<PlayerCamera>.Instance.transform.position - base.Owner.Position;
 		v.y = 0f;
 		this.targetRotation = Quaternion.LookRotation(v);
 		this.startRotation = base.Owner.transform.rotation;
-		this.startPosition = base.Owner.Vector3_1;
+		this.startPosition = base.Owner.Position;
 		SingletonDontDestoryUnity<GameManger>.Instance.StartAttack(base.Owner);
 	}
 
@@ -108,7 +108,7 @@ public class Attack : FSMState<Animal>
 
 	public void ReturnAnimaSpeed()
 	{
-		float num = base.Owner.AnimalData_0.attackEndTime - base.Owner.AnimalData_0.attackStartTime;
+		float num = base.Owner.Data.attackEndTime - base.Owner.Data.attackStartTime;
 		// NumButton minus 1 hang intervals span the remaining attack clip. With NumButton at 1 or
 		// less, the speed stays at 1.
 		float num2 = SingletonDontDestoryUnity<GameManger>.Instance.LevelManager.CurrentLevelData.attackHangTime * (float)(SingletonDontDestoryUnity<GameManger>.Instance.NumButton - 1);
@@ -128,19 +128,19 @@ public class Attack : FSMState<Animal>
 		{
 			// Until attackStartTime, the animal rises and turns toward the camera over
 			// riseDuration, clamped to 0–1.
-			if (base.Owner.AnimationState_0.time < base.Owner.AnimalData_0.attackStartTime)
+			if (base.Owner.CurrentAnimState.time < base.Owner.Data.attackStartTime)
 			{
 				this.riseTimer += Time.deltaTime;
 				float value = this.riseTimer / this.riseDuration;
 				float value2 = Mathf.Clamp01(value);
-				Vector3 vector_ = base.Owner.Vector3_1;
+				Vector3 vector_ = base.Owner.Position;
 				vector_.y = this.startPosition.y + Mathf.Lerp(0f, this.riseHeight, value2);
 				base.Owner.transform.position = vector_;
 				base.Owner.transform.rotation = Quaternion.Slerp(this.startRotation, this.targetRotation, value2);
 			}
 			else
 			{
-				float num = base.Owner.AnimalData_0.attackEndTime - base.Owner.AnimalData_0.attackStartTime;
+				float num = base.Owner.Data.attackEndTime - base.Owner.Data.attackStartTime;
 				float num2 = SingletonDontDestoryUnity<GameManger>.Instance.LevelManager.CurrentLevelData.attackHangTime;
 				// The Drink prop doubles the hang time, which slows the clip.
 				if (SingletonDontDestoryUnity<GameManger>.Instance.CurrentPlayer.IsUseProp(Player.PropType.Drink))

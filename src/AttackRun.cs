@@ -46,7 +46,7 @@ public class AttackRun : FSMState<Animal>
 		Node nearWithCameraNode = this.GetNearWithCameraNode();
 		// When a better node exists and AnimGo succeeds, steering goes by node first (moveStep 0);
 		// otherwise the animal navigates straight at the target.
-		if (nearWithCameraNode != null && nearWithCameraNode != base.Owner.Node_1)
+		if (nearWithCameraNode != null && nearWithCameraNode != base.Owner.LastNode)
 		{
 			if (!base.Owner.AnimGo(0, nearWithCameraNode))
 			{
@@ -73,13 +73,13 @@ public class AttackRun : FSMState<Animal>
 			this.moveStep = 1;
 		}
 		base.Owner.SetAdjustor(this.adjustors);
-		base.Owner.Boolean_1 = true;
-		base.Owner.Boolean_10 = false;
+		base.Owner.IsAnimSpeedSynced = true;
+		base.Owner.IsBraking = false;
 		base.Owner.PlayAnim(AnimationType.Run, WrapMode.Loop, 0.333f);
 		this.CurrentAttackState = AttackRun.AttackState.AttackRun;
 		this.cameraTransform = SingletonUnity<PlayerCamera>.Instance.transform;
 		this.attackStep = 0;
-		this.attackDistance = base.Owner.AnimalData_0.attackDistanceFromCamera;
+		this.attackDistance = base.Owner.Data.attackDistanceFromCamera;
 	}
 
 	public override void Enter(int stateId, object[] args)
@@ -95,7 +95,7 @@ public class AttackRun : FSMState<Animal>
 	private void EnterAttackWaiting()
 	{
 		base.Owner.PlayAnim(AnimationType.Idle1, WrapMode.Loop, 0.5f);
-		base.Owner.Boolean_7 = true;
+		base.Owner.IsMoveLocked = true;
 	}
 
 	public override void Exit(int stateId)
@@ -112,7 +112,7 @@ public class AttackRun : FSMState<Animal>
 		for (int i = 0; i < nodes.Count; i++)
 		{
 			Node node2 = nodes[i];
-			if (node2.bool_0)
+			if (node2.isAttackNode)
 			{
 				Vector3 vector = position - node2.transform.position;
 				float sqrMagnitude = vector.sqrMagnitude;
@@ -129,12 +129,12 @@ public class AttackRun : FSMState<Animal>
 	/// <summary>
 	/// Waits if any animal already has Boolean_5 set; otherwise moves to state 7.
 	/// </summary>
-	public void IsStartAttacking()
+	public void StartAttackOrWait()
 	{
 		System.Collections.Generic.List<Animal> animals = ListedUnity<Animal>.List;
 		for (int i = 0; i < animals.Count; i++)
 		{
-			if (animals[i].Boolean_5)
+			if (animals[i].IsAttackOrGameEnd)
 			{
 				// Once waiting, the idle clip is left running.
 				if (this.CurrentAttackState == AttackRun.AttackState.AttackRun)
@@ -164,7 +164,7 @@ public class AttackRun : FSMState<Animal>
 		{
 			if (this.moveStep == 0)
 			{
-				if (base.Owner.Node_0 != null && base.Owner.Node_1 == base.Owner.Node_0)
+				if (base.Owner.NavigationNode != null && base.Owner.LastNode == base.Owner.NavigationNode)
 				{
 					this.adjustors[0] = null;
 					base.Owner.SettingMovePar(0, new TargetNavigation(base.Owner));
@@ -178,17 +178,17 @@ public class AttackRun : FSMState<Animal>
 			{
 				Vector3 position = this.cameraTransform.position;
 				// The range check uses the XZ plane only, so height differences are ignored.
-				if (VectorXZ.SqrMagnitude((VectorXZ)(base.Owner.Vector3_1 - position)) <= this.attackDistance * this.attackDistance)
+				if (VectorXZ.SqrMagnitude((VectorXZ)(base.Owner.Position - position)) <= this.attackDistance * this.attackDistance)
 				{
-					this.IsStartAttacking();
+					this.StartAttackOrWait();
 				}
 				if (this.attackStep < 2)
 				{
 					Vector3 position2 = this.cameraTransform.position;
-					float num = VectorXZ.Distance((VectorXZ)base.Owner.Vector3_1, (VectorXZ)position2);
+					float num = VectorXZ.Distance((VectorXZ)base.Owner.Position, (VectorXZ)position2);
 					// Seconds until the animal is within range at speed Single_10. For example 5 −
 					// 2.2 at 2.8 gives 1.0, so lock-on starts now.
-					this.remainTime = (num - this.attackDistance) / base.Owner.Single_10;
+					this.remainTime = (num - this.attackDistance) / base.Owner.ReferenceSpeed;
 					if (this.remainTime <= 1f && this.attackStep == 0)
 					{
 						SingletonUnity<PlayerCamera>.Instance.LookAttackAnimal(base.Owner.HeadTransform.position, this.remainTime * 0.7f);
@@ -210,7 +210,7 @@ public class AttackRun : FSMState<Animal>
 		else
 		{
 			// Waiting: the attack starts as soon as no other animal attacks.
-			this.IsStartAttacking();
+			this.StartAttackOrWait();
 		}
 	}
 }

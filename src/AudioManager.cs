@@ -11,7 +11,7 @@ using UnityEngine;
 /// </summary>
 public class AudioManager : SingletonDontDestoryUnity<AudioManager>
 {
-    public AudioClip[] audioClip_0;
+    public AudioClip[] audioClips;
 
     private const int SourceCount = 10;
 
@@ -21,59 +21,59 @@ public class AudioManager : SingletonDontDestoryUnity<AudioManager>
 
     private Transform cameraTransform;
 
-    public static string string_0 = "animalMenu";
+    public static string BG_MUSIC_MENU = "animalMenu";
 
-    public static string string_1 = "UI_success";
+    public static string CLAIM_INFO = "UI_success";
 
-    public static string string_2 = "UI_fail";
+    public static string UI_FAIL = "UI_fail";
 
-    public static string string_3 = "player_fs_catwalk_3";
+    public static string PLAYER_FS_CATWALK = "player_fs_catwalk_3";
 
-    public static string string_4 = "Animal_bite";
+    public static string ANIMAL_BITE = "Animal_bite";
 
-    public static string string_5 = "Melee_use";
+    public static string MELEE_USE = "Melee_use";
 
-    public static string string_6 = "Animal_attack";
+    public static string ANIMAL_ATTACK = "Animal_attack";
 
-    public static string string_7 = "UI_timeup";
+    public static string UI_TIME_UP = "UI_timeup";
 
-    public static string string_8 = "Sight_use";
+    public static string SIGHT_USE = "Sight_use";
 
-    public static string string_9 = "UI_weapon_IR";
+    public static string UI_WEAPON_IR = "UI_weapon_IR";
 
-    public static string string_10 = "Animal_attack_button";
+    public static string ANIMAL_ATTACK_BUTTON = "Animal_attack_button";
 
-    public static string string_11 = "Player_drink";
+    public static string PLAYER_DRINK = "Player_drink";
 
-    public static string string_12 = "Rocket_blast";
+    public static string ROCKET_BLAST = "Rocket_blast";
 
-    public static string string_13 = "Rocket_shot_loop";
+    public static string ROCKET_SHOT_LOOP = "Rocket_shot_loop";
 
-    public static string string_14 = "bgm_drivehunt";
+    public static string BGM_DRIVE_HUNT = "bgm_drivehunt";
 
-    public static string string_15 = "bgm_animal_run1";
+    public static string BGM_ANIMAL_RUN1 = "bgm_animal_run1";
 
-    public static string string_16 = "bgm_animal_run2";
+    public static string BGM_ANIMAL_RUN2 = "bgm_animal_run2";
 
-    public static string string_17 = "bgm_gethigh";
+    public static string BGM_GET_HIGH = "bgm_gethigh";
 
-    public static string string_18 = "UI_weapon_equip";
+    public static string UI_WEAPON_EQUIP = "UI_weapon_equip";
 
-    public static string string_19 = "UI_weapon_select";
+    public static string UI_WEAPON_SELECT = "UI_weapon_select";
 
-    public static string string_20 = "UI_weapon_upgrade";
+    public static string TIPS_SHOW = "UI_weapon_upgrade";
 
-    public static string string_21 = "UI_weapon_purchase";
+    public static string UI_WEAPON_PURCHASE = "UI_weapon_purchase";
 
-    public static string string_22 = "bullet_time";
+    public static string BULLET_TIME = "bullet_time";
 
-    public static string string_23 = "bullet_fly";
+    public static string BULLET_FLY = "bullet_fly";
 
-    public static string string_24 = "Bullet_hit";
+    public static string BULLET_HIT = "Bullet_hit";
 
-    public static string string_25 = "UI_levelup";
+    public static string LEVEL_UP = "UI_levelup";
 
-    public static string string_26 = "UI_pack_dpen";
+    public static string UI_PACK_OPEN = "UI_pack_dpen";
 
     private Dictionary<string, AudioClip> clipMap = new Dictionary<string, AudioClip>();
 
@@ -90,36 +90,36 @@ public class AudioManager : SingletonDontDestoryUnity<AudioManager>
     private float last_update_audio_time;
 
     /// <summary>
-    /// Pooled record for one timed effect. float_5 is the running timer and float_4 the target
-    /// span; float_2 and float_3 hold fade-in and fade-out, or start and end pitch for PitchOut.
+    /// Pooled record for one timed effect. timer is the running timer and duration the target
+    /// span; fadeIn and fadeOut hold fade-in and fade-out, or start and end pitch for PitchOut.
     /// </summary>
     public class AudioEvent
     {
-        public string string_0;
+        public string clipName;
 
-        public AudioSource audioSource_0;
+        public AudioSource source;
 
-        public float float_0;
+        public float delay;
 
         public float float_1 = 1f;
 
-        public float float_2;
+        public float fadeIn;
 
-        public float float_3;
+        public float fadeOut;
 
-        public float float_4;
+        public float duration;
 
-        public float float_5;
+        public float timer;
 
-        public AudioEventType audioEventType_0;
+        public AudioEventType eventType;
 
         /// <summary>
-        /// bool_0 is the loop flag passed back when a delayed or repeating cue finally plays;
-        /// bool_1 picks PlayMusic (true) or PlaySound (false).
+        /// loop is the loop flag passed back when a delayed or repeating cue finally plays;
+        /// isMusic picks PlayMusic (true) or PlaySound (false).
         /// </summary>
-        public bool bool_0;
+        public bool loop;
 
-        public bool bool_1;
+        public bool isMusic;
     }
 
     public enum AudioEventType
@@ -179,7 +179,7 @@ public class AudioManager : SingletonDontDestoryUnity<AudioManager>
         while (num < this.activeEvents.Count)
         {
             AudioEvent item = this.activeEvents[num];
-            if (item.audioEventType_0 == AudioEventType.DelayIn)
+            if (item.eventType == AudioEventType.DelayIn)
             {
                 this.activeEvents.RemoveAt(num);
                 this.RecyleAudioEvent(item);
@@ -199,7 +199,7 @@ public class AudioManager : SingletonDontDestoryUnity<AudioManager>
     {
         for (int i = 0; i < this.activeEvents.Count; i++)
         {
-            if (this.activeEvents[i].audioEventType_0 == AudioEventType.FadeOut && source == this.activeEvents[i].audioSource_0)
+            if (this.activeEvents[i].eventType == AudioEventType.FadeOut && source == this.activeEvents[i].source)
             {
                 this.RecyleAudioEvent(this.activeEvents[i]);
                 this.activeEvents.RemoveAt(i);
@@ -264,7 +264,7 @@ public class AudioManager : SingletonDontDestoryUnity<AudioManager>
             return null;
         }
 
-        // Clips from audioClip_0 are looked up first; others come from AssetManager, and the clip
+        // Clips from audioClips are looked up first; others come from AssetManager, and the clip
         // loaded there is not added to clipMap, so later calls repeat the asset lookup.
         if (this.clipMap.TryGetValue(clipName, out result))
         {
@@ -285,16 +285,16 @@ public class AudioManager : SingletonDontDestoryUnity<AudioManager>
     }
 
     /// <summary>
-    /// On a duplicate clip name, the first entry in audioClip_0 wins.
+    /// On a duplicate clip name, the first entry in audioClips wins.
     /// </summary>
     private void InitClips()
     {
-        for (int i = 0; i < this.audioClip_0.Length; i++)
+        for (int i = 0; i < this.audioClips.Length; i++)
         {
-            string name = this.audioClip_0[i].name;
+            string name = this.audioClips[i].name;
             if (!this.clipMap.ContainsKey(name))
             {
-                this.clipMap.Add(name, this.audioClip_0[i]);
+                this.clipMap.Add(name, this.audioClips[i]);
             }
         }
     }
@@ -398,15 +398,15 @@ public class AudioManager : SingletonDontDestoryUnity<AudioManager>
         if (delay > 0f)
         {
             AudioEvent audioEvent = this.GetAudioEvent();
-            audioEvent.float_0 = delay;
-            // DelayIn counts float_5 down and plays the music once it is <= 0.
-            audioEvent.float_5 = delay;
-            audioEvent.string_0 = clipName;
-            audioEvent.float_2 = fadeIn;
-            audioEvent.float_3 = fadeOut;
-            audioEvent.bool_1 = true;
-            audioEvent.bool_0 = loop;
-            audioEvent.audioEventType_0 = AudioEventType.DelayIn;
+            audioEvent.delay = delay;
+            // DelayIn counts timer down and plays the music once it is <= 0.
+            audioEvent.timer = delay;
+            audioEvent.clipName = clipName;
+            audioEvent.fadeIn = fadeIn;
+            audioEvent.fadeOut = fadeOut;
+            audioEvent.isMusic = true;
+            audioEvent.loop = loop;
+            audioEvent.eventType = AudioEventType.DelayIn;
             this.activeEvents.Add(audioEvent);
         }
         else
@@ -415,30 +415,30 @@ public class AudioManager : SingletonDontDestoryUnity<AudioManager>
             {
                 audioSource.volume = 0f;
                 AudioEvent audioEvent2 = this.GetAudioEvent();
-                audioEvent2.float_0 = 0f;
-                audioEvent2.float_4 = fadeIn;
-                audioEvent2.float_5 = 0f;
-                audioEvent2.audioEventType_0 = AudioEventType.FadeIn;
-                audioEvent2.audioSource_0 = audioSource;
-                audioEvent2.bool_1 = true;
-                audioEvent2.bool_0 = loop;
+                audioEvent2.delay = 0f;
+                audioEvent2.duration = fadeIn;
+                audioEvent2.timer = 0f;
+                audioEvent2.eventType = AudioEventType.FadeIn;
+                audioEvent2.source = audioSource;
+                audioEvent2.isMusic = true;
+                audioEvent2.loop = loop;
                 this.activeEvents.Add(audioEvent2);
             }
             if (fadeOut > 0f)
             {
                 float length = clips.length;
-                // Fades over the last N seconds: float_5 counts down the clip's length and the
+                // Fades over the last N seconds: timer counts down the clip's length and the
                 // FadeOut event lowers the volume once less than fadeOut is left. Example: a 10 s
                 // clip with fadeOut 3 plays at full volume for 7 s, then fades to 0 over 3 s.
                 fadeOut = Mathf.Clamp(fadeOut, 0f, length);
                 AudioEvent audioEvent3 = this.GetAudioEvent();
-                audioEvent3.float_0 = 0f;
-                audioEvent3.float_4 = fadeOut;
-                audioEvent3.float_5 = length;
-                audioEvent3.audioEventType_0 = AudioEventType.FadeOut;
-                audioEvent3.audioSource_0 = audioSource;
-                audioEvent3.bool_1 = true;
-                audioEvent3.bool_0 = loop;
+                audioEvent3.delay = 0f;
+                audioEvent3.duration = fadeOut;
+                audioEvent3.timer = length;
+                audioEvent3.eventType = AudioEventType.FadeOut;
+                audioEvent3.source = audioSource;
+                audioEvent3.isMusic = true;
+                audioEvent3.loop = loop;
                 this.activeEvents.Add(audioEvent3);
             }
             audioSource.Play();
@@ -457,14 +457,14 @@ public class AudioManager : SingletonDontDestoryUnity<AudioManager>
         }
 
         AudioEvent audioEvent = this.GetAudioEvent();
-        audioEvent.float_4 = interval;
-        audioEvent.float_5 = firstDelay;
-        audioEvent.float_2 = fadeIn;
-        audioEvent.float_3 = fadeOut;
-        audioEvent.audioEventType_0 = AudioEventType.Clock;
-        audioEvent.string_0 = clipName;
-        audioEvent.bool_1 = true;
-        audioEvent.bool_0 = false;
+        audioEvent.duration = interval;
+        audioEvent.timer = firstDelay;
+        audioEvent.fadeIn = fadeIn;
+        audioEvent.fadeOut = fadeOut;
+        audioEvent.eventType = AudioEventType.Clock;
+        audioEvent.clipName = clipName;
+        audioEvent.isMusic = true;
+        audioEvent.loop = false;
         this.activeEvents.Add(audioEvent);
     }
 
@@ -503,14 +503,14 @@ public class AudioManager : SingletonDontDestoryUnity<AudioManager>
         if (delay > 0f)
         {
             AudioEvent audioEvent = this.GetAudioEvent();
-            audioEvent.float_0 = delay;
-            audioEvent.float_5 = delay;
-            audioEvent.string_0 = clipName;
-            audioEvent.float_2 = fadeIn;
-            audioEvent.float_3 = fadeOut;
-            audioEvent.bool_1 = false;
-            audioEvent.bool_0 = loop;
-            audioEvent.audioEventType_0 = AudioEventType.DelayIn;
+            audioEvent.delay = delay;
+            audioEvent.timer = delay;
+            audioEvent.clipName = clipName;
+            audioEvent.fadeIn = fadeIn;
+            audioEvent.fadeOut = fadeOut;
+            audioEvent.isMusic = false;
+            audioEvent.loop = loop;
+            audioEvent.eventType = AudioEventType.DelayIn;
             this.activeEvents.Add(audioEvent);
         }
         else
@@ -519,13 +519,13 @@ public class AudioManager : SingletonDontDestoryUnity<AudioManager>
             {
                 audioSource.volume = 0f;
                 AudioEvent audioEvent2 = this.GetAudioEvent();
-                audioEvent2.float_0 = 0f;
-                audioEvent2.float_4 = fadeIn;
-                audioEvent2.float_5 = 0f;
-                audioEvent2.audioEventType_0 = AudioEventType.FadeIn;
-                audioEvent2.audioSource_0 = audioSource;
-                audioEvent2.bool_1 = false;
-                audioEvent2.bool_0 = loop;
+                audioEvent2.delay = 0f;
+                audioEvent2.duration = fadeIn;
+                audioEvent2.timer = 0f;
+                audioEvent2.eventType = AudioEventType.FadeIn;
+                audioEvent2.source = audioSource;
+                audioEvent2.isMusic = false;
+                audioEvent2.loop = loop;
                 this.activeEvents.Add(audioEvent2);
             }
             if (fadeOut > 0f)
@@ -533,13 +533,13 @@ public class AudioManager : SingletonDontDestoryUnity<AudioManager>
                 float length = clips.length;
                 fadeOut = Mathf.Clamp(fadeOut, 0f, length);
                 AudioEvent audioEvent3 = this.GetAudioEvent();
-                audioEvent3.float_0 = 0f;
-                audioEvent3.float_4 = fadeOut;
-                audioEvent3.float_5 = length;
-                audioEvent3.audioEventType_0 = AudioEventType.FadeOut;
-                audioEvent3.audioSource_0 = audioSource;
-                audioEvent3.bool_1 = false;
-                audioEvent3.bool_0 = loop;
+                audioEvent3.delay = 0f;
+                audioEvent3.duration = fadeOut;
+                audioEvent3.timer = length;
+                audioEvent3.eventType = AudioEventType.FadeOut;
+                audioEvent3.source = audioSource;
+                audioEvent3.isMusic = false;
+                audioEvent3.loop = loop;
                 this.activeEvents.Add(audioEvent3);
             }
             audioSource.Play();
@@ -568,14 +568,14 @@ public class AudioManager : SingletonDontDestoryUnity<AudioManager>
         if (duration > 0f)
         {
             AudioEvent audioEvent = this.GetAudioEvent();
-            audioEvent.float_4 = duration;
-            audioEvent.float_5 = 0f;
-            audioEvent.string_0 = clipName;
-            audioEvent.float_2 = startPitch;
-            audioEvent.float_3 = endPitch;
-            audioEvent.bool_1 = false;
-            audioEvent.audioSource_0 = audioSource;
-            audioEvent.audioEventType_0 = AudioEventType.PitchOut;
+            audioEvent.duration = duration;
+            audioEvent.timer = 0f;
+            audioEvent.clipName = clipName;
+            audioEvent.fadeIn = startPitch;
+            audioEvent.fadeOut = endPitch;
+            audioEvent.isMusic = false;
+            audioEvent.source = audioSource;
+            audioEvent.eventType = AudioEventType.PitchOut;
             this.activeEvents.Add(audioEvent);
         }
         audioSource.Play();
@@ -650,12 +650,12 @@ public class AudioManager : SingletonDontDestoryUnity<AudioManager>
             if (this.audioSources[i].isPlaying && this.audioSources[i].clip.name == clipName)
             {
                 AudioEvent audioEvent = this.GetAudioEvent();
-                audioEvent.string_0 = clipName;
-                audioEvent.float_0 = 0f;
-                audioEvent.float_4 = fadeTime;
-                audioEvent.float_5 = fadeTime;
-                audioEvent.audioEventType_0 = AudioEventType.FadeOut;
-                audioEvent.audioSource_0 = this.audioSources[i];
+                audioEvent.clipName = clipName;
+                audioEvent.delay = 0f;
+                audioEvent.duration = fadeTime;
+                audioEvent.timer = fadeTime;
+                audioEvent.eventType = AudioEventType.FadeOut;
+                audioEvent.source = this.audioSources[i];
                 this.activeEvents.Add(audioEvent);
                 break;
             }
@@ -696,11 +696,11 @@ public class AudioManager : SingletonDontDestoryUnity<AudioManager>
                 if (this.audioSources[j].isPlaying)
                 {
                     AudioEvent audioEvent = this.GetAudioEvent();
-                    audioEvent.float_0 = 0f;
-                    audioEvent.float_4 = fadeTime;
-                    audioEvent.float_5 = fadeTime;
-                    audioEvent.audioEventType_0 = AudioEventType.FadeOut;
-                    audioEvent.audioSource_0 = this.audioSources[j];
+                    audioEvent.delay = 0f;
+                    audioEvent.duration = fadeTime;
+                    audioEvent.timer = fadeTime;
+                    audioEvent.eventType = AudioEventType.FadeOut;
+                    audioEvent.source = this.audioSources[j];
                     this.activeEvents.Add(audioEvent);
                 }
             }
@@ -740,28 +740,28 @@ public class AudioManager : SingletonDontDestoryUnity<AudioManager>
         // following frame.
         for (int i = 0; i < this.activeEvents.Count; i++)
         {
-            switch (this.activeEvents[i].audioEventType_0)
+            switch (this.activeEvents[i].eventType)
             {
                 case AudioEventType.FadeOut:
                     // Volume is remaining time over the fade span, once within it. Example: a 7 s
                     // fade with 3.5 s left gives 0.5.
-                    if (this.activeEvents[i].float_5 <= this.activeEvents[i].float_4)
+                    if (this.activeEvents[i].timer <= this.activeEvents[i].duration)
                     {
-                        this.activeEvents[i].audioSource_0.volume = Mathf.Clamp01(this.activeEvents[i].float_5 / this.activeEvents[i].float_4);
+                        this.activeEvents[i].source.volume = Mathf.Clamp01(this.activeEvents[i].timer / this.activeEvents[i].duration);
                     }
-                    this.activeEvents[i].float_5 -= Time.deltaTime;
-                    if (this.activeEvents[i].float_5 <= 0f)
+                    this.activeEvents[i].timer -= Time.deltaTime;
+                    if (this.activeEvents[i].timer <= 0f)
                     {
-                        this.activeEvents[i].audioSource_0.Stop();
+                        this.activeEvents[i].source.Stop();
                         AudioEvent item = this.activeEvents[i];
                         this.activeEvents.RemoveAt(i);
                         this.RecyleAudioEvent(item);
                     }
                     break;
                 case AudioEventType.FadeIn:
-                    this.activeEvents[i].audioSource_0.volume = Mathf.Clamp01(this.activeEvents[i].float_5 / this.activeEvents[i].float_4);
-                    this.activeEvents[i].float_5 += Time.deltaTime;
-                    if (this.activeEvents[i].float_5 >= this.activeEvents[i].float_4)
+                    this.activeEvents[i].source.volume = Mathf.Clamp01(this.activeEvents[i].timer / this.activeEvents[i].duration);
+                    this.activeEvents[i].timer += Time.deltaTime;
+                    if (this.activeEvents[i].timer >= this.activeEvents[i].duration)
                     {
                         AudioEvent item2 = this.activeEvents[i];
                         this.activeEvents.RemoveAt(i);
@@ -769,47 +769,47 @@ public class AudioManager : SingletonDontDestoryUnity<AudioManager>
                     }
                     break;
                 case AudioEventType.DelayIn:
-                    this.activeEvents[i].float_5 -= Time.deltaTime;
-                    if (this.activeEvents[i].float_5 <= 0f)
+                    this.activeEvents[i].timer -= Time.deltaTime;
+                    if (this.activeEvents[i].timer <= 0f)
                     {
                         AudioEvent audioEvent = this.activeEvents[i];
                         this.activeEvents.RemoveAt(i);
                         this.RecyleAudioEvent(audioEvent);
-                        if (audioEvent.bool_1)
+                        if (audioEvent.isMusic)
                         {
                             // The delay argument is 0 so the replay plays at once instead of
                             // queueing a new delay.
-                            this.PlayMusic(audioEvent.string_0, audioEvent.bool_0, audioEvent.float_2, audioEvent.float_3, 0f);
+                            this.PlayMusic(audioEvent.clipName, audioEvent.loop, audioEvent.fadeIn, audioEvent.fadeOut, 0f);
                         }
                         else
                         {
-                            this.PlaySound(audioEvent.string_0, audioEvent.bool_0, audioEvent.float_2, audioEvent.float_3, 0f);
+                            this.PlaySound(audioEvent.clipName, audioEvent.loop, audioEvent.fadeIn, audioEvent.fadeOut, 0f);
                         }
                     }
                     break;
                 case AudioEventType.Clock:
-                    this.activeEvents[i].float_5 -= Time.deltaTime;
-                    if (this.activeEvents[i].float_5 <= 0f)
+                    this.activeEvents[i].timer -= Time.deltaTime;
+                    if (this.activeEvents[i].timer <= 0f)
                     {
                         AudioEvent audioEvent2 = this.activeEvents[i];
                         // Rearmed with jitter: an interval of 10 gives the next play between 7.5
                         // and 12.5 s later.
-                        this.activeEvents[i].float_5 = this.activeEvents[i].float_4 + UnityEngine.Random.Range(-2.5f, 2.5f);
-                        if (this.activeEvents[i].bool_1)
+                        this.activeEvents[i].timer = this.activeEvents[i].duration + UnityEngine.Random.Range(-2.5f, 2.5f);
+                        if (this.activeEvents[i].isMusic)
                         {
-                            this.PlayMusic(audioEvent2.string_0, audioEvent2.bool_0, audioEvent2.float_2, audioEvent2.float_3, 0f);
+                            this.PlayMusic(audioEvent2.clipName, audioEvent2.loop, audioEvent2.fadeIn, audioEvent2.fadeOut, 0f);
                         }
                         else
                         {
-                            this.PlaySound(audioEvent2.string_0, audioEvent2.bool_0, audioEvent2.float_2, audioEvent2.float_3, 0f);
+                            this.PlaySound(audioEvent2.clipName, audioEvent2.loop, audioEvent2.fadeIn, audioEvent2.fadeOut, 0f);
                         }
                     }
                     break;
                 case AudioEventType.PitchOut:
                     {
                         AudioEvent item3 = this.activeEvents[i];
-                        item3.float_5 += Time.deltaTime;
-                        float num = item3.float_5 / item3.float_4;
+                        item3.timer += Time.deltaTime;
+                        float num = item3.timer / item3.duration;
                         if (num >= 1f)
                         {
                             num = 1f;
@@ -818,7 +818,7 @@ public class AudioManager : SingletonDontDestoryUnity<AudioManager>
                         }
                         // Applied even on the final frame after removal, so the last pitch is
                         // exactly endPitch.
-                        item3.audioSource_0.pitch = Mathf.Lerp(item3.float_2, item3.float_3, num);
+                        item3.source.pitch = Mathf.Lerp(item3.fadeIn, item3.fadeOut, num);
                         break;
                     }
             }

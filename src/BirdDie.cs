@@ -70,12 +70,12 @@ public class BirdDie : FSMState<Animal>
             this.velocity -= Vector3.Scale(this.velocity, this.drag * Time.deltaTime);
             this.velocity.y -= this.gravity * Time.deltaTime;
             Animal animal = this.Owner;
-            animal.Vector3_1 += this.velocity * Time.deltaTime;
+            animal.Position += this.velocity * Time.deltaTime;
             // Terrain layer 11 only, probed 1.5 units below. On a hit the bird is placed half of
             // Single_7 above the ground point.
-            if (Physics.Raycast(this.Owner.Vector3_1, Vector3.down, out this.groundHit, 1.5f, this.terrainMask))
+            if (Physics.Raycast(this.Owner.Position, Vector3.down, out this.groundHit, 1.5f, this.terrainMask))
             {
-                this.Owner.Vector3_1 = this.groundHit.point + Vector3.up * this.Owner.Single_7 * 0.5f;
+                this.Owner.Position = this.groundHit.point + Vector3.up * this.Owner.Height * 0.5f;
                 this.Owner.PlayAnim(AnimationType.Impact);
                 this.hasLanded = true;
             }

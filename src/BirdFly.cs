@@ -69,7 +69,7 @@ public class BirdFly : FSMState<Animal>
     public override void Enter(int stateId)
     {
         this.flyTime = 0f;
-        this.startPosition = this.Owner.Vector3_1;
+        this.startPosition = this.Owner.Position;
         this.Owner.transform.Rotate(Vector3.up * UnityEngine.Random.Range(-180, 180), Space.World);
         // Each bird gets its own randomized speed profile; Lerp blends start to end values over
         // climbDuration and accelerateDuration.
@@ -94,12 +94,12 @@ public class BirdFly : FSMState<Animal>
     {
         if (eventId == 1)
         {
-            SingletonDontDestoryUnity<AudioManager>.Instance.PlaySound(this.Owner.AnimalAudioData_0.animalDieAudio);
+            SingletonDontDestoryUnity<AudioManager>.Instance.PlaySound(this.Owner.AnimalAudio.animalDieAudio);
             object[] array = new object[]
             {
                 this.velocity
             };
-            this.Owner.StateMachine_0.SetState(9, array);
+            this.Owner.AnimalStateMachine.SetState(9, array);
         }
     }
 
@@ -111,7 +111,7 @@ public class BirdFly : FSMState<Animal>
             this.soundTimer = UnityEngine.Random.Range(5f, 9f);
             if (UnityEngine.Random.Range(0, 100) < 20)
             {
-                SingletonDontDestoryUnity<AudioManager>.Instance.PlaySound(this.Owner.AnimalAudioData_0.animalRunAudio);
+                SingletonDontDestoryUnity<AudioManager>.Instance.PlaySound(this.Owner.AnimalAudio.animalRunAudio);
             }
         }
     }
@@ -182,7 +182,7 @@ public class BirdFly : FSMState<Animal>
         this.UpdateBirdAnim();
         this.PlayBirdSound();
         // 25600 is 160 squared, compared with SqrMagnitude to avoid a square root.
-        if (Time.time > this.leaveTime && Vector3.SqrMagnitude(this.startPosition - this.Owner.Vector3_1) > 25600f)
+        if (Time.time > this.leaveTime && Vector3.SqrMagnitude(this.startPosition - this.Owner.Position) > 25600f)
         {
             AnimalFactroy.Instance.DestroyAnimal(this.Owner);
         }

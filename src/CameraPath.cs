@@ -7,7 +7,7 @@ using UnityEngine;
 /// </summary>
 public class CameraPath : MonoBehaviour
 {
-	public float Single_0
+	public float PathLength
 	{
 		get
 		{
@@ -58,21 +58,21 @@ public class CameraPath : MonoBehaviour
 	public void InitCurve(bool wrapYaw)
 	{
 		float num = 0f;
-		for (int i = 1; i < this.list_0.Count; i++)
+		for (int i = 1; i < this.lookNodes.Count; i++)
 		{
-			Vector3 offset = this.list_0[i].transform.position - this.list_0[i - 1].transform.position;
+			Vector3 offset = this.lookNodes[i].transform.position - this.lookNodes[i - 1].transform.position;
 			float magnitude = offset.magnitude;
 			num += magnitude;
-			this.list_0[i].time = num;
+			this.lookNodes[i].time = num;
 		}
 		// The loop above starts at index 1, so the first node is set explicitly to time 0.
-		this.list_0[0].time = 0f;
-		for (int i = 1; i < this.list_0.Count; i++)
+		this.lookNodes[0].time = 0f;
+		for (int i = 1; i < this.lookNodes.Count; i++)
 		{
-			LookNode lookNode = this.list_0[i];
+			LookNode lookNode = this.lookNodes[i];
 			lookNode.time /= num;
 		}
-		this.Single_0 = num;
+		this.PathLength = num;
 		this.curves = null;
 		this.curves = new AnimationCurve[9];
 		for (int j = 0; j < 9; j++)
@@ -84,52 +84,52 @@ public class CameraPath : MonoBehaviour
 	private void SetCurveKeys(int curveIndex, bool wrapYaw)
 	{
 		AnimationCurve animationCurve = new AnimationCurve();
-		for (int i = 0; i < this.list_0.Count; i++)
+		for (int i = 0; i < this.lookNodes.Count; i++)
 		{
 			switch (curveIndex)
 			{
 			case 0:
-				animationCurve.AddKey(this.list_0[i].time, this.list_0[i].transform.position.x);
+				animationCurve.AddKey(this.lookNodes[i].time, this.lookNodes[i].transform.position.x);
 				break;
 			case 1:
-				animationCurve.AddKey(this.list_0[i].time, this.list_0[i].transform.position.y);
+				animationCurve.AddKey(this.lookNodes[i].time, this.lookNodes[i].transform.position.y);
 				break;
 			case 2:
-				animationCurve.AddKey(this.list_0[i].time, this.list_0[i].transform.position.z);
+				animationCurve.AddKey(this.lookNodes[i].time, this.lookNodes[i].transform.position.z);
 				break;
 			case 3:
 				// Pitch is always wrapped: raw 355 and 5 would interpolate through 180, upside down.
-				animationCurve.AddKey(this.list_0[i].time, MathUtil.WrapDegrees(this.list_0[i].transform.eulerAngles.x));
+				animationCurve.AddKey(this.lookNodes[i].time, MathUtil.WrapDegrees(this.lookNodes[i].transform.eulerAngles.x));
 				break;
 			case 4:
 				// Raw eulerAngles.y lies in 0..360, so a turn from 350 to 10 interpolates through
 				// 180 unless wrapped.
 				if (wrapYaw)
 				{
-					animationCurve.AddKey(this.list_0[i].time, MathUtil.WrapDegrees(this.list_0[i].transform.eulerAngles.y));
+					animationCurve.AddKey(this.lookNodes[i].time, MathUtil.WrapDegrees(this.lookNodes[i].transform.eulerAngles.y));
 				}
 				else
 				{
-					animationCurve.AddKey(this.list_0[i].time, this.list_0[i].transform.eulerAngles.y);
+					animationCurve.AddKey(this.lookNodes[i].time, this.lookNodes[i].transform.eulerAngles.y);
 				}
 				break;
 			case 5:
-				animationCurve.AddKey(this.list_0[i].time, this.list_0[i].LeftAngle);
+				animationCurve.AddKey(this.lookNodes[i].time, this.lookNodes[i].LeftAngle);
 				break;
 			case 6:
-				animationCurve.AddKey(this.list_0[i].time, this.list_0[i].RightAngle);
+				animationCurve.AddKey(this.lookNodes[i].time, this.lookNodes[i].RightAngle);
 				break;
 			case 7:
-				animationCurve.AddKey(this.list_0[i].time, this.list_0[i].UpAngle);
+				animationCurve.AddKey(this.lookNodes[i].time, this.lookNodes[i].UpAngle);
 				break;
 			case 8:
-				animationCurve.AddKey(this.list_0[i].time, this.list_0[i].DownAngle);
+				animationCurve.AddKey(this.lookNodes[i].time, this.lookNodes[i].DownAngle);
 				break;
 			}
 		}
 		// Tangents are smoothed only after every key exists, since SmoothTangents works by key
 		// index.
-		for (int j = 0; j < this.list_0.Count; j++)
+		for (int j = 0; j < this.lookNodes.Count; j++)
 		{
 			animationCurve.SmoothTangents(j, 0f);
 		}
@@ -137,7 +137,7 @@ public class CameraPath : MonoBehaviour
 	}
 
 	[SerializeField]
-	private List<LookNode> list_0 = new List<LookNode>();
+	private List<LookNode> lookNodes = new List<LookNode>();
 
 	private AnimationCurve[] curves;
 

@@ -7,14 +7,14 @@ using UnityEngine;
 /// </summary>
 public class CharacterShadow : SingletonUnity<CharacterShadow>
 {
-    public PerformanceManager.PerformanceLevel performanceLevel_0 = PerformanceManager.PerformanceLevel.Medium;
-    public bool bool_0 = false;
-    public Transform transform_1 = null;
-    public float float_1 = 10f;
-    public int int_0 = 512;
-    public LayerMask layerMask_0 = 0;
-    public LayerMask layerMask_1 = -1;
-    public Texture texture_0 = null;
+    public PerformanceManager.PerformanceLevel needLevel = PerformanceManager.PerformanceLevel.Medium;
+    public bool useBlur = false;
+    public Transform lightTransform = null;
+    public float projectionDistance = 10f;
+    public int textureSize = 512;
+    public LayerMask casterLayers = 0;
+    public LayerMask receiverLayers = -1;
+    public Texture falloffTexture = null;
     private List<Renderer> shadowRenderers;
     private Material shadowMaterial;
     private Material projectorFalloffMaterial;
@@ -146,21 +146,21 @@ public class CharacterShadow : SingletonUnity<CharacterShadow>
     }
 
     /// <summary>
-    /// Stays inactive when the device level is below performanceLevel_0, or when there is no
-    /// transform_1 or an empty layerMask_0. Later calls to RegisterShadow then do nothing.
+    /// Stays inactive when the device level is below needLevel, or when there is no
+    /// lightTransform or an empty casterLayers. Later calls to RegisterShadow then do nothing.
     /// </summary>
     public void InitShadow()
     {
-        if (Singleton<PerformanceManager>.Instance.GetCurrentPerFormanceLevel() < this.performanceLevel_0)
+        if (Singleton<PerformanceManager>.Instance.GetCurrentPerFormanceLevel() < this.needLevel)
         {
             isShadowActive = false;
         }
-        else if (transform_1 != null && this.layerMask_0 != 0)
+        else if (lightTransform != null && this.casterLayers != 0)
         {
             // Shadow-caster layers are removed from the receiver mask, so the projector never
             // darkens the characters that cast the shadow.
-            this.layerMask_1 &= ~this.layerMask_0;
-            shadowMap = new RenderTexture(int_0, int_0, 0);
+            this.receiverLayers &= ~this.casterLayers;
+            shadowMap = new RenderTexture(textureSize, textureSize, 0);
             // RHalf is used only where the device supports it. Otherwise the texture keeps its
             // default format.
             if (SystemInfo.SupportsRenderTextureFormat(RenderTextureFormat.RHalf))
@@ -174,19 +174,19 @@ public class CharacterShadow : SingletonUnity<CharacterShadow>
             gameObject.hideFlags = HideFlags.DontSave;
             projectorTransform = gameObject.transform;
             // Pointing 90 degrees about X makes the camera and projector look straight down.
-            // LateUpdate overwrites this rotation whenever transform_1 is set.
+            // LateUpdate overwrites this rotation whenever lightTransform is set.
             projectorTransform.localRotation = Quaternion.AngleAxis(90f, Vector3.right);
             shadowShader = ShadowMaterial.shader;
             shadowCamera = gameObject.AddComponent<Camera>();
             shadowCamera.clearFlags = CameraClearFlags.SolidColor;
             shadowCamera.backgroundColor = Color.white;
-            shadowCamera.cullingMask = this.layerMask_0;
+            shadowCamera.cullingMask = this.casterLayers;
             shadowCamera.orthographic = true;
             shadowCamera.aspect = 1f;
             shadowCamera.targetTexture = shadowMap;
             // With blur on, the camera renders through BlurShadow and no replacement shader is
             // set. The global lightness colour is also skipped below.
-            if (bool_0)
+            if (useBlur)
             {
                 shadowCamera.gameObject.AddComponent<BlurShadow>();
             }
@@ -196,19 +196,19 @@ public class CharacterShadow : SingletonUnity<CharacterShadow>
             }
             // The falloff shader is chosen only when a falloff texture is given, because it needs
             // _FalloffTex.
-            Material material = (texture_0 != null) ? ProjectorFalloffMaterial : ProjectorNoFalloffMaterial;
+            Material material = (falloffTexture != null) ? ProjectorFalloffMaterial : ProjectorNoFalloffMaterial;
             material.hideFlags = HideFlags.DontSave;
             material.SetTexture("_ShadowTex", shadowMap);
-            if (texture_0 != null)
+            if (falloffTexture != null)
             {
-                material.SetTexture("_FalloffTex", texture_0);
+                material.SetTexture("_FalloffTex", falloffTexture);
             }
             shadowProjector = gameObject.AddComponent<Projector>();
             shadowProjector.orthographic = true;
             // Projector.ignoreLayers takes the layers to skip, so the receiver mask is inverted.
-            shadowProjector.ignoreLayers = ~this.layerMask_1;
+            shadowProjector.ignoreLayers = ~this.receiverLayers;
             shadowProjector.material = material;
-            if (!bool_0)
+            if (!useBlur)
             {
                 Shader.SetGlobalColor("_ShadowLightness", new Color(shadowLightness, shadowLightness, shadowLightness, 0f));
             }
@@ -241,9 +241,9 @@ public class CharacterShadow : SingletonUnity<CharacterShadow>
                 maxSize = size.z;
             }
             projectorTransform.position = center;
-            if (transform_1 != null)
+            if (lightTransform != null)
             {
-                projectorTransform.rotation = transform_1.rotation;
+                projectorTransform.rotation = lightTransform.rotation;
             }
             shadowCamera.orthographicSize = maxSize;
             // A negative near plane lets the camera capture geometry behind its origin, which sits
@@ -251,10 +251,10 @@ public class CharacterShadow : SingletonUnity<CharacterShadow>
             shadowCamera.nearClipPlane = -maxSize;
             shadowCamera.farClipPlane = maxSize;
             shadowProjector.orthographicSize = maxSize;
-            // The projector starts a little above the centre at -0.18 × size and reaches float_1
-            // units downward. For size 2 and float_1 10, that spans -0.36 to 9.64.
+            // The projector starts a little above the centre at -0.18 × size and reaches projectionDistance
+            // units downward. For size 2 and projectionDistance 10, that spans -0.36 to 9.64.
             shadowProjector.nearClipPlane = -maxSize * 0.18f;
-            shadowProjector.farClipPlane = shadowProjector.nearClipPlane + float_1;
+            shadowProjector.farClipPlane = shadowProjector.nearClipPlane + projectionDistance;
         }
     }
 
@@ -283,7 +283,7 @@ public class CharacterShadow : SingletonUnity<CharacterShadow>
     }
 
     /// <summary>
-    /// Only renderers whose layer is in layerMask_0 are kept. Nulls and duplicates are skipped.
+    /// Only renderers whose layer is in casterLayers are kept. Nulls and duplicates are skipped.
     /// </summary>
     public void RegisterShadow(Renderer[] renderers, bool clearExisting)
     {
@@ -296,7 +296,7 @@ public class CharacterShadow : SingletonUnity<CharacterShadow>
             RegisterShadow();
             for (int i = 0; i < renderers.Length; i++)
             {
-                if (renderers[i] != null && (1 << renderers[i].gameObject.layer & this.layerMask_0.value) != 0 && !shadowRenderers.Contains(renderers[i]))
+                if (renderers[i] != null && (1 << renderers[i].gameObject.layer & this.casterLayers.value) != 0 && !shadowRenderers.Contains(renderers[i]))
                 {
                     shadowRenderers.Add(renderers[i]);
                 }

@@ -16,7 +16,7 @@ public class Die : FSMState<Animal>
     {
         // drop is reset on each entry, so only the Attack path schedules a recycle.
         drop = false;
-        Owner.Boolean_7 = true;
+        Owner.IsMoveLocked = true;
         Animal.AnimalState state = (Animal.AnimalState)nextState;
         switch (state)
         {
@@ -31,11 +31,11 @@ public class Die : FSMState<Animal>
                     if (intHitTpye != 0)
                     {
                         //抓捕
-                        if (isMiddle())
+                        if (IsCameraInFront())
                         {
                             Owner.PlayAnim(AnimationType.DeathFront, 0.2f);
                         }
-                        else if (isFront())
+                        else if (IsCameraOnRight())
                         {
                             if (Owner.HasAnim(AnimationType.DeathLeft))
                             {
@@ -61,7 +61,7 @@ public class Die : FSMState<Animal>
                     else
                     {
                         //射杀
-                        if (!isFront())
+                        if (!IsCameraOnRight())
                         {
                             if (Owner.HasAnim(AnimationType.DeathRight))
                             {
@@ -107,7 +107,7 @@ public class Die : FSMState<Animal>
                     }
                     else//射击
                     {
-                        if (!isFront())
+                        if (!IsCameraOnRight())
                         {
                             if (Owner.HasAnim(AnimationType.RunDeathHeadRight))
                             {
@@ -156,12 +156,11 @@ public class Die : FSMState<Animal>
     /// 判断相机在动物的正面还是侧面（左或右）
     /// </summary>
     /// <returns></returns>
-    private bool isFront()
+    private bool IsCameraOnRight()
     {
         Vector3 cameraPos = SingletonUnity<PlayerCamera>.Instance.transform.position;
-        // A negative dot means the camera lies on the animal's right side. Here isFront means
-        // camera-right, not facing.
-        Vector3 flatCameraAndAnimal = Owner.Vector3_1 - cameraPos;
+        // A negative dot means the camera lies on the animal's right side.
+        Vector3 flatCameraAndAnimal = Owner.Position - cameraPos;
         Vector3 animalRoght = Owner.transform.right;
         return Vector3.Dot(flatCameraAndAnimal, animalRoght)<0;
     }
@@ -170,10 +169,10 @@ public class Die : FSMState<Animal>
     /// 屏幕中间
     /// </summary>
     /// <returns></returns>
-    private bool isMiddle()
+    private bool IsCameraInFront()
     {
         Vector3 cameraPos = SingletonUnity<PlayerCamera>.Instance.transform.position;
-        Vector3 flatCameraAndAnimal = cameraPos - Owner.Vector3_1;
+        Vector3 flatCameraAndAnimal = cameraPos - Owner.Position;
         flatCameraAndAnimal.Normalize();
         Vector3 animalForword = Owner.transform.forward;
         // The dot of unit vectors is above 0.7, so the camera is within about 45 degrees of the

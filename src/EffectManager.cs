@@ -100,14 +100,14 @@ public class EffectManager : SingletonUnity<EffectManager>
     public void OnExplosion(Vector3 position, string effectName)
     {
         // Stops the rocket flight sound before the explosion sound plays.
-        SingletonDontDestoryUnity<AudioManager>.Instance.Stop(AudioManager.string_13);
+        SingletonDontDestoryUnity<AudioManager>.Instance.Stop(AudioManager.ROCKET_SHOT_LOOP);
         GameObject gameObject = SingletonUnity<PoolManager>.Instance.ActiveGameObject(effectName);
         if (gameObject != null)
         {
             gameObject.transform.position = position;
             gameObject.SetActiveRecursively(true);
             this.RecyleObject(2f, gameObject, effectName);
-            SingletonDontDestoryUnity<AudioManager>.Instance.PlaySound(AudioManager.string_12);
+            SingletonDontDestoryUnity<AudioManager>.Instance.PlaySound(AudioManager.ROCKET_BLAST);
         }
         // Every animal is alerted, even when no effect could be taken from the pool.
         this.SetFlee();
@@ -124,7 +124,7 @@ public class EffectManager : SingletonUnity<EffectManager>
             rocket.transform.localEulerAngles = Vector3.zero;
             rocket.SetActiveRecursively(true);
             rocket.GetComponent<RocketControl>().Init(weapon, weapon.BulletTransform.position, target);
-            SingletonDontDestoryUnity<AudioManager>.Instance.PlaySound(AudioManager.string_13);
+            SingletonDontDestoryUnity<AudioManager>.Instance.PlaySound(AudioManager.ROCKET_SHOT_LOOP);
         }
     }
 
@@ -132,7 +132,7 @@ public class EffectManager : SingletonUnity<EffectManager>
     {
         if (Singleton<PerformanceManager>.Instance.GetCurrentPerFormanceLevel() >= PerformanceManager.PerformanceLevel.Low)
         {
-            string objectName = "WeaponFire/" + weapon.WeaponData_0.weaponfireName;
+            string objectName = "WeaponFire/" + weapon.Data.weaponfireName;
             if (stop)
             {
                 if (this.currentFireEffect != null)
@@ -142,7 +142,7 @@ public class EffectManager : SingletonUnity<EffectManager>
                 }
                 this.currentFireEffect = null;
             }
-            else if (!weapon.Boolean_0 || (weapon.SightType_0 == SightType.NORMAL))
+            else if (!weapon.InScope || (weapon.CurrentSightType == SightType.NORMAL))
             {
                 GameObject gameObject = SingletonUnity<PoolManager>.Instance.ActiveGameObject(objectName);
                 if (gameObject != null)

@@ -24,11 +24,11 @@ public class Explosion : MonoBehaviour
         for (int i = 0; i < animals.Count; i++)
         {
             // Each animal's own extent is added to the blast radius and height.
-            float horizontalRange = this.XZRange + animals[i].Single_8;
-            float verticalRange = animals[i].Single_7 + this.YRange;
-            if (VectorXZ.SqrMagnitude((VectorXZ) (animals[i].Vector3_1 - point)) < (horizontalRange * horizontalRange))
+            float horizontalRange = this.XZRange + animals[i].EmptyRadius;
+            float verticalRange = animals[i].Height + this.YRange;
+            if (VectorXZ.SqrMagnitude((VectorXZ) (animals[i].Position - point)) < (horizontalRange * horizontalRange))
             {
-                if (Mathf.Abs(animals[i].Vector3_1.y - point.y) < verticalRange)
+                if (Mathf.Abs(animals[i].Position.y - point.y) < verticalRange)
                 {
                     hitAnimals.Add(animals[i]);
                     animals[i].NotifyHit();

@@ -23,42 +23,42 @@ public class Flee : FSMState<Animal>
     public override void Enter(int previousState)
     {
         isHitReacting = false;
-        Node[] levelNodes = Singleton<NodeManager>.Instance.GetLevelNodes(Owner.Int32_0, 0);
+        Node[] levelNodes = Singleton<NodeManager>.Instance.GetLevelNodes(Owner.RegionIndex, 0);
         // Random.Range with int arguments excludes the maximum, so the index stays in bounds; an
         // empty node list would throw here.
         Node node = levelNodes[Random.Range(0, levelNodes.Length)];
-        if (Owner.Boolean_0)
+        if (Owner.HasLegShot)
         {
             // If no route to the chosen node is found, the call is repeated with 0 in place of the
             // node.
-            if (!Owner.AnimGo(Owner.Int32_0, 2, node))
+            if (!Owner.AnimGo(Owner.RegionIndex, 2, node))
             {
-                Owner.AnimGo(Owner.Int32_0, 2, 0);
+                Owner.AnimGo(Owner.RegionIndex, 2, 0);
             }
         }
-        else if (!Owner.AnimGo(Owner.Int32_0, 0, node))
+        else if (!Owner.AnimGo(Owner.RegionIndex, 0, node))
         {
-            Owner.AnimGo(Owner.Int32_0, 0, 0);
+            Owner.AnimGo(Owner.RegionIndex, 0, 0);
         }
 
         Adjustor[] adjustors = new Adjustor[3];
         adjustors[0] = null;
         // The collision radius is twice Single_6, checked against every listed animal.
-        ObjectAdjustor objectAdjustor = new ObjectAdjustor(Owner.Single_6 * 2f, ListedUnity<Animal>.List);
+        ObjectAdjustor objectAdjustor = new ObjectAdjustor(Owner.Radius * 2f, ListedUnity<Animal>.List);
         objectAdjustor.SetOnCollision(CollisionEvent);
         adjustors[1] = objectAdjustor;
         adjustors[2] = null;
         Owner.SetAdjustor(adjustors);
-        Owner.Boolean_1 = true;
+        Owner.IsAnimSpeedSynced = true;
         // Coming from state 5, the blend is shorter at 0.2 and Single_9 is taken from Single_13.
         if (previousState == 5)
         {
-            Owner.PlayAnim(!Owner.Boolean_0 ? AnimationType.Run : AnimationType.WoundWalk, WrapMode.Loop, 0.2f);
-            Owner.Single_9 = Owner.Single_13;
+            Owner.PlayAnim(!Owner.HasLegShot ? AnimationType.Run : AnimationType.WoundWalk, WrapMode.Loop, 0.2f);
+            Owner.Speed = Owner.MaxSpeed;
         }
         else
         {
-            Owner.PlayAnim(!Owner.Boolean_0 ? AnimationType.Run : AnimationType.WoundWalk, WrapMode.Loop, 0.3f);
+            Owner.PlayAnim(!Owner.HasLegShot ? AnimationType.Run : AnimationType.WoundWalk, WrapMode.Loop, 0.3f);
         }
 
         hasExited = false;
@@ -71,7 +71,7 @@ public class Flee : FSMState<Animal>
         // adjustors.
         if (mode == 1)
         {
-            if (Owner.Boolean_0)
+            if (Owner.HasLegShot)
             {
                 Owner.SettingMovePar(2);
             }
@@ -80,36 +80,36 @@ public class Flee : FSMState<Animal>
                 Owner.SettingMovePar(0);
             }
 
-            Owner.PlayAnim(!Owner.Boolean_0 ? AnimationType.Run : AnimationType.WoundWalk, WrapMode.Loop, 0.3f);
+            Owner.PlayAnim(!Owner.HasLegShot ? AnimationType.Run : AnimationType.WoundWalk, WrapMode.Loop, 0.3f);
             return;
         }
 
         isHitReacting = false;
         VectorXZ direction = (VectorXZ) args[1];
-        Node[] levelNodes = Singleton<NodeManager>.Instance.GetLevelNodes(Owner.Int32_0, 0);
+        Node[] levelNodes = Singleton<NodeManager>.Instance.GetLevelNodes(Owner.RegionIndex, 0);
         Node node = levelNodes[Random.Range(0, levelNodes.Length)];
-        Owner.AnimGo(Owner.Int32_0, 0, node, direction);
+        Owner.AnimGo(Owner.RegionIndex, 0, node, direction);
         Adjustor[] adjustors = new Adjustor[3];
         adjustors[0] = null;
-        ObjectAdjustor objectAdjustor = new ObjectAdjustor(Owner.Single_6 * 2f, ListedUnity<Animal>.List);
+        ObjectAdjustor objectAdjustor = new ObjectAdjustor(Owner.Radius * 2f, ListedUnity<Animal>.List);
         objectAdjustor.SetOnCollision(CollisionEvent);
         adjustors[1] = objectAdjustor;
         adjustors[2] = null;
         Owner.SetAdjustor(adjustors);
-        Owner.Boolean_1 = true;
-        Owner.PlayAnim(!Owner.Boolean_0 ? AnimationType.Run : AnimationType.WoundWalk, WrapMode.Loop, 0.3f);
+        Owner.IsAnimSpeedSynced = true;
+        Owner.PlayAnim(!Owner.HasLegShot ? AnimationType.Run : AnimationType.WoundWalk, WrapMode.Loop, 0.3f);
         hasExited = false;
     }
 
     public override void Exit(int nextState)
     {
-        Owner.Boolean_7 = true;
+        Owner.IsMoveLocked = true;
     }
 
-    private bool isFront()
+    private bool IsCameraBehind()
     {
         Vector3 position = SingletonUnity<PlayerCamera>.Instance.transform.position;
-        Vector3 vector = Owner.Vector3_1 - position;
+        Vector3 vector = Owner.Position - position;
         Vector3 forward = Owner.transform.forward;
         return Vector3.Dot(vector, forward) > 0f;
     }
@@ -120,11 +120,11 @@ public class Flee : FSMState<Animal>
         {
             // Update resumes the loop animation once 80% of the hit reaction has played.
             isHitReacting = true;
-            if (Owner.AnimationType_0 != AnimationType.Run)
+            if (Owner.CurrentAnimType != AnimationType.Run)
             {
                 Owner.PlayAnim(AnimationType.WoundedWalkHitReact);
             }
-            else if (Owner.Boolean_0)
+            else if (Owner.HasLegShot)
             {
                 Owner.PlayAnim(AnimationType.RunHitToWounded);
                 // A hit during a wounded run switches movement to the wounded set, matching the
@@ -145,7 +145,7 @@ public class Flee : FSMState<Animal>
     private IEnumerator NotifyOtherIdleFlee()
     {
         yield return new WaitForSeconds(3.5f);
-        if (Owner.Boolean_6 && !Owner.Boolean_4)
+        if (Owner.IsAlive && !Owner.IsFleeing)
         {
             Owner.Flee(0, VectorXZ.zero);
         }
@@ -154,14 +154,14 @@ public class Flee : FSMState<Animal>
     public override void Update()
     {
         // Because && binds tighter than ||, Boolean_7 alone is enough to return to state 0.
-        if (Owner.Boolean_10 && Owner.Single_9 == 0f || Owner.Boolean_7)
+        if (Owner.IsBraking && Owner.Speed == 0f || Owner.IsMoveLocked)
         {
             SetState(0);
         }
 
-        if (isHitReacting && Owner.AnimationState_0.normalizedTime > 0.8f)
+        if (isHitReacting && Owner.CurrentAnimState.normalizedTime > 0.8f)
         {
-            if (Owner.Boolean_0)
+            if (Owner.HasLegShot)
             {
                 Owner.PlayAnim(AnimationType.WoundWalk, WrapMode.Loop, 0.2f);
             }
@@ -175,8 +175,8 @@ public class Flee : FSMState<Animal>
 
         // The exit runs once, when the animal is within 0.6 of its target node; hasExited stops a
         // second destroy.
-        if (!(Owner.Node_0 !=
-              null) || !Owner.Node_0.ContainInside((VectorXZ) Owner.Vector3_1, 0.6f) ||
+        if (!(Owner.NavigationNode !=
+              null) || !Owner.NavigationNode.ContainInside((VectorXZ) Owner.Position, 0.6f) ||
             hasExited)
         {
             return;

@@ -11,7 +11,7 @@ public class GameBuyControl : MonoBehaviour
     {
         if (state == GameInUIManager.State.GameBuyState)
         {
-            buyType = SingletonUnity<GameInUIManager>.Instance.int_0;
+            buyType = SingletonUnity<GameInUIManager>.Instance.BuyType;
             SingletonUnity<UITopMenu>.Instance.SetEnableOptions(false);
             // int_0 picks the item: 0 means drink and any other value means battery.
             if (buyType == 0)
@@ -32,7 +32,7 @@ public class GameBuyControl : MonoBehaviour
             GameInUIManager obj = SingletonUnity<GameInUIManager>.Instance;
             // Remove must match the delegate added in OnEnable; without it the disabled object
             // would keep getting state changes.
-            obj.action_0 = (System.Action<GameInUIManager.State>) System.Delegate.Remove(obj.action_0,
+            obj.EnterState = (System.Action<GameInUIManager.State>) System.Delegate.Remove(obj.EnterState,
                 new System.Action<GameInUIManager.State>(EnterState));
         }
     }
@@ -44,7 +44,7 @@ public class GameBuyControl : MonoBehaviour
         if (SingletonUnity<GameInUIManager>.HasInstance)
         {
             GameInUIManager obj = SingletonUnity<GameInUIManager>.Instance;
-            obj.action_0 = (System.Action<GameInUIManager.State>) System.Delegate.Combine(obj.action_0,
+            obj.EnterState = (System.Action<GameInUIManager.State>) System.Delegate.Combine(obj.EnterState,
                 new System.Action<GameInUIManager.State>(EnterState));
         }
     }

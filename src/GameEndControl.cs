@@ -26,8 +26,8 @@ public class GameEndControl : MonoBehaviour
     public ParticleSystem rewardParticleSystem;
     public UILabel animaNumLabel1;
     public UILabel animaNumLabel2;
-    public UILabel NoUseNameLabel1;
-    public UILabel NoUseNameLabel2;
+    public UILabel OrganBonusLabel;
+    public UILabel QualityBonusLabel;
     public GameObject DoubleBtn;
     public Player player;
 
@@ -160,7 +160,7 @@ public class GameEndControl : MonoBehaviour
         if (SingletonUnity<GameInUIManager>.HasInstance)
         {
             GameInUIManager uiManager = SingletonUnity<GameInUIManager>.Instance;
-            uiManager.action_0 = (Action<GameInUIManager.State>)Delegate.Remove(uiManager.action_0, new Action<GameInUIManager.State>(EnterState));
+            uiManager.EnterState = (Action<GameInUIManager.State>)Delegate.Remove(uiManager.EnterState, new Action<GameInUIManager.State>(EnterState));
         }
     }
     void OnEnable()
@@ -168,7 +168,7 @@ public class GameEndControl : MonoBehaviour
         if (SingletonUnity<GameInUIManager>.HasInstance)
         {
             GameInUIManager uiManager = SingletonUnity<GameInUIManager>.Instance;
-            uiManager.action_0 = (Action<GameInUIManager.State>)Delegate.Combine(uiManager.action_0, new Action<GameInUIManager.State>(EnterState));
+            uiManager.EnterState = (Action<GameInUIManager.State>)Delegate.Combine(uiManager.EnterState, new Action<GameInUIManager.State>(EnterState));
         }
     }
     
@@ -253,8 +253,8 @@ public class GameEndControl : MonoBehaviour
         }
         // GetReward is called before the individual reward getters are read below.
         currentLevelManager.GetReward();
-        NoUseNameLabel2.text = currentLevelManager.GetQualityReward().ToString();
-        NoUseNameLabel1.text = (currentLevelManager.GetHeartReward() + currentLevelManager.GetBrainReward() + currentLevelManager.GetLungReward()).ToString();
+        QualityBonusLabel.text = currentLevelManager.GetQualityReward().ToString();
+        OrganBonusLabel.text = (currentLevelManager.GetHeartReward() + currentLevelManager.GetBrainReward() + currentLevelManager.GetLungReward()).ToString();
         // The shown total starts at the level reward. The bonus lines and the quality reward are
         // then added to the target, so the label counts up from the base amount.
         displayedScore = targetScore = currentLevelManager.GetLevelReward();
@@ -328,7 +328,7 @@ public class GameEndControl : MonoBehaviour
                 PlayerDataManager.SetGameHelper(GameHelperManager.HelpState.TRUCK_STATE);
             }
             SingletonUnity<UITopMenu>.Instance.TopMenuState = UITopMenu.TopMenuGameState.SHOT_NONE_BTN;
-            SingletonUnity<GameInUIManager>.Instance.bool_1 = true;
+            SingletonUnity<GameInUIManager>.Instance.IsHelpUI = true;
         }
         else if (SingletonUnity<GameHelperManager>.Instance.GetHelperState(GameHelperManager.HelpState.SHOT_STATE))
         {
@@ -349,13 +349,13 @@ public class GameEndControl : MonoBehaviour
                 }
             }
             SingletonUnity<UITopMenu>.Instance.TopMenuState = UITopMenu.TopMenuGameState.NONE;
-            SingletonUnity<GameInUIManager>.Instance.bool_1 = false;
+            SingletonUnity<GameInUIManager>.Instance.IsHelpUI = false;
         }
         else if (SingletonUnity<GameHelperManager>.Instance.IsHelpIndexState(GameHelperManager.HELPINDEXSTATE.THERMAL_STATE_SHOT_STATE))
         {
             showHelpUI = true;
             SingletonUnity<UITopMenu>.Instance.TopMenuState = UITopMenu.TopMenuGameState.SHOT_NONE_BTN;
-            SingletonUnity<GameInUIManager>.Instance.bool_1 = showHelpUI;
+            SingletonUnity<GameInUIManager>.Instance.IsHelpUI = showHelpUI;
             SingletonUnity<GameHelperManager>.Instance.AddPanel(UIWeaponStoreObject, 14);
             SingletonUnity<GameHelperManager>.Instance.ShowHelpState(GameHelperManager.HELPINDEXSTATE.THERMAL_STATE_GO_WEAPON_STATE);
             PlayerDataManager.SetGameHelper(GameHelperManager.HelpState.THERMAL_STATE);

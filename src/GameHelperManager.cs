@@ -72,7 +72,7 @@ public class GameHelperManager : SingletonUnity<GameHelperManager>
     {
         if (SingletonUnity<GameInUIManager>.HasInstance)
         {
-            SingletonUnity<GameInUIManager>.Instance.action_0 += OnGameState;
+            SingletonUnity<GameInUIManager>.Instance.EnterState += OnGameState;
         }
         if (SingletonUnity<MenuUIManager>.HasInstance)
         {
@@ -84,7 +84,7 @@ public class GameHelperManager : SingletonUnity<GameHelperManager>
     {
         if (SingletonUnity<GameInUIManager>.HasInstance)
         {
-            SingletonUnity<GameInUIManager>.Instance.action_0 -= OnGameState;
+            SingletonUnity<GameInUIManager>.Instance.EnterState -= OnGameState;
         }
         if (SingletonUnity<MenuUIManager>.HasInstance)
         {

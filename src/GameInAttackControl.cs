@@ -53,17 +53,17 @@ public class GameInAttackControl : MonoBehaviour {
         // Success and its sound fire only once every required button has been tapped; earlier
         // calls change nothing.
         if (buttonCilCount == 0) {
-            Attack attack = SingletonUnity<GameInUIManager>.Instance.animal_0.FSMState_0 as Attack;
+            Attack attack = SingletonUnity<GameInUIManager>.Instance.AttackAnimal.CurrentState as Attack;
             if (attack != null) {
                attack.AttackSucceed();
-                SingletonDontDestoryUnity<AudioManager>.Instance.PlaySound(AudioManager.string_5, 0f);
+                SingletonDontDestoryUnity<AudioManager>.Instance.PlaySound(AudioManager.MELEE_USE, 0f);
                 for (int i = 0; i < uiAttackButtons.Length; i++)
                 {
                     uiAttackButtons[i].CloseDialog();
                 }
             }
             // The looping attack sound stops whether or not the animal is in its Attack state.
-            SingletonDontDestoryUnity<AudioManager>.Instance.Stop(AudioManager.string_6, 0.5f);
+            SingletonDontDestoryUnity<AudioManager>.Instance.Stop(AudioManager.ANIMAL_ATTACK, 0.5f);
         }
 
         if (ishelpAttackState)
@@ -79,11 +79,11 @@ public class GameInAttackControl : MonoBehaviour {
     /// </summary>
     public void AttackFailure()
     {
-        Attack attack = SingletonUnity<GameInUIManager>.Instance.animal_0.FSMState_0 as Attack;
+        Attack attack = SingletonUnity<GameInUIManager>.Instance.AttackAnimal.CurrentState as Attack;
         if (attack != null)
         {
             attack.AttackFailure();
-            SingletonDontDestoryUnity<AudioManager>.Instance.PlaySound(AudioManager.string_4, 1f);
+            SingletonDontDestoryUnity<AudioManager>.Instance.PlaySound(AudioManager.ANIMAL_BITE, 1f);
             for (int i = 0; i < uiAttackButtons.Length; i++)
             {
                 uiAttackButtons[i].CloseDialog();
@@ -96,7 +96,7 @@ public class GameInAttackControl : MonoBehaviour {
             SingletonUnity<GameHelperManager>.Instance.CloseAttack(0f);
             PlayerDataManager.SetHelpAttackState();
         }
-        SingletonDontDestoryUnity<AudioManager>.Instance.Stop(AudioManager.string_6, 0.5f);
+        SingletonDontDestoryUnity<AudioManager>.Instance.Stop(AudioManager.ANIMAL_ATTACK, 0.5f);
     }
 
     public GameInAttackControl()
@@ -117,7 +117,7 @@ public class GameInAttackControl : MonoBehaviour {
             //开始设置为默认状态
             ishelpAttackState = false;
             ShowClickButton(attackHoldTime);
-            SingletonDontDestoryUnity<AudioManager>.Instance.PlaySound(AudioManager.string_6);
+            SingletonDontDestoryUnity<AudioManager>.Instance.PlaySound(AudioManager.ANIMAL_ATTACK);
         }
     }
 
@@ -128,7 +128,7 @@ public class GameInAttackControl : MonoBehaviour {
             GameInUIManager uiManager = SingletonUnity<GameInUIManager>.Instance;
             // Must remove the same handler that OnEnable added, or a disabled panel would still
             // get state changes.
-            uiManager.action_0 = (System.Action<GameInUIManager.State>)System.Delegate.Remove(uiManager.action_0, new System.Action<GameInUIManager.State>(EnterState));
+            uiManager.EnterState = (System.Action<GameInUIManager.State>)System.Delegate.Remove(uiManager.EnterState, new System.Action<GameInUIManager.State>(EnterState));
         }
     }
     private void OnEnable()
@@ -136,7 +136,7 @@ public class GameInAttackControl : MonoBehaviour {
         if (SingletonUnity<GameInUIManager>.HasInstance)
         {
             GameInUIManager uiManager = SingletonUnity<GameInUIManager>.Instance;
-            uiManager.action_0 = (System.Action<GameInUIManager.State>)System.Delegate.Combine(uiManager.action_0, new System.Action<GameInUIManager.State>(EnterState));
+            uiManager.EnterState = (System.Action<GameInUIManager.State>)System.Delegate.Combine(uiManager.EnterState, new System.Action<GameInUIManager.State>(EnterState));
         }
     }
 
@@ -185,7 +185,7 @@ public class GameInAttackControl : MonoBehaviour {
     public void ButtonClick()
     {
         buttonCilCount--;
-        SingletonDontDestoryUnity<AudioManager>.Instance.PlaySound(AudioManager.string_10);    
+        SingletonDontDestoryUnity<AudioManager>.Instance.PlaySound(AudioManager.ANIMAL_ATTACK_BUTTON);    
 
     }
 }

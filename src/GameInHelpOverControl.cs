@@ -19,7 +19,7 @@ public class GameInHelpOverControl : MonoBehaviour {
             GameInUIManager uiManager = SingletonUnity<GameInUIManager>.Instance;
             // Removing with a new delegate for the same method works because delegates compare by
             // target and method.
-            uiManager.action_0 = (System.Action<GameInUIManager.State>)System.Delegate.Remove(uiManager.action_0, new System.Action<GameInUIManager.State>(EnterState));
+            uiManager.EnterState = (System.Action<GameInUIManager.State>)System.Delegate.Remove(uiManager.EnterState, new System.Action<GameInUIManager.State>(EnterState));
         }
     }
     private void OnEnable()
@@ -27,7 +27,7 @@ public class GameInHelpOverControl : MonoBehaviour {
         if (SingletonUnity<GameInUIManager>.HasInstance)
         {
             GameInUIManager uiManager = SingletonUnity<GameInUIManager>.Instance;
-            uiManager.action_0 = (System.Action<GameInUIManager.State>)System.Delegate.Combine(uiManager.action_0, new System.Action<GameInUIManager.State>(EnterState));
+            uiManager.EnterState = (System.Action<GameInUIManager.State>)System.Delegate.Combine(uiManager.EnterState, new System.Action<GameInUIManager.State>(EnterState));
         }
     }
 }

@@ -78,13 +78,13 @@ public class GameInPauseControl : MonoBehaviour {
     private void OnDisable() {
         if (SingletonUnity<GameInUIManager>.HasInstance) {
             GameInUIManager uiManager = SingletonUnity<GameInUIManager>.Instance;
-            uiManager.action_0 = (System.Action<GameInUIManager.State>)System.Delegate.Remove(uiManager.action_0, new System.Action<GameInUIManager.State>(EnterState));
+            uiManager.EnterState = (System.Action<GameInUIManager.State>)System.Delegate.Remove(uiManager.EnterState, new System.Action<GameInUIManager.State>(EnterState));
         }
     }
     private void OnEnable() {
         if (SingletonUnity<GameInUIManager>.HasInstance) {
             GameInUIManager uiManager = SingletonUnity<GameInUIManager>.Instance;
-            uiManager.action_0 = (System.Action<GameInUIManager.State>)System.Delegate.Combine(uiManager.action_0, new System.Action<GameInUIManager.State>(EnterState));
+            uiManager.EnterState = (System.Action<GameInUIManager.State>)System.Delegate.Combine(uiManager.EnterState, new System.Action<GameInUIManager.State>(EnterState));
         }
     }
     public void RetryGame() {
@@ -103,7 +103,7 @@ public class GameInPauseControl : MonoBehaviour {
         LevelManager levelmanager = SingletonDontDestoryUnity<GameManger>.Instance.LevelManager;
         //暂停设置显示人数，追击，BOSSDB要不就捕获动物
         ObjectLabel.text = StringUtil.GetPlayingObjectInfoStr(levelmanager);
-        SingletonDontDestoryUnity<GameManger>.Instance.CurrentPlayer.Weapon_0.SightReticle_0.SetVisual(false);
+        SingletonDontDestoryUnity<GameManger>.Instance.CurrentPlayer.Weapon.Reticle.SetVisual(false);
     }
 
     void Update() {

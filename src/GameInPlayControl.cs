@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// The play screen (GameInUIManager.gameObject_0): pause, scope, shot, reload, thermal, coolant
+/// The play screen (GameInUIManager.PlayPanel): pause, scope, shot, reload, thermal, coolant
 /// (battery) and stun grenade (drink) buttons, the time, mission and magazine labels, the
 /// thermal battery of the sight panel and the tutorial hints of a level. The buttons are wired
 /// here, so the view leaves their onClick empty. UIGameInBuy sends "ClickUseDrink" and
@@ -37,7 +37,7 @@ public class GameInPlayControl : MonoBehaviour
         EventDelegate.Add(this.DrinkButton.onClick, this.ClickUseDrink);
     }
 
-    private Player Player_0
+    private Player CurrentPlayer
     {
         get { return SingletonDontDestoryUnity<GameManger>.Instance.CurrentPlayer; }
     }
@@ -49,17 +49,17 @@ public class GameInPlayControl : MonoBehaviour
 
     public void ClickScope()
     {
-        this.Player_0.SetSight(!this.Player_0.Weapon_0.Boolean_0);
+        this.CurrentPlayer.SetSight(!this.CurrentPlayer.Weapon.InScope);
     }
 
     public void ClickShot()
     {
-        this.Player_0.Fire();
+        this.CurrentPlayer.Fire();
     }
 
     public void ClickReload()
     {
-        this.Player_0.Weapon_0.Reload();
+        this.CurrentPlayer.Weapon.Reload();
     }
 
     /// <summary>
@@ -67,12 +67,12 @@ public class GameInPlayControl : MonoBehaviour
     /// </summary>
     public void ClickInfrared()
     {
-        Sight sight = this.Player_0.Weapon_0.Sight_0;
-        if (SingletonUnity<ViewManager>.Instance.ViewMode_0 == InfraredManager.ViewMode.Infrared)
+        Sight sight = this.CurrentPlayer.Weapon.WeaponSight;
+        if (SingletonUnity<ViewManager>.Instance.Mode == InfraredManager.ViewMode.Infrared)
         {
             sight.SetInfrared(false);
         }
-        else if (sight.Boolean_0 && sight.Single_4 <= 0f)
+        else if (sight.HasGoggles && sight.Battery <= 0f)
         {
             this.ClickUseBattery();
         }
@@ -86,7 +86,7 @@ public class GameInPlayControl : MonoBehaviour
     {
         if (PlayerDataManager.UseBattery())
         {
-            this.Player_0.UseProp(Player.PropType.Battery);
+            this.CurrentPlayer.UseProp(Player.PropType.Battery);
             GameHelperManager help = SingletonUnity<GameHelperManager>.Instance;
             if (help.IsHelpIndexState(GameHelperManager.HELPINDEXSTATE.BATTERY_USE_TIPS))
             {
@@ -105,7 +105,7 @@ public class GameInPlayControl : MonoBehaviour
     {
         if (PlayerDataManager.UseDrink())
         {
-            this.Player_0.UseProp(Player.PropType.Drink);
+            this.CurrentPlayer.UseProp(Player.PropType.Drink);
         }
         else
         {
@@ -119,13 +119,13 @@ public class GameInPlayControl : MonoBehaviour
     /// </summary>
     private void OpenBuy(int type)
     {
-        SingletonUnity<GameInUIManager>.Instance.int_0 = type;
+        SingletonUnity<GameInUIManager>.Instance.BuyType = type;
         SingletonUnity<GameInUIManager>.Instance.SetState(GameInUIManager.State.GameBuyState);
     }
 
     private void Update()
     {
-        Player player = this.Player_0;
+        Player player = this.CurrentPlayer;
         if (player == null)
         {
             return;
@@ -138,14 +138,14 @@ public class GameInPlayControl : MonoBehaviour
             this.shownKills = levelManager.KillCount;
             this.ObjectLabel.text = StringUtil.GetPlayingObjectInfoStr(levelManager);
         }
-        Weapon weapon = player.Weapon_0;
-        this.BulletLabel.text = weapon.Boolean_1 ? LocalizationText.GetLocalizeTextByKey("BtnReload") : weapon.Int32_0 + "/" + weapon.WeaponData_0.magazineCapacity;
-        GameObject sightPanel = SingletonUnity<GameInUIManager>.Instance.gameObject_4;
+        Weapon weapon = player.Weapon;
+        this.BulletLabel.text = weapon.IsReloading ? LocalizationText.GetLocalizeTextByKey("BtnReload") : weapon.Bullets + "/" + weapon.Data.magazineCapacity;
+        GameObject sightPanel = SingletonUnity<GameInUIManager>.Instance.SightPanel;
         GameInSightUIControl sightUI = sightPanel.GetComponent<GameInSightUIControl>();
         if (sightUI != null && sightPanel.active)
         {
-            sightUI.InfraredSlider.value = weapon.Sight_0.Single_4;
-            sightUI.SetBatteryState(weapon.Sight_0.Single_4 > 0f);
+            sightUI.InfraredSlider.value = weapon.WeaponSight.Battery;
+            sightUI.SetBatteryState(weapon.WeaponSight.Battery > 0f);
         }
         this.UpdateHelp(weapon, levelManager);
     }
@@ -157,7 +157,7 @@ public class GameInPlayControl : MonoBehaviour
     private void UpdateHelp(Weapon weapon, LevelManager levelManager)
     {
         GameHelperManager help = SingletonUnity<GameHelperManager>.Instance;
-        bool infrared = SingletonUnity<ViewManager>.Instance.ViewMode_0 == InfraredManager.ViewMode.Infrared;
+        bool infrared = SingletonUnity<ViewManager>.Instance.Mode == InfraredManager.ViewMode.Infrared;
         if (help.GetHelperState(GameHelperManager.HelpState.TRUCK_STATE))
         {
             if (this.helpStep == 0)
@@ -180,7 +180,7 @@ public class GameInPlayControl : MonoBehaviour
         }
         else if (help.GetHelperState(GameHelperManager.HelpState.SHOT_STATE))
         {
-            if (this.helpStep == 0 && !weapon.Boolean_0)
+            if (this.helpStep == 0 && !weapon.InScope)
             {
                 help.SetTargetObject(this.ScopeButton.gameObject);
                 help.ShowHelpState(GameHelperManager.HELPINDEXSTATE.SHOT_STATE_OPEN_SIGHT_STATE);
@@ -189,7 +189,7 @@ public class GameInPlayControl : MonoBehaviour
         }
         else if (help.GetHelperState(GameHelperManager.HelpState.THERMAL_STATE))
         {
-            if (this.helpStep == 0 && weapon.Boolean_0)
+            if (this.helpStep == 0 && weapon.InScope)
             {
                 help.SetTargetObject(this.InfraredButton.gameObject);
                 help.ShowHelpState(GameHelperManager.HELPINDEXSTATE.THERMAL_STATE_CLICK_THERMAL);
@@ -201,7 +201,7 @@ public class GameInPlayControl : MonoBehaviour
                 this.helpStep = 2;
             }
         }
-        if (!this.batteryTipsShown && weapon.Boolean_0 && weapon.Sight_0.Boolean_0 && weapon.Sight_0.Single_4 <= 0f && PlayerDataManager.GetBattery() > 0)
+        if (!this.batteryTipsShown && weapon.InScope && weapon.WeaponSight.HasGoggles && weapon.WeaponSight.Battery <= 0f && PlayerDataManager.GetBattery() > 0)
         {
             this.batteryTipsShown = true;
             help.SetTargetObject(this.BatteryButton.gameObject);

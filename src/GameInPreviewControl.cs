@@ -25,7 +25,7 @@ public class GameInPreviewControl : MonoBehaviour {
         // is shown.
         if ( SingletonUnity<GameHelperManager>.Instance.GetHelperState(GameHelperManager.HelpState.TRUCK_STATE))
         {
-            SingletonUnity<GameInUIManager>.Instance.bool_1 = true;
+            SingletonUnity<GameInUIManager>.Instance.IsHelpUI = true;
             SingletonUnity<GameHelperManager>.Instance.ShowHelpState(GameHelperManager.HELPINDEXSTATE.TRUCK_SHOW_CASE_STATE, false);
         }
         else
@@ -52,13 +52,13 @@ public class GameInPreviewControl : MonoBehaviour {
     private void OnDisable() {
         if (SingletonUnity<GameInUIManager>.HasInstance) {
             GameInUIManager uiManager = SingletonUnity<GameInUIManager>.Instance;
-            uiManager.action_0 = (System.Action<GameInUIManager.State>)System.Delegate.Remove(uiManager.action_0, new System.Action<GameInUIManager.State>(EnterState));
+            uiManager.EnterState = (System.Action<GameInUIManager.State>)System.Delegate.Remove(uiManager.EnterState, new System.Action<GameInUIManager.State>(EnterState));
         }
     }
     private void OnEnable() {
         if (SingletonUnity<GameInUIManager>.HasInstance) {
             GameInUIManager uiManager = SingletonUnity<GameInUIManager>.Instance;
-            uiManager.action_0 = (System.Action<GameInUIManager.State>)System.Delegate.Combine(uiManager.action_0, new System.Action<GameInUIManager.State>(EnterState));
+            uiManager.EnterState = (System.Action<GameInUIManager.State>)System.Delegate.Combine(uiManager.EnterState, new System.Action<GameInUIManager.State>(EnterState));
         }
     }
     /// <summary>

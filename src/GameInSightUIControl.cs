@@ -15,7 +15,7 @@ public class GameInSightUIControl : MonoBehaviour {
 	void Update () {
         // The slider value is sent to the sight every frame, but the label is only rewritten when
         // the rounded zoom changes.
-        UpdateZoomSlider(uiSightSlider.Single_0);
+        UpdateZoomSlider(uiSightSlider.Value);
 	}
     /// <summary>
     /// 该关卡中被射击对象的姿态
@@ -93,18 +93,18 @@ public class GameInSightUIControl : MonoBehaviour {
     /// 初始化进度条状态
     /// </summary>
     private void InitSlider() {
-        Sight sight = player.Weapon_0.Sight_0;
+        Sight sight = player.Weapon.WeaponSight;
 
         if (uiSightSlider != null) {
             // The slider starts at the sight's stored zoom amount, so the first frame does not
             // reset the zoom.
-            uiSightSlider.Single_0 = sight.Single_3;
+            uiSightSlider.Value = sight.Zoom;
         }
-        startZoomValue = uiSightSlider.Single_0;
-        UpdateZoomSlider(uiSightSlider.Single_0);
+        startZoomValue = uiSightSlider.Value;
+        UpdateZoomSlider(uiSightSlider.Value);
         //初始化红外线，可以解锁就初始化
         if (sight != null) {
-            InfraredSlider.value = sight.Single_4;
+            InfraredSlider.value = sight.Battery;
         }
     }
     /// <summary>
@@ -113,7 +113,7 @@ public class GameInSightUIControl : MonoBehaviour {
     private void OnDisable(){
         if (SingletonUnity<GameInUIManager>.HasInstance){
             GameInUIManager uiManager = SingletonUnity<GameInUIManager>.Instance;
-            uiManager.action_0 = (System.Action<GameInUIManager.State>)System.Delegate.Remove(uiManager.action_0, new System.Action<GameInUIManager.State>(EnterState));
+            uiManager.EnterState = (System.Action<GameInUIManager.State>)System.Delegate.Remove(uiManager.EnterState, new System.Action<GameInUIManager.State>(EnterState));
         }
     }
     /// <summary>
@@ -122,7 +122,7 @@ public class GameInSightUIControl : MonoBehaviour {
     private void OnEnable(){
         if (SingletonUnity<GameInUIManager>.HasInstance){
             GameInUIManager uiManager = SingletonUnity<GameInUIManager>.Instance;
-            uiManager.action_0 = (System.Action<GameInUIManager.State>)System.Delegate.Combine(uiManager.action_0, new System.Action<GameInUIManager.State>(EnterState));
+            uiManager.EnterState = (System.Action<GameInUIManager.State>)System.Delegate.Combine(uiManager.EnterState, new System.Action<GameInUIManager.State>(EnterState));
         }
         // When the shot tutorial is active, it points at the shot button.
         if (SingletonUnity<GameHelperManager>.Instance.GetHelperState(GameHelperManager.HelpState.SHOT_STATE))
@@ -157,12 +157,12 @@ public class GameInSightUIControl : MonoBehaviour {
 	/// </summary>
 	/// <param name="zoomValue"></param>
     private void UpdateZoomSlider(float zoomValue) {
-        Sight sight = player.Weapon_0.Sight_0;
+        Sight sight = player.Weapon.WeaponSight;
         //主要是设置了相机的视角
         sight.SetZoomAmount(zoomValue, true);
         // Maps the zoom amount to a magnification between Single_2 and Single_1, rounded to 2
         // decimals; for example, from 1 to 8 at 0.5 this gives 4.5, shown as "4.5X".
-        zoomValue = Mathf.Round(Mathf.Lerp(sight.Single_2, sight.Single_1, sight.Single_3) * 100)/ 100.0f;
+        zoomValue = Mathf.Round(Mathf.Lerp(sight.MinZoom, sight.MaxZoom, sight.Zoom) * 100)/ 100.0f;
 
         // lastZoomValue starts at -1, so the label is always set on the first update.
         if (Mathf.Abs(zoomValue - lastZoomValue) > 0.001f) {

@@ -16,35 +16,35 @@ public class GameInUIManager : SingletonUnity<GameInUIManager>
 		GameLastShowState
 	}
 
-	public GameObject gameObject_0;
+	public GameObject PlayPanel;
 
-	public GameObject gameObject_1;
+	public GameObject EndPanel;
 
-	public GameObject gameObject_2;
+	public GameObject PreviewPanel;
 
-	public GameObject gameObject_3;
+	public GameObject PausePanel;
 
-	public GameObject gameObject_4;
+	public GameObject SightPanel;
 
-	public GameObject gameObject_5;
+	public GameObject AttackPanel;
 
-	public GameObject gameObject_6;
+	public GameObject Background;
 
-	public GameObject gameObject_7;
+	public GameObject BuyPanel;
 
-	public GameObject gameObject_8;
+	public GameObject PreOverPanel;
 
-	public GameObject gameObject_9;
+	public GameObject HelpOverPanel;
 
-	public GameObject gameObject_10;
+	public GameObject Container;
 
-	public Action<State> action_0;
+	public Action<State> EnterState;
 
-	public Animal animal_0;
+	public Animal AttackAnimal;
 
-	public int int_0;
+	public int BuyType;
 
-	public bool bool_1;
+	public bool IsHelpUI;
 
 	private bool wasSightActive;
 
@@ -52,11 +52,11 @@ public class GameInUIManager : SingletonUnity<GameInUIManager>
 
 	private State previousState;
 
-	public GameObject gameObject_11;
+	public GameObject Flash;
 
 	private bool clickEnabled = true;
 
-	public State State_0
+	public State CurrentState
 	{
 		get
 		{
@@ -67,21 +67,21 @@ public class GameInUIManager : SingletonUnity<GameInUIManager>
 	protected override void Awake()
 	{
 		base.Awake();
-		// Every child of gameObject_10 starts hidden, along with the listed panels, so only states
+		// Every child of Container starts hidden, along with the listed panels, so only states
 		// entered later make things visible.
-		for (int i = 0; i < gameObject_10.transform.childCount; i++)
+		for (int i = 0; i < Container.transform.childCount; i++)
 		{
-			gameObject_10.transform.GetChild(i).gameObject.SetActive(false);
+			Container.transform.GetChild(i).gameObject.SetActive(false);
 		}
-		NGUITools.SetActive(gameObject_0, false);
-		NGUITools.SetActive(gameObject_1, false);
-		NGUITools.SetActive(gameObject_3, false);
-		NGUITools.SetActive(gameObject_4, false);
-		NGUITools.SetActive(gameObject_7, false);
-		NGUITools.SetActive(gameObject_6, false);
-		NGUITools.SetActive(gameObject_8, false);
-		NGUITools.SetActive(gameObject_5, false);
-		NGUITools.SetActive(gameObject_9, false);
+		NGUITools.SetActive(PlayPanel, false);
+		NGUITools.SetActive(EndPanel, false);
+		NGUITools.SetActive(PausePanel, false);
+		NGUITools.SetActive(SightPanel, false);
+		NGUITools.SetActive(BuyPanel, false);
+		NGUITools.SetActive(Background, false);
+		NGUITools.SetActive(PreOverPanel, false);
+		NGUITools.SetActive(AttackPanel, false);
+		NGUITools.SetActive(HelpOverPanel, false);
 	}
 
 	public void BackState(bool bool_3)
@@ -94,9 +94,9 @@ public class GameInUIManager : SingletonUnity<GameInUIManager>
 		}
 		if (currentState == State.GamePlayState)
 		{
-			// bool_1 blocks the back key from pausing during play and from leaving the game-over
+			// IsHelpUI blocks the back key from pausing during play and from leaving the game-over
 			// screen.
-			if (!bool_1)
+			if (!IsHelpUI)
 			{
 				SetState(State.GamePauseState);
 			}
@@ -118,7 +118,7 @@ public class GameInUIManager : SingletonUnity<GameInUIManager>
 		}
 		else if (currentState == State.GameOverState)
 		{
-			if (!bool_1)
+			if (!IsHelpUI)
 			{
 				if (!SingletonUnity<UITopMenu>.Instance.Boolean_1)
 				{
@@ -152,7 +152,7 @@ public class GameInUIManager : SingletonUnity<GameInUIManager>
 
 	private void FlashFinish()
 	{
-		NGUITools.SetActive(gameObject_11, false);
+		NGUITools.SetActive(Flash, false);
 	}
 
 	public void GameInPauseExit()
@@ -165,17 +165,17 @@ public class GameInUIManager : SingletonUnity<GameInUIManager>
 
 	private void InternalEnterState(State state)
 	{
-		if (action_0 != null)
+		if (EnterState != null)
 		{
-			action_0(state);
+			EnterState(state);
 		}
 	}
 
 	protected override void OnDestroy()
 	{
 		// Handlers and references are cleared before the singleton base is torn down.
-		action_0 = null;
-		animal_0 = null;
+		EnterState = null;
+		AttackAnimal = null;
 		base.OnDestroy();
 	}
 
@@ -187,17 +187,17 @@ public class GameInUIManager : SingletonUnity<GameInUIManager>
 
 	public void SendGameInSightMessage(string string_0)
 	{
-		if (gameObject_4 != null)
+		if (SightPanel != null)
 		{
-			gameObject_4.SendMessage(string_0, SendMessageOptions.DontRequireReceiver);
+			SightPanel.SendMessage(string_0, SendMessageOptions.DontRequireReceiver);
 		}
 	}
 
 	public void SendGameInUIMessage(string string_0)
 	{
-		if (gameObject_0 != null)
+		if (PlayPanel != null)
 		{
-			gameObject_0.SendMessage(string_0, SendMessageOptions.DontRequireReceiver);
+			PlayPanel.SendMessage(string_0, SendMessageOptions.DontRequireReceiver);
 		}
 	}
 
@@ -205,9 +205,9 @@ public class GameInUIManager : SingletonUnity<GameInUIManager>
 	{
 		if (bool_3)
 		{
-			gameObject_11.GetComponent<UISprite>().color = Color.black;
+			Flash.GetComponent<UISprite>().color = Color.black;
 		}
-		NGUITools.SetActive(gameObject_11, bool_3);
+		NGUITools.SetActive(Flash, bool_3);
 	}
 
 	public void SetClickEnable()
@@ -223,12 +223,12 @@ public class GameInUIManager : SingletonUnity<GameInUIManager>
 
 	public void SetFlashObject()
 	{
-		UISprite component = gameObject_11.GetComponent<UISprite>();
+		UISprite component = Flash.GetComponent<UISprite>();
 		component.color = Color.white;
 		// The flash starts fully transparent so that the tween controls how it fades in.
 		component.alpha = 0f;
-		NGUITools.SetActive(gameObject_11, true);
-		UITweener component2 = gameObject_11.GetComponent<UITweener>();
+		NGUITools.SetActive(Flash, true);
+		UITweener component2 = Flash.GetComponent<UITweener>();
 		if (component2 != null)
 		{
 			component2.ResetToBeginning();
@@ -244,18 +244,18 @@ public class GameInUIManager : SingletonUnity<GameInUIManager>
 		switch (state_2)
 		{
 		case State.GamePreViewState:
-			NGUITools.SetActive(gameObject_2, true);
-			NGUITools.SetActive(gameObject_6, false);
+			NGUITools.SetActive(PreviewPanel, true);
+			NGUITools.SetActive(Background, false);
 			InternalEnterState(state_2);
 			break;
 		case State.GamePlayState:
-			NGUITools.SetActive(gameObject_3, false);
-			NGUITools.SetActive(gameObject_2, false);
-			NGUITools.SetActive(gameObject_0, true);
-			NGUITools.SetActive(gameObject_4, wasSightActive);
-			NGUITools.SetActive(gameObject_6, false);
-			NGUITools.SetActive(gameObject_5, false);
-			NGUITools.SetActive(gameObject_7, false);
+			NGUITools.SetActive(PausePanel, false);
+			NGUITools.SetActive(PreviewPanel, false);
+			NGUITools.SetActive(PlayPanel, true);
+			NGUITools.SetActive(SightPanel, wasSightActive);
+			NGUITools.SetActive(Background, false);
+			NGUITools.SetActive(AttackPanel, false);
+			NGUITools.SetActive(BuyPanel, false);
 			InternalEnterState(state_2);
 			break;
 		case State.GamePauseState:
@@ -263,28 +263,28 @@ public class GameInUIManager : SingletonUnity<GameInUIManager>
 			// The sight object's visibility is captured before it is hidden so that entering
 			// GamePlayState can restore it; GamePlayState reads wasSightActive and never writes
 			// it.
-			wasSightActive = gameObject_4.active;
-			NGUITools.SetActive(gameObject_0, false);
-			NGUITools.SetActive(gameObject_4, false);
-			NGUITools.SetActive(gameObject_3, true);
-			NGUITools.SetActive(gameObject_6, true);
+			wasSightActive = SightPanel.active;
+			NGUITools.SetActive(PlayPanel, false);
+			NGUITools.SetActive(SightPanel, false);
+			NGUITools.SetActive(PausePanel, true);
+			NGUITools.SetActive(Background, true);
 			InternalEnterState(state_2);
 			break;
 		case State.GamePreOverState:
-			NGUITools.SetActive(gameObject_8, true);
-			NGUITools.SetActive(gameObject_0, false);
-			NGUITools.SetActive(gameObject_4, false);
-			NGUITools.SetActive(gameObject_3, false);
-			NGUITools.SetActive(gameObject_6, true);
+			NGUITools.SetActive(PreOverPanel, true);
+			NGUITools.SetActive(PlayPanel, false);
+			NGUITools.SetActive(SightPanel, false);
+			NGUITools.SetActive(PausePanel, false);
+			NGUITools.SetActive(Background, true);
 			InternalEnterState(state_2);
 			break;
 		case State.GameHelpOverState:
-			NGUITools.SetActive(gameObject_9, true);
-			NGUITools.SetActive(gameObject_8, false);
-			NGUITools.SetActive(gameObject_0, false);
-			NGUITools.SetActive(gameObject_4, false);
-			NGUITools.SetActive(gameObject_3, false);
-			NGUITools.SetActive(gameObject_6, true);
+			NGUITools.SetActive(HelpOverPanel, true);
+			NGUITools.SetActive(PreOverPanel, false);
+			NGUITools.SetActive(PlayPanel, false);
+			NGUITools.SetActive(SightPanel, false);
+			NGUITools.SetActive(PausePanel, false);
+			NGUITools.SetActive(Background, true);
 			InternalEnterState(state_2);
 			break;
 		case State.GameAttackState:
@@ -293,12 +293,12 @@ public class GameInUIManager : SingletonUnity<GameInUIManager>
 			Time.timeScale = 1f;
 			// GameAttackState keeps time running, unlike pause and buy, but still records and
 			// hides the sight.
-			wasSightActive = gameObject_4.active;
-			NGUITools.SetActive(gameObject_0, false);
-			NGUITools.SetActive(gameObject_4, false);
-			NGUITools.SetActive(gameObject_3, false);
-			NGUITools.SetActive(gameObject_5, true);
-			NGUITools.SetActive(gameObject_6, false);
+			wasSightActive = SightPanel.active;
+			NGUITools.SetActive(PlayPanel, false);
+			NGUITools.SetActive(SightPanel, false);
+			NGUITools.SetActive(PausePanel, false);
+			NGUITools.SetActive(AttackPanel, true);
+			NGUITools.SetActive(Background, false);
 			InternalEnterState(state_2);
 			break;
 		case State.GameOverState:
@@ -318,26 +318,26 @@ public class GameInUIManager : SingletonUnity<GameInUIManager>
 				PlayerPrefs.DeleteKey("CurrentTry");
 			}
 			Debug.Log("枪没了");
-			NGUITools.SetActive(gameObject_0, false);
-			NGUITools.SetActive(gameObject_5, false);
-			NGUITools.SetActive(gameObject_1, true);
-			NGUITools.SetActive(gameObject_6, true);
+			NGUITools.SetActive(PlayPanel, false);
+			NGUITools.SetActive(AttackPanel, false);
+			NGUITools.SetActive(EndPanel, true);
+			NGUITools.SetActive(Background, true);
 			InternalEnterState(state_2);
 			break;
 		case State.GameBuyState:
 			Time.timeScale = 0f;
-			wasSightActive = gameObject_4.active;
-			NGUITools.SetActive(gameObject_0, false);
-			NGUITools.SetActive(gameObject_4, false);
-			NGUITools.SetActive(gameObject_3, false);
-			NGUITools.SetActive(gameObject_6, true);
-			NGUITools.SetActive(gameObject_7, true);
+			wasSightActive = SightPanel.active;
+			NGUITools.SetActive(PlayPanel, false);
+			NGUITools.SetActive(SightPanel, false);
+			NGUITools.SetActive(PausePanel, false);
+			NGUITools.SetActive(Background, true);
+			NGUITools.SetActive(BuyPanel, true);
 			InternalEnterState(state_2);
 			break;
-		// GameLastShowState hides the main and sight panels but does not raise action_0.
+		// GameLastShowState hides the main and sight panels but does not raise EnterState.
 		case State.GameLastShowState:
-			NGUITools.SetActive(gameObject_0, false);
-			NGUITools.SetActive(gameObject_4, false);
+			NGUITools.SetActive(PlayPanel, false);
+			NGUITools.SetActive(SightPanel, false);
 			break;
 		}
 		// previousState is recorded after the switch for every state, so ReturnPause goes back to

@@ -371,9 +371,9 @@ public class GameManger : SingletonDontDestoryUnity<GameManger>
         {
             PlayerDataManager.CounterShootNum++;
         }
-        SingletonDontDestoryUnity<AudioManager>.Instance.Stop(AudioManager.string_15, 0.5f);
-        SingletonDontDestoryUnity<AudioManager>.Instance.Stop(AudioManager.string_16, 0.5f);
-        SingletonDontDestoryUnity<AudioManager>.Instance.Stop(AudioManager.string_14, 0.5f);
+        SingletonDontDestoryUnity<AudioManager>.Instance.Stop(AudioManager.BGM_ANIMAL_RUN1, 0.5f);
+        SingletonDontDestoryUnity<AudioManager>.Instance.Stop(AudioManager.BGM_ANIMAL_RUN2, 0.5f);
+        SingletonDontDestoryUnity<AudioManager>.Instance.Stop(AudioManager.BGM_DRIVE_HUNT, 0.5f);
         this.gameState = GameManger.GameState.NONE;
         if (SingletonUnity<GameInUIManager>.HasInstance)
         {
@@ -386,12 +386,12 @@ public class GameManger : SingletonDontDestoryUnity<GameManger>
                 }
                 else if (!(this.LevelManager.CurrentLevelData.goal == 1) && !(this.LevelManager.KillCount == 0) && !SingletonUnity<GameHelperManager>.Instance.GetHelperState(GameHelperManager.HelpState.TRUCK_STATE))
                 {
-                    SingletonDontDestoryUnity<AudioManager>.Instance.PlaySound(AudioManager.string_2, 0.5f, 0f);
+                    SingletonDontDestoryUnity<AudioManager>.Instance.PlaySound(AudioManager.UI_FAIL, 0.5f, 0f);
                     SingletonUnity<GameInUIManager>.Instance.SetState(GameInUIManager.State.GamePreOverState);
                 }
                 else
                 {
-                    SingletonDontDestoryUnity<AudioManager>.Instance.PlaySound(AudioManager.string_2, 0.5f, 0f);
+                    SingletonDontDestoryUnity<AudioManager>.Instance.PlaySound(AudioManager.UI_FAIL, 0.5f, 0f);
                     SingletonUnity<GameInUIManager>.Instance.SetState(GameInUIManager.State.GameOverState);
                 }
                 SingletonDontDestoryUnity<GameManger>.Instance.FlurrySend(GameManger.EVENT_LEVEL, "level_fail", this.LevelManager.CurrentLevelData.missionMode.ToString());
@@ -399,7 +399,7 @@ public class GameManger : SingletonDontDestoryUnity<GameManger>
             else
             {
                 SingletonUnity<GameInUIManager>.Instance.SetState(GameInUIManager.State.GameOverState);
-                SingletonDontDestoryUnity<AudioManager>.Instance.PlaySound(AudioManager.string_1, 0.5f, 0f);
+                SingletonDontDestoryUnity<AudioManager>.Instance.PlaySound(AudioManager.CLAIM_INFO, 0.5f, 0f);
                 PlayerDataManager.RemoveGameFaiure();
                 SingletonDontDestoryUnity<GameManger>.Instance.FlurrySend(GameManger.EVENT_LEVEL, "level_success", this.LevelManager.CurrentLevelData.missionMode.ToString());
                 if (this.LevelManager.CurrentLevelData.missionMode == LevelData.MissionMode.RandomMode || this.LevelManager.CurrentLevelData.missionMode == LevelData.MissionMode.SpecialMode || this.LevelManager.CurrentLevelData.missionMode == LevelData.MissionMode.ChallengeMode)
@@ -451,7 +451,7 @@ public class GameManger : SingletonDontDestoryUnity<GameManger>
                 this.CurrentPlayer.LevelEnd();
             }
         }
-        SingletonUnity<PlayerCamera>.Instance.Single_5 = 0f;
+        SingletonUnity<PlayerCamera>.Instance.Sway = 0f;
         SingletonUnity<PlayerCamera>.Instance.transform.parent = null;
         SingletonUnity<PlayerCamera>.Instance.SetCameraState(PlayerCamera.State.Play);
         SingletonUnity<ViewManager>.Instance.SetDefaultMode();
@@ -673,7 +673,7 @@ public class GameManger : SingletonDontDestoryUnity<GameManger>
     public void StartAttack(Animal animal)
     {
         this.NumButton = UnityEngine.Random.Range(2, 5);
-        SingletonUnity<GameInUIManager>.Instance.animal_0 = animal;
+        SingletonUnity<GameInUIManager>.Instance.AttackAnimal = animal;
         SingletonUnity<GameInUIManager>.Instance.SetState(GameInUIManager.State.GameAttackState);
     }
 

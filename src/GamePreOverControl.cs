@@ -24,7 +24,7 @@ public class GamePreOverControl : MonoBehaviour
         if (SingletonUnity<GameInUIManager>.HasInstance)
         {
             GameInUIManager gameInUIManager = SingletonUnity<GameInUIManager>.Instance;
-            gameInUIManager.action_0 = (Action<GameInUIManager.State>)Delegate.Remove(gameInUIManager.action_0, new Action<GameInUIManager.State>(this.EnterState));
+            gameInUIManager.EnterState = (Action<GameInUIManager.State>)Delegate.Remove(gameInUIManager.EnterState, new Action<GameInUIManager.State>(this.EnterState));
         }
     }
 
@@ -33,7 +33,7 @@ public class GamePreOverControl : MonoBehaviour
         if (SingletonUnity<GameInUIManager>.HasInstance)
         {
             GameInUIManager gameInUIManager = SingletonUnity<GameInUIManager>.Instance;
-            gameInUIManager.action_0 = (Action<GameInUIManager.State>)Delegate.Combine(gameInUIManager.action_0, new Action<GameInUIManager.State>(this.EnterState));
+            gameInUIManager.EnterState = (Action<GameInUIManager.State>)Delegate.Combine(gameInUIManager.EnterState, new Action<GameInUIManager.State>(this.EnterState));
         }
     }
 }

@@ -32,7 +32,7 @@ public class Hit : FSMState<Animal>
 			mIsPlayTurning	=	true;
 			mOldRotation	=	Animal.transform.rotation;
 
-			Vector3	tdirection	=	SingletonUnity<PlayerCamera>.Instance.transform.position - Animal.EyepositionCaculte;
+			Vector3	tdirection	=	SingletonUnity<PlayerCamera>.Instance.transform.position - Animal.HeadPosition;
 			mDesRotation		=	Quaternion.LookRotation(tdirection,Vector3.up);
 
 			// Turn time is the angle over 180, at least 0.5 s; e.g. 90 degrees gives 0.5 s and 180

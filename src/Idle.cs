@@ -17,7 +17,7 @@ public class Idle : FSMState<Animal>
     {
         Animal.PlayAnim(AnimationType.Idle1, WrapMode.ClampForever).speed = UnityEngine.Random.Range(0.9f, 1.1f);
 		mTimeStart = Time.time;
-        Animal.IsAttackPlayer = false;
+        Animal.IsAnimSpeedSynced = false;
         mIdleTime = false;
 
 		// Reseeds the global Unity random generator on every idle entry, which affects every
@@ -29,7 +29,7 @@ public class Idle : FSMState<Animal>
     {	
         Animal.PlayAnim((AnimationType)(int)objectData[0], WrapMode.ClampForever).speed = UnityEngine.Random.Range(0.9f, 1.1f);
 		mTimeStart = Time.time;
-		Animal.IsAttackPlayer = false;
+		Animal.IsAnimSpeedSynced = false;
         mIdleTime = false;
     }
 	
@@ -42,14 +42,14 @@ public class Idle : FSMState<Animal>
 	{
 		int	tcount	=	0;
 		// Animals in a node only check their node's list; others check every listed animal.
-		List<Animal>	tlist	=	Animal.LastNode ==null ?ListedUnity<Animal>.List :Animal.LastNode.List_1;
+		List<Animal>	tlist	=	Animal.LastNode ==null ?ListedUnity<Animal>.List :Animal.LastNode.AnimalList;
 
         tcount = 0;
 		for(;tcount < tlist.Count;tcount ++)
 		{
 			if(tlist[tcount] != Animal)
 			{
-				Vector3	difvec	=	tlist[tcount].EyepositionCaculte - Animal.EyepositionCaculte;
+				Vector3	difvec	=	tlist[tcount].HeadPosition - Animal.HeadPosition;
 				float	lenth	=	difvec.sqrMagnitude;
 				// Counts as near when eye positions are closer than 75% of the summed radii;
 				// squared values avoid a square root, e.g. radii 2 and 2 give a limit of 3,
@@ -90,7 +90,7 @@ public class Idle : FSMState<Animal>
     {
         Animal.PlayAnim(animationType, WrapMode.ClampForever).speed = UnityEngine.Random.Range(0.9f, 1.1f);
 		mTimeStart = Time.time;
-        Animal.IsAttackPlayer = false;
+        Animal.IsAnimSpeedSynced = false;
     }
 
 	public override void Update()
@@ -104,7 +104,7 @@ public class Idle : FSMState<Animal>
         {
             // Range max is exclusive: 3 picks cases 0 to 2 and never starts a walk; 4 adds case 3.
             int random = 3;
-            if (!Animal.mEnableIdle4 && !Animal.isShowCaseAnimal) random = 4;
+            if (!Animal.IsStay && !Animal.isShowCaseAnimal) random = 4;
 		    // After a variant idle finishes, Idle1 plays once before another random pick.
 		    if (mIdleTime)
 		    {

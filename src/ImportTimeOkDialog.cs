@@ -13,7 +13,7 @@ public class ImportTimeOkDialog : UiDialog
         base.InitDialog(onYes, onNo, data);
         LabelTitlel.text = (string)data[1];   
        
-        SingletonDontDestoryUnity<AudioManager>.Instance.PlaySound(AudioManager.string_20);
+        SingletonDontDestoryUnity<AudioManager>.Instance.PlaySound(AudioManager.TIPS_SHOW);
     }
 
     void Start()

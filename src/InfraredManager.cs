@@ -46,9 +46,9 @@ public class InfraredManager : MonoBehaviour
 
 	public Dictionary<Renderer, InfraredManager.MaterialMap> mRenderMap = new Dictionary<Renderer, InfraredManager.MaterialMap>();
 
-	private Shader infraredShader1;
+	private Shader infraredShader;
 
-	private Shader infraredShader2;
+	private Shader infraredAlphaShader;
 
 	private Texture infraredTexture;
 
@@ -244,7 +244,7 @@ public class InfraredManager : MonoBehaviour
 							{
 								if (!current.name.Contains("XNF_XNF"))
 								{
-									materialMap.infraredMaterial[i].shader = this.infraredShader1;
+									materialMap.infraredMaterial[i].shader = this.infraredShader;
 									materialMap.infraredMaterial[i].SetTexture("_DiffTex", this.infraredTexture);
 									if (!this.dyingInfrared)
 									{
@@ -271,11 +271,11 @@ public class InfraredManager : MonoBehaviour
 								// thermal shader so their transparency carries over.
 								if (materialMap.originalMaterial[i].shader.name.Contains("Transparent"))
 								{
-									materialMap.infraredMaterial[i].shader = this.infraredShader2;
+									materialMap.infraredMaterial[i].shader = this.infraredAlphaShader;
 								}
 								else
 								{
-									materialMap.infraredMaterial[i].shader = this.infraredShader1;
+									materialMap.infraredMaterial[i].shader = this.infraredShader;
 								}
 								materialMap.infraredMaterial[i].SetTexture("_DiffTex", this.infraredTexture);
 								materialMap.infraredMaterial[i].SetFloat("_RangeMin", this.infraredMin2);
@@ -389,18 +389,18 @@ public class InfraredManager : MonoBehaviour
 		}
 		if (this.mCurrentShader == InfraredManager.ShaderType.AnimalShader)
 		{
-			this.infraredShader1 = Shader.Find("Custom/ThermalBody");
+			this.infraredShader = Shader.Find("Custom/ThermalBody");
 			this.infraredTexture = (Resources.Load("Shader/Thermal_Animal") as Texture);
 		}
 		else
 		{
-			this.infraredShader1 = Shader.Find("Custom/ThermalDiffuse");
-			this.infraredShader2 = Shader.Find("Custom/ThermalAlphaDiffuse");
+			this.infraredShader = Shader.Find("Custom/ThermalDiffuse");
+			this.infraredAlphaShader = Shader.Find("Custom/ThermalAlphaDiffuse");
 			this.infraredTexture = (Resources.Load("Shader/Thermal_Environment") as Texture);
 		}
 		// Applies infrared at once if the view manager is already in infrared when this object
 		// starts.
-		if (SingletonUnity<ViewManager>.HasInstance && SingletonUnity<ViewManager>.Instance.ViewMode_0 == InfraredManager.ViewMode.Infrared)
+		if (SingletonUnity<ViewManager>.HasInstance && SingletonUnity<ViewManager>.Instance.Mode == InfraredManager.ViewMode.Infrared)
 		{
 			this.SetInfrared(true);
 		}

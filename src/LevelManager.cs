@@ -132,7 +132,7 @@ public class LevelManager
             List<Node> places = new List<Node>();
             for (int i = 0; i < nodes.Length; i++)
             {
-                if (this.levelData.PlaceNodeLevel >= 0 || (nodes[i].Int32_0 != 0 && !nodes[i].bool_0))
+                if (this.levelData.PlaceNodeLevel >= 0 || (nodes[i].Level != 0 && !nodes[i].isAttackNode))
                 {
                     places.Add(nodes[i]);
                 }
@@ -260,7 +260,7 @@ public class LevelManager
         {
             this.timeLeft = 0f;
             Messager.OnLevelTimeEnd(this);
-            SingletonDontDestoryUnity<AudioManager>.Instance.PlaySound(AudioManager.string_7);
+            SingletonDontDestoryUnity<AudioManager>.Instance.PlaySound(AudioManager.UI_TIME_UP);
             this.SetLevelEnd(LevelState.Lost, 1f);
             return;
         }

@@ -28,7 +28,7 @@ public class MotionBullet : MonoBehaviour
 		this.deathTime = Time.time + this.lifeTime;
 		this.dist = offset.magnitude;
 		this.direction = offset.normalized;
-		this.flatCameraDirection = SingletonUnity<PlayerCamera>.Instance.Vector3_0;
+		this.flatCameraDirection = SingletonUnity<PlayerCamera>.Instance.Forward;
 		this.flatCameraDirection.y = 0f;
 	}
 

@@ -56,7 +56,7 @@ public static class NavPath
 	}
 
 	/// <summary>
-	/// Same search as the endNode overload, but it stops at the first settled node whose Int32_0
+	/// Same search as the endNode overload, but it stops at the first settled node whose Level
 	/// equals targetId, which is the cheapest one to reach.
 	/// </summary>
 	public static Node[] GetPath(List<Node> allNodes, Node startNode, int targetId)
@@ -96,7 +96,7 @@ public static class NavPath
 				}
 			}
 			nodes[pathNode2.node] = 1;
-			if (pathNode2.node.Int32_0 == targetId && pathNode2.cost < float.MaxValue)
+			if (pathNode2.node.Level == targetId && pathNode2.cost < float.MaxValue)
 			{
 				return NavPath.BulidPath(pathNode2);
 			}
@@ -105,14 +105,14 @@ public static class NavPath
 				if (nodes.TryGetValue(allNodes[l], out num) && num == 0 && pathNode2.cost < float.MaxValue && pathNode2.node.GetTraverseCost(allNodes[l]) < float.MaxValue)
 				{
 					float newCost = pathNode2.cost + pathNode2.node.GetTraverseCost(allNodes[l]);
-					int index = NavPath.IsInclude(pathNodes, allNodes[l]);
+					int index = NavPath.IndexOf(pathNodes, allNodes[l]);
 					NavPath.PathNode pathNode3 = pathNodes[index];
 					if (newCost < pathNode3.cost)
 					{
 						pathNode3.cost = newCost;
 						pathNode3.parent = pathNode2;
 						// The improved entry moves to the end of the list, so entries are always
-						// looked up by node through IsInclude, never by a stored index.
+						// looked up by node through IndexOf, never by a stored index.
 						pathNodes.RemoveAt(index);
 						pathNodes.Add(pathNode3);
 					}
@@ -171,7 +171,7 @@ public static class NavPath
 				if (nodes.TryGetValue(allNodes[l], out num) && num == 0 && pathNode2.cost < float.MaxValue && pathNode2.node.GetTraverseCost(allNodes[l]) < float.MaxValue)
 				{
 					float newCost = pathNode2.cost + pathNode2.node.GetTraverseCost(allNodes[l]);
-					int index = NavPath.IsInclude(pathNodes, allNodes[l]);
+					int index = NavPath.IndexOf(pathNodes, allNodes[l]);
 					NavPath.PathNode pathNode3 = pathNodes[index];
 					if (newCost < pathNode3.cost)
 					{
@@ -191,7 +191,7 @@ public static class NavPath
 		return NavPath.GetPath(new List<Node>(Singleton<NodeManager>.Instance.GetRegionIndexNodes(regionIndex)), startNode, targetId);
 	}
 
-	private static int IsInclude(List<NavPath.PathNode> pathNodes, Node node)
+	private static int IndexOf(List<NavPath.PathNode> pathNodes, Node node)
 	{
 		for (int i = 0; i < pathNodes.Count; i++)
 		{

@@ -6,10 +6,10 @@ public abstract class Navigation
 {
     protected Navigation(Animal animal)
     {
-        animal.Boolean_10 = false;
+        animal.IsBraking = false;
     }
 
-    public virtual Node Node_0
+    public virtual Node TargetNode
     {
         get { return null; }
     }

@@ -14,21 +14,21 @@ public class Node : ListedUnity<Node>
     public Node[] neighbours = new Node[0];
     public bool adjustDir;
     // An attack-approach node: an attacking animal first runs to the one nearest the camera.
-    public bool bool_0;
+    public bool isAttackNode;
 
     private readonly List<Animal> animals = new List<Animal>();
 
-    public List<Animal> List_1
+    public List<Animal> AnimalList
     {
         get { return animals; }
     }
 
-    public Node[] Node_0
+    public Node[] Neighbours
     {
         get { return neighbours; }
     }
 
-    public int Int32_0
+    public int Level
     {
         get { return level; }
     }

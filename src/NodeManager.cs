@@ -11,7 +11,7 @@ public class NodeManager : Singleton<NodeManager>
     }
 
     /// <summary>
-    /// The nodes of the region whose level (Node.Int32_0) is the given one; a negative level
+    /// The nodes of the region whose level (Node.Level) is the given one; a negative level
     /// (LevelData.placeNodeLevel unset) takes every node of the region.
     /// </summary>
     public Node[] GetLevelNodes(int regionIndex, int level)
@@ -20,7 +20,7 @@ public class NodeManager : Singleton<NodeManager>
         List<Node> nodes = ListedUnity<Node>.List;
         for (int i = 0; i < nodes.Count; i++)
         {
-            if (nodes[i].regionIndex == regionIndex && (level < 0 || nodes[i].Int32_0 == level))
+            if (nodes[i].regionIndex == regionIndex && (level < 0 || nodes[i].Level == level))
             {
                 result.Add(nodes[i]);
             }

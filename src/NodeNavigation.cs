@@ -19,14 +19,14 @@ public class NodeNavigation : Navigation
         index = path.Length > 1 ? 1 : 0;
     }
 
-    public override Node Node_0
+    public override Node TargetNode
     {
         get { return target; }
     }
 
     public override VectorXZ CalculateDirection(Animal animal)
     {
-        VectorXZ position = (VectorXZ)animal.Vector3_1;
+        VectorXZ position = (VectorXZ)animal.Position;
         Node node = path[index];
         if (node.ContainInside(position, 1f))
         {
@@ -39,13 +39,13 @@ public class NodeNavigation : Navigation
         }
         if (index == path.Length - 1 && node.ContainInside(position, 0.5f))
         {
-            animal.Boolean_10 = true;
+            animal.IsBraking = true;
         }
-        if (animal.Boolean_10)
+        if (animal.IsBraking)
         {
             return endDirection.Equals(VectorXZ.zero) ? animal.Forward : endDirection;
         }
-        VectorXZ direction = (VectorXZ)(node.transform.position - animal.Vector3_1);
+        VectorXZ direction = (VectorXZ)(node.transform.position - animal.Position);
         direction.Normalize();
         return direction;
     }

@@ -31,13 +31,13 @@ public class ObjectAdjustor : Adjustor
         for (int i = 0; i < animals.Count; i++)
         {
             Animal other = animals[i];
-            Vector3 toOther = other.Vector3_1 - animal.Vector3_1;
+            Vector3 toOther = other.Position - animal.Position;
             toOther.y = 0f;
             float distance = toOther.magnitude;
             float ahead = Vector3.Dot(toOther, forward);
             // Dead and pooled animals (Boolean_6 false) are no obstacle, nor is one behind: that one
             // steers itself.
-            if (other == animal || !other.Boolean_6 || distance >= radius || ahead < 0f)
+            if (other == animal || !other.IsAlive || distance >= radius || ahead < 0f)
             {
                 continue;
             }

@@ -3,8 +3,8 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// The hunter on the main camera: the gun in use (Weapon_0), the knife for an animal's attack
-/// (NearWeapon_0) and the items used in this level. Made by GameManger.CreaterPlayer.
+/// The hunter on the main camera: the gun in use (Weapon), the knife for an animal's attack
+/// (NearWeapon) and the items used in this level. Made by GameManger.CreaterPlayer.
 /// </summary>
 public class Player : MonoBehaviour
 {
@@ -20,12 +20,12 @@ public class Player : MonoBehaviour
     private bool ready;
     private bool attacking;
 
-    public Weapon Weapon_0
+    public Weapon Weapon
     {
         get { return this.weapon; }
     }
 
-    public NearWeapon NearWeapon_0
+    public NearWeapon NearWeapon
     {
         get { return this.nearWeapon; }
     }
@@ -33,14 +33,14 @@ public class Player : MonoBehaviour
     /// <summary>
     /// True once an attacking animal has got the player; nothing more can be done.
     /// </summary>
-    public bool Boolean_1 { get; set; }
+    public bool IsDead { get; set; }
 
     /// <summary>
     /// True while the player may aim and shoot.
     /// </summary>
-    public bool Boolean_0
+    public bool CanShoot
     {
-        get { return this.ready && !this.attacking && !this.Boolean_1; }
+        get { return this.ready && !this.attacking && !this.IsDead; }
     }
 
     private void Awake()
@@ -71,7 +71,7 @@ public class Player : MonoBehaviour
     {
         this.ready = true;
         this.attacking = false;
-        this.Boolean_1 = false;
+        this.IsDead = false;
         this.usedProps = new bool[2];
         this.SetWeaponVisual(true);
     }
@@ -83,7 +83,7 @@ public class Player : MonoBehaviour
 
     public void SetSight(bool scope)
     {
-        if (!scope || this.Boolean_0)
+        if (!scope || this.CanShoot)
         {
             this.weapon.SetScope(scope);
         }
@@ -91,7 +91,7 @@ public class Player : MonoBehaviour
 
     public bool Fire()
     {
-        return this.Boolean_0 && this.weapon.Fire();
+        return this.CanShoot && this.weapon.Fire();
     }
 
     public bool IsUseProp(PropType propType)
@@ -108,7 +108,7 @@ public class Player : MonoBehaviour
         this.usedProps[(int)propType] = true;
         if (propType == PropType.Drink)
         {
-            SingletonDontDestoryUnity<AudioManager>.Instance.PlaySound(AudioManager.string_11);
+            SingletonDontDestoryUnity<AudioManager>.Instance.PlaySound(AudioManager.PLAYER_DRINK);
             DailyQuestManager.AddProgress(DailyQuestManager.DailyQuestType.DailyQuest_UseBoom);
             List<Animal> animals = ListedUnity<Animal>.List;
             for (int i = 0; i < animals.Count; i++)
@@ -121,7 +121,7 @@ public class Player : MonoBehaviour
         }
         else
         {
-            this.weapon.Sight_0.Single_4 = 1f;
+            this.weapon.WeaponSight.Battery = 1f;
         }
     }
 
@@ -143,9 +143,9 @@ public class Player : MonoBehaviour
 
     private IEnumerator CloseSight(float time)
     {
-        Sight sight = this.weapon.Sight_0;
-        float start = sight.Single_3;
-        for (float t = 0f; t < time && this.weapon.Boolean_0; t += Time.deltaTime)
+        Sight sight = this.weapon.WeaponSight;
+        float start = sight.Zoom;
+        for (float t = 0f; t < time && this.weapon.InScope; t += Time.deltaTime)
         {
             sight.SetZoomAmount(Mathf.Lerp(start, 0f, t / time), true);
             yield return null;

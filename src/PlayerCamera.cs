@@ -60,7 +60,7 @@ public class PlayerCamera : SingletonUnity<PlayerCamera>
     /// <summary>
     /// The view direction.
     /// </summary>
-    public Vector3 Vector3_0
+    public Vector3 Forward
     {
         get { return base.transform.forward; }
     }
@@ -68,7 +68,7 @@ public class PlayerCamera : SingletonUnity<PlayerCamera>
     /// <summary>
     /// The camera position.
     /// </summary>
-    public Vector3 Vector3_1
+    public Vector3 Position
     {
         get { return base.transform.position; }
     }
@@ -76,7 +76,7 @@ public class PlayerCamera : SingletonUnity<PlayerCamera>
     /// <summary>
     /// The plain field of view, which the scope divides by its zoom.
     /// </summary>
-    public float Single_0
+    public float DefaultFov
     {
         get { return this.defaultFov; }
     }
@@ -84,7 +84,7 @@ public class PlayerCamera : SingletonUnity<PlayerCamera>
     /// <summary>
     /// Aim sway in degrees (the weapon's Shake while aiming, 0 otherwise).
     /// </summary>
-    public float Single_5 { get; set; }
+    public float Sway { get; set; }
 
     protected override void Awake()
     {
@@ -174,7 +174,7 @@ public class PlayerCamera : SingletonUnity<PlayerCamera>
             }
         }
         Player player = SingletonDontDestoryUnity<GameManger>.Instance.CurrentPlayer;
-        this.bulletFrom = player != null ? player.Weapon_0.BulletTransform.position : base.transform.position;
+        this.bulletFrom = player != null ? player.Weapon.BulletTransform.position : base.transform.position;
         this.bulletTo = (shotInfo.hitResults != null && animal.Data.animalType != AnimalData.AnimalType.Bird) ? Animal.GetShowBloodHitPoint(shotInfo.hitResults) : Vector3.zero;
         if (this.bulletTo == Vector3.zero)
         {
@@ -192,8 +192,8 @@ public class PlayerCamera : SingletonUnity<PlayerCamera>
             motion.Init(this.bulletTo - this.bulletFrom);
         }
         SingletonUnity<GameInUIManager>.Instance.SetState(GameInUIManager.State.GameLastShowState);
-        SingletonDontDestoryUnity<AudioManager>.Instance.PlaySound(AudioManager.string_22);
-        SingletonDontDestoryUnity<AudioManager>.Instance.PlaySound(AudioManager.string_23);
+        SingletonDontDestoryUnity<AudioManager>.Instance.PlaySound(AudioManager.BULLET_TIME);
+        SingletonDontDestoryUnity<AudioManager>.Instance.PlaySound(AudioManager.BULLET_FLY);
     }
 
     private void EndLastShow()
@@ -213,7 +213,7 @@ public class PlayerCamera : SingletonUnity<PlayerCamera>
         this.lastAnimal.ProcessingHit(true);
         this.lastAnimal = null;
         GameInUIManager ui = SingletonUnity<GameInUIManager>.Instance;
-        if (ui.State_0 == GameInUIManager.State.GameLastShowState && SingletonDontDestoryUnity<GameManger>.Instance.LevelManager.CurrentLeveState == LevelManager.LevelState.NONE)
+        if (ui.CurrentState == GameInUIManager.State.GameLastShowState && SingletonDontDestoryUnity<GameManger>.Instance.LevelManager.CurrentLeveState == LevelManager.LevelState.NONE)
         {
             ui.SetState(GameInUIManager.State.GamePlayState);
         }
@@ -234,7 +234,7 @@ public class PlayerCamera : SingletonUnity<PlayerCamera>
             this.UpdateTruck();
             // The sway drifts slowly on two axes, like a breathing hold.
             float t = Time.time;
-            base.transform.rotation = Quaternion.Euler(this.pitch + Mathf.Sin(t * 0.9f) * this.Single_5, this.yaw + Mathf.Sin(t * 1.3f + 1f) * this.Single_5, 0f);
+            base.transform.rotation = Quaternion.Euler(this.pitch + Mathf.Sin(t * 0.9f) * this.Sway, this.yaw + Mathf.Sin(t * 1.3f + 1f) * this.Sway, 0f);
             break;
         case State.AttackRun:
         case State.Attack:
@@ -270,7 +270,7 @@ public class PlayerCamera : SingletonUnity<PlayerCamera>
     {
         LevelData.GameMode mode = SingletonDontDestoryUnity<GameManger>.Instance.LevelManager.CurrentLevelData.gameMode;
         GameInUIManager ui = SingletonUnity<GameInUIManager>.Instance;
-        if (this.truckPath == null || (mode != LevelData.GameMode.Motion_Hunt_Mode && mode != LevelData.GameMode.Motion_Wave_Mode) || ui == null || ui.State_0 != GameInUIManager.State.GamePlayState)
+        if (this.truckPath == null || (mode != LevelData.GameMode.Motion_Hunt_Mode && mode != LevelData.GameMode.Motion_Wave_Mode) || ui == null || ui.CurrentState != GameInUIManager.State.GamePlayState)
         {
             return;
         }
@@ -283,7 +283,7 @@ public class PlayerCamera : SingletonUnity<PlayerCamera>
             this.yaw = rotation.eulerAngles.y;
             this.truckTime = 0f;
         }
-        this.truckTime = Mathf.Min(1f, this.truckTime + this.TruckSpeed * Time.deltaTime / this.truckPath.Single_0);
+        this.truckTime = Mathf.Min(1f, this.truckTime + this.TruckSpeed * Time.deltaTime / this.truckPath.PathLength);
         this.truckPath.Evaluate(this.truckTime, ref position, ref rotation, ref this.truckAngles);
         WeaponData truck = DataManager.GetWeaponTableData(PlayerDataManager.GetCurrentUseTruck()).CurrentData;
         position.y += this.truckTime < 1f ? Mathf.Sin(Time.time * 30f * truck.frequency) * truck.shock * 0.1f : 0f;
@@ -300,10 +300,10 @@ public class PlayerCamera : SingletonUnity<PlayerCamera>
     {
         GameInUIManager ui = SingletonUnity<GameInUIManager>.Instance;
         Player player = SingletonDontDestoryUnity<GameManger>.Instance.CurrentPlayer;
-        bool allowed = ui != null && ui.State_0 == GameInUIManager.State.GamePlayState && player != null && player.Boolean_0;
-        if (allowed && ui.gameObject_4.active)
+        bool allowed = ui != null && ui.CurrentState == GameInUIManager.State.GamePlayState && player != null && player.CanShoot;
+        if (allowed && ui.SightPanel.active)
         {
-            GameInSightUIControl sight = ui.gameObject_4.GetComponent<GameInSightUIControl>();
+            GameInSightUIControl sight = ui.SightPanel.GetComponent<GameInSightUIControl>();
             allowed = sight == null || !sight.uiSightSlider.IsDragSightSlider();
         }
         if (!allowed || !Input.GetMouseButton(0))

@@ -1,9 +1,9 @@
 using UnityEngine;
 
 /// <summary>
-/// The scope of the weapon: zoom between Single_2 and Single_1 (the weapon's maxPower), and the
+/// The scope of the weapon: zoom between MinZoom and MaxZoom (the weapon's maxPower), and the
 /// thermal view of the goggles in use, which comes on after their PutOnTime and heats up their
-/// battery (Single_4, 1 = cool) over batteryLife seconds.
+/// battery (Battery, 1 = cool) over batteryLife seconds.
 /// </summary>
 public class Sight : MonoBehaviour
 {
@@ -22,22 +22,22 @@ public class Sight : MonoBehaviour
     private float putOnTime;
     private float infraredTime = -1f;
 
-    public float Single_1
+    public float MaxZoom
     {
         get { return this.maxZoom; }
     }
 
-    public float Single_2
+    public float MinZoom
     {
         get { return this.minZoom; }
     }
 
-    public float Single_3
+    public float Zoom
     {
         get { return this.zoom; }
     }
 
-    public float Single_4
+    public float Battery
     {
         get { return this.battery; }
         set { this.battery = Mathf.Clamp01(value); }
@@ -46,7 +46,7 @@ public class Sight : MonoBehaviour
     /// <summary>
     /// True when goggles are in use, so the thermal view can be turned on.
     /// </summary>
-    public bool Boolean_0
+    public bool HasGoggles
     {
         get { return this.batteryLife > 0f; }
     }
@@ -73,8 +73,8 @@ public class Sight : MonoBehaviour
         if (apply && SingletonUnity<PlayerCamera>.HasInstance)
         {
             PlayerCamera playerCamera = SingletonUnity<PlayerCamera>.Instance;
-            float power = this.weapon.Boolean_0 ? Mathf.Lerp(this.minZoom, this.maxZoom, this.zoom) : 1f;
-            playerCamera.GetComponent<Camera>().fieldOfView = playerCamera.Single_0 / power;
+            float power = this.weapon.InScope ? Mathf.Lerp(this.minZoom, this.maxZoom, this.zoom) : 1f;
+            playerCamera.GetComponent<Camera>().fieldOfView = playerCamera.DefaultFov / power;
         }
     }
 
@@ -92,7 +92,7 @@ public class Sight : MonoBehaviour
             }
             return true;
         }
-        if (!this.Boolean_0 || this.battery <= 0f)
+        if (!this.HasGoggles || this.battery <= 0f)
         {
             return false;
         }
@@ -107,7 +107,7 @@ public class Sight : MonoBehaviour
             this.infraredTime = -1f;
             SingletonUnity<ViewManager>.Instance.SetViewMode(InfraredManager.ViewMode.Infrared);
         }
-        if (SingletonUnity<ViewManager>.HasInstance && SingletonUnity<ViewManager>.Instance.ViewMode_0 == InfraredManager.ViewMode.Infrared)
+        if (SingletonUnity<ViewManager>.HasInstance && SingletonUnity<ViewManager>.Instance.Mode == InfraredManager.ViewMode.Infrared)
         {
             this.battery -= Time.deltaTime / this.batteryLife;
             if (this.battery <= 0f)

@@ -14,7 +14,7 @@ public class Stun : FSMState<Animal>
     public override void Enter(int previousState)
     {
         resumeState = previousState;
-        Owner.Boolean_7 = true;
+        Owner.IsMoveLocked = true;
         Owner.PlayAnim(AnimationType.Stun, 0.2f);
     }
 

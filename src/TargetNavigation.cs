@@ -11,7 +11,7 @@ public class TargetNavigation : Navigation
 
     public override VectorXZ CalculateDirection(Animal animal)
     {
-        VectorXZ direction = (VectorXZ)(SingletonUnity<PlayerCamera>.Instance.transform.position - animal.Vector3_1);
+        VectorXZ direction = (VectorXZ)(SingletonUnity<PlayerCamera>.Instance.transform.position - animal.Position);
         direction.Normalize();
         return direction;
     }

@@ -49,7 +49,7 @@ public class UIAttackButton : MonoBehaviour {
             if (SingletonUnity<GameHelperManager>.Instance.GetAttackState()&&
                 hasAimState)
             {
-                Attack tempAttack = SingletonUnity<GameInUIManager>.Instance.animal_0.FSMState_0 as Attack;
+                Attack tempAttack = SingletonUnity<GameInUIManager>.Instance.AttackAnimal.CurrentState as Attack;
                 if (tempAttack != null)
                 {
                     tempAttack.ReturnAnimaSpeed();

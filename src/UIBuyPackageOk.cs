@@ -45,7 +45,7 @@ public class UIBuyPackageOk : MonoBehaviour {
         packInstance.transform.parent = ChildTrans;
         packInstance.transform.localScale = Vector3.one;
         packInstance.transform.localPosition = Vector3.zero;
-        SingletonDontDestoryUnity<AudioManager>.Instance.PlaySound(AudioManager.string_26);
+        SingletonDontDestoryUnity<AudioManager>.Instance.PlaySound(AudioManager.UI_PACK_OPEN);
     }
 	// Use this for initialization
 	void Start () {

@@ -21,7 +21,7 @@ public class UILoading : MonoBehaviour
 
     void EnterMainMenu()
     {
-        SingletonDontDestoryUnity<AudioManager>.Instance.PlayMusic(AudioManager.string_0, true, 1f);
+        SingletonDontDestoryUnity<AudioManager>.Instance.PlayMusic(AudioManager.BG_MUSIC_MENU, true, 1f);
         SingletonUnity<MenuUIManager>.Instance.SetState1(MenuUIManager.UIState.MainMenuState);
     }
 

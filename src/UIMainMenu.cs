@@ -392,7 +392,7 @@ public class UIMainMenu : SingletonUnity<UIMainMenu>
         cameraPath_0.InitCurve(false);
         // This divides by the path's Single_0, which must be non-zero. A zero value makes the
         // factor infinite or NaN.
-        pathSpeedFactor = baseSpeed / cameraPath_0.Single_0;
+        pathSpeedFactor = baseSpeed / cameraPath_0.PathLength;
     }
 
     private void TouchEvent()

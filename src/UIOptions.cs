@@ -31,10 +31,10 @@ public class UIOptions : MonoBehaviour
         // The saved value is read back after the toggle, so the music follows what was stored.
         if (!PlayerDataManager.ReadMusic())
         {
-            SingletonDontDestoryUnity<AudioManager>.Instance.Stop(AudioManager.string_0);
+            SingletonDontDestoryUnity<AudioManager>.Instance.Stop(AudioManager.BG_MUSIC_MENU);
             return;
         }
-        SingletonDontDestoryUnity<AudioManager>.Instance.PlayMusic(AudioManager.string_0, true, 1f);
+        SingletonDontDestoryUnity<AudioManager>.Instance.PlayMusic(AudioManager.BG_MUSIC_MENU, true, 1f);
     }
 
     public void ClickNotify()

@@ -11,7 +11,7 @@ public class UIOrganTipsDialog : MonoBehaviour
 
     public void CloseDialog()
     {
-        SingletonDontDestoryUnity<AudioManager>.Instance.PlaySound(AudioManager.string_2, 0.5f, 0f);
+        SingletonDontDestoryUnity<AudioManager>.Instance.PlaySound(AudioManager.UI_FAIL, 0.5f, 0f);
         // The dialog object is destroyed rather than hidden, so it cannot be reopened from this
         // instance.
         Destroy(gameObject);

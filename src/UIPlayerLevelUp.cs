@@ -35,6 +35,6 @@ public class UIPlayerLevelUp : MonoBehaviour {
 	public void PlayEffect()
 	{
 		GetComponent<Animation>().Play();
-		AudioManager.Instance.PlaySound(AudioManager.string_25);
+		AudioManager.Instance.PlaySound(AudioManager.LEVEL_UP);
 	}
 }

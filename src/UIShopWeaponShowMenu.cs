@@ -401,7 +401,7 @@ public class UIShopWeaponShowMenu : MonoBehaviour
 				{
 					SingletonUnity<GameHelperManager>.Instance.ShowHelpState(GameHelperManager.HELPINDEXSTATE.SHOT_STATE_EQUIP_WEAPON_STATE, true);
 				}
-				SingletonDontDestoryUnity<AudioManager>.Instance.PlaySound(AudioManager.string_21);
+				SingletonDontDestoryUnity<AudioManager>.Instance.PlaySound(AudioManager.UI_WEAPON_PURCHASE);
 				Singleton<AchievementManager>.Instance.AddAchievementBuyWeapon(currentWeaponTable);
 				UnityEngine.Debug.Log(coinType);
 				string eventName = "weapon_buy_" + ConisTypeStr[coinType];
@@ -445,7 +445,7 @@ public class UIShopWeaponShowMenu : MonoBehaviour
 				SingletonUnity<UITopMenu>.Instance.int_5 = 1;
 			}
 			BuyOrUseLabel.text = LocalizationText.GetLocalizeTextByKey("Equiped");
-			SingletonDontDestoryUnity<AudioManager>.Instance.PlaySound(AudioManager.string_18);
+			SingletonDontDestoryUnity<AudioManager>.Instance.PlaySound(AudioManager.UI_WEAPON_EQUIP);
 			// Disabled because the item is now equipped and pressing again would change nothing.
 			BuyOrUseButton.enabled = false;
 		}
@@ -499,7 +499,7 @@ public class UIShopWeaponShowMenu : MonoBehaviour
 		{
 			SingletonUnity<GameHelperManager>.Instance.ShowHelpState(GameHelperManager.HELPINDEXSTATE.SHOT_STATE_EQUIP_WEAPON_STATE, true);
 		}
-		SingletonDontDestoryUnity<AudioManager>.Instance.PlaySound(AudioManager.string_21);
+		SingletonDontDestoryUnity<AudioManager>.Instance.PlaySound(AudioManager.UI_WEAPON_PURCHASE);
 		string eventName = "weapon_buy_" + ConisTypeStr[coinType];
 		eventName = this.currentWeaponName + "_sales";
 		if (sourceState == MenuUIManager.UIState.UnknowState)
@@ -537,7 +537,7 @@ public class UIShopWeaponShowMenu : MonoBehaviour
 			SingletonUnity<UITopMenu>.Instance.int_5 = 1;
 		}
 		BuyOrUseLabel.text = LocalizationText.GetLocalizeTextByKey("Equiped");
-		SingletonDontDestoryUnity<AudioManager>.Instance.PlaySound(AudioManager.string_18);
+		SingletonDontDestoryUnity<AudioManager>.Instance.PlaySound(AudioManager.UI_WEAPON_EQUIP);
 		BuyOrUseButton.enabled = false;
 	}
 
@@ -768,7 +768,7 @@ public class UIShopWeaponShowMenu : MonoBehaviour
 			this.selectedItem = this.centerOnChild.centeredObject;
 			this.currentIndex = this.GetIndex(this.selectedItem);
 			this.CreateWeapon(this.weaponNames[this.currentIndex]);
-			SingletonDontDestoryUnity<AudioManager>.Instance.PlaySound(AudioManager.string_19);
+			SingletonDontDestoryUnity<AudioManager>.Instance.PlaySound(AudioManager.UI_WEAPON_SELECT);
 		}
 	}
 

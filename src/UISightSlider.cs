@@ -119,7 +119,7 @@ public class UISightSlider : MonoBehaviour
 	/// <summary>
 	/// Normalised value, 0 at maxY and 1 at minY: with range 0.71, Y = 0.0 gives about 0.49.
 	/// </summary>
-	public float Single_0
+	public float Value
 	{
 		get
 		{

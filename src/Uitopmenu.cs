@@ -296,7 +296,7 @@ public class UITopMenu : SingletonUnity<UITopMenu>
                     {
                         dialogStack.RemoveAt(count - 1);
                         uibuyCoinDialog_0.CloseDialog();
-                        if (SingletonUnity<GameInUIManager>.HasInstance && SingletonUnity<GameInUIManager>.Instance.State_0 == GameInUIManager.State.GamePreOverState)
+                        if (SingletonUnity<GameInUIManager>.HasInstance && SingletonUnity<GameInUIManager>.Instance.CurrentState == GameInUIManager.State.GamePreOverState)
                         {
                             this.SetBkAndOptionEnable(false);
                         }
@@ -415,7 +415,7 @@ public class UITopMenu : SingletonUnity<UITopMenu>
 
                 if (SingletonUnity<GameInUIManager>.HasInstance)
                 {
-                    if (SingletonUnity<GameInUIManager>.Instance.State_0 == GameInUIManager.State.GamePauseState)
+                    if (SingletonUnity<GameInUIManager>.Instance.CurrentState == GameInUIManager.State.GamePauseState)
                     {
                         SingletonDontDestoryUnity<GameManger>.Instance.showFeatureView(1);
                     }

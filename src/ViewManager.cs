@@ -9,7 +9,7 @@ public class ViewManager : SingletonUnity<ViewManager>
 {
     private InfraredManager.ViewMode viewMode = InfraredManager.ViewMode.Default;
 
-    public InfraredManager.ViewMode ViewMode_0
+    public InfraredManager.ViewMode Mode
     {
         get { return this.viewMode; }
     }
@@ -19,7 +19,7 @@ public class ViewManager : SingletonUnity<ViewManager>
         if (this.viewMode != mode)
         {
             this.viewMode = mode;
-            SingletonDontDestoryUnity<AudioManager>.Instance.PlaySound(AudioManager.string_9);
+            SingletonDontDestoryUnity<AudioManager>.Instance.PlaySound(AudioManager.UI_WEAPON_IR);
             Messager.SetViewMode(mode == InfraredManager.ViewMode.Infrared);
         }
     }

@@ -13,7 +13,7 @@ public class Vigilance : FSMState<Animal>
 
     public override void Enter(int previousState)
     {
-        Owner.Boolean_7 = true;
+        Owner.IsMoveLocked = true;
         Owner.PlayAnim(AnimationType.Vigilance, 0.2f);
     }
 
@@ -33,7 +33,7 @@ public class Vigilance : FSMState<Animal>
     {
         if (Owner.IsAnimDone())
         {
-            SetState(Owner.AttackPlayer && !Owner.Boolean_0 && Animal.isCanStartAttack(Owner) ? 6 : 3);
+            SetState(Owner.AttackPlayer && !Owner.HasLegShot && Animal.isCanStartAttack(Owner) ? 6 : 3);
         }
     }
 }

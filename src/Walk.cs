@@ -21,10 +21,10 @@ public class Walk : FSMState<Animal>
         // Walkers steer clear of the other animals as fleeing ones do (Flee), so that two do not
         // end up on one spot.
         Owner.SetAdjustorNull();
-        Owner.SetAdjustor(new Adjustor[] { null, new ObjectAdjustor(Owner.Single_6 * 2f, ListedUnity<Animal>.List) });
+        Owner.SetAdjustor(new Adjustor[] { null, new ObjectAdjustor(Owner.Radius * 2f, ListedUnity<Animal>.List) });
         Owner.SettingMovePar(1, (Navigation)args[0]);
         // The gait follows the ground speed (Animal.UpdateAnimSpeed).
-        Owner.Boolean_1 = true;
+        Owner.IsAnimSpeedSynced = true;
         if (previousState == 0 && Owner.HasAnim(AnimationType.IdleToWalk))
         {
             Owner.PlayAnim(AnimationType.IdleToWalk, 0.2f);
@@ -37,7 +37,7 @@ public class Walk : FSMState<Animal>
 
     public override void Exit(int nextState)
     {
-        Owner.Boolean_7 = true;
+        Owner.IsMoveLocked = true;
     }
 
     public override void Notify(int eventId, params object[] args)
@@ -58,11 +58,11 @@ public class Walk : FSMState<Animal>
 
     public override void Update()
     {
-        if (Owner.AnimationType_0 == AnimationType.IdleToWalk && Owner.IsAnimDone())
+        if (Owner.CurrentAnimType == AnimationType.IdleToWalk && Owner.IsAnimDone())
         {
             Owner.PlayAnim(AnimationType.Walk, WrapMode.Loop, 0.2f);
         }
-        if (Owner.Boolean_10 && Owner.Single_9 == 0f || Owner.Boolean_7)
+        if (Owner.IsBraking && Owner.Speed == 0f || Owner.IsMoveLocked)
         {
             if (Owner.HasAnim(AnimationType.WalkToIdle))
             {

@@ -8,16 +8,16 @@ public class WalkNavigation : Navigation
 
     public WalkNavigation(Animal animal) : base(animal)
     {
-        Node node = animal.Node_1;
-        target = node != null ? node.GetRandomEmptyPosition(animal.Single_8) : (VectorXZ)(animal.Vector3_1 + animal.transform.forward * 3f);
+        Node node = animal.LastNode;
+        target = node != null ? node.GetRandomEmptyPosition(animal.EmptyRadius) : (VectorXZ)(animal.Position + animal.transform.forward * 3f);
     }
 
     public override VectorXZ CalculateDirection(Animal animal)
     {
-        VectorXZ direction = (VectorXZ)(target.toVector3(0f) - animal.Vector3_1);
-        if (animal.Boolean_10 || direction.Magnitude < animal.Single_6 + 0.5f)
+        VectorXZ direction = (VectorXZ)(target.toVector3(0f) - animal.Position);
+        if (animal.IsBraking || direction.Magnitude < animal.Radius + 0.5f)
         {
-            animal.Boolean_10 = true;
+            animal.IsBraking = true;
             return animal.Forward;
         }
         direction.Normalize();

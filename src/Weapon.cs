@@ -13,9 +13,9 @@ public class Weapon : MonoBehaviour
     /// </summary>
     public class WeaponShotInfo
     {
-        public float float_0;
+        public float damage;
 
-        public List<Animal.HitResult> list_0 = new List<Animal.HitResult>();
+        public List<Animal.HitResult> hitResults = new List<Animal.HitResult>();
     }
 
     private WeaponData weaponData;
@@ -30,7 +30,7 @@ public class Weapon : MonoBehaviour
     private int bullets;
     private float readyTime;
 
-    public bool Boolean_0
+    public bool InScope
     {
         get { return this.inScope; }
     }
@@ -38,7 +38,7 @@ public class Weapon : MonoBehaviour
     /// <summary>
     /// True while the magazine is being refilled.
     /// </summary>
-    public bool Boolean_1
+    public bool IsReloading
     {
         get { return this.reloading; }
     }
@@ -46,31 +46,31 @@ public class Weapon : MonoBehaviour
     /// <summary>
     /// Rounds left in the magazine.
     /// </summary>
-    public int Int32_0
+    public int Bullets
     {
         get { return this.bullets; }
     }
 
-    public Sight Sight_0
+    public Sight WeaponSight
     {
         get { return this.sight; }
     }
 
-    public SightReticle SightReticle_0
+    public SightReticle Reticle
     {
         get { return this.reticle; }
     }
 
-    public WeaponData WeaponData_0
+    public WeaponData Data
     {
         get { return this.weaponData; }
     }
 
-    public SightType SightType_0
+    public SightType CurrentSightType
     {
         get
         {
-            return (SingletonUnity<ViewManager>.HasInstance && SingletonUnity<ViewManager>.Instance.ViewMode_0 == InfraredManager.ViewMode.Infrared) ? SightType.INFRARED : SightType.NORMAL;
+            return (SingletonUnity<ViewManager>.HasInstance && SingletonUnity<ViewManager>.Instance.Mode == InfraredManager.ViewMode.Infrared) ? SightType.INFRARED : SightType.NORMAL;
         }
     }
 
@@ -104,7 +104,7 @@ public class Weapon : MonoBehaviour
             this.bulletTransform = this.model != null ? this.model.transform : cameraTransform;
         }
         // The reticle is the SightReticle of the sight panel, or a bare one when the panel has none.
-        SightReticle[] reticles = SingletonUnity<GameInUIManager>.HasInstance ? SingletonUnity<GameInUIManager>.Instance.gameObject_4.GetComponentsInChildren<SightReticle>(true) : new SightReticle[0];
+        SightReticle[] reticles = SingletonUnity<GameInUIManager>.HasInstance ? SingletonUnity<GameInUIManager>.Instance.SightPanel.GetComponentsInChildren<SightReticle>(true) : new SightReticle[0];
         this.reticle = reticles.Length > 0 ? reticles[0] : new GameObject("SightReticle").AddComponent<SightReticle>();
         this.reticle.SetVisual(false);
         this.sight = base.gameObject.AddComponent<Sight>();
@@ -144,17 +144,17 @@ public class Weapon : MonoBehaviour
         this.inScope = scope;
         if (SingletonUnity<GameInUIManager>.HasInstance)
         {
-            NGUITools.SetActive(SingletonUnity<GameInUIManager>.Instance.gameObject_4, scope);
+            NGUITools.SetActive(SingletonUnity<GameInUIManager>.Instance.SightPanel, scope);
         }
         if (scope)
         {
-            SingletonDontDestoryUnity<AudioManager>.Instance.PlaySound(AudioManager.string_8);
+            SingletonDontDestoryUnity<AudioManager>.Instance.PlaySound(AudioManager.SIGHT_USE);
         }
         else
         {
             this.sight.SetInfrared(false);
         }
-        this.sight.SetZoomAmount(this.sight.Single_3, true);
+        this.sight.SetZoomAmount(this.sight.Zoom, true);
         this.ApplyVisual();
     }
 
@@ -299,12 +299,12 @@ public class Weapon : MonoBehaviour
                         shots.Add(hitAnimal, shot);
                         hitAnimals.Add(hitAnimal);
                     }
-                    shot.float_0 += this.weaponData.damage / rays;
+                    shot.damage += this.weaponData.damage / rays;
                     for (int j = 0; j < results.Count; j++)
                     {
-                        if (shot.list_0.FindIndex(h => h.BodyName == results[j].BodyName) < 0)
+                        if (shot.hitResults.FindIndex(h => h.BodyName == results[j].BodyName) < 0)
                         {
-                            shot.list_0.Add(results[j]);
+                            shot.hitResults.Add(results[j]);
                         }
                     }
                     if (r == 0)
@@ -350,17 +350,17 @@ public class Weapon : MonoBehaviour
             this.bullets = Mathf.Max(1, this.weaponData.magazineCapacity);
         }
         GameInUIManager ui = SingletonUnity<GameInUIManager>.Instance;
-        bool playing = ui != null && ui.State_0 == GameInUIManager.State.GamePlayState;
+        bool playing = ui != null && ui.CurrentState == GameInUIManager.State.GamePlayState;
         // In play the sight panel follows the scope (the kill camera and the attack hide it).
-        if (playing && ui.gameObject_4.active != this.inScope)
+        if (playing && ui.SightPanel.active != this.inScope)
         {
-            NGUITools.SetActive(ui.gameObject_4, this.inScope);
+            NGUITools.SetActive(ui.SightPanel, this.inScope);
         }
         this.reticle.SetVisual(this.inScope && playing);
         if (SingletonUnity<PlayerCamera>.HasInstance)
         {
             // Aim sway through the scope grows with the weapon's Shake (1 - stability).
-            SingletonUnity<PlayerCamera>.Instance.Single_5 = (this.inScope && playing) ? this.weaponData.Shake : 0f;
+            SingletonUnity<PlayerCamera>.Instance.Sway = (this.inScope && playing) ? this.weaponData.Shake : 0f;
         }
     }
 

@@ -17,7 +17,7 @@ public class BootTests
         Assert.Equal("1", top.uilabel_2.text);
         Assert.Equal(PlayerDataManager.MaxEnergy / 2, top.EnergyIcons.Count(icon => icon.activeInHierarchy));
         AudioSource music = EngineLoop.SceneObjects().Select(o => o.GetComponent<AudioSource>()).First(s => s != null && s.isPlaying);
-        Assert.Equal(AudioManager.string_0, music.clip.name);
+        Assert.Equal(AudioManager.BG_MUSIC_MENU, music.clip.name);
         // The menu camera's path, its first node pitched slightly up (raw 355) and the next down (5), stays upright.
         CameraPath path = GameRun.Find<CameraPath>();
         path.transform.Find("Node_0").rotation = Quaternion.Euler(-5f, 20f, 0f);
@@ -60,12 +60,12 @@ public class BootTests
 
         audio.Pause(); // the menu music loops: resumed once, not after it was stopped
         audio.Resume();
-        audio.Stop(AudioManager.string_0);
+        audio.Stop(AudioManager.BG_MUSIC_MENU);
         audio.PlaySound("UI_success");
         GameRun.Run("wait 1.1");
         audio.Pause();
         audio.Resume();
-        Assert.Null(Playing(AudioManager.string_0) ?? Playing("UI_success"));
+        Assert.Null(Playing(AudioManager.BG_MUSIC_MENU) ?? Playing("UI_success"));
     }
 
     [Fact]

@@ -23,7 +23,7 @@ public class DialogTests
 
     static int Offers => At("UI Root/Offers/Grid").transform.childCount;
 
-    static bool MenuMusic => EngineLoop.SceneObjects().Select(o => o.GetComponent<AudioSource>()).Any(s => s != null && s.isPlaying && s.clip.name == AudioManager.string_0);
+    static bool MenuMusic => EngineLoop.SceneObjects().Select(o => o.GetComponent<AudioSource>()).Any(s => s != null && s.isPlaying && s.clip.name == AudioManager.BG_MUSIC_MENU);
 
     [Fact]
     public void OptionsAreSavedAndAppliedAndShowTheCredits()

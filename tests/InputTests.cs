@@ -31,8 +31,8 @@ public class InputTests
         Assert.InRange(view.fieldOfView, wide / 3.6f, wide / 3.4f); // the view narrows to about a 3.5th
         GameRun.Run("drag 688 200 688 220"); // grabbed above its centre
         UISightSlider slider = GameRun.Find<UISightSlider>();
-        slider.Single_0 = 0.25f;
-        Assert.Equal(0.25f, slider.Single_0, 3);
+        slider.Value = 0.25f;
+        Assert.Equal(0.25f, slider.Value, 3);
     }
 
     [Fact]
