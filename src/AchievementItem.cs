@@ -22,7 +22,7 @@ public class AchievementItem : MonoBehaviour
 
     private UIAchievementState manager;
 
-    private AchievementManager.AchievementState sign;
+    private AchievementManager.AchievementState state;
 
     private AchievementData data;
 
@@ -137,11 +137,11 @@ public class AchievementItem : MonoBehaviour
 
         progressSprite.fillAmount = currentFillTarget;
 
-        sign = Singleton<AchievementManager>.Instance.GetAchievementState(data);
+        state = Singleton<AchievementManager>.Instance.GetAchievementState(data);
 
         // WAIT_GET shows the claim button and pre-lights the next star. IN_PROGRESS shows the info
         // text. Any other state is treated as finished and hides the reward.
-        if (sign == AchievementManager.AchievementState.WAIT_GET)
+        if (state == AchievementManager.AchievementState.WAIT_GET)
         {
             InitReward(data);
             rewardGetInfoLabel.text = string.Empty;
@@ -153,7 +153,7 @@ public class AchievementItem : MonoBehaviour
             UpdateRewardIcon(data, true);
 
         }
-        else if (sign == AchievementManager.AchievementState.IN_PROGRESS)
+        else if (state == AchievementManager.AchievementState.IN_PROGRESS)
         {
             InitReward(data);
             UIGetButton.SetActiveRecursively(false);

@@ -111,7 +111,7 @@ public class DrawLine : MonoBehaviour
             // Sized by pointCount, so pointCount must be at least 2 here.
             vectorArray = new Vector3[this.pointCount];
             Vector3 point = ray.GetPoint(enter);
-            Transform transform = SingletonUnity<MenuUIManager>.Instance.GameObject_0.transform;
+            Transform transform = SingletonUnity<MenuUIManager>.Instance.weaponObject.transform;
             Vector3 position = transform.position - (transform.transform.forward * 0.08f);
             vectorArray[1] = position;
             vectorArray[0] = point;

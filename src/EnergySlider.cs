@@ -25,7 +25,7 @@ public class EnergySlider : MonoBehaviour
     /// Turns on the slot for the newest energy point and flashes it in, out and in again, ending at
     /// half alpha.
     /// </summary>
-    private IEnumerator AddRepeat(float delay, int energy)
+    private IEnumerator FlashGained(float delay, int energy)
     {
         // Counts real time, so it still runs when timeScale is zero.
         yield return WaitForRealSeconds(delay);
@@ -119,7 +119,7 @@ public class EnergySlider : MonoBehaviour
     /// Flashes the lost slots from energy up to previousEnergy out, in and out, ending at zero
     /// alpha.
     /// </summary>
-    private IEnumerator Repeat(float delay, int energy, int previousEnergy)
+    private IEnumerator FlashLost(float delay, int energy, int previousEnergy)
     {
         yield return WaitForRealSeconds(delay);
         float alpha = 1f;
@@ -181,7 +181,7 @@ public class EnergySlider : MonoBehaviour
             }
             this.effectSprite.SetRect((((this.startx - 0.5f) * this.layoutWidth) - (scaledWidth * 0.5f)) + (this.intervalWidth * slot), (this.starty * 480f) - (scaledHeight * 0.5f), scaledWidth, scaledHeight);
             this.PlayEffect();
-            base.StartCoroutine(this.Repeat(0.7f, energy, this.currentEnergy));
+            base.StartCoroutine(this.FlashLost(0.7f, energy, this.currentEnergy));
         }
         else if (this.currentEnergy < energy)
         {
@@ -189,13 +189,13 @@ public class EnergySlider : MonoBehaviour
             this.effectSprite.SetRect((((this.startx - 0.5f) * this.layoutWidth) - (scaledWidth * 0.5f)) + (this.intervalWidth * newSlot), (this.starty * 480f) - (scaledHeight * 0.5f), scaledWidth, scaledHeight);
             this.PlayEffect();
             // Slots between the old value and the new top are lit at once; the top one is flashed
-            // in by AddRepeat.
+            // in by FlashGained.
             for (int i = this.currentEnergy; i < (energy - 1); i++)
             {
                 this.energySprites[i].enabled = true;
                 this.energySprites[i].alpha = 0.5f;
             }
-            base.StartCoroutine(this.AddRepeat(0.7f, energy));
+            base.StartCoroutine(this.FlashGained(0.7f, energy));
         }
         this.currentEnergy = energy;
     }

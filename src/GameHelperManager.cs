@@ -262,7 +262,7 @@ public class GameHelperManager : SingletonUnity<GameHelperManager>
         else if (IsHelpIndexState(HELPINDEXSTATE.CHANGE_MISSION_TIPS_STATE))
         {
             HideHelp();
-            SingletonUnity<UITopMenu>.Instance.showIndex = 0;
+            SingletonUnity<UITopMenu>.Instance.LockLevel = 0;
         }
     }
 }

@@ -105,7 +105,7 @@ public class GameInUIManager : SingletonUnity<GameInUIManager>
 		{
 			// When Boolean_1 is false a top-menu dialog is taken to be open; the back key only
 			// closes it and leaves the state unchanged.
-			if (!SingletonUnity<UITopMenu>.Instance.Boolean_1)
+			if (!SingletonUnity<UITopMenu>.Instance.NoDialogOpen)
 			{
 				SingletonUnity<UITopMenu>.Instance.CloseDialog();
 				return;
@@ -120,7 +120,7 @@ public class GameInUIManager : SingletonUnity<GameInUIManager>
 		{
 			if (!IsHelpUI)
 			{
-				if (!SingletonUnity<UITopMenu>.Instance.Boolean_1)
+				if (!SingletonUnity<UITopMenu>.Instance.NoDialogOpen)
 				{
 					SingletonUnity<UITopMenu>.Instance.CloseDialog();
 					return;
@@ -131,7 +131,7 @@ public class GameInUIManager : SingletonUnity<GameInUIManager>
 		}
 		else if (currentState == State.GameBuyState)
 		{
-			if (!SingletonUnity<UITopMenu>.Instance.Boolean_1)
+			if (!SingletonUnity<UITopMenu>.Instance.NoDialogOpen)
 			{
 				SingletonUnity<UITopMenu>.Instance.CloseDialog();
 				return;
@@ -139,7 +139,7 @@ public class GameInUIManager : SingletonUnity<GameInUIManager>
 			Time.timeScale = 1f;
 			SetState(State.GamePlayState);
 		}
-		else if (currentState == State.GamePreOverState && SingletonUnity<UITopMenu>.Instance.Boolean_2)
+		else if (currentState == State.GamePreOverState && SingletonUnity<UITopMenu>.Instance.IsBuyCoinDialogOnTop)
 		{
 			SingletonUnity<UITopMenu>.Instance.CloseDialog();
 		}

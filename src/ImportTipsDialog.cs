@@ -20,7 +20,7 @@ public class ImportTipsDialog : MonoBehaviour
 	private bool mIsOpenSuccessful;
 	
 	private StringBuilder mSb = new StringBuilder(256);
-	private int mTmpSecond = -1;
+	private int mNewCoin = -1;
 	
 	
 	public void ClickWaiting()
@@ -97,10 +97,10 @@ public class ImportTipsDialog : MonoBehaviour
     public void UpdateCoins()
     {
         // One coin per started minute plus one: 59 s gives 1, 60 s gives 2, 0 s gives 1.
-        mTmpSecond = (Mathf.FloorToInt(mTime) + 60) / 60;
-        if (mTmpSecond != mCoin)
+        mNewCoin = (Mathf.FloorToInt(mTime) + 60) / 60;
+        if (mNewCoin != mCoin)
         {
-            mCoin = mTmpSecond;
+            mCoin = mNewCoin;
             mSb.Length = 0;
             CostLabel.text = mSb.AppendFormat("{0}", mCoin).ToString();
         }

@@ -22,25 +22,25 @@ public class ItemClick : MonoBehaviour
 
     }
 
-    bool isStart = false;
-    DateTime startTimeForCount;
+    bool isCounting = false;
+    DateTime endTime;
 
     private void Update()
     {
-        if (isStart)
+        if (isCounting)
         {
             TimeSpan s = TimeSpan.Zero;
             // Once the countdown passes, the button switches to the claim label and the timer
             // stops at 00:00:00.
-            if (startTimeForCount >= DateTime.UtcNow)
+            if (endTime >= DateTime.UtcNow)
             {
-                s = startTimeForCount - DateTime.UtcNow;
+                s = endTime - DateTime.UtcNow;
             }
             else
             {
                 btnLabelKey = "BtnClaim";
                 BtnLabel.text = LocalizationText.GetLocalizeTextByKey(btnLabelKey);
-                isStart = false;
+                isCounting = false;
             }
 
             sb.Length = 0;
@@ -114,13 +114,13 @@ public class ItemClick : MonoBehaviour
         if (packageData.limitTime < 0)
         {
             TimeUILabel.enabled = (false);
-            isStart = (false);
+            isCounting = (false);
         }
         else
         {
             TimeUILabel.enabled = (true);
-            isStart = (true);
-            startTimeForCount = PlayerDataManager.GetFirstStartGameTime(packageData.limitTime);
+            isCounting = (true);
+            endTime = PlayerDataManager.GetFirstStartGameTime(packageData.limitTime);
         }
 
         string name = packageData.packageName;

@@ -57,7 +57,7 @@ public class MenuUIManager : SingletonUnity<MenuUIManager>
 
     public string currentWeaponID;
 
-    public LevelData LevelData_0 { get; set; }
+    public LevelData SelectedLevel { get; set; }
 
     private UIState currentState = UIState.NONE;
     private List<UIState> history = new List<UIState>();
@@ -67,7 +67,7 @@ public class MenuUIManager : SingletonUnity<MenuUIManager>
     private bool eventEnabled = true;
     private GameObject weaponModel;
 
-    public UIState UIState_0
+    public UIState CurrentState
     {
         get { return currentState; }
     }
@@ -75,14 +75,9 @@ public class MenuUIManager : SingletonUnity<MenuUIManager>
     /// <summary>
     /// Input for the menu: no menu dialog open and the level not being loaded.
     /// </summary>
-    public bool Boolean_1
+    public bool InputEnabled
     {
         get { return dialogStack.Count == 0 && eventEnabled; }
-    }
-
-    public GameObject GameObject_0
-    {
-        get { return weaponModel; }
     }
 
     public GameObject weaponObject
@@ -112,7 +107,7 @@ public class MenuUIManager : SingletonUnity<MenuUIManager>
         }
         // Weapon parts bought in the upgrade screen arrive here once their delivery time is up.
         ImportUpdateManager.UpdateWeaponInfo info;
-        if (Boolean_1 && currentState != UIState.LoadingState && SingletonUnity<UITopMenu>.Instance.Boolean_1 && Singleton<ImportUpdateManager>.Instance.UpdateWaitTimeOk(out info))
+        if (InputEnabled && currentState != UIState.LoadingState && SingletonUnity<UITopMenu>.Instance.NoDialogOpen && Singleton<ImportUpdateManager>.Instance.UpdateWaitTimeOk(out info))
         {
             UIShopWeaponUpgradeMenu.Deliver(info);
             OpenDialog(null, null, 2, info.where);
@@ -121,16 +116,16 @@ public class MenuUIManager : SingletonUnity<MenuUIManager>
 
     private void BackKey()
     {
-        if (!Boolean_1 || !backEnabled || Time.time == dialogClosedTime)
+        if (!InputEnabled || !backEnabled || Time.time == dialogClosedTime)
         {
             return;
         }
         UITopMenu topMenu = SingletonUnity<UITopMenu>.Instance;
-        if (!topMenu.Boolean_1)
+        if (!topMenu.NoDialogOpen)
         {
             topMenu.CloseDialog();
         }
-        else if (topMenu.int_5 < 2)
+        else if (topMenu.LockLevel < 2)
         {
             if (currentState == UIState.MainMenuState)
             {

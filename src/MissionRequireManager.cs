@@ -98,7 +98,7 @@ public class MissionRequireManager : MonoBehaviour
 		if (requireCount > 0 && PlayerDataManager.GetUpgradeHelpTips() && PlayerDataManager.GetRegionLevelProgress(string.Concat(levelData.RegionName, levelData.missionMode)) == 2)
 		{
 			PlayerDataManager.SetUpgradeHelpTips();
-			SingletonUnity<UITopMenu>.Instance.int_5 = 0;
+			SingletonUnity<UITopMenu>.Instance.LockLevel = 0;
 			SingletonUnity<GameHelperManager>.Instance.RemovePanel(UIRequireObject[0], 10);
 			SingletonUnity<GameHelperManager>.Instance.SetDialogEnable(false);
 			SingletonUnity<GameHelperManager>.Instance.SetHandEnable(false);
@@ -307,7 +307,7 @@ public class MissionRequireManager : MonoBehaviour
 			{
 				SingletonUnity<GameHelperManager>.Instance.ShowHelpState(GameHelperManager.HELPINDEXSTATE.UPGRADE_HELP_TIPS_TWO);
 			}
-			SingletonUnity<UITopMenu>.Instance.int_5 = 2;
+			SingletonUnity<UITopMenu>.Instance.LockLevel = 2;
 		}
 		else if (PlayerDataManager.GetRegionLevelProgress(string.Concat(data.RegionName, data.missionMode)) >= 3 && PlayerDataManager.GetUpgradeHelpTips())
 		{

@@ -16,9 +16,9 @@ public class OutLine : MonoBehaviour
 	public Shader compositeShader;
 	public Shader blurShader;
 	public Shader cutoffShader;
-	private Material m_Material;
-	private Material m_Material1;
-	private Material m_Material2;
+	private Material m_CompositeMaterial;
+	private Material m_BlurMaterial;
+	private Material m_CutoffMaterial;
 	private RenderTexture rt;
 	private string currentWeaponID;
 	public AnimationCurve myCurve;
@@ -26,40 +26,40 @@ public class OutLine : MonoBehaviour
 	private Color otherLightRimColor = new Color(0.3137255f, 0.627451f, 1f, 1f);
 	private List<Material> otherMaterials = new List<Material>();
 	private long currentWeaponState = -1;
-	protected Material Material
+	protected Material CompositeMaterial
 	{
 		get
 		{
-			if (m_Material == null)
+			if (m_CompositeMaterial == null)
 			{
-				m_Material = new Material(compositeShader);
-				m_Material.hideFlags = HideFlags.DontSave;
+				m_CompositeMaterial = new Material(compositeShader);
+				m_CompositeMaterial.hideFlags = HideFlags.DontSave;
 			}
-			return m_Material;
+			return m_CompositeMaterial;
 		}
 	}
-	protected Material Material1
+	protected Material BlurMaterial
 	{
 		get
 		{
-			if (m_Material1 == null)
+			if (m_BlurMaterial == null)
 			{
-				m_Material1 = new Material(blurShader);
-				m_Material1.hideFlags = HideFlags.DontSave;
+				m_BlurMaterial = new Material(blurShader);
+				m_BlurMaterial.hideFlags = HideFlags.DontSave;
 			}
-			return m_Material1;
+			return m_BlurMaterial;
 		}
 	}
-	protected Material Material2
+	protected Material CutoffMaterial
 	{
 		get
 		{
-			if (m_Material2 == null)
+			if (m_CutoffMaterial == null)
 			{
-				m_Material2 = new Material(cutoffShader);
-				m_Material2.hideFlags = HideFlags.DontSave;
+				m_CutoffMaterial = new Material(cutoffShader);
+				m_CutoffMaterial.hideFlags = HideFlags.DontSave;
 			}
-			return m_Material2;
+			return m_CutoffMaterial;
 		}
 	}
 	private Material outterLineAddMaterial;
@@ -109,7 +109,7 @@ Fallback off
 			new Vector2 (off, -off),
 			new Vector2 (-off, -off)
 		};
-		Graphics.BlitMultiTap(source, dest, Material1, vector2Array);
+		Graphics.BlitMultiTap(source, dest, BlurMaterial, vector2Array);
 	}
 
 	public void InitOtherLight()
@@ -157,13 +157,13 @@ Fallback off
 			DestroyImmediate(rt);
 			rt = null;
 		}
-		if (m_Material != null)
+		if (m_CompositeMaterial != null)
 		{
-			DestroyImmediate(m_Material);
+			DestroyImmediate(m_CompositeMaterial);
 		}
-		if (m_Material1 != null)
+		if (m_BlurMaterial != null)
 		{
-			DestroyImmediate(m_Material1);
+			DestroyImmediate(m_BlurMaterial);
 		}
 		if (outterLineAddMaterial != null)
 		{

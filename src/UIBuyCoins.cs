@@ -6,9 +6,9 @@ using UnityEngine;
 public class UIBuyCoins : MonoBehaviour
 {
     public UIAnchor[] BuyConisItemAnchor;
-    float mTempW = 0;
+    float mSlideOffset = 0;
     int mCurrentPage = 0;
-    int mChangeState = 0;
+    int mSlideDirection = 0;
     public UILabel[] ValueLabels;
     public UILabel[] PriceLabels;
     string[] BuyDiamondPrice = { "$1.99", "$4.99", "$9.99", "$19.99", "$49.99", "$99.99" };
@@ -52,23 +52,23 @@ public class UIBuyCoins : MonoBehaviour
 
     public void ClickLeft()
     {
-        mTempW = BuyConisItemAnchor[mCurrentPage].relativeOffset.x;
+        mSlideOffset = BuyConisItemAnchor[mCurrentPage].relativeOffset.x;
         // Places the other page one screen to the right so it slides in as the current one leaves
         // left.
-        BuyConisItemAnchor[1 - mCurrentPage].relativeOffset = new Vector2(1f + mTempW, 0);
-        mChangeState = -1;
+        BuyConisItemAnchor[1 - mCurrentPage].relativeOffset = new Vector2(1f + mSlideOffset, 0);
+        mSlideDirection = -1;
     }
 
     public void ClickRight()
     {
-        mTempW = BuyConisItemAnchor[mCurrentPage].relativeOffset.x;
-        BuyConisItemAnchor[1 - mCurrentPage].relativeOffset = new Vector2( -1f + mTempW, 0);
-        mChangeState = 1;
+        mSlideOffset = BuyConisItemAnchor[mCurrentPage].relativeOffset.x;
+        BuyConisItemAnchor[1 - mCurrentPage].relativeOffset = new Vector2( -1f + mSlideOffset, 0);
+        mSlideDirection = 1;
     }
 
     public void OpenDialog(int Me)
     {
-        mChangeState = 0;
+        mSlideDirection = 0;
 
         mCurrentPage = Me;
         NGUITools.SetActive(this.gameObject, true);
@@ -85,35 +85,35 @@ public class UIBuyCoins : MonoBehaviour
 
     void LateUpdate()
     {
-        switch (mChangeState)
+        switch (mSlideDirection)
         {
             case -1:
                 // RealTime ignores timeScale, so a slide takes 0.5 s even while the game is
                 // paused.
-                mTempW -= RealTime.deltaTime * 2f;
-                if (mTempW < -1f)
+                mSlideOffset -= RealTime.deltaTime * 2f;
+                if (mSlideOffset < -1f)
                 {
-                    mChangeState = 0;
-                    mTempW = -1f;
+                    mSlideDirection = 0;
+                    mSlideOffset = -1f;
                 }
-                BuyConisItemAnchor[mCurrentPage].relativeOffset = new Vector2(mTempW, 0f);
-                BuyConisItemAnchor[1 - mCurrentPage].relativeOffset = new Vector2(1f + mTempW, 0);
-                if (mChangeState == 0)
+                BuyConisItemAnchor[mCurrentPage].relativeOffset = new Vector2(mSlideOffset, 0f);
+                BuyConisItemAnchor[1 - mCurrentPage].relativeOffset = new Vector2(1f + mSlideOffset, 0);
+                if (mSlideDirection == 0)
                 {
                     // Swaps the page only after the slide has finished.
                     mCurrentPage = 1 - mCurrentPage;
                 }
                 break;
             case 1:
-                mTempW += RealTime.deltaTime * 2f;
-                if (mTempW > 1f)
+                mSlideOffset += RealTime.deltaTime * 2f;
+                if (mSlideOffset > 1f)
                 {
-                    mChangeState = 0;
-                    mTempW = 1f;
+                    mSlideDirection = 0;
+                    mSlideOffset = 1f;
                 }
-                BuyConisItemAnchor[mCurrentPage].relativeOffset = new Vector2(mTempW, 0f);
-                BuyConisItemAnchor[1 - mCurrentPage].relativeOffset = new Vector2(mTempW - 1f, 0);
-                if (mChangeState == 0)
+                BuyConisItemAnchor[mCurrentPage].relativeOffset = new Vector2(mSlideOffset, 0f);
+                BuyConisItemAnchor[1 - mCurrentPage].relativeOffset = new Vector2(mSlideOffset - 1f, 0);
+                if (mSlideDirection == 0)
                 {
                     mCurrentPage = 1 - mCurrentPage;
                 }

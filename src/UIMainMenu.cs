@@ -9,13 +9,13 @@ using UnityEngine;
 /// </summary>
 public class UIMainMenu : SingletonUnity<UIMainMenu>
 {
-    public CameraPath cameraPath_0;
+    public CameraPath MenuCameraPath;
 
-    public Transform transform_0;
+    public Transform MenuCamera;
 
-    public GameObject gameObject_0;
+    public GameObject PlayBtn;
 
-    public GameObject gameObject_1;
+    public GameObject LimitedOfferBtn;
 
     public GameObject gameObject_2;
 
@@ -25,13 +25,13 @@ public class UIMainMenu : SingletonUnity<UIMainMenu>
 
     public UILabel FreeGiftInfo;
 
-    public UILabel uilabel_0;
+    public UILabel AchievementBadgeLabel;
 
-    public GameObject gameObject_4;
+    public GameObject AchievementBadge;
 
     public UILabel uilabel_1;
 
-    public GameObject gameObject_5;
+    public GameObject ShopNewBadge;
 
     /// <summary>
     /// This is a far-future sentinel, so any real offer end time found by InitSpecialOffer is
@@ -58,7 +58,7 @@ public class UIMainMenu : SingletonUnity<UIMainMenu>
     /// Static, so it survives reloading the menu scene. Once it is set, the automatic seven-day
     /// bonus dialog is not offered again.
     /// </summary>
-    public static bool bool_0;
+    public static bool SevenDayBonusChecked;
 
     private Vector3 weaponRotation = new Vector3(359.9283f, 222.3534f, 88.88901f);
 
@@ -99,7 +99,7 @@ public class UIMainMenu : SingletonUnity<UIMainMenu>
     /// </summary>
     protected override void Awake()
     {
-        gameObject_1.SetActive(false);
+        LimitedOfferBtn.SetActive(false);
         FreeGiftBtn.SetActive(true);
         MenuUIManager exitManager = SingletonUnity<MenuUIManager>.Instance;
         exitManager.ExitState += ExitState;
@@ -111,8 +111,8 @@ public class UIMainMenu : SingletonUnity<UIMainMenu>
     {
         if (SingletonUnity<GameHelperManager>.Instance.GetHelperState(GameHelperManager.HelpState.TRUCK_STATE))
         {
-            SingletonUnity<UITopMenu>.Instance.int_5 = 2;
-            SingletonUnity<GameHelperManager>.Instance.AddPanel(gameObject_0, 13);
+            SingletonUnity<UITopMenu>.Instance.LockLevel = 2;
+            SingletonUnity<GameHelperManager>.Instance.AddPanel(PlayBtn, 13);
             SingletonUnity<GameHelperManager>.Instance.ShowHelpState(GameHelperManager.HELPINDEXSTATE.TRUCK_START_SHOW_STATE, true);
             return true;
         }
@@ -247,7 +247,7 @@ public class UIMainMenu : SingletonUnity<UIMainMenu>
     private void InitAchievement()
     {
         int achievementState = Singleton<AchievementManager>.Instance.GetAchievementState();
-        gameObject_4.SetActiveRecursively(achievementState > 0);
+        AchievementBadge.SetActiveRecursively(achievementState > 0);
         if (achievementState <= 0)
         {
             return;
@@ -255,10 +255,10 @@ public class UIMainMenu : SingletonUnity<UIMainMenu>
         // Counts above 9 show "!" instead, which keeps the badge to one character.
         if (achievementState > 9)
         {
-            uilabel_0.text = "!";
+            AchievementBadgeLabel.text = "!";
             return;
         }
-        uilabel_0.text = achievementState.ToString();
+        AchievementBadgeLabel.text = achievementState.ToString();
     }
 
     private void InitSpecialOffer()
@@ -267,7 +267,7 @@ public class UIMainMenu : SingletonUnity<UIMainMenu>
         var packageDataList = DataManager.GetPackageDataList();
         if (packageDataList.Count == 0)
         {
-            gameObject_1.SetActiveRecursively(false);
+            LimitedOfferBtn.SetActiveRecursively(false);
             return;
         }
 
@@ -286,13 +286,13 @@ public class UIMainMenu : SingletonUnity<UIMainMenu>
             }
         }
         // The limited-offer button shows while a timed offer lasts.
-        gameObject_1.SetActiveRecursively(hasLimitedOffer);
+        LimitedOfferBtn.SetActiveRecursively(hasLimitedOffer);
     }
 
     private void InitSpecialWeapon()
     {
         bool needChangeSpecialOfferState = PlayerDataManager.NeedChangeSpecialOfferState();
-        gameObject_5.SetActiveRecursively(needChangeSpecialOfferState);
+        ShopNewBadge.SetActiveRecursively(needChangeSpecialOfferState);
     }
 
     private void LateUpdate()
@@ -355,10 +355,10 @@ public class UIMainMenu : SingletonUnity<UIMainMenu>
 
     private bool ShowSevenDayBouns()
     {
-        if (!bool_0)
+        if (!SevenDayBonusChecked)
         {
             int sevenDayReward = PlayerDataManager.GetSevenDayReward();
-            bool_0 = true;
+            SevenDayBonusChecked = true;
             // The flag is set even when no reward is available, so later entries in this session
             // never ask again.
             if (sevenDayReward > -1)
@@ -389,10 +389,10 @@ public class UIMainMenu : SingletonUnity<UIMainMenu>
     private void Start()
     {
         SingletonUnity<UITopMenu>.Instance.SetEnableOptions(true);
-        cameraPath_0.InitCurve(false);
+        MenuCameraPath.InitCurve(false);
         // This divides by the path's Single_0, which must be non-zero. A zero value makes the
         // factor infinite or NaN.
-        pathSpeedFactor = baseSpeed / cameraPath_0.PathLength;
+        pathSpeedFactor = baseSpeed / MenuCameraPath.PathLength;
     }
 
     private void TouchEvent()
@@ -487,13 +487,13 @@ public class UIMainMenu : SingletonUnity<UIMainMenu>
 
     private void UpdateLookConstraints(float position)
     {
-        if (cameraPath_0 != null)
+        if (MenuCameraPath != null)
         {
             Vector3 a = Vector3.zero;
             Quaternion q = Quaternion.identity;
-            cameraPath_0.Evaluate(position, ref a, ref q);
-            transform_0.transform.position = a;
-            transform_0.transform.rotation = q;
+            MenuCameraPath.Evaluate(position, ref a, ref q);
+            MenuCamera.transform.position = a;
+            MenuCamera.transform.rotation = q;
         }
     }
 }

@@ -15,7 +15,7 @@ public class UISevenDayBouns : MonoBehaviour {
 	public UILabel claimLabel;
 	private int currentState = 0;
 	private int currentIndex = 0;
-	private Color bgColor = new Color (0.17f, 0.5f, 0.0f);
+	private Color todayColor = new Color (0.17f, 0.5f, 0.0f);
 	/// <summary>
 	/// Indexed by day from 0 to 6; AddSevenReward and the icon names must stay in this same order.
 	/// </summary>
@@ -58,7 +58,7 @@ public class UISevenDayBouns : MonoBehaviour {
 		{
 			buttonLabelInfo.text = LocalizationText.GetLocalizeTextByKey("BtnClose");
 			claimLabel.enabled=true;
-		   Wait (currentIndex);
+		   ShowClaimed (currentIndex);
 			currentState=1;
 		   // The claim is saved before the reward is added.
 		   PlayerDataManager.SaveSevenDayReward();
@@ -115,7 +115,7 @@ public class UISevenDayBouns : MonoBehaviour {
 	public void SetGetShow(int index)
 	{
 		TodayLabels [index].text = LocalizationText.GetLocalizeTextByKey("Today");
-		TodayLabels [index].color=bgColor;
+		TodayLabels [index].color=todayColor;
 		currentGetInfoLabel.text = "x" + rewards [index];
 		currentGetSpriteIcon.spriteName = currentGetSpriteIconNames [index];
 		
@@ -138,7 +138,7 @@ public class UISevenDayBouns : MonoBehaviour {
 	}
 	
 	
-	void Wait (int i)
+	void ShowClaimed (int i)
 	{
 		GetSprites[i].enabled=true;
 		GetSprites[i].gameObject.GetComponent<Animation>().Play();

@@ -23,22 +23,22 @@ public class UIShopMenu : MonoBehaviour {
       {
          if (uistate==MenuUIManager.UIState.ShopShowWeaponState)
          {
-            GameHelperManager.Instance.AddPanel(UITopMenu.Instance.gameObject_1, 14);
+            GameHelperManager.Instance.AddPanel(UITopMenu.Instance.BackBtn, 14);
             GameHelperManager.Instance.ShowHelpState(GameHelperManager.HELPINDEXSTATE.SHOT_STATE_EQUIP_WEAPON_RETURN_2_STATE);
-				UITopMenu.Instance.state=1;
+				UITopMenu.Instance.LockLevel=1;
          }
          else
          {
             GameHelperManager.Instance.AddPanel(RifleButtonGameObject, 14);
             GameHelperManager.Instance.ShowHelpState(GameHelperManager.HELPINDEXSTATE.SHOT_STATE_SELECT_TYPE_STATE);
-				UITopMenu.Instance.state=2;
+				UITopMenu.Instance.LockLevel=2;
          }
       }
       else if (PlayerDataManager.shopEquip)
       {
          // The flag is cleared so this hint appears only once.
          PlayerDataManager.shopEquip=false;
-			UITopMenu.Instance.state=2;
+			UITopMenu.Instance.LockLevel=2;
          GameHelperManager.Instance.AddPanel(TvGButtonGameObject, 14);
          GameHelperManager.Instance.ShowHelpState(GameHelperManager.HELPINDEXSTATE.THERMAL_STATE_GO_TVG_STATE);
       }
@@ -85,7 +85,7 @@ public class UIShopMenu : MonoBehaviour {
       // pointer.
       if (GameHelperManager.Instance.IsHelpIndexState(GameHelperManager.HELPINDEXSTATE.THERMAL_STATE_GO_TVG_STATE))
       {
-         UITopMenu.Instance.state = 0;
+         UITopMenu.Instance.LockLevel = 0;
          GameHelperManager.Instance.RemovePanel(TvGButtonGameObject, 10);
          GameHelperManager.Instance.SetDialogEnable(false);
          GameHelperManager.Instance.SetHandEnable(false);

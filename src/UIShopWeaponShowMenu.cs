@@ -71,7 +71,7 @@ public class UIShopWeaponShowMenu : MonoBehaviour
 	private int currentIndex;
 	private ItemPool itemPool;
 	private int spareIndex;
-	private int touchIndex;
+	private int activeFingerId;
 	private int weaponTypeIndex;
 	private int enterSelectIndex;
 	private GameObject previewObject;
@@ -97,7 +97,7 @@ public class UIShopWeaponShowMenu : MonoBehaviour
 		// shown: 0 means cost only, 1 means cost2 only, 2 means both.
 		coinType = 1;
 		// -1 means no touch is being tracked. Click3DEvent resets it to this after every release.
-		touchIndex = -1;
+		activeFingerId = -1;
 		previewObject = null;
 		// Position and rotation of the 3D preview passed to ShopCreateWeapon for every weapon
 		// shown.
@@ -267,7 +267,7 @@ public class UIShopWeaponShowMenu : MonoBehaviour
 			{
 				SingletonUnity<GameHelperManager>.Instance.ShowHelpState(GameHelperManager.HELPINDEXSTATE.SHOT_STATE_EQUIP_WEAPON_STATE, true);
 			}
-			SingletonUnity<UITopMenu>.Instance.int_5 = 2;
+			SingletonUnity<UITopMenu>.Instance.LockLevel = 2;
 			uiScrollView.enabled = false;
 			UICenterOnChild component = uiGridObject.GetComponent<UICenterOnChild>();
 			if (component != null)
@@ -297,19 +297,19 @@ public class UIShopWeaponShowMenu : MonoBehaviour
 				{
 					// Ignores touches NGUI has already taken and touches made while either menu
 					// reports it is busy.
-					if (touches[i].phase == TouchPhase.Began && !UICamera.UseTouch(touches[i].fingerId) && SingletonUnity<MenuUIManager>.Instance.Boolean_1 && SingletonUnity<UITopMenu>.Instance.Boolean_1)
+					if (touches[i].phase == TouchPhase.Began && !UICamera.UseTouch(touches[i].fingerId) && SingletonUnity<MenuUIManager>.Instance.InputEnabled && SingletonUnity<UITopMenu>.Instance.NoDialogOpen)
 					{
-						if (touchIndex == -1 && isClickGameObject(touches[i].position, useWeaponCamera))
+						if (activeFingerId == -1 && isClickGameObject(touches[i].position, useWeaponCamera))
 						{
-							touchIndex = touches[i].fingerId;
+							activeFingerId = touches[i].fingerId;
 							touchStartPosition = touches[i].position;
 						}
 					}
-					// On release, compares fingerId with touchIndex, which holds the finger id set
+					// On release, compares fingerId with activeFingerId, which holds the finger id set
 					// on touch begin (a touch's index in the array can change as other fingers lift).
 					if (touches[i].phase == TouchPhase.Ended || touches[i].phase == TouchPhase.Canceled)
 					{
-						if (touches[i].fingerId == touchIndex)
+						if (touches[i].fingerId == activeFingerId)
 						{
 							if (isClickGameObject(touches[i].position, useWeaponCamera))
 							{
@@ -324,7 +324,7 @@ public class UIShopWeaponShowMenu : MonoBehaviour
 										SingletonUnity<MenuUIManager>.Instance.BackPreState();
 									}
 								}
-								else if (SingletonUnity<MenuUIManager>.Instance.UIState_0 == MenuUIManager.UIState.SpecialOfferWeaponState)
+								else if (SingletonUnity<MenuUIManager>.Instance.CurrentState == MenuUIManager.UIState.SpecialOfferWeaponState)
 								{
 									SingletonUnity<MenuUIManager>.Instance.SetState1(MenuUIManager.UIState.Show3DWeaponTwoState);
 								}
@@ -333,7 +333,7 @@ public class UIShopWeaponShowMenu : MonoBehaviour
 									SingletonUnity<MenuUIManager>.Instance.SetState1(MenuUIManager.UIState.Show3DWeaponTwoState);
 								}
 							}
-							touchIndex = -1;
+							activeFingerId = -1;
 						}
 					}
 				}
@@ -346,12 +346,12 @@ public class UIShopWeaponShowMenu : MonoBehaviour
 				touchStartPosition = Input.mousePosition;
 				// With a mouse, 1 is only a marker meaning "press started on the model", not a
 				// finger index.
-				touchIndex = 1;
+				activeFingerId = 1;
 			}
 			if (Input.GetMouseButtonUp(0))
 			{
 
-				if (isClickGameObject(Input.mousePosition, useWeaponCamera) && touchIndex == 1)
+				if (isClickGameObject(Input.mousePosition, useWeaponCamera) && activeFingerId == 1)
 				{
 					if (useWeaponCamera)
 					{
@@ -360,7 +360,7 @@ public class UIShopWeaponShowMenu : MonoBehaviour
 							SingletonUnity<MenuUIManager>.Instance.BackPreState();
 						}
 					}
-					else if (SingletonUnity<MenuUIManager>.Instance.UIState_0 == MenuUIManager.UIState.SpecialOfferWeaponState)
+					else if (SingletonUnity<MenuUIManager>.Instance.CurrentState == MenuUIManager.UIState.SpecialOfferWeaponState)
 					{
 						SingletonUnity<MenuUIManager>.Instance.SetState1(MenuUIManager.UIState.Show3DWeaponTwoState);
 					}
@@ -369,7 +369,7 @@ public class UIShopWeaponShowMenu : MonoBehaviour
 						SingletonUnity<MenuUIManager>.Instance.SetState1(MenuUIManager.UIState.Show3DWeaponTwoState);
 					}
 				}
-				touchIndex = -1;
+				activeFingerId = -1;
 			}
 		}
 	}
@@ -440,9 +440,9 @@ public class UIShopWeaponShowMenu : MonoBehaviour
 			UpdateLabelInfo(1, null, coinType);
 			if (SingletonUnity<GameHelperManager>.Instance.IsHelpIndexState(GameHelperManager.HELPINDEXSTATE.SHOT_STATE_EQUIP_WEAPON_STATE))
 			{
-				SingletonUnity<GameHelperManager>.Instance.AddPanel(SingletonUnity<UITopMenu>.Instance.gameObject_1, 14);
+				SingletonUnity<GameHelperManager>.Instance.AddPanel(SingletonUnity<UITopMenu>.Instance.BackBtn, 14);
 				SingletonUnity<GameHelperManager>.Instance.ShowHelpState(GameHelperManager.HELPINDEXSTATE.SHOT_STATE_EQUIP_WEAPON_RETURN_STATE);
-				SingletonUnity<UITopMenu>.Instance.int_5 = 1;
+				SingletonUnity<UITopMenu>.Instance.LockLevel = 1;
 			}
 			BuyOrUseLabel.text = LocalizationText.GetLocalizeTextByKey("Equiped");
 			SingletonDontDestoryUnity<AudioManager>.Instance.PlaySound(AudioManager.UI_WEAPON_EQUIP);
@@ -534,7 +534,7 @@ public class UIShopWeaponShowMenu : MonoBehaviour
 		if (SingletonUnity<GameHelperManager>.Instance.IsHelpIndexState(GameHelperManager.HELPINDEXSTATE.SHOT_STATE_EQUIP_WEAPON_STATE))
 		{
 			SingletonUnity<GameHelperManager>.Instance.ShowHelpState(GameHelperManager.HELPINDEXSTATE.SHOT_STATE_EQUIP_WEAPON_RETURN_STATE);
-			SingletonUnity<UITopMenu>.Instance.int_5 = 1;
+			SingletonUnity<UITopMenu>.Instance.LockLevel = 1;
 		}
 		BuyOrUseLabel.text = LocalizationText.GetLocalizeTextByKey("Equiped");
 		SingletonDontDestoryUnity<AudioManager>.Instance.PlaySound(AudioManager.UI_WEAPON_EQUIP);
@@ -545,7 +545,7 @@ public class UIShopWeaponShowMenu : MonoBehaviour
 	{
 		if (!isGuideActive)
 		{
-			if (SingletonUnity<MenuUIManager>.Instance.UIState_0 == MenuUIManager.UIState.ShopShowWeaponState || SingletonUnity<MenuUIManager>.Instance.UIState_0 == MenuUIManager.UIState.SpecialOfferWeaponState)
+			if (SingletonUnity<MenuUIManager>.Instance.CurrentState == MenuUIManager.UIState.ShopShowWeaponState || SingletonUnity<MenuUIManager>.Instance.CurrentState == MenuUIManager.UIState.SpecialOfferWeaponState)
 			{
 				// Passed as a parameter to the upgrade state: 4 for ordinary weapons, 6 for ORV, 5
 				// for TVG. The upgrade screen returns to ShopShowWeaponState.
@@ -620,7 +620,7 @@ public class UIShopWeaponShowMenu : MonoBehaviour
 			}
 		}
 		// Leaves the full-screen preview so the new model is shown in the shop view.
-		if (SingletonUnity<MenuUIManager>.Instance.UIState_0 == MenuUIManager.UIState.Show3DWeaponTwoState)
+		if (SingletonUnity<MenuUIManager>.Instance.CurrentState == MenuUIManager.UIState.Show3DWeaponTwoState)
 		{
 			SingletonUnity<MenuUIManager>.Instance.BackPreState();
 		}
@@ -1029,7 +1029,7 @@ public class UIShopWeaponShowMenu : MonoBehaviour
 	{
 		// No model taps while the tutorial runs. The preview camera is used only in the
 		// full-screen state.
-		if (SingletonUnity<MenuUIManager>.Instance.UIState_0 != MenuUIManager.UIState.Show3DWeaponTwoState && !isGuideActive)
+		if (SingletonUnity<MenuUIManager>.Instance.CurrentState != MenuUIManager.UIState.Show3DWeaponTwoState && !isGuideActive)
 		{
 			this.Click3DEvent(false);
 		}

@@ -5,7 +5,7 @@ using UnityEngine.SceneManagement;
 
 public class UIShowMissionInfo : MonoBehaviour
 {
-    public static LevelData[] levelData_0 = new LevelData[4];
+    public static LevelData[] slotLevels = new LevelData[4];
     static string currentRegion = "Desert";
     public UILabel missionObjectLabel;
     public UILabel missionBounsLable;
@@ -88,7 +88,7 @@ public class UIShowMissionInfo : MonoBehaviour
     public void DirectChangWeapon(LevelData levelData)
     {
         // Reselecting the weapon state while already in it, rather than refreshing the mission.
-        if (SingletonUnity<MenuUIManager>.Instance.UIState_0 == MenuUIManager.UIState.ShowWeaponState)
+        if (SingletonUnity<MenuUIManager>.Instance.CurrentState == MenuUIManager.UIState.ShowWeaponState)
         {
             SingletonUnity<MenuUIManager>.Instance.SetState1(MenuUIManager.UIState.ShowWeaponState);
         }
@@ -105,19 +105,19 @@ public class UIShowMissionInfo : MonoBehaviour
     public void InitMission(string regionName)
     {
         currentRegion = regionName;
-        levelData_0[0] = levelManager.GetCurrentMissionByMode(regionName, LevelData.MissionMode.LevelMode);
-        levelData_0[1] = levelManager.GetRandomLevelData(regionName, LevelData.MissionMode.RandomMode, 0);
+        slotLevels[0] = levelManager.GetCurrentMissionByMode(regionName, LevelData.MissionMode.LevelMode);
+        slotLevels[1] = levelManager.GetRandomLevelData(regionName, LevelData.MissionMode.RandomMode, 0);
         selectedMission = PlayerDataManager.GetCurrentSelectMission(regionName);
         // No stored choice for this region: prefer slot 0, then 1, then 2. With both 0 and 1 null,
         // the second check overrides the first and gives 2.
         if (selectedMission < 0)
         {
             selectedMission = 0;
-            if (levelData_0[0] == null)
+            if (slotLevels[0] == null)
             {
                 selectedMission = 1;
             }
-            if (levelData_0[0] == null && levelData_0[1] == null)
+            if (slotLevels[0] == null && slotLevels[1] == null)
             {
                 selectedMission = 2;
             }
@@ -126,9 +126,9 @@ public class UIShowMissionInfo : MonoBehaviour
         {
             // A stored choice of 1 whose mission no longer exists falls back to 0, or to 2 when
             // slot 0 is empty too. A stored 2 or higher is kept as is.
-            if (PlayerDataManager.GetCurrentSelectMission(regionName) == 1 && levelData_0[1] == null)
+            if (PlayerDataManager.GetCurrentSelectMission(regionName) == 1 && slotLevels[1] == null)
             {
-                if (levelData_0[0] == null)
+                if (slotLevels[0] == null)
                 {
                     selectedMission = 2;
                 }
@@ -138,16 +138,16 @@ public class UIShowMissionInfo : MonoBehaviour
                 }
             }
         }
-        else if (levelData_0[0] == null)
+        else if (slotLevels[0] == null)
         {
             selectedMission = 1;
-            if (levelData_0[1] == null)
+            if (slotLevels[1] == null)
             {
                 selectedMission = 2;
             }
         }
-        levelData_0[2] = levelManager.GetRandomLevelData(regionName, LevelData.MissionMode.RandomMode, 1);
-        levelData_0[3] = levelManager.GetRandomLevelData(regionName, LevelData.MissionMode.SpecialMode);
+        slotLevels[2] = levelManager.GetRandomLevelData(regionName, LevelData.MissionMode.RandomMode, 1);
+        slotLevels[3] = levelManager.GetRandomLevelData(regionName, LevelData.MissionMode.SpecialMode);
         // Writes the possibly corrected index back so the next call starts from a mission that
         // exists.
         PlayerDataManager.SetCurrentSelectMission(regionName, selectedMission);
@@ -196,7 +196,7 @@ public class UIShowMissionInfo : MonoBehaviour
 
     public void ShowMissionInfo(LevelData levelData)
     {
-        SingletonUnity<MenuUIManager>.Instance.LevelData_0 = levelData;
+        SingletonUnity<MenuUIManager>.Instance.SelectedLevel = levelData;
         AnimalData animalData = DataManager.GetAnimData(levelData.target);
         missionObjectLabel.text = StringUtil.GetObjectInfoStr(levelData, animalData);
         missionBounsLable.text = levelData.bounsValue.ToString();
@@ -225,7 +225,7 @@ public class UIShowMissionInfo : MonoBehaviour
     {
         // No bounds check; the public click handlers only pass 0 to 2, and slot 3 is reached by no
         // button here.
-        LevelData levelData = levelData_0[index];
+        LevelData levelData = slotLevels[index];
         ShowMissionInfo(levelData);
     }
 }

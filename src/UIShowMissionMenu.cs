@@ -44,23 +44,23 @@ public class UIShowMissionMenu : MonoBehaviour
     private int lastRegionTipsIndex = -1;
 
 	private int regionCout;
-	private int currentIndex;
+	private int pageIndex;
 	private int currentDownLoad = -1;
-	private int ClickCurrentIndex;
-	private float effectoffset;
+	private int regionIndex;
+	private float slideOffset;
 	private Dictionary<string, Texture> MapTexture;
-	private int currentPage;
+	private int pageFirstSlot;
 
 	private List<AssetBase> assets;
 	private Dictionary<string, List<AssetBase>> assetsPack;
 	private Dictionary<string, int> DownLoadChk = new Dictionary<string, int>();
-	private bool isUnlocks;
-	private int arr;
+	private bool regionReady;
+	private int slideDirection;
 	private List<RegionData> regionData;
-	private bool isDown = false;
+	private bool showDownloadProgress = false;
 	private bool[] isUnlock = new bool[4];
 	private bool outItem;
-	private bool outItem2;
+	private bool inShotTutorial;
 
 	private UISprite[] RegionTipsSpriteClone;
 	private static State state = State.OK;
@@ -187,10 +187,10 @@ public class UIShowMissionMenu : MonoBehaviour
 	/// </summary>
 	public void ClickDownLoad()
 	{
-		string name = regionData[ClickCurrentIndex].RegionName;
+		string name = regionData[regionIndex].RegionName;
 		if (!DownLoadChk.ContainsKey(name))
 		{
-			isDown = true;
+			showDownloadProgress = true;
 			SingletonDontDestoryUnity<AssetManager>.Instance.DownLoadRegionFiles(assets,DownLoadFinish,true,name);
 			DownLoadChk.Add(name,1);
 			ButtonInfoLabel.text = "CANCEL";
@@ -201,7 +201,7 @@ public class UIShowMissionMenu : MonoBehaviour
 			SingletonDontDestoryUnity<AssetManager>.Instance.CancelDownLoad(assets);
 			DownLoadChk.Remove(name);
 			ButtonInfoLabel.text = "DOWNLOAD";
-			isDown = false;
+			showDownloadProgress = false;
 			SetScreenNeverSleep(false);
 		}
 	}
@@ -209,41 +209,41 @@ public class UIShowMissionMenu : MonoBehaviour
 	private void CancelClick(object obj)
 	{
 
-		string name = regionData[ClickCurrentIndex].RegionName;
+		string name = regionData[regionIndex].RegionName;
 		DownLoadChk.Remove(name);
 		ButtonInfoLabel.text = "DOWNLOAD";
-		isDown = false;
+		showDownloadProgress = false;
 		SetScreenNeverSleep (false);
 	}
 
 	/// <summary>
-	/// The menu owns two map pages (MapItem, MapBk, Map and so on, indexed by currentIndex 0 or 1).
-	/// Each page has four mode slots, so per-slot arrays are read at slot + currentIndex * 4.
+	/// The menu owns two map pages (MapItem, MapBk, Map and so on, indexed by pageIndex 0 or 1).
+	/// Each page has four mode slots, so per-slot arrays are read at slot + pageIndex * 4.
 	/// Moving to a region swaps which page is shown and refills it.
 	/// </summary>
 	public void ClickLeft()
 	{
-		// arr == 0 blocks a new slide while one is running. outItem2 blocks paging while the shot
+		// slideDirection == 0 blocks a new slide while one is running. inShotTutorial blocks paging while the shot
 		// tutorial is active.
-		if (arr == 0 && !outItem2 && ClickCurrentIndex > 0)
+		if (slideDirection == 0 && !inShotTutorial && regionIndex > 0)
 		{
-			effectoffset = MapItem[currentIndex].relativeOffset.x;
+			slideOffset = MapItem[pageIndex].relativeOffset.x;
 			// The incoming page is parked one screen width to the left of the current page's
-			// offset. Setting arr to 1 then makes LateUpdate slide it to 0.
-			MapItem[1-currentIndex].relativeOffset = new Vector2(-1 + effectoffset, 0);
-			arr = 1;
-			currentIndex = 1 - currentIndex;
-			// currentPage must follow the page swap before UpdateRegionInfo, because that method
-			// writes the effect and icon slots at i + currentPage.
-			currentPage = currentIndex * 4;
-			ClickCurrentIndex--;
-			if (ClickCurrentIndex < 0)
+			// offset. Setting slideDirection to 1 then makes LateUpdate slide it to 0.
+			MapItem[1-pageIndex].relativeOffset = new Vector2(-1 + slideOffset, 0);
+			slideDirection = 1;
+			pageIndex = 1 - pageIndex;
+			// pageFirstSlot must follow the page swap before UpdateRegionInfo, because that method
+			// writes the effect and icon slots at i + pageFirstSlot.
+			pageFirstSlot = pageIndex * 4;
+			regionIndex--;
+			if (regionIndex < 0)
 			{
-				ClickCurrentIndex = regionCout - 1;
+				regionIndex = regionCout - 1;
 			}
 
-			string name = regionData[ClickCurrentIndex].RegionName;
-			UpdateEffect(ClickCurrentIndex);
+			string name = regionData[regionIndex].RegionName;
+			UpdateEffect(regionIndex);
 
 			UpdateRegionInfo(name);
 			InitClickChanegRegion();
@@ -252,45 +252,45 @@ public class UIShowMissionMenu : MonoBehaviour
 
 	public void ClickRight()
 	{
-		if (arr == 0 && !outItem2 && ClickCurrentIndex < regionCout - 1)
+		if (slideDirection == 0 && !inShotTutorial && regionIndex < regionCout - 1)
 		{
-			effectoffset = MapItem[currentIndex].relativeOffset.x;
-			// The incoming page is parked one width to the right, and arr = -1 slides it in toward
+			slideOffset = MapItem[pageIndex].relativeOffset.x;
+			// The incoming page is parked one width to the right, and slideDirection = -1 slides it in toward
 			// 0.
-			MapItem[1-currentIndex].relativeOffset = new Vector2(1 + effectoffset, 0);
-			arr = -1;
-			currentIndex = 1 - currentIndex;
-			currentPage = currentIndex * 4;
-			ClickCurrentIndex++;
-			if (ClickCurrentIndex > regionCout - 1)
+			MapItem[1-pageIndex].relativeOffset = new Vector2(1 + slideOffset, 0);
+			slideDirection = -1;
+			pageIndex = 1 - pageIndex;
+			pageFirstSlot = pageIndex * 4;
+			regionIndex++;
+			if (regionIndex > regionCout - 1)
 			{
-				ClickCurrentIndex = 0;
+				regionIndex = 0;
 			}
 
-			string name = regionData[ClickCurrentIndex].RegionName;
+			string name = regionData[regionIndex].RegionName;
 
-			UpdateEffect(ClickCurrentIndex);
+			UpdateEffect(regionIndex);
 			UpdateRegionInfo(name);
 			InitClickChanegRegion();
 		}
 	}
 	/// <summary>
 	/// When the shot tutorial step is active, the selected mode slot is highlighted only while it
-	/// is handed to the helper panel. Paging is then locked through outItem2.
+	/// is handed to the helper panel. Paging is then locked through inShotTutorial.
 	/// </summary>
 	void CheckGameHelper()
 	{
 		outItem = false;
-		outItem2 = false;
+		inShotTutorial = false;
 
 		if (SingletonUnity<GameHelperManager>.Instance.GetHelperState(GameHelperManager.HelpState.SHOT_STATE))
 		{
 
-			outItem2 = true;
+			inShotTutorial = true;
 
-			SingletonUnity<UITopMenu>.Instance.showIndex = 2;
+			SingletonUnity<UITopMenu>.Instance.LockLevel = 2;
 
-			int cSelectMission = currentPage + PlayerDataManager.GetCurrentSelectMission(PlayerDataManager.GetCurrentRegionName());
+			int cSelectMission = pageFirstSlot + PlayerDataManager.GetCurrentSelectMission(PlayerDataManager.GetCurrentRegionName());
 
 			NGUITools.SetActive(SpritEffect [cSelectMission], true);
 
@@ -306,28 +306,28 @@ public class UIShowMissionMenu : MonoBehaviour
 		}
 	}
 	/// <summary>
-	/// Each mode handler ignores taps during a page slide (arr != 0). It also ignores taps on the
+	/// Each mode handler ignores taps during a page slide (slideDirection != 0). It also ignores taps on the
 	/// mode already selected, on a mode with no level data and on a locked mode. The previous
 	/// slot's effect is turned off before the saved selection changes, so only one effect stays
 	/// lit.
 	/// </summary>
 	public void ClickSelectMissionA()
 	{
-		if (arr == 0)
+		if (slideDirection == 0)
 		{
 			int currentSelectMission = PlayerDataManager.GetCurrentSelectMission(PlayerDataManager.GetCurrentRegionName());
 
-			if (currentSelectMission != 0 && UIShowMissionInfo.levelData_0[0] != null && isUnlock[0] == true && outItem == false)
+			if (currentSelectMission != 0 && UIShowMissionInfo.slotLevels[0] != null && isUnlock[0] == true && outItem == false)
 			{
-				SpritEffect [currentSelectMission + currentPage].SetActive(false);
+				SpritEffect [currentSelectMission + pageFirstSlot].SetActive(false);
 
 				PlayerDataManager.SetCurrentSelectMission(PlayerDataManager.GetCurrentRegionName(), 0);
 				currentSelectMission = 0;
-				if (isUnlocks)
+				if (regionReady)
 				{
 					uiShowMissionInfoScript.ShowMissionInfo(currentSelectMission);
 				}
-				SpritEffect [currentSelectMission + currentPage].SetActive(true);
+				SpritEffect [currentSelectMission + pageFirstSlot].SetActive(true);
 			}
 
 			if (SingletonUnity<GameHelperManager>.Instance.IsHelpIndexState(GameHelperManager.HELPINDEXSTATE.SHOT_STATE_CLICK_STATE))
@@ -336,40 +336,40 @@ public class UIShowMissionMenu : MonoBehaviour
 				{
 					SingletonUnity<GameHelperManager>.Instance.AddPanel(UIContinueObject, 14);
 					SingletonUnity<GameHelperManager>.Instance.ShowHelpState(GameHelperManager.HELPINDEXSTATE.SHOT_STATE_EQUIP_WEAPON_GO_HUNTING_STATE);
-					SingletonUnity<UITopMenu>.Instance.showIndex = 2;
+					SingletonUnity<UITopMenu>.Instance.LockLevel = 2;
 				}
 				else
 				{
 					SingletonUnity<GameHelperManager>.Instance.AddPanel(UIContinueObject, 14);
 					SingletonUnity<GameHelperManager>.Instance.ShowHelpState(GameHelperManager.HELPINDEXSTATE.SHOT_STATE_RETURN_MAIN_HUNTING_MENU_STATE, false);
-					SingletonUnity<UITopMenu>.Instance.showIndex = 2;
+					SingletonUnity<UITopMenu>.Instance.LockLevel = 2;
 				}
 
-				SpritEffect [currentSelectMission + currentPage].SetActive(true);
+				SpritEffect [currentSelectMission + pageFirstSlot].SetActive(true);
 			}
 		}
 	}
 
 	public void ClickSelectMissionB()
 	{
-		if (arr == 0)
+		if (slideDirection == 0)
 		{
 			int currentSelectMission = PlayerDataManager.GetCurrentSelectMission(PlayerDataManager.GetCurrentRegionName());
 
-			if (currentSelectMission != 1 && UIShowMissionInfo.levelData_0[1] != null && isUnlock[1] == true && outItem == false)
+			if (currentSelectMission != 1 && UIShowMissionInfo.slotLevels[1] != null && isUnlock[1] == true && outItem == false)
 			{
-				SpritEffect [currentSelectMission + currentPage].SetActive(false);
+				SpritEffect [currentSelectMission + pageFirstSlot].SetActive(false);
 				PlayerDataManager.SetCurrentSelectMission(PlayerDataManager.GetCurrentRegionName(), 1);
 				currentSelectMission = 1;
-				if (isUnlocks)
+				if (regionReady)
 				{
 					uiShowMissionInfoScript.ShowMissionInfo(currentSelectMission);
 				}
-				SpritEffect [currentSelectMission + currentPage].SetActive(true);
+				SpritEffect [currentSelectMission + pageFirstSlot].SetActive(true);
 				if (PlayerDataManager.GetChangeMissionModeTips() && PlayerDataManager.GetPlayerLevel() >= 3)
 				{
 					SingletonUnity<GameHelperManager>.Instance.ShowHelpState(GameHelperManager.HELPINDEXSTATE.CHANGE_MISSION_TIPS_STATE);
-					SingletonUnity<UITopMenu>.Instance.showIndex = 2;
+					SingletonUnity<UITopMenu>.Instance.LockLevel = 2;
 					PlayerDataManager.SaveChangeMissionModeTips();
 				}
 			}
@@ -386,25 +386,25 @@ public class UIShowMissionMenu : MonoBehaviour
 
 	public void ClickSelectMissionC()
 	{
-		if (arr == 0)
+		if (slideDirection == 0)
 		{
 			int currentSelectMission = PlayerDataManager.GetCurrentSelectMission(PlayerDataManager.GetCurrentRegionName());
 
-			if (currentSelectMission != 2 && UIShowMissionInfo.levelData_0[2] != null && isUnlock[2] == true)
+			if (currentSelectMission != 2 && UIShowMissionInfo.slotLevels[2] != null && isUnlock[2] == true)
 			{
-				SpritEffect [currentSelectMission + currentPage].SetActive(false);
+				SpritEffect [currentSelectMission + pageFirstSlot].SetActive(false);
 				PlayerDataManager.SetCurrentSelectMission(PlayerDataManager.GetCurrentRegionName(), 2);
 				currentSelectMission = 2;
-				if (isUnlocks)
+				if (regionReady)
 				{
 					uiShowMissionInfoScript.ShowMissionInfo(currentSelectMission);
 				}
-				SpritEffect [currentSelectMission + currentPage].SetActive(true);
+				SpritEffect [currentSelectMission + pageFirstSlot].SetActive(true);
 
 				if (PlayerDataManager.GetChangeMissionModeTips() && PlayerDataManager.GetPlayerLevel() >= 3)
 				{
 					SingletonUnity<GameHelperManager>.Instance.ShowHelpState(GameHelperManager.HELPINDEXSTATE.CHANGE_MISSION_TIPS_STATE);
-					SingletonUnity<UITopMenu>.Instance.showIndex = 2;
+					SingletonUnity<UITopMenu>.Instance.LockLevel = 2;
 					PlayerDataManager.SaveChangeMissionModeTips();
 				}
 			}
@@ -420,20 +420,20 @@ public class UIShowMissionMenu : MonoBehaviour
 
 	public void ClickSelectMissionD()
 	{
-		if (arr == 0)
+		if (slideDirection == 0)
 		{
 			int currentSelectMission = PlayerDataManager.GetCurrentSelectMission(PlayerDataManager.GetCurrentRegionName());
 
-			if (currentSelectMission != 3 && UIShowMissionInfo.levelData_0[3] != null && isUnlock[3] == true && outItem == false)
+			if (currentSelectMission != 3 && UIShowMissionInfo.slotLevels[3] != null && isUnlock[3] == true && outItem == false)
 			{
-				SpritEffect [currentSelectMission + currentPage].SetActive(false);
+				SpritEffect [currentSelectMission + pageFirstSlot].SetActive(false);
 				PlayerDataManager.SetCurrentSelectMission(PlayerDataManager.GetCurrentRegionName(), 3);
 				currentSelectMission = 3;
-				if (isUnlocks)
+				if (regionReady)
 				{
 					uiShowMissionInfoScript.ShowMissionInfo(currentSelectMission);
 				}
-				SpritEffect [currentSelectMission + currentPage].SetActive(true);
+				SpritEffect [currentSelectMission + pageFirstSlot].SetActive(true);
 			}
 			else
 			{
@@ -452,7 +452,7 @@ public class UIShowMissionMenu : MonoBehaviour
 	/// </summary>
 	public void DownLoadFinish(AssetManager.PackDownLoadState packDownLoadState_0, string packageName)
 	{
-		string name = regionData[ClickCurrentIndex].RegionName;
+		string name = regionData[regionIndex].RegionName;
 
 		if (packDownLoadState_0 == AssetManager.PackDownLoadState.SUCCEED)
 		{
@@ -485,7 +485,7 @@ public class UIShowMissionMenu : MonoBehaviour
 	/// <summary>
 	/// The order matters here. isUnlock must be filled before UpdateRegionInfo, because
 	/// InitIconShow reads it. regionData must be loaded before GetIndex and ChangeRegionTips. The
-	/// page state (currentIndex, currentPage, arr) is reset before the region is drawn into page 0,
+	/// page state (pageIndex, pageFirstSlot, slideDirection) is reset before the region is drawn into page 0,
 	/// with page 1 parked one width to the right.
 	/// </summary>
 	void EnterState1(MenuUIManager.UIState uistate_0, MenuUIManager.UIState uistate_1, object o_0, object o_1)
@@ -499,16 +499,16 @@ public class UIShowMissionMenu : MonoBehaviour
 			this.regionCout = this.regionData.Count;
 			
 			this.ChangeRegionTips(this.regionCout);
-			this.ClickCurrentIndex = this.GetIndex(name);
+			this.regionIndex = this.GetIndex(name);
 			this.InitClickChanegRegion();
-			this.currentPage = 0;
-			this.currentIndex = 0;
-			this.arr = 0;
+			this.pageFirstSlot = 0;
+			this.pageIndex = 0;
+			this.slideDirection = 0;
 			this.UpdateRegionInfo(name);
-			this.MapItem[this.currentIndex].relativeOffset = Vector2.zero;
-			this.MapItem[1 - this.currentIndex].relativeOffset = new Vector2(1f, 0);
+			this.MapItem[this.pageIndex].relativeOffset = Vector2.zero;
+			this.MapItem[1 - this.pageIndex].relativeOffset = new Vector2(1f, 0);
 			
-			this.UpdateEffect(this.ClickCurrentIndex);
+			this.UpdateEffect(this.regionIndex);
 			SingletonUnity<UITopMenu>.Instance.SetEnableOptions(false);
 			this.IsNewMissionUnlockTips();
 			
@@ -559,7 +559,7 @@ public class UIShowMissionMenu : MonoBehaviour
 		bool isOk = false;
 		if (levelData == null)
 		{
-			List<LevelData> list = DataManager.GetLevelDataList(regionData[ClickCurrentIndex].RegionName, missionMode);
+			List<LevelData> list = DataManager.GetLevelDataList(regionData[regionIndex].RegionName, missionMode);
 			levelData = list[list.Count - 1];
 
 			isOk = true;
@@ -676,7 +676,7 @@ public class UIShowMissionMenu : MonoBehaviour
 	/// </summary>
 	public void InitClickChanegRegion()
 	{
-		if (ClickCurrentIndex <= 0)
+		if (regionIndex <= 0)
 		{
 			NGUITools.SetActive(UILeftGameObject, false);
 		}
@@ -685,7 +685,7 @@ public class UIShowMissionMenu : MonoBehaviour
 			NGUITools.SetActive(UILeftGameObject, true);
 		}
 
-		if (ClickCurrentIndex >= regionCout - 1)
+		if (regionIndex >= regionCout - 1)
 		{
 			NGUITools.SetActive(UIRightGameObject, false);
 		}
@@ -700,10 +700,10 @@ public class UIShowMissionMenu : MonoBehaviour
 	/// </summary>
 	void InitIconShow()
 	{		
-		IconSetting(SpriteIcon [0 + currentPage], HuntModebkSprite [0 + currentPage], HuntModeInfo [0 + currentPage], UIShowMissionInfo.levelData_0 [0], LevelData.MissionMode.LevelMode, isUnlock [0], SpriteLockIcon [0 + currentPage]);
-		IconSetting(SpriteIcon [1 + currentPage], HuntModebkSprite [1 + currentPage], HuntModeInfo [1 + currentPage], UIShowMissionInfo.levelData_0 [1], LevelData.MissionMode.RandomMode, isUnlock [1], SpriteLockIcon [1 + currentPage]);
-		IconSetting(SpriteIcon [2 + currentPage], HuntModebkSprite [2 + currentPage], HuntModeInfo [2 + currentPage], UIShowMissionInfo.levelData_0 [2], LevelData.MissionMode.RandomMode, isUnlock [2], SpriteLockIcon [2 + currentPage]);
-		IconSetting(SpriteIcon [3 + currentPage], HuntModebkSprite [3 + currentPage], HuntModeInfo [3 + currentPage], UIShowMissionInfo.levelData_0 [3], LevelData.MissionMode.SpecialMode, isUnlock [3], SpriteLockIcon [3 + currentPage]);
+		IconSetting(SpriteIcon [0 + pageFirstSlot], HuntModebkSprite [0 + pageFirstSlot], HuntModeInfo [0 + pageFirstSlot], UIShowMissionInfo.slotLevels [0], LevelData.MissionMode.LevelMode, isUnlock [0], SpriteLockIcon [0 + pageFirstSlot]);
+		IconSetting(SpriteIcon [1 + pageFirstSlot], HuntModebkSprite [1 + pageFirstSlot], HuntModeInfo [1 + pageFirstSlot], UIShowMissionInfo.slotLevels [1], LevelData.MissionMode.RandomMode, isUnlock [1], SpriteLockIcon [1 + pageFirstSlot]);
+		IconSetting(SpriteIcon [2 + pageFirstSlot], HuntModebkSprite [2 + pageFirstSlot], HuntModeInfo [2 + pageFirstSlot], UIShowMissionInfo.slotLevels [2], LevelData.MissionMode.RandomMode, isUnlock [2], SpriteLockIcon [2 + pageFirstSlot]);
+		IconSetting(SpriteIcon [3 + pageFirstSlot], HuntModebkSprite [3 + pageFirstSlot], HuntModeInfo [3 + pageFirstSlot], UIShowMissionInfo.slotLevels [3], LevelData.MissionMode.SpecialMode, isUnlock [3], SpriteLockIcon [3 + pageFirstSlot]);
 	}
 
 	/// <summary>
@@ -713,7 +713,7 @@ public class UIShowMissionMenu : MonoBehaviour
 	private bool isGameHelpeGreateOk(int type)
 	{
 		bool isOk = false;
-		if (!outItem2)
+		if (!inShotTutorial)
 		{
 			isOk = true;
 		}
@@ -735,7 +735,7 @@ public class UIShowMissionMenu : MonoBehaviour
 	private bool isGameHelpeOk(int type)
 	{
 		bool isOk = false;
-		if (!outItem2)
+		if (!inShotTutorial)
 		{
 			isOk = true;
 		}
@@ -776,44 +776,44 @@ public class UIShowMissionMenu : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Drives the page slide that ClickLeft and ClickRight start. arr is -1 to slide left, 1 to
-	/// slide right and 0 when idle, so switching on arr + 1 gives cases 0 and 2. effectoffset moves
+	/// Drives the page slide that ClickLeft and ClickRight start. slideDirection is -1 to slide left, 1 to
+	/// slide right and 0 when idle, so switching on slideDirection + 1 gives cases 0 and 2. slideOffset moves
 	/// 2 units per second, so a full screen width of 1 takes half a second. For example, at 60 fps
 	/// each frame moves about 0.033.
 	/// </summary>
 	private void LateUpdate()
 	{
-		switch (arr + 1)
+		switch (slideDirection + 1)
 		{
 		case 0:
 			{
-				effectoffset -= RealTime.deltaTime * 2.0f;
-				// Clamping to -1 and setting arr back to 0 ends the slide, which unblocks the
-				// click handlers that check arr == 0.
-				if (effectoffset < -1)
+				slideOffset -= RealTime.deltaTime * 2.0f;
+				// Clamping to -1 and setting slideDirection back to 0 ends the slide, which unblocks the
+				// click handlers that check slideDirection == 0.
+				if (slideOffset < -1)
 				{
-					arr = 0;
-					effectoffset = -1;
+					slideDirection = 0;
+					slideOffset = -1;
 				}
-				// The incoming page (1 - currentIndex, from before the swap) is at effectoffset
+				// The incoming page (1 - pageIndex, from before the swap) is at slideOffset
 				// and the outgoing page sits one width to its right, so the two pages stay edge to
 				// edge.
-				MapItem[1 - currentIndex].relativeOffset = new Vector2(effectoffset, 0);
-				MapItem[currentIndex].relativeOffset = new Vector2(1 + effectoffset, 0);
+				MapItem[1 - pageIndex].relativeOffset = new Vector2(slideOffset, 0);
+				MapItem[pageIndex].relativeOffset = new Vector2(1 + slideOffset, 0);
 				break;
 			}
 		case 2:
 			{
-				effectoffset +=  RealTime.deltaTime  * 2.0f;
-				if (effectoffset > 1)
+				slideOffset +=  RealTime.deltaTime  * 2.0f;
+				if (slideOffset > 1)
 				{
-					arr = 0;
-					effectoffset = 1;
+					slideDirection = 0;
+					slideOffset = 1;
 				}
 				// Mirror of the left slide: the outgoing page sits one width to the left of the
 				// incoming one.
-				MapItem[1 - currentIndex].relativeOffset = new Vector2(effectoffset, 0);
-				MapItem[currentIndex].relativeOffset = new Vector2(effectoffset - 1, 0);
+				MapItem[1 - pageIndex].relativeOffset = new Vector2(slideOffset, 0);
+				MapItem[pageIndex].relativeOffset = new Vector2(slideOffset - 1, 0);
 				break;
 			}
 		default:
@@ -866,7 +866,7 @@ public class UIShowMissionMenu : MonoBehaviour
 
 	private void Update()
 	{
-		if (isDown)
+		if (showDownloadProgress)
 		{
 			ShowLabel(DownLoadInfo, DownLoadProgress);
 		}
@@ -985,7 +985,7 @@ public class UIShowMissionMenu : MonoBehaviour
 	}
 
 	/// <summary>
-	/// isUnlocks is set only when the region is unlocked and its files pass RegionFileCheck. The
+	/// regionReady is set only when the region is unlocked and its files pass RegionFileCheck. The
 	/// mode click handlers refresh the mission info only in that case. The assets field is
 	/// overwritten by RegionFileCheck and becomes the list that the download and progress methods
 	/// act on.
@@ -994,7 +994,7 @@ public class UIShowMissionMenu : MonoBehaviour
 	{
 		RegionData regionData = DataManager.GetRegionData(name);
 
-		isUnlocks = false;
+		regionReady = false;
 		// Only a locked region whose files are there hides the download button and progress.
 		NGUITools.SetActive(DownLoad, true);
 		NGUITools.SetActive(ButtonDowload, true);
@@ -1008,12 +1008,12 @@ public class UIShowMissionMenu : MonoBehaviour
 		{
 			if (SingletonDontDestoryUnity<AssetManager>.Instance.RegionFileCheck(name, out assets))
 			{
-				isUnlocks = true;
+				regionReady = true;
 
 				NGUITools.SetActive(UnlockInfo, false);
-				NGUITools.SetActive(UnLockInfoIcon[currentIndex], false);
-				NGUITools.SetActive(UnLockDownloadInfoIcon[currentIndex], false);
-				NGUITools.SetActive(Map[currentIndex], true);
+				NGUITools.SetActive(UnLockInfoIcon[pageIndex], false);
+				NGUITools.SetActive(UnLockDownloadInfoIcon[pageIndex], false);
+				NGUITools.SetActive(Map[pageIndex], true);
 				NGUITools.SetActive(UIShowMissionInfoGameObject, true);
 
 				// string_40 remembers the last region written, so SetCurrentRegion runs only when
@@ -1034,25 +1034,25 @@ public class UIShowMissionMenu : MonoBehaviour
 				{
 					if (i != PlayerDataManager.GetCurrentSelectMission(name))
 					{
-						SpritEffect[i + currentPage].SetActive(false);
+						SpritEffect[i + pageFirstSlot].SetActive(false);
 					}
 					else
 					{
-						SpritEffect[i + currentPage].SetActive(true);
+						SpritEffect[i + pageFirstSlot].SetActive(true);
 					}
 				}
 
 				InitIconShow();
 
-				UpdateGameProgress(name, currentIndex);
+				UpdateGameProgress(name, pageIndex);
 			}
 			else
 			{
-				NGUITools.SetActive(Map[currentIndex], false);
+				NGUITools.SetActive(Map[pageIndex], false);
 				NGUITools.SetActive(UIShowMissionInfoGameObject, false);
 				NGUITools.SetActive(UnlockInfo, true);
-				NGUITools.SetActive(UnLockInfoIcon[currentIndex], false);
-				NGUITools.SetActive(UnLockDownloadInfoIcon[currentIndex], true);
+				NGUITools.SetActive(UnLockInfoIcon[pageIndex], false);
+				NGUITools.SetActive(UnLockDownloadInfoIcon[pageIndex], true);
 				RegionName.text = regionData.RegionName;
 				RegionLableInfo.text = regionData.Tips;
 
@@ -1070,13 +1070,13 @@ public class UIShowMissionMenu : MonoBehaviour
 					SingletonDontDestoryUnity<AssetManager>.Instance.DownLoadRegionFiles(assets,DownLoadFinish,true,regionData.RegionName);
 					DownLoadChk.Add(regionData.RegionName,1);
 					ButtonInfoLabel.text = "CANCEL";
-					isDown = true;
+					showDownloadProgress = true;
 					SetScreenNeverSleep(true);
 				}
 				else
 				{
 					ButtonInfoLabel.text = "CANCEL";
-					isDown = true;
+					showDownloadProgress = true;
 				}
 				ShowLabel(DownLoadInfo, DownLoadProgress);
 				if (assetsPack == null)
@@ -1095,42 +1095,42 @@ public class UIShowMissionMenu : MonoBehaviour
 		{
 			if (SingletonDontDestoryUnity<AssetManager>.Instance.RegionFileCheck(name, out assets))
 			{
-				NGUITools.SetActive(UnLockDownloadInfoIcon[currentIndex], false);
-				NGUITools.SetActive(Map[currentIndex], false);
+				NGUITools.SetActive(UnLockDownloadInfoIcon[pageIndex], false);
+				NGUITools.SetActive(Map[pageIndex], false);
 				NGUITools.SetActive(UIShowMissionInfoGameObject, false);
 				NGUITools.SetActive(UnlockInfo, true);
 				NGUITools.SetActive(DownLoad, false);
 				NGUITools.SetActive(ButtonDowload, false);
-				NGUITools.SetActive(UnLockInfoIcon[currentIndex], true);
+				NGUITools.SetActive(UnLockInfoIcon[pageIndex], true);
 				RegionName.text = regionData.RegionName;
 				RegionLableInfo.text = regionData.Tips;
 				// A locked region names the previous region as the one whose trials must be
 				// finished.
-				string last = this.regionData[ClickCurrentIndex - 1].RegionName;
-				UnLockInfoLable[currentIndex].text = "You must finish all Trials of Hunter  for " + last + " Hunter First.";
+				string last = this.regionData[regionIndex - 1].RegionName;
+				UnLockInfoLable[pageIndex].text = "You must finish all Trials of Hunter  for " + last + " Hunter First.";
 			}
 			else
 			{
-				NGUITools.SetActive(UnLockDownloadInfoIcon[currentIndex], false);
-				NGUITools.SetActive(Map[currentIndex], false);
+				NGUITools.SetActive(UnLockDownloadInfoIcon[pageIndex], false);
+				NGUITools.SetActive(Map[pageIndex], false);
 				NGUITools.SetActive(UIShowMissionInfoGameObject, false);
-				NGUITools.SetActive(UnLockInfoIcon[currentIndex], true);
+				NGUITools.SetActive(UnLockInfoIcon[pageIndex], true);
 				NGUITools.SetActive(UnlockInfo, true);
 				if (!DownLoadChk.ContainsKey(regionData.RegionName))
 				{
-					isDown = true;
+					showDownloadProgress = true;
 					ButtonInfoLabel.text = "DOWNLOAD";
 				}
 				else
 				{
 					ButtonInfoLabel.text = "CANCEL";
-					isDown = true;
+					showDownloadProgress = true;
 				}
 				ShowLabel(DownLoadInfo, DownLoadProgress);
 				RegionName.text = regionData.RegionName;
 				RegionLableInfo.text = regionData.Tips;
-				string last = this.regionData[ClickCurrentIndex - 1].RegionName;
-				UnLockInfoLable[currentIndex].text = "You must finish all Trials of Hunter  for " + last + " Hunter First.";
+				string last = this.regionData[regionIndex - 1].RegionName;
+				UnLockInfoLable[pageIndex].text = "You must finish all Trials of Hunter  for " + last + " Hunter First.";
 
 				if (assetsPack == null)
 				{
@@ -1186,8 +1186,8 @@ public class UIShowMissionMenu : MonoBehaviour
 	/// </summary>
 	private void YesClick(object obj)
 	{
-		string name = regionData[ClickCurrentIndex].RegionName;
-		isDown = true;
+		string name = regionData[regionIndex].RegionName;
+		showDownloadProgress = true;
 		SingletonDontDestoryUnity<AssetManager>.Instance.DownLoadRegionFiles(assets,DownLoadFinish,true,name);
 		ButtonInfoLabel.text = "CANCEL";
 		SetScreenNeverSleep(true);

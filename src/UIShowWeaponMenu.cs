@@ -18,7 +18,7 @@ public class UIShowWeaponMenu : MonoBehaviour
 	public UIShowMissionInfo uiShowMIssionInfoScript;
 	public DrawLine DrawLineOne;
 	public DrawLine DrwaLineTwo;
-	public UIShopWeaponShowMenu uIShowWeaponMenu;
+	public UIShopWeaponShowMenu shopWeaponMenu;
 	public GameObject WeaponStoreGameObject;
 	public GameObject GoHuntingGameObject;
 	public GameObject UpgradeTipsGameObject;
@@ -113,18 +113,18 @@ public class UIShowWeaponMenu : MonoBehaviour
 				}
 				// Every SHOT_STATE branch sets the same top-menu value, so all three paths leave
 				// the top menu in one state.
-				SingletonUnity<UITopMenu>.Instance.int_5 = 2;
+				SingletonUnity<UITopMenu>.Instance.LockLevel = 2;
 			}
 			else if (PlayerDataManager.GetCurrentUseWeapon() != PlayerDataManager.GetDefaultWeapon())
 			{
-				SingletonUnity<UITopMenu>.Instance.int_5 = 2;
+				SingletonUnity<UITopMenu>.Instance.LockLevel = 2;
 				SingletonUnity<GameHelperManager>.Instance.RemovePanel(WeaponStoreGameObject, 10);
 				SingletonUnity<GameHelperManager>.Instance.AddPanel(GoHuntingGameObject, 14);
 				SingletonUnity<GameHelperManager>.Instance.ShowHelpState(GameHelperManager.HELPINDEXSTATE.SHOT_STATE_EQUIP_WEAPON_GO_HUNTING_STATE);
 			}
 			else
 			{
-				SingletonUnity<UITopMenu>.Instance.int_5 = 2;
+				SingletonUnity<UITopMenu>.Instance.LockLevel = 2;
 				SingletonUnity<GameHelperManager>.Instance.ShowHelpState(GameHelperManager.HELPINDEXSTATE.SHOT_STATE_SELECT_MISSSION_STATE);
 			}
 		}
@@ -151,7 +151,7 @@ public class UIShowWeaponMenu : MonoBehaviour
 				{
 					// The touch is ignored if NGUI already consumed it or either menu is not
 					// ready, and only the first qualifying finger is tracked until it lifts.
-					if (touches[i].phase == TouchPhase.Began && ! UICamera.UseTouch(touches[i].fingerId) && SingletonUnity<MenuUIManager>.Instance.Boolean_1 && SingletonUnity<UITopMenu>.Instance.Boolean_1 && activeFingerId == -1 && isClickGameObject(touches[i].position, out pressedTarget))
+					if (touches[i].phase == TouchPhase.Began && ! UICamera.UseTouch(touches[i].fingerId) && SingletonUnity<MenuUIManager>.Instance.InputEnabled && SingletonUnity<UITopMenu>.Instance.NoDialogOpen && activeFingerId == -1 && isClickGameObject(touches[i].position, out pressedTarget))
 					{
 						activeFingerId = touches[i].fingerId;
 					}

@@ -64,7 +64,7 @@ public class UISpriteAnimationFixed : MonoBehaviour
 
 	public bool showNow;
 
-	public float deltaTime;
+	public float cycleDelay;
 
 	public float startDelay;
 
@@ -138,8 +138,8 @@ public class UISpriteAnimationFixed : MonoBehaviour
 		if (!showNow)
 		{
 			// Without showNow, the first cycle starts startDelay seconds after Start, and each
-			// later cycle waits deltaTime after the previous one ends.
-			lastAnimationTime = Time.time + (startDelay - deltaTime);
+			// later cycle waits cycleDelay after the previous one ends.
+			lastAnimationTime = Time.time + (startDelay - cycleDelay);
 		}
 		else
 		{
@@ -155,7 +155,7 @@ public class UISpriteAnimationFixed : MonoBehaviour
 		{
 			mSprite.alpha = 0f;
 		}
-		else if (Time.time > lastAnimationTime + deltaTime || lastAnimationTime <= 0f)
+		else if (Time.time > lastAnimationTime + cycleDelay || lastAnimationTime <= 0f)
 		{
 			mDelta += Time.deltaTime;
 			float num = 1f / (float)mFPS;

@@ -8,10 +8,10 @@ using System.Text;
 /// </summary>
 public class UITopMenu : SingletonUnity<UITopMenu>
 {
-    public  GameObject gameObject_0;
-    public  GameObject gameObject_1;
+    public  GameObject OptionsBtn;
+    public  GameObject BackBtn;
 
-    public UISlider uislider_0;
+    public UISlider LevelProgress;
     public  GameObject[] EnergyIcons;
     public  GameObject EnergyEff;
     public  GameObject CoinsAddBtn;
@@ -20,27 +20,25 @@ public class UITopMenu : SingletonUnity<UITopMenu>
     public  GameObject GemsAddBtn;
     public  UILabel GemsLabel;
 
-    public UILabel uilabel_2;
+    public UILabel LevelLabel;
 
-    public UIBuyCoins uibuyCoins_0;
-    public UIBuyCoinDialog uibuyCoinDialog_0;
-    public UIBuyEnergy uibuyEnergy_0;
-    public UIGameInBuy uigameInBuy_0;
+    public UIBuyCoins BuyCoinsDialog;
+    public UIBuyCoinDialog BuyCoinDialog;
+    public UIBuyEnergy BuyEnergyDialog;
+    public UIGameInBuy GameInBuyDialog;
 
-    public UIOptions uioptions_0;
-    public UIUseSummoner uiuseSummoner_0;
-    public UIOrganTipsDialog uiorganTipsDialog_0;
+    public UIOptions OptionsDialog;
+    public UIUseSummoner UseSummonerDialog;
+    public UIOrganTipsDialog OrganTipsDialog;
 
-    public ChangeWeaponDialog changeWeaponDialog_0;
+    public ChangeWeaponDialog WeaponChangeDialog;
 
-    public UIPlayerLevelUp uiplayerLevelUp_0;
-    public ImportTipsDialog importTipsDialog_0;
-    public UIMissionTips uimissionTips_0;
+    public UIPlayerLevelUp LevelUpDialog;
+    public ImportTipsDialog SpeedUpTipsDialog;
+    public UIMissionTips MissionTipsDialog;
 
-    public int int_5;
-    public int state { get { return int_5; } set { int_5 = value; } }
-    public int showIndex { get { return int_5; } set { int_5 = value; } }
-    public TopMenuGameState TopMenuState { get { return (TopMenuGameState)int_5; } set { int_5 = (int)value; } }
+    public int LockLevel;
+    public TopMenuGameState TopMenuState { get { return (TopMenuGameState)LockLevel; } set { LockLevel = (int)value; } }
     public enum TopMenuGameState { NONE = 0, SHOT_NONE_BTN = 2 }
 
     private bool wasOptionsActive;
@@ -99,7 +97,7 @@ public class UITopMenu : SingletonUnity<UITopMenu>
     {
         if (dialogStack.Count == 0)
         {
-            changeWeaponDialog_0.OpenDialog(weaponIndex, slotIndex);
+            WeaponChangeDialog.OpenDialog(weaponIndex, slotIndex);
             this.wasOptionsActive = false;
             SetEnableOptions(false);
             dialogStack.Add(6);
@@ -110,9 +108,9 @@ public class UITopMenu : SingletonUnity<UITopMenu>
     {
         if (SingletonUnity<MenuUIManager>.HasInstance)
         {
-            // int_5 of 2 or more blocks back navigation; several openers likewise need int_5 to be
+            // LockLevel of 2 or more blocks back navigation; several openers likewise need LockLevel to be
             // 0.
-            if (int_5 < 2)
+            if (LockLevel < 2)
             {
 		        SingletonUnity<MenuUIManager>.Instance.BackPreState(); 	
             }
@@ -120,7 +118,7 @@ public class UITopMenu : SingletonUnity<UITopMenu>
 
         if (SingletonUnity<GameInUIManager>.HasInstance)
         {
-            if (int_5 < 2 )
+            if (LockLevel < 2 )
             {
                 SingletonUnity<GameInUIManager>.Instance.BackState(true); 
             }
@@ -198,10 +196,10 @@ public class UITopMenu : SingletonUnity<UITopMenu>
     // The currency shop, id 0: page 0 sells gems for money, page 1 coins for gems.
     private void OpenBuyCoins(int page)
     {
-        if (dialogStack.Count == 0 && this.int_5 == 0)
+        if (dialogStack.Count == 0 && this.LockLevel == 0)
         {
-            uibuyCoins_0.OpenDialog(page);
-            wasOptionsActive = this.gameObject_0.active;
+            BuyCoinsDialog.OpenDialog(page);
+            wasOptionsActive = this.OptionsBtn.active;
             SetEnableOptions(false);
             dialogStack.Add(0);
         }
@@ -209,11 +207,11 @@ public class UITopMenu : SingletonUnity<UITopMenu>
     public void ClickBuyEnergy()
     {
 		CytarenSdk.Instance.ShowInterstitial();
-        if (dialogStack.Count == 0 && this.int_5 == 0)
+        if (dialogStack.Count == 0 && this.LockLevel == 0)
         {
-            uibuyEnergy_0.OpenDialog();
+            BuyEnergyDialog.OpenDialog();
             // The options state is kept before SetEnableOptions(false) hides it.
-            wasOptionsActive = this.gameObject_0.active;
+            wasOptionsActive = this.OptionsBtn.active;
             SetEnableOptions(false);
             dialogStack.Add(2);
             SingletonDontDestoryUnity<GameManger>.Instance.DisableFeatureView();
@@ -223,22 +221,22 @@ public class UITopMenu : SingletonUnity<UITopMenu>
 
     public void ClickGameInBuyBattery()
     {
-        uigameInBuy_0.OpenDialog(1);
+        GameInBuyDialog.OpenDialog(1);
         dialogStack.Add(3);
     }
 
     public void ClickGameInBuyDrink()
     {
-        uigameInBuy_0.OpenDialog(0);
+        GameInBuyDialog.OpenDialog(0);
         dialogStack.Add(3);
     }
 
     public void ClickOptions()
     {
-        if (dialogStack.Count == 0 && this.int_5 == 0)
+        if (dialogStack.Count == 0 && this.LockLevel == 0)
         {
-            uioptions_0.OpenDialog();
-            wasOptionsActive = this.gameObject_0.active;
+            OptionsDialog.OpenDialog();
+            wasOptionsActive = this.OptionsBtn.active;
             SetEnableOptions(false);
             dialogStack.Add(4);
 			CytarenSdk.Instance.ShowInterstitial();
@@ -247,16 +245,16 @@ public class UITopMenu : SingletonUnity<UITopMenu>
 
     public void ClikcHelpOverDialog()
     {
-        if (dialogStack.Count == 0 && this.int_5 == 0)
+        if (dialogStack.Count == 0 && this.LockLevel == 0)
         {
-            if (uiorganTipsDialog_0 == null)
+            if (OrganTipsDialog == null)
             {
                 var gameObject = Instantiate(Resources.Load("UIOrganTipsDialog")) as GameObject;
                 gameObject.transform.parent = UIRoot.list[0].transform;
                 gameObject.transform.localScale = Vector3.one;
-                uiorganTipsDialog_0 = gameObject.GetComponent<UIOrganTipsDialog>();
+                OrganTipsDialog = gameObject.GetComponent<UIOrganTipsDialog>();
             }
-            uiorganTipsDialog_0.OpenDialog();
+            OrganTipsDialog.OpenDialog();
             this.wasOptionsActive = false;
             // No id is pushed here, so this dialog does not block others or get closed through
             // CloseDialog.
@@ -267,9 +265,9 @@ public class UITopMenu : SingletonUnity<UITopMenu>
 
     public void ClikcPreOverDialog()
     {
-        if (dialogStack.Count == 0 && this.int_5 == 0)
+        if (dialogStack.Count == 0 && this.LockLevel == 0)
         {
-            uiuseSummoner_0.OpenDialog();
+            UseSummonerDialog.OpenDialog();
             this.wasOptionsActive = false;
             SetEnableOptions(false);
             this.SetBkAndOptionEnable(false);
@@ -289,13 +287,13 @@ public class UITopMenu : SingletonUnity<UITopMenu>
                 case 0:
                     {
                         dialogStack.RemoveAt(count - 1);
-                        uibuyCoins_0.CloseDialog();
+                        BuyCoinsDialog.CloseDialog();
                         break;
                     }
                 case 1:
                     {
                         dialogStack.RemoveAt(count - 1);
-                        uibuyCoinDialog_0.CloseDialog();
+                        BuyCoinDialog.CloseDialog();
                         if (SingletonUnity<GameInUIManager>.HasInstance && SingletonUnity<GameInUIManager>.Instance.CurrentState == GameInUIManager.State.GamePreOverState)
                         {
                             this.SetBkAndOptionEnable(false);
@@ -305,13 +303,13 @@ public class UITopMenu : SingletonUnity<UITopMenu>
                 case 2:
                     {
                         dialogStack.RemoveAt(count - 1);
-                        uibuyEnergy_0.CloseDialog();
+                        BuyEnergyDialog.CloseDialog();
                         break;
                     }
                 case 3:
                     {
                         dialogStack.RemoveAt(count - 1);
-                        uigameInBuy_0.CloseDialog();
+                        GameInBuyDialog.CloseDialog();
                         if (this.dialogStack.Count == 0)
                         {
                             // Resumes the pause screen only once the last in-game buy dialog is
@@ -323,31 +321,31 @@ public class UITopMenu : SingletonUnity<UITopMenu>
                 case 4:
                     {
                         dialogStack.RemoveAt(count - 1);
-                        uioptions_0.CloseDialog();
+                        OptionsDialog.CloseDialog();
                         break;
                     }
                 case 5:
                     {
                         dialogStack.RemoveAt(count - 1);
-                        uiuseSummoner_0.CloseDialog();
+                        UseSummonerDialog.CloseDialog();
                         break;
                     }
                 case 6:
                     {
                         dialogStack.RemoveAt(count - 1);
-                        changeWeaponDialog_0.CloseDialog();
+                        WeaponChangeDialog.CloseDialog();
                         break;
                     }
                 case 7:
                     {
                         dialogStack.RemoveAt(count - 1);
-                        uiplayerLevelUp_0.CloseDialog();
+                        LevelUpDialog.CloseDialog();
                         break;
                     }
                 case 8:
                     {
                         dialogStack.RemoveAt(count - 1);
-                        importTipsDialog_0.CloseDialog();
+                        SpeedUpTipsDialog.CloseDialog();
                         break;
                     }
                 case 9:
@@ -368,15 +366,15 @@ public class UITopMenu : SingletonUnity<UITopMenu>
                 case 12:
                     {
                         dialogStack.RemoveAt(count - 1);
-                        uimissionTips_0.CloseDialog();
+                        MissionTipsDialog.CloseDialog();
                         break;
                     }
                 case 13:
                     {
                         dialogStack.RemoveAt(count - 1);
-                        if (uiorganTipsDialog_0 != null)
+                        if (OrganTipsDialog != null)
                         {
-                            uiorganTipsDialog_0.CloseDialog();
+                            OrganTipsDialog.CloseDialog();
                         }
                         break;
                     }
@@ -395,10 +393,10 @@ public class UITopMenu : SingletonUnity<UITopMenu>
                 if (SingletonUnity<MenuUIManager>.HasInstance)
                 {
                     SingletonUnity<MenuUIManager>.Instance.SetBackButtonEnable(true);
-                    if (SingletonUnity<MenuUIManager>.Instance.UIState_0 == MenuUIManager.UIState.ShowMissionState ||
-                        SingletonUnity<MenuUIManager>.Instance.UIState_0 == MenuUIManager.UIState.ShowWeaponState)
+                    if (SingletonUnity<MenuUIManager>.Instance.CurrentState == MenuUIManager.UIState.ShowMissionState ||
+                        SingletonUnity<MenuUIManager>.Instance.CurrentState == MenuUIManager.UIState.ShowWeaponState)
                     {
-                        if (SingletonUnity<UITopMenu>.Instance.Boolean_1)
+                        if (SingletonUnity<UITopMenu>.Instance.NoDialogOpen)
                         {
                             //没有弹出系列
                             SingletonDontDestoryUnity<GameManger>.Instance.showFeatureView(0);
@@ -406,7 +404,7 @@ public class UITopMenu : SingletonUnity<UITopMenu>
                     }
                     else
                     {
-                        if (SingletonUnity<MenuUIManager>.Instance.UIState_0 == MenuUIManager.UIState.NoneState)
+                        if (SingletonUnity<MenuUIManager>.Instance.CurrentState == MenuUIManager.UIState.NoneState)
                         {
                             SetEnableOptions(true);
                         }
@@ -472,7 +470,7 @@ public class UITopMenu : SingletonUnity<UITopMenu>
     {
         if (dialogStack.Count == 0 && SingletonUnity<GameInUIManager>.HasInstance)
         {
-            uiplayerLevelUp_0.OpenDialog();
+            LevelUpDialog.OpenDialog();
             wasOptionsActive = false;
             SetEnableOptions(false);
             dialogStack.Add(7);
@@ -487,7 +485,7 @@ public class UITopMenu : SingletonUnity<UITopMenu>
         wasOptionsActive = false;
         SetEnableOptions(false);
         dialogStack.Add(12);
-        uimissionTips_0.ShowTips(levelData, anchorWidget);
+        MissionTipsDialog.ShowTips(levelData, anchorWidget);
     }
 
     public void OpenUpgradeTips()
@@ -513,8 +511,8 @@ public class UITopMenu : SingletonUnity<UITopMenu>
         // ignored.
         if (gameObject.active)
         {
-            gameObject_0.SetActive(enable);
-			gameObject_1.SetActive(enable);
+            OptionsBtn.SetActive(enable);
+			BackBtn.SetActive(enable);
         }
     }
 
@@ -522,10 +520,10 @@ public class UITopMenu : SingletonUnity<UITopMenu>
     {
         if (gameObject.active)
         {
-            gameObject_0.SetActive(enable);
-            // The two objects are switched oppositely: enabling options hides gameObject_1, and
+            OptionsBtn.SetActive(enable);
+            // The two objects are switched oppositely: enabling options hides BackBtn, and
             // disabling shows it.
-            gameObject_1.SetActive(!enable);
+            BackBtn.SetActive(!enable);
         }
     }
 
@@ -652,7 +650,7 @@ public class UITopMenu : SingletonUnity<UITopMenu>
     {
         textBuilder.Length = 0;
         textBuilder.AppendFormat("{0}", PlayerDataManager.GetPlayerLevel());
-        uilabel_2.text = textBuilder.ToString();
+        LevelLabel.text = textBuilder.ToString();
         ShowPlayerProgress();
     }
 
@@ -661,18 +659,18 @@ public class UITopMenu : SingletonUnity<UITopMenu>
         float value = PlayerDataManager.GetPlayerLevelProgress();
         // Skips tiny differences so the slider is not reassigned every time the value barely
         // moves.
-        if (Mathf.Abs(this.uislider_0.value - value) > 0.001f)
+        if (Mathf.Abs(this.LevelProgress.value - value) > 0.001f)
         {
-            this.uislider_0.value = value;
+            this.LevelProgress.value = value;
         }
     }
 
     public void ShowSpeedUpTips(System.Action<object> onYes, System.Action<object> onNo, params object[] args)
     {
-        if (dialogStack.Count == 0 && this.int_5 == 0)
+        if (dialogStack.Count == 0 && this.LockLevel == 0)
         {
-            importTipsDialog_0.OpenDialog(onYes, onNo, args);
-            wasOptionsActive = this.gameObject_0.active;
+            SpeedUpTipsDialog.OpenDialog(onYes, onNo, args);
+            wasOptionsActive = this.OptionsBtn.active;
             SetEnableOptions(false);
             dialogStack.Add(8);
         }
@@ -783,25 +781,25 @@ public class UITopMenu : SingletonUnity<UITopMenu>
             SingletonDontDestoryUnity<GameManger>.Instance.FlurrySend(GameManger.EVENT_WEAPONUPGRADE, GameManger.PARAM_UPGRADENOTIFYYES, PlayerDataManager.GetPlayerLevel().ToString());
         }
     }
-    public bool Boolean_1
+    public bool NoDialogOpen
     {
         get
         {
             return this.dialogStack.Count == 0;
         }
     }
-    public bool Boolean_2
+    public bool IsBuyCoinDialogOnTop
     {
        get
         {
-            // True only when the topmost dialog is the buy coin dialog, id 1; Boolean_1 guards the
+            // True only when the topmost dialog is the buy coin dialog, id 1; NoDialogOpen guards the
             // index against an empty stack.
-            return !Boolean_1 && dialogStack[dialogStack.Count - 1] == 1;
+            return !NoDialogOpen && dialogStack[dialogStack.Count - 1] == 1;
         }
     }
 
-    public GameObject GameObject_0
+    public GameObject BackButton
     {
-        get { return this.gameObject_1; }
+        get { return this.BackBtn; }
     }
 }

@@ -10,11 +10,11 @@ public class BootTests
     {
         string data = GameRun.Start();
         GameRun.Run("wait 5");
-        Assert.Equal(MenuUIManager.UIState.MainMenuState, GameRun.Find<MenuUIManager>().UIState_0);
+        Assert.Equal(MenuUIManager.UIState.MainMenuState, GameRun.Find<MenuUIManager>().CurrentState);
         UITopMenu top = GameRun.Find<UITopMenu>();
         Assert.Equal(PlayerDataManager.StartCoinsOne.ToString(), top.CoinsLabel.text);
         Assert.Equal(PlayerDataManager.StartCoinsTwo.ToString(), top.GemsLabel.text);
-        Assert.Equal("1", top.uilabel_2.text);
+        Assert.Equal("1", top.LevelLabel.text);
         Assert.Equal(PlayerDataManager.MaxEnergy / 2, top.EnergyIcons.Count(icon => icon.activeInHierarchy));
         AudioSource music = EngineLoop.SceneObjects().Select(o => o.GetComponent<AudioSource>()).First(s => s != null && s.isPlaying);
         Assert.Equal(AudioManager.BG_MUSIC_MENU, music.clip.name);

@@ -84,7 +84,7 @@ public class DialogTests
         Do("click UI Root/TopMenu/Coins", "click UI Root/TopMenu/BuyCoins/CoinsPage/ButtonOne1", "click UI Root/TopMenu/BuyCoins/CoinsPage/ButtonOne1",
             "click UI Root/TopMenu/BuyCoins/GemsPage/ButtonOne1", "click UI Root/TopMenu/BuyCoins/Close");
         Assert.Equal((coins + 6000, 10), (Coins, Gems));
-        GameRun.Find<UITopMenu>().uibuyCoinDialog_0.OpenDialog(1, 40);
+        GameRun.Find<UITopMenu>().BuyCoinDialog.OpenDialog(1, 40);
         Do("click UI Root/TopMenu/BuyCoinDialog/Buy");
         Assert.Equal(("50", 10), (Text("UI Root/TopMenu/BuyCoinDialog/Count"), Gems));
         GameManger.Instance.onPurcaseSuccess("diamond_2");

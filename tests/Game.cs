@@ -11,7 +11,7 @@ public static class GameRun
     {
         data ??= Path.Combine(Path.GetTempPath(), "game_" + Guid.NewGuid().ToString("N"));
         DataManager.IsDataInitialized = false; // tables and session flags are read anew, as in a new process
-        UIMainMenu.bool_0 = false;
+        UIMainMenu.SevenDayBonusChecked = false;
         Shell.Start(new[] { "--data", data, "--scene", scene });
         return data;
     }
@@ -24,7 +24,7 @@ public static class GameRun
         Past(prefs);
         PlayerPrefs.Save();
         Start(data: data);
-        UIMainMenu.bool_0 = true;
+        UIMainMenu.SevenDayBonusChecked = true;
         Run("wait 5");
         return data;
     }

@@ -166,7 +166,7 @@ public class InLevelTests
         Assert.Equal(4, PlayerDataManager.GetPlayerEnergy());
         Assert.NotNull(GameRun.Find<GameInPreviewControl>());
         GameRun.Run("click UI Root(Clone)/Preview/Start", "wait 1", "key Escape", "click UI Root(Clone)/Pause/Exit", "wait 6");
-        Assert.Equal(MenuUIManager.UIState.ShowMissionState, GameRun.Find<MenuUIManager>().UIState_0);
+        Assert.Equal(MenuUIManager.UIState.ShowMissionState, GameRun.Find<MenuUIManager>().CurrentState);
     }
 
     [Fact]

@@ -45,7 +45,7 @@ public class InputTests
         sprite.atlas.GetSprite("f1");
         sprite.atlas.GetSprite("f2");
         UISpriteAnimationFixed anim = go.AddComponent<UISpriteAnimationFixed>();
-        anim.deltaTime = 2f;
+        anim.cycleDelay = 2f;
         anim.startDelay = 0.5f;
         GameRun.Run("wait 0.4");
         Assert.Equal("", sprite.spriteName);

@@ -48,7 +48,7 @@ public class LevelTests
         Assert.False(PlayerDataManager.GetCurrentRegionState("Master"));
 
         GameRun.Run("click UI Root(Clone)/End/Next", "wait 6");
-        Assert.Equal(MenuUIManager.UIState.ShowWeaponState, GameRun.Find<MenuUIManager>().UIState_0);
+        Assert.Equal(MenuUIManager.UIState.ShowWeaponState, GameRun.Find<MenuUIManager>().CurrentState);
     }
 
     [Fact]
@@ -78,6 +78,6 @@ public class LevelTests
         Assert.NotNull(GameRun.Find<GameInPreviewControl>());
         Assert.Equal(PlayerDataManager.MaxEnergy - 2, PlayerDataManager.GetPlayerEnergy());
         GameRun.Run("click UI Root(Clone)/Preview/Start", "wait 124", "click UI Root(Clone)/End/Exit", "wait 6");
-        Assert.Equal(MenuUIManager.UIState.ShowMissionState, GameRun.Find<MenuUIManager>().UIState_0);
+        Assert.Equal(MenuUIManager.UIState.ShowMissionState, GameRun.Find<MenuUIManager>().CurrentState);
     }
 }

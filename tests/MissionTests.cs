@@ -84,7 +84,7 @@ public class MissionTests
         MenuUIManager.Instance.SetState1(MenuUIManager.UIState.ShowWeaponState);
         GameRun.Run("click UI Root/UIDialog(Clone)/Yes");
         Assert.Equal("Expert", PlayerDataManager.GetCurrentRegionName());
-        Assert.Equal(MenuUIManager.UIState.ShowMissionState, MenuUIManager.Instance.UIState_0);
+        Assert.Equal(MenuUIManager.UIState.ShowMissionState, MenuUIManager.Instance.CurrentState);
     }
 
     [Fact]

@@ -15,7 +15,7 @@ public class TutorialTests
             Assert.True(Help.IsHelpIndexState(step), command + ": " + step + " expected, " + (S)Help.mType + " shown");
             Assert.True(Help.helpDialog.gameObject.activeInHierarchy, command);
             HelpDialog dialog = Help.helpDialog;
-            if (text != null) Assert.Equal(LocalizationText.GetLocalizeTextByKey(text), dialog.guideObject.activeSelf ? dialog.InfoLabel.text : dialog.InfoLabel1.text);
+            if (text != null) Assert.Equal(LocalizationText.GetLocalizeTextByKey(text), dialog.guideObject.activeSelf ? dialog.GuideLabel.text : dialog.TipsLabel.text);
         }
     }
 
@@ -49,8 +49,8 @@ public class TutorialTests
         // The shot stage: its first step is a talk that a tap moves on to the mission screen.
         Walk(("click UI Root(Clone)/End/Next | wait 8", S.SHOT_STATE_SELECT_MISSSION_STATE, "TutorialSelectMission"),
             ("drag 400 240 400 240 | wait 1", S.SHOT_STATE_CLICK_STATE, null));
-        Assert.Equal(MenuUIManager.UIState.ShowMissionState, GameRun.Find<MenuUIManager>().UIState_0);
-        Assert.Equal(2, UITopMenu.Instance.int_5);
+        Assert.Equal(MenuUIManager.UIState.ShowMissionState, GameRun.Find<MenuUIManager>().CurrentState);
+        Assert.Equal(2, UITopMenu.Instance.LockLevel);
     }
 
     [Fact]
@@ -96,7 +96,7 @@ public class TutorialTests
         GameRun.Restart(data);
         Assert.False(Help.helpDialog.gameObject.activeInHierarchy);
         GameRun.Run("click UI Root/MainMenu/Play", "wait 1");
-        Assert.Equal(MenuUIManager.UIState.ShowMissionState, GameRun.Find<MenuUIManager>().UIState_0);
+        Assert.Equal(MenuUIManager.UIState.ShowMissionState, GameRun.Find<MenuUIManager>().CurrentState);
         Assert.Equal(-1, Help.mType);
     }
 }
