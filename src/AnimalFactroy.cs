@@ -351,7 +351,7 @@ public class AnimalFactroy : Singleton<AnimalFactroy>
     }
 
     /// <summary>
-    /// Pools every animal whose Boolean_6 is false and whose Single_1 time is more than 5 seconds
+    /// Pools every animal whose IsAlive is false and whose KillTime time is more than 5 seconds
     /// old.
     /// </summary>
     public void RecyleDieAnimal()
@@ -367,7 +367,7 @@ public class AnimalFactroy : Singleton<AnimalFactroy>
     }
 
     /// <summary>
-    /// Picks the animal with the largest age based on Single_0, among those older than 5 seconds;
+    /// Picks the animal with the largest age based on SpawnTime, among those older than 5 seconds;
     /// with none that old, nothing is recycled.
     /// </summary>
     public void RecyleLiveTimeLongestAnimal()

@@ -31,7 +31,7 @@ public class AssetManager : SingletonDontDestoryUnity<AssetManager>
 	}
 
 	/// <summary>
-	/// The first asset registered under a name wins; later duplicates with the same String_0 are
+	/// The first asset registered under a name wins; later duplicates with the same AssetName are
 	/// ignored silently.
 	/// </summary>
 	private void AddAsset(AssetBase asset)
@@ -98,7 +98,7 @@ public class AssetManager : SingletonDontDestoryUnity<AssetManager>
 
 	/// <summary>
 	/// Recurses through every subdirectory; any file whose name is not in the catalogue, or whose
-	/// path differs from the asset's String_3, is removed.
+	/// path differs from the asset's LocalPath, is removed.
 	/// </summary>
 	public void DeleteNoUseFiles(string directory)
 	{
@@ -174,7 +174,7 @@ public class AssetManager : SingletonDontDestoryUnity<AssetManager>
 		DownLoadManager.ErrorCode errorCode = DownLoadManager.ErrorCode.OK;
 		Action<AssetBase> finshCallback = delegate(AssetBase asset)
 		{
-			// Calls flagged by Boolean_2 are ignored and do not count toward completion.
+			// Calls flagged by IsPaused are ignored and do not count toward completion.
 			if (asset.IsPaused)
 			{
 				return;
@@ -214,7 +214,7 @@ public class AssetManager : SingletonDontDestoryUnity<AssetManager>
 			AssetBase assetBase = assets[i];
 			if (assetBase != null)
 			{
-				// Assets already marked Boolean_5 count as finished at once, so the callback can
+				// Assets already marked IsDone count as finished at once, so the callback can
 				// fire synchronously inside this loop.
 				if (assetBase.IsDone)
 				{
@@ -390,7 +390,7 @@ public class AssetManager : SingletonDontDestoryUnity<AssetManager>
 	}
 
 	/// <summary>
-	/// Returns false for unknown names, and for assets that are neither Boolean_4 nor Boolean_5.
+	/// Returns false for unknown names, and for assets that are neither IsLoaded nor IsDone.
 	/// </summary>
 	public bool IsCanLoadAsset(string name)
 	{
@@ -458,7 +458,7 @@ public class AssetManager : SingletonDontDestoryUnity<AssetManager>
 			this.DeleteLocalFile(file.FullName);
 			return;
 		}
-		// A file whose full path differs from the expected path String_3 counts as stale and is
+		// A file whose full path differs from the expected path LocalPath counts as stale and is
 		// deleted. The comparison is culture-sensitive CompareTo.
 		if (asset.LocalPath.CompareTo(file.FullName) != 0)
 		{

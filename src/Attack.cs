@@ -58,7 +58,7 @@ public class Attack : FSMState<Animal>
 		SingletonUnity<PlayerCamera>.Instance.LookAtAnimalPart(base.Owner.HeadTransform.position, base.Owner.Data.attackStartTime + 0.1f);
 		camera.SetCameraState(PlayerCamera.State.Attack);
 		SingletonDontDestoryUnity<GameManger>.Instance.CurrentPlayer.ShowNearWeapon(true);
-		// Rise target is camera height minus the animal's Vector3_1 height minus 1.2. For example
+		// Rise target is camera height minus the animal's Position height minus 1.2. For example
 		// a camera at 3.0 and an animal at 0.5 gives 1.3.
 		this.riseHeight = camera.transform.position.y - base.Owner.Position.y - 1.2f;
 		this.riseTimer = 0f;

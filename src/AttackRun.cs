@@ -106,7 +106,7 @@ public class AttackRun : FSMState<Animal>
 	{
 		Node node = null;
 		System.Collections.Generic.List<Node> nodes = ListedUnity<Node>.List;
-		// Starts at float.MaxValue. Returns null when no node has bool_0 set.
+		// Starts at float.MaxValue. Returns null when no node has isAttackNode set.
 		float num = 3.40282347E+38f;
 		Vector3 position = SingletonUnity<PlayerCamera>.Instance.transform.position;
 		for (int i = 0; i < nodes.Count; i++)
@@ -127,7 +127,7 @@ public class AttackRun : FSMState<Animal>
 	}
 
 	/// <summary>
-	/// Waits if any animal already has Boolean_5 set; otherwise moves to state 7.
+	/// Waits if any animal already has IsAttackOrGameEnd set; otherwise moves to state 7.
 	/// </summary>
 	public void StartAttackOrWait()
 	{
@@ -186,7 +186,7 @@ public class AttackRun : FSMState<Animal>
 				{
 					Vector3 position2 = this.cameraTransform.position;
 					float num = VectorXZ.Distance((VectorXZ)base.Owner.Position, (VectorXZ)position2);
-					// Seconds until the animal is within range at speed Single_10. For example 5 −
+					// Seconds until the animal is within range at speed ReferenceSpeed. For example 5 −
 					// 2.2 at 2.8 gives 1.0, so lock-on starts now.
 					this.remainTime = (num - this.attackDistance) / base.Owner.ReferenceSpeed;
 					if (this.remainTime <= 1f && this.attackStep == 0)

@@ -72,7 +72,7 @@ public class BirdDie : FSMState<Animal>
             Animal animal = this.Owner;
             animal.Position += this.velocity * Time.deltaTime;
             // Terrain layer 11 only, probed 1.5 units below. On a hit the bird is placed half of
-            // Single_7 above the ground point.
+            // Height above the ground point.
             if (Physics.Raycast(this.Owner.Position, Vector3.down, out this.groundHit, 1.5f, this.terrainMask))
             {
                 this.Owner.Position = this.groundHit.point + Vector3.up * this.Owner.Height * 0.5f;

@@ -17,8 +17,8 @@ public class BundleAsset : AssetBase
 	}
 
 	/// <summary>
-	/// String_0 becomes String_1's file name without folders or extension, with string_0 removed.
-	/// An empty String_1 leaves it empty and logs an error.
+	/// AssetName becomes AssetPath's file name without folders or extension, with ZIP_SUFFIX removed.
+	/// An empty AssetPath leaves it empty and logs an error.
 	/// </summary>
 	public void GetName()
 	{
@@ -44,9 +44,9 @@ public class BundleAsset : AssetBase
 	}
 
 	/// <summary>
-	/// Builds String_5 (the download path), String_4 (the local path under a four-digit Int32_0
-	/// folder, e.g. 7 -&gt; "0007") and String_3 (the same local path with string_0 removed). When
-	/// AssetManager.IsUseLocalVersion is set, String_3 points under Application.dataPath instead.
+	/// Builds ResourcePath (the download URL), DownloadPath (the local path under a four-digit FolderNumber
+	/// folder, e.g. 7 -&gt; "0007") and LocalPath (the same local path with ZIP_SUFFIX removed). When
+	/// AssetManager.IsUseLocalVersion is set, LocalPath points under Application.dataPath instead.
 	/// </summary>
 	public void GetPathName()
 	{
@@ -66,7 +66,7 @@ public class BundleAsset : AssetBase
 			string text = this.AssetPath.Replace(ZIP_SUFFIX, string.Empty).Replace("Assets", string.Empty);
 			this.LocalPath = Application.dataPath + text;
 		}
-		// String_3 must be absolute here, or the Uri constructor throws.
+		// LocalPath must be absolute here, or the Uri constructor throws.
 		this.LocalUri = new Uri(this.LocalPath);
 	}
 
@@ -77,7 +77,7 @@ public class BundleAsset : AssetBase
 	}
 
 	/// <summary>
-	/// Returns true without reloading when Boolean_4 is set. The local file is deleted only when
+	/// Returns true without reloading when IsLoaded is set. The local file is deleted only when
 	/// loading throws; a null bundle just returns false.
 	/// </summary>
 	public override bool Load()
@@ -147,7 +147,7 @@ public class BundleAsset : AssetBase
 	{
 		get
 		{
-			// True only when the file exists and Boolean_6 is false.
+			// True only when the file exists and IsDownloading is false.
 			return File.Exists(this.LocalPath) && !this.IsDownloading;
 		}
 	}

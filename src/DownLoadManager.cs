@@ -167,7 +167,7 @@ public class DownLoadManager : SingletonDontDestoryUnity<DownLoadManager>
 	}
 
 	/// <summary>
-	/// A Decompress error is kept. Otherwise the result is OK, Canceled when Boolean_3 is set, or
+	/// A Decompress error is kept. Otherwise the result is OK, Canceled when IsCanceled is set, or
 	/// Other when the downloader reports error text.
 	/// </summary>
 	public void OnFinishDownload(AssetBase assetBase_0)

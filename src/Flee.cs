@@ -43,14 +43,14 @@ public class Flee : FSMState<Animal>
 
         Adjustor[] adjustors = new Adjustor[3];
         adjustors[0] = null;
-        // The collision radius is twice Single_6, checked against every listed animal.
+        // The collision radius is twice Radius, checked against every listed animal.
         ObjectAdjustor objectAdjustor = new ObjectAdjustor(Owner.Radius * 2f, ListedUnity<Animal>.List);
         objectAdjustor.SetOnCollision(CollisionEvent);
         adjustors[1] = objectAdjustor;
         adjustors[2] = null;
         Owner.SetAdjustor(adjustors);
         Owner.IsAnimSpeedSynced = true;
-        // Coming from state 5, the blend is shorter at 0.2 and Single_9 is taken from Single_13.
+        // Coming from state 5, the blend is shorter at 0.2 and Speed is taken from MaxSpeed.
         if (previousState == 5)
         {
             Owner.PlayAnim(!Owner.HasLegShot ? AnimationType.Run : AnimationType.WoundWalk, WrapMode.Loop, 0.2f);
@@ -153,7 +153,7 @@ public class Flee : FSMState<Animal>
 
     public override void Update()
     {
-        // Because && binds tighter than ||, Boolean_7 alone is enough to return to state 0.
+        // Because && binds tighter than ||, IsMoveLocked alone is enough to return to state 0.
         if (Owner.IsBraking && Owner.Speed == 0f || Owner.IsMoveLocked)
         {
             SetState(0);

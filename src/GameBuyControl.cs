@@ -13,7 +13,7 @@ public class GameBuyControl : MonoBehaviour
         {
             buyType = SingletonUnity<GameInUIManager>.Instance.BuyType;
             SingletonUnity<UITopMenu>.Instance.SetEnableOptions(false);
-            // int_0 picks the item: 0 means drink and any other value means battery.
+            // BuyType picks the item: 0 means drink and any other value means battery.
             if (buyType == 0)
             {
                 SingletonUnity<UITopMenu>.Instance.ClickGameInBuyDrink();

@@ -88,7 +88,7 @@ public class GameInPauseControl : MonoBehaviour {
         }
     }
     public void RetryGame() {
-        // Scene loads go through the scene named Empty; String_0 is set to the level scene
+        // Scene loads go through the scene named Empty; NextSceneName is set to the level scene
         // beforehand.
         Time.timeScale = 1;
 

@@ -114,7 +114,7 @@ public class GameInPlayControl : MonoBehaviour
     }
 
     /// <summary>
-    /// None left: the in-game shop for it (int_0: 0 drink, 1 battery) pauses the level; the buy
+    /// None left: the in-game shop for it (BuyType: 0 drink, 1 battery) pauses the level; the buy
     /// panel's GameBuyControl opens the dialog.
     /// </summary>
     private void OpenBuy(int type)

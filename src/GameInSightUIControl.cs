@@ -160,7 +160,7 @@ public class GameInSightUIControl : MonoBehaviour {
         Sight sight = player.Weapon.WeaponSight;
         //主要是设置了相机的视角
         sight.SetZoomAmount(zoomValue, true);
-        // Maps the zoom amount to a magnification between Single_2 and Single_1, rounded to 2
+        // Maps the zoom amount to a magnification between MinZoom and MaxZoom, rounded to 2
         // decimals; for example, from 1 to 8 at 0.5 this gives 4.5, shown as "4.5X".
         zoomValue = Mathf.Round(Mathf.Lerp(sight.MinZoom, sight.MaxZoom, sight.Zoom) * 100)/ 100.0f;
 

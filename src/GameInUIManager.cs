@@ -103,7 +103,7 @@ public class GameInUIManager : SingletonUnity<GameInUIManager>
 		}
 		else if (currentState == State.GamePauseState)
 		{
-			// When Boolean_1 is false a top-menu dialog is taken to be open; the back key only
+			// When NoDialogOpen is false a top-menu dialog is taken to be open; the back key only
 			// closes it and leaves the state unchanged.
 			if (!SingletonUnity<UITopMenu>.Instance.NoDialogOpen)
 			{

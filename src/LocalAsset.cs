@@ -3,7 +3,7 @@ using UnityEngine;
 
 /// <summary>
 /// A catalogue entry shipped with the game under Resources: always available, never downloaded.
-/// String_1 is its path ("Assets/Resources/" and the extension may be part of it).
+/// AssetPath is its path ("Assets/Resources/" and the extension may be part of it).
 /// </summary>
 public class LocalAsset : AssetBase
 {

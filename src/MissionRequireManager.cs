@@ -91,7 +91,7 @@ public class MissionRequireManager : MonoBehaviour
 
 	/// <summary>
 	/// Clears the help tip under the same condition that made UpdateShowMissionSpecial show it, and
-	/// resets int_5 from 2 back to 0.
+	/// resets UITopMenu.LockLevel from 2 back to 0.
 	/// </summary>
 	public void ClickGunButton()
 	{

@@ -35,7 +35,7 @@ public class ObjectAdjustor : Adjustor
             toOther.y = 0f;
             float distance = toOther.magnitude;
             float ahead = Vector3.Dot(toOther, forward);
-            // Dead and pooled animals (Boolean_6 false) are no obstacle, nor is one behind: that one
+            // Dead and pooled animals (IsAlive false) are no obstacle, nor is one behind: that one
             // steers itself.
             if (other == animal || !other.IsAlive || distance >= radius || ahead < 0f)
             {

@@ -390,7 +390,7 @@ public class UIMainMenu : SingletonUnity<UIMainMenu>
     {
         SingletonUnity<UITopMenu>.Instance.SetEnableOptions(true);
         MenuCameraPath.InitCurve(false);
-        // This divides by the path's Single_0, which must be non-zero. A zero value makes the
+        // This divides by the path's PathLength, which must be non-zero. A zero value makes the
         // factor infinite or NaN.
         pathSpeedFactor = baseSpeed / MenuCameraPath.PathLength;
     }

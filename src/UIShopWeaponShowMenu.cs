@@ -587,7 +587,7 @@ public class UIShopWeaponShowMenu : MonoBehaviour
 			this.setCurrentUse = new Action<string>(PlayerDataManager.SetCurrentUseWeapon);
 		}
 		string assetName = this.currentWeaponTable.CurrentData.weaponName;
-		// For unowned items the button depends on IsCanBuy. The price comes from WeaponData_1,
+		// For unowned items the button depends on IsCanBuy. The price comes from CurrentData,
 		// which is also the source of the asset name.
 		if (PlayerDataManager.GetWeaponState(weaponName) < 1L)
 		{

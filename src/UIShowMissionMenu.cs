@@ -1016,7 +1016,7 @@ public class UIShowMissionMenu : MonoBehaviour
 				NGUITools.SetActive(Map[pageIndex], true);
 				NGUITools.SetActive(UIShowMissionInfoGameObject, true);
 
-				// string_40 remembers the last region written, so SetCurrentRegion runs only when
+				// PlayerDataManager.LastRegionName remembers the last region written, so SetCurrentRegion runs only when
 				// the region actually changes.
 				if (name != PlayerDataManager.LastRegionName)
 				{

@@ -34,7 +34,7 @@ public class UIUseSummoner : MonoBehaviour
 
             LevelData curLevelData = SingletonDontDestoryUnity<GameManger>.Instance.LevelManager.CurrentLevelData;
             string scenceName = curLevelData.ScenceName;
-            // Flags the restart as a revive; the level name is kept in String_0 while the scene
+            // Flags the restart as a revive; the level's scene name is kept in NextSceneName while the scene
             // loads.
             PlayerDataManager.SetUseAgain(true);
             SingletonDontDestoryUnity<GameManger>.Instance.NextSceneName = scenceName;
