@@ -50,34 +50,34 @@ public class EquipManagerLogic : MonoBehaviour {
 	
 		// One ArrayList is reused for every group and cleared between them.
 		// ToArray(typeof(ShopItem)) throws if any element is not a ShopItem.
-		System.Collections.ArrayList iArr = new System.Collections.ArrayList ();  
+		System.Collections.ArrayList shopItems = new System.Collections.ArrayList ();  
 		
-		iArr.AddRange (GameZomSetting.GetInstance ().weaponConfiguration.bulletProofs);
-		bulletProofList = (WeaponConfiguration.ShopItem [])iArr.ToArray (typeof(WeaponConfiguration.ShopItem));  
+		shopItems.AddRange (GameZomSetting.GetInstance ().weaponConfiguration.bulletProofs);
+		bulletProofList = (WeaponConfiguration.ShopItem [])shopItems.ToArray (typeof(WeaponConfiguration.ShopItem));  
 
 		
-		iArr.Clear ();
-		iArr.AddRange (GameZomSetting.GetInstance ().weaponConfiguration.gloves);
-		gloveList = (WeaponConfiguration.ShopItem [])iArr.ToArray (typeof(WeaponConfiguration.ShopItem));
+		shopItems.Clear ();
+		shopItems.AddRange (GameZomSetting.GetInstance ().weaponConfiguration.gloves);
+		gloveList = (WeaponConfiguration.ShopItem [])shopItems.ToArray (typeof(WeaponConfiguration.ShopItem));
 
 	
-		iArr.Clear ();
+		shopItems.Clear ();
 		// The order of these adds fixes the order of grenadeList: normal, high, burn.
-		iArr.Add (GameZomSetting.GetInstance ().weaponConfiguration.normalGrenade);
-		iArr.Add (GameZomSetting.GetInstance ().weaponConfiguration.highGrenade);
-		iArr.Add (GameZomSetting.GetInstance ().weaponConfiguration.burnGrenade);
-		grenadeList = (WeaponConfiguration.ShopItem [])iArr.ToArray (typeof(WeaponConfiguration.ShopItem));
+		shopItems.Add (GameZomSetting.GetInstance ().weaponConfiguration.normalGrenade);
+		shopItems.Add (GameZomSetting.GetInstance ().weaponConfiguration.highGrenade);
+		shopItems.Add (GameZomSetting.GetInstance ().weaponConfiguration.burnGrenade);
+		grenadeList = (WeaponConfiguration.ShopItem [])shopItems.ToArray (typeof(WeaponConfiguration.ShopItem));
 	
 		
-		iArr.Clear ();
-		iArr.Add (GameZomSetting.GetInstance ().weaponConfiguration.healthRecover);
-		iArr.Add (GameZomSetting.GetInstance ().weaponConfiguration.timeFreeze);
-		iArr.Add (GameZomSetting.GetInstance ().weaponConfiguration.headLargen);
-		iArr.Add (GameZomSetting.GetInstance ().weaponConfiguration.zombieAttractTarget);
-		itemList = (WeaponConfiguration.ShopItem [])iArr.ToArray (typeof(WeaponConfiguration.ShopItem));
+		shopItems.Clear ();
+		shopItems.Add (GameZomSetting.GetInstance ().weaponConfiguration.healthRecover);
+		shopItems.Add (GameZomSetting.GetInstance ().weaponConfiguration.timeFreeze);
+		shopItems.Add (GameZomSetting.GetInstance ().weaponConfiguration.headLargen);
+		shopItems.Add (GameZomSetting.GetInstance ().weaponConfiguration.zombieAttractTarget);
+		itemList = (WeaponConfiguration.ShopItem [])shopItems.ToArray (typeof(WeaponConfiguration.ShopItem));
 
 		
-		iArr.Clear ();
+		shopItems.Clear ();
 
 	
 	
@@ -94,14 +94,14 @@ public class EquipManagerLogic : MonoBehaviour {
 		updateGrenadeSprites ();
 	
 		// Back from a failed mission: the popup recommends what LevelController was handed.
-		WeaponConfiguration.FailRecommendItem fItem = LevelController.GetInstance ().transmitObject as WeaponConfiguration.FailRecommendItem;
-		if (fItem != null) {
+		WeaponConfiguration.FailRecommendItem recommendItem = LevelController.GetInstance ().transmitObject as WeaponConfiguration.FailRecommendItem;
+		if (recommendItem != null) {
 			LevelController.GetInstance ().transmitObject = null;
-			GameObject tran = Instantiate (failRecommendGameObject) as GameObject;
-			tran.transform.parent = CameraObject;
-			tran.GetComponent<FailRecommendViewController> ().fItem = fItem;
-			tran.GetComponent<FailRecommendViewController> ().updateGameObject = gameObject;
-			tran.GetComponent<FailRecommendViewController> ().updateData ();
+			GameObject popup = Instantiate (failRecommendGameObject) as GameObject;
+			popup.transform.parent = CameraObject;
+			popup.GetComponent<FailRecommendViewController> ().recommendItem = recommendItem;
+			popup.GetComponent<FailRecommendViewController> ().updateGameObject = gameObject;
+			popup.GetComponent<FailRecommendViewController> ().updateData ();
 		}
 	}
 	
@@ -323,20 +323,20 @@ public class EquipManagerLogic : MonoBehaviour {
 	/// <summary>
 	/// Moves focus to slotName and does nothing if that slot already has focus. A locked second
 	/// weapon slot or a locked item slot opens the unlock dialog instead, and focus stays where it
-	/// was. flag records whether the slot's list should be rebuilt.
+	/// was. rebuildList records whether the slot's list should be rebuilt.
 	/// </summary>
-	public void SetForceSlot(GameObject gameObject,string slotName){
+	public void SetForceSlot(GameObject slotObject,string slotName){
 		if (lastForceSlotName != slotName) {
-			bool flag = true;
+			bool rebuildList = true;
 		
 			//Main weapon group
 			if (slotName == "mainWeaponSlot" || slotName == "secondWeaponSlot") {
 				if (lastForceSlotName == "mainWeaponSlot" || lastForceSlotName == "secondWeaponSlot") {
-					flag = false;
+					rebuildList = false;
 				}
 			}
 			if ((slotName == "mainWeaponSlot" || slotName == "secondWeaponSlot") && !(lastForceSlotName == "mainWeaponSlot" || lastForceSlotName == "secondWeaponSlot")) {
-				flag = true;
+				rebuildList = true;
 			}
 			
 			if (slotName == "mainWeaponSlot" || slotName == "secondWeaponSlot") {
@@ -358,7 +358,7 @@ public class EquipManagerLogic : MonoBehaviour {
 					tran.gameObject.GetComponent<UnlockItemConfirm> ().updateObject = base.gameObject;
 		
 					tran.gameObject.GetComponent<UnlockItemConfirm> ().updateData();
-					flag = false;
+					rebuildList = false;
 				} else {
 
 
@@ -371,7 +371,7 @@ public class EquipManagerLogic : MonoBehaviour {
 			
 			Debug.Log ("SetForceSlotName:" + slotName + " " + lastForceSlotName);
 			if (slotName == "mainWeaponSlot" || slotName == "secondWeaponSlot") {
-				if (flag) {
+				if (rebuildList) {
 					clearTable ();
 		
 					foreach (UserWeapon weapon in GameZomSetting.GetInstance ().weapons) {
@@ -421,14 +421,14 @@ public class EquipManagerLogic : MonoBehaviour {
 					tran.gameObject.GetComponent<UnlockItemConfirm> ().updateObject = base.gameObject;
 		
 					tran.gameObject.GetComponent<UnlockItemConfirm> ().updateData();
-					flag = false;
+					rebuildList = false;
 				}
 				else{
-					flag = true;
+					rebuildList = true;
 					lastForceSlotName = slotName;
 				}
 				
-				if(flag){
+				if(rebuildList){
 					clearTable();
 				
 					for(int i=0;i<itemList.Length;i++){
@@ -485,20 +485,20 @@ public class EquipManagerLogic : MonoBehaviour {
 			}
 
 			
-			if (flag) {
+			if (rebuildList) {
 				
 				
 				
 			}
 			
-			Debug.Log ("update force:" + lastForceSlotName+" "+slotName+" "+flag);
+			Debug.Log ("update force:" + lastForceSlotName+" "+slotName+" "+rebuildList);
 			// Runs only when focus really ended on slotName, not when an unlock dialog was shown
 			// instead.
 			if (lastForceSlotName == slotName) {
 				if(forceGameObject != null){
 					
 				}
-				if(gameObject != null){
+				if(slotObject != null){
 					
 					
 				}
@@ -533,14 +533,14 @@ public class EquipManagerLogic : MonoBehaviour {
 		}
 
 		
-		GameObject tran = Instantiate (compareGameObject) as GameObject;
-		tran.transform.parent = CameraObject;
-		tran.transform.localScale = new Vector3 (1, 1, 1);
-		tran.transform.localPosition = new Vector3 (0, 0, -3);
+		GameObject popup = Instantiate (compareGameObject) as GameObject;
+		popup.transform.parent = CameraObject;
+		popup.transform.localScale = new Vector3 (1, 1, 1);
+		popup.transform.localPosition = new Vector3 (0, 0, -3);
 		
-		tran.GetComponent<EquipWeaponCompareManager>().leftWeapon = myWeapon;
-		tran.GetComponent<EquipWeaponCompareManager>().rightWeapon = weapon;
-		tran.GetComponent<EquipWeaponCompareManager>().UpdateData();
+		popup.GetComponent<EquipWeaponCompareManager>().leftWeapon = myWeapon;
+		popup.GetComponent<EquipWeaponCompareManager>().rightWeapon = weapon;
+		popup.GetComponent<EquipWeaponCompareManager>().UpdateData();
 		
 	}
 	
@@ -550,21 +550,21 @@ public class EquipManagerLogic : MonoBehaviour {
 	/// </summary>
 	public void ShowLuckOfMoney(Resource r){
 	
-		GameObject tran = Instantiate (luckOfMoneyGameObject) as GameObject;
-		tran.transform.parent = CameraObject;
+		GameObject popup = Instantiate (luckOfMoneyGameObject) as GameObject;
+		popup.transform.parent = CameraObject;
 		
-		tran.transform.localPosition = new Vector3 (0, 0, -10);
-		tran.transform.localScale = new Vector3 (1, 1, 1);
+		popup.transform.localPosition = new Vector3 (0, 0, -10);
+		popup.transform.localScale = new Vector3 (1, 1, 1);
 		
 		
 		
-		tran.GetComponent<LuckOfMoneyController>().pushNotificationObject = gameObject;
+		popup.GetComponent<LuckOfMoneyController>().pushNotificationObject = gameObject;
 		
-		tran.GetComponent<LuckOfMoneyController>().resource = r;
+		popup.GetComponent<LuckOfMoneyController>().resource = r;
 	
 		
 		
-		tran.GetComponent<LuckOfMoneyController>().updateData();
+		popup.GetComponent<LuckOfMoneyController>().updateData();
 
 
 	}

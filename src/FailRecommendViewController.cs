@@ -2,9 +2,9 @@ using UnityEngine;
 
 public class FailRecommendViewController : MonoBehaviour {
 
-	public GameObject num;
+	public GameObject numObject;
 
-	public WeaponConfiguration.FailRecommendItem fItem;
+	public WeaponConfiguration.FailRecommendItem recommendItem;
 
 	public GameObject updateGameObject;
 	
@@ -21,12 +21,12 @@ public class FailRecommendViewController : MonoBehaviour {
 	/// price. Characters are bought singly and equipped automatically on success.
 	/// </summary>
 	public void OnConfirm(){
-		if (fItem.isItem) {
-			if( !GameZomSetting.GetInstance().buyItems(fItem.item,5)){
+		if (recommendItem.isItem) {
+			if( !GameZomSetting.GetInstance().buyItems(recommendItem.item,5)){
 				
 				// The receiver must have a method with this exact name. The default SendMessage
 				// option logs an error when none is found.
-				updateGameObject.SendMessage("ShowLuckOfMoney",fItem.item.resource*5);
+				updateGameObject.SendMessage("ShowLuckOfMoney",recommendItem.item.resource*5);
 			}
 			
 			if(updateGameObject != null){
@@ -35,11 +35,11 @@ public class FailRecommendViewController : MonoBehaviour {
 
 			Destroy (gameObject);
 		} else {
-			if (!GameZomSetting.GetInstance ().buyCharacter (fItem.item)) {
+			if (!GameZomSetting.GetInstance ().buyCharacter (recommendItem.item)) {
 
-				updateGameObject.SendMessage ("ShowLuckOfMoney", fItem.item.resource);
+				updateGameObject.SendMessage ("ShowLuckOfMoney", recommendItem.item.resource);
 			} else {
-				updateGameObject.SendMessage ("tryEquipAutomatic", fItem.item);
+				updateGameObject.SendMessage ("tryEquipAutomatic", recommendItem.item);
 			}
 			updateGameObject.SendMessage ("updateData",SendMessageOptions.DontRequireReceiver);
 
@@ -62,13 +62,13 @@ public class FailRecommendViewController : MonoBehaviour {
 	/// </summary>
 	public void updateData(){
 		
-		if (fItem != null) {
+		if (recommendItem != null) {
 			
-			if(fItem.isItem){
-				num.SetActive(true);
+			if(recommendItem.isItem){
+				numObject.SetActive(true);
 			}
 			else{
-				num.SetActive(false);
+				numObject.SetActive(false);
 			}
 		}
 	}

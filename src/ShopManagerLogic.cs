@@ -45,39 +45,39 @@ public class ShopManagerLogic : MonoBehaviour
 		{
 				// Each dialog is parented to the camera at local z -15 so it sits in front of the
 				// shop table; the luck-of-money panel uses -13.
-				Transform cell = (Transform)Instantiate (shopBankBuyConfirm, new Vector3 (0, 0, 0), Quaternion.identity);
-				cell.parent = camera;
-				cell.localScale = new Vector3 (1, 1, 1);
-				cell.localPosition = new Vector3 (0, 0, -15);
-				cell.gameObject.GetComponent <ShopBankBuyConfirm> ().payment = payment;
-				cell.gameObject.GetComponent <ShopBankBuyConfirm> ().updateData ();
-				cell.gameObject.GetComponent <ShopBankBuyConfirm> ().updateGameObject = gameObject;
+				Transform confirm = (Transform)Instantiate (shopBankBuyConfirm, new Vector3 (0, 0, 0), Quaternion.identity);
+				confirm.parent = camera;
+				confirm.localScale = new Vector3 (1, 1, 1);
+				confirm.localPosition = new Vector3 (0, 0, -15);
+				confirm.gameObject.GetComponent <ShopBankBuyConfirm> ().payment = payment;
+				confirm.gameObject.GetComponent <ShopBankBuyConfirm> ().updateData ();
+				confirm.gameObject.GetComponent <ShopBankBuyConfirm> ().updateGameObject = gameObject;
 		}
 		
 		public void OnBuyCharacter (WeaponConfiguration.ShopItem item)
 		{
 				Debug.Log ("OnBuyCharacter");
-				Transform cell = (Transform)Instantiate (shopCharacterBuyConfirm, new Vector3 (0, 0, 0), Quaternion.identity);
-				cell.parent = camera;
-				cell.localScale = new Vector3 (1, 1, 1);
-				cell.localPosition = new Vector3 (0, 0, -15);
-				cell.gameObject.GetComponent <ShopCharacterBuyConfirm> ().item = item;
-				cell.gameObject.GetComponent <ShopCharacterBuyConfirm> ().updateData ();
-				cell.gameObject.GetComponent <ShopCharacterBuyConfirm> ().updateGameObject = gameObject;
+				Transform confirm = (Transform)Instantiate (shopCharacterBuyConfirm, new Vector3 (0, 0, 0), Quaternion.identity);
+				confirm.parent = camera;
+				confirm.localScale = new Vector3 (1, 1, 1);
+				confirm.localPosition = new Vector3 (0, 0, -15);
+				confirm.gameObject.GetComponent <ShopCharacterBuyConfirm> ().item = item;
+				confirm.gameObject.GetComponent <ShopCharacterBuyConfirm> ().updateData ();
+				confirm.gameObject.GetComponent <ShopCharacterBuyConfirm> ().updateGameObject = gameObject;
 		}
 		
 		public void OnBuyItems (WeaponConfiguration.ShopItem item)
 		{
 				Debug.Log ("OnBuyItems");
-				Transform cell = (Transform)Instantiate (shopItemBuyConfirm, new Vector3 (0, 0, 0), Quaternion.identity);
-				cell.parent = camera;
-				cell.localScale = new Vector3 (1, 1, 1);
-				cell.localPosition = new Vector3 (0, 0, -15);
-				cell.gameObject.GetComponent <ShopItemBuyConfirm> ().item = item;
+				Transform confirm = (Transform)Instantiate (shopItemBuyConfirm, new Vector3 (0, 0, 0), Quaternion.identity);
+				confirm.parent = camera;
+				confirm.localScale = new Vector3 (1, 1, 1);
+				confirm.localPosition = new Vector3 (0, 0, -15);
+				confirm.gameObject.GetComponent <ShopItemBuyConfirm> ().item = item;
 				// Unlike the other two dialogs, updateGameObject is set before updateData here, so
 				// updateData can already see the owner.
-				cell.gameObject.GetComponent <ShopItemBuyConfirm> ().updateGameObject = gameObject;
-				cell.gameObject.GetComponent <ShopItemBuyConfirm> ().updateData ();
+				confirm.gameObject.GetComponent <ShopItemBuyConfirm> ().updateGameObject = gameObject;
+				confirm.gameObject.GetComponent <ShopItemBuyConfirm> ().updateData ();
 		}
 
 		/// <summary>

@@ -129,8 +129,8 @@ public class StoryController : MonoBehaviour ,IStoryController
             }
         }
         nowTypeArray = uniqueNowTypeList.ToArray();
-        var list = new List<string>();
-        var hashTable = new Dictionary<string,bool>();
+        var newTypes = new List<string>();
+        var allTypes = new Dictionary<string,bool>();
         // On the very first check every type is recorded as met and no new-type panel is shown.
         if (meetArray == null || meetArray.Length <= 0)
         {
@@ -142,7 +142,7 @@ public class StoryController : MonoBehaviour ,IStoryController
         for (int i = 0; i < nowTypeArray.Length; i++)
         {
             var isMeet = false;
-            hashTable[nowTypeArray[i]] = true;
+            allTypes[nowTypeArray[i]] = true;
             for (int j = 0; j < meetArray.Length; j++)
             {
                 if (nowTypeArray[i] == meetArray[j])
@@ -152,26 +152,26 @@ public class StoryController : MonoBehaviour ,IStoryController
             }
             if (!isMeet)
             {
-                list.Add(nowTypeArray[i]);
+                newTypes.Add(nowTypeArray[i]);
             }
         }
         for (int j = 0; j < meetArray.Length; j++)
         {
-            hashTable[meetArray[j]] = true;
+            allTypes[meetArray[j]] = true;
         }
 
         int index=0;
-        string[] uniqueArray = new string[hashTable.Count];
-        foreach(var key in hashTable.Keys){
+        string[] uniqueArray = new string[allTypes.Count];
+        foreach(var key in allTypes.Keys){
             uniqueArray[index++] = key;
         }
         GameZomSetting.GetInstance().playerConfiguration.meetZombieTypes = uniqueArray;
         GameZomSetting.GetInstance().save();
         // Returns false only when a new-type panel was shown.
-        if (list.Count > 0 && !currentStoryName.StartsWith("Tutorials"))
+        if (newTypes.Count > 0 && !currentStoryName.StartsWith("Tutorials"))
         {
-            Debug.Log("new Zombies:" + list);
-            snipUIManager.ShowNewZombieTypeController(list.ToArray());
+            Debug.Log("new Zombies:" + newTypes);
+            snipUIManager.ShowNewZombieTypeController(newTypes.ToArray());
             return false;
         }
         return true;

@@ -106,18 +106,18 @@ public class TopBarLogic : MonoBehaviour
     public void ShowPanelSetting()
     {
         // Panels are parented to the top bar at z -160 so they render in front of it.
-        GameObject pnl = GameObject.Instantiate(panelSetting) as GameObject;
-        pnl.transform.parent = this.transform;
-        pnl.transform.localScale = new Vector3(1, 1, 1);
-        pnl.transform.localPosition=new Vector3(0,0,-160);
+        GameObject panel = GameObject.Instantiate(panelSetting) as GameObject;
+        panel.transform.parent = this.transform;
+        panel.transform.localScale = new Vector3(1, 1, 1);
+        panel.transform.localPosition=new Vector3(0,0,-160);
     }
 
     public void ShowPanelHint()
     {
-        GameObject pnl = GameObject.Instantiate(panelHint) as GameObject;
-        pnl.transform.parent = this.transform;
-        pnl.transform.localScale = new Vector3(1, 1, 1);
-        pnl.transform.localPosition = new Vector3(0, 0, -160);
+        GameObject panel = GameObject.Instantiate(panelHint) as GameObject;
+        panel.transform.parent = this.transform;
+        panel.transform.localScale = new Vector3(1, 1, 1);
+        panel.transform.localPosition = new Vector3(0, 0, -160);
     }
 
     public float GetExperienceRate()

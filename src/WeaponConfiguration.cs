@@ -61,15 +61,15 @@ public class WeaponConfiguration
         string[] lines = text.Split('\n');
         for (int i = 1; i < lines.Length; i++)
         {
-            string[] item = lines[i].TrimEnd('\r').Split('\t');
-            if (item.Length < 5)
+            string[] fields = lines[i].TrimEnd('\r').Split('\t');
+            if (fields.Length < 5)
             {
                 continue;
             }
-            string id = item[1];
-            float value = item[4].Length > 0 ? float.Parse(item[4], System.Globalization.CultureInfo.InvariantCulture) : 0;
-            Resource resource = new Resource { cash = int.Parse(item[2]), gold = int.Parse(item[3]) };
-            switch (item[0])
+            string id = fields[1];
+            float value = fields[4].Length > 0 ? float.Parse(fields[4], System.Globalization.CultureInfo.InvariantCulture) : 0;
+            Resource resource = new Resource { cash = int.Parse(fields[2]), gold = int.Parse(fields[3]) };
+            switch (fields[0])
             {
                 case "start": startResource = resource; break;
                 case "itemSlots": slotList.Add(resource); break;
@@ -81,7 +81,7 @@ public class WeaponConfiguration
                 // Named by the field of an item (value 1, bought in packs) or of gear (value 0), listed after it.
                 case "failRecommendItems": failRecommendItems.Add(new FailRecommendItem { isItem = value != 0, item = (ShopItem)GetType().GetField(id).GetValue(this) }); break;
                 // The single items are named by their field: normalGrenade, timeFreeze, goldenClip ...
-                default: GetType().GetField(item[0]).SetValue(this, new ShopItem { id = id, resource = resource }); break;
+                default: GetType().GetField(fields[0]).SetValue(this, new ShopItem { id = id, resource = resource }); break;
             }
         }
         bulletProofs = bulletProofList.ToArray();

@@ -11,10 +11,10 @@ public class WordManager
     {
         foreach (string line in text.Split('\n'))
         {
-            string[] item = line.TrimEnd('\r').Split('\t');
-            if (item.Length >= 2)
+            string[] fields = line.TrimEnd('\r').Split('\t');
+            if (fields.Length >= 2)
             {
-                words[item[0]] = item[1];
+                words[fields[0]] = fields[1];
             }
         }
     }
