@@ -97,7 +97,7 @@ public class EquipManagerLogic : MonoBehaviour {
 		WeaponConfiguration.FailRecommendItem recommendItem = LevelController.GetInstance ().transmitObject as WeaponConfiguration.FailRecommendItem;
 		if (recommendItem != null) {
 			LevelController.GetInstance ().transmitObject = null;
-			GameObject popup = Instantiate (failRecommendGameObject) as GameObject;
+			GameObject popup = Instantiate (failRecommendGameObject);
 			popup.transform.parent = CameraObject;
 			popup.GetComponent<FailRecommendViewController> ().recommendItem = recommendItem;
 			popup.GetComponent<FailRecommendViewController> ().updateGameObject = gameObject;
@@ -129,7 +129,7 @@ public class EquipManagerLogic : MonoBehaviour {
 	}
 
 	GameObject addCell(GameObject prefab, string name){
-		GameObject cell = Instantiate (prefab) as GameObject;
+		GameObject cell = Instantiate (prefab);
 		cell.name = name;
 		cell.transform.parent = transform;
 		cell.transform.localScale = new Vector3 (1, 1, 1);
@@ -507,7 +507,7 @@ public class EquipManagerLogic : MonoBehaviour {
 	}
 	public void showBuyConfirm(UserWeapon w){
 		
-		Transform tran = Instantiate (buyConfirmObject) as Transform;
+		Transform tran = Instantiate (buyConfirmObject);
 		
 		tran.gameObject.name = buyConfirmObject.gameObject.name +"_C";
 		
@@ -533,7 +533,7 @@ public class EquipManagerLogic : MonoBehaviour {
 		}
 
 		
-		GameObject popup = Instantiate (compareGameObject) as GameObject;
+		GameObject popup = Instantiate (compareGameObject);
 		popup.transform.parent = CameraObject;
 		popup.transform.localScale = new Vector3 (1, 1, 1);
 		popup.transform.localPosition = new Vector3 (0, 0, -3);
@@ -550,7 +550,7 @@ public class EquipManagerLogic : MonoBehaviour {
 	/// </summary>
 	public void ShowLuckOfMoney(Resource r){
 	
-		GameObject popup = Instantiate (luckOfMoneyGameObject) as GameObject;
+		GameObject popup = Instantiate (luckOfMoneyGameObject);
 		popup.transform.parent = CameraObject;
 		
 		popup.transform.localPosition = new Vector3 (0, 0, -10);

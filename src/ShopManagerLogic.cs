@@ -140,7 +140,7 @@ public class ShopManagerLogic : MonoBehaviour
 
 		public void ShowLuckOfMoney(Resource r)
 		{
-				GameObject luckmoney = Instantiate (luckOfMoneyGameObject)as GameObject;
+				GameObject luckmoney = Instantiate (luckOfMoneyGameObject);
 				luckmoney.transform.parent = camera;
 				luckmoney.transform.localPosition = new Vector3 (0, 0, -13);
 				luckmoney.transform.localScale = Vector3.one;
@@ -244,7 +244,7 @@ public class ShopManagerLogic : MonoBehaviour
 
 		private void addCell (Transform prefab, WeaponConfiguration.ShopItem item, WeaponConfiguration.Payment payment)
 		{
-				Transform cell = (Transform)Instantiate (prefab);
+				Transform cell = Instantiate (prefab);
 				cell.name = item != null ? item.id : payment.sku;
 				cell.parent = transform;
 				cell.localScale = new Vector3 (1, 1, 1);

@@ -81,7 +81,7 @@ public class SmoothMouseLook : MonoBehaviour
 
 		public void OnUpdateSensitivity ()
 		{
-				float percentage = (float)GameZomSetting.GetInstance ().playerConfiguration.sensitivity;
+				float percentage = GameZomSetting.GetInstance ().playerConfiguration.sensitivity;
 				// The squared percentage makes low settings finer. Example: 0.5 gives 0.25, so
 				// with the default 0.3..1 range the sensitivity is 0.475.
 				userSensitivity = Mathf.Lerp (minUserSensitivity, maxUserSensitivity, percentage * percentage);

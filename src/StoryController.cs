@@ -58,7 +58,7 @@ public class StoryController : MonoBehaviour ,IStoryController
     public float goldRate()
     {
         if (glove == null) return 1;
-        return (float)glove.increaseCash + 1;
+        return glove.increaseCash + 1;
     }
 
     public void addHeadShot(int gold)

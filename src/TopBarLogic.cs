@@ -106,7 +106,7 @@ public class TopBarLogic : MonoBehaviour
     public void ShowPanelSetting()
     {
         // Panels are parented to the top bar at z -160 so they render in front of it.
-        GameObject panel = GameObject.Instantiate(panelSetting) as GameObject;
+        GameObject panel = GameObject.Instantiate(panelSetting);
         panel.transform.parent = this.transform;
         panel.transform.localScale = new Vector3(1, 1, 1);
         panel.transform.localPosition=new Vector3(0,0,-160);
@@ -114,7 +114,7 @@ public class TopBarLogic : MonoBehaviour
 
     public void ShowPanelHint()
     {
-        GameObject panel = GameObject.Instantiate(panelHint) as GameObject;
+        GameObject panel = GameObject.Instantiate(panelHint);
         panel.transform.parent = this.transform;
         panel.transform.localScale = new Vector3(1, 1, 1);
         panel.transform.localPosition = new Vector3(0, 0, -160);
