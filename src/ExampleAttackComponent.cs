@@ -18,7 +18,7 @@ public class ExampleAttackComponent : MonoBehaviour
 	/// </summary>
 	public void RangedAttack(AIBehaviors_AttackData attackData)
 	{
-		GameObject spawnedPrefab = Instantiate(projectilePrefab, launchPointWeapon.position, transform.rotation) as GameObject;
-		spawnedPrefab.GetComponent<ExampleProjectile>().damage = attackData.damage;
+		GameObject projectile = Instantiate(projectilePrefab, launchPointWeapon.position, transform.rotation) as GameObject;
+		projectile.GetComponent<ExampleProjectile>().damage = attackData.damage;
 	}
 }
