@@ -219,11 +219,11 @@ public class AssetBase
         {
             if (this.IsDone)
             {
-                return (float)this.Size;
+                return this.Size;
             }
             if (this.IsDownloading)
             {
-                return this.Downloader.Progress * (float)this.Size * 0.9f;
+                return this.Downloader.Progress * this.Size * 0.9f;
             }
             return 0f;
         }
@@ -341,13 +341,13 @@ public class AssetBase
         {
             return true;
         }
-        string Md5Hash = this.GetMd5Hash();
-        if (string.IsNullOrEmpty(Md5Hash))
+        string hash = this.GetMd5Hash();
+        if (string.IsNullOrEmpty(hash))
         {
             return false;
         }
         // GetMd5Hash writes lowercase hex, so the stored hash must also be lowercase to match.
-        return Md5Hash.CompareTo(this.Md5) == 0;
+        return hash.CompareTo(this.Md5) == 0;
     }
 
     /// <summary>
@@ -384,13 +384,13 @@ public class AssetBase
         }
     }
 
-    public virtual void DownLoad(Action<AssetBase> onStart, Action<AssetBase> onFinish, bool flag)
+    public virtual void DownLoad(Action<AssetBase> onStart, Action<AssetBase> onFinish, bool toFront)
     {
         this.startCallback = onStart;
         this.finishCallback = onFinish;
 
         SingletonDontDestoryUnity<DownLoadManager>.Instance.DownLoad(this,
-            new Action<AssetBase>(this.OnStartDownLoad), new Action<AssetBase>(this.OnFinishDownLoad), flag);
+            new Action<AssetBase>(this.OnStartDownLoad), new Action<AssetBase>(this.OnFinishDownLoad), toFront);
     }
 
     public string GetMd5Hash()
@@ -400,12 +400,12 @@ public class AssetBase
             // An open failure is caught below and yields null; the stream is not closed if hashing
             // throws.
             FileStream stream = new FileStream(this.LocalPath, FileMode.Open);
-            byte[] buffer = new MD5CryptoServiceProvider().ComputeHash(stream);
+            byte[] hash = new MD5CryptoServiceProvider().ComputeHash(stream);
             stream.Close();
             StringBuilder builder = new StringBuilder();
-            for (int i = 0; i < buffer.Length; i++)
+            for (int i = 0; i < hash.Length; i++)
             {
-                builder.Append(buffer[i].ToString("x2"));
+                builder.Append(hash[i].ToString("x2"));
             }
             return builder.ToString();
         }

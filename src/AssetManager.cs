@@ -162,17 +162,17 @@ public class AssetManager : SingletonDontDestoryUnity<AssetManager>
 	}
 
 	/// <summary>
-	/// Every non-null asset reports through finshCallback exactly once; the callback fires when
+	/// Every non-null asset reports through finishCallback exactly once; the callback fires when
 	/// finishedCount reaches totalCount. Null entries still count in totalCount, so a list
 	/// containing a null never reaches the final callback. An empty list never calls back at all.
 	/// </summary>
-	public void DownLoadLoseFiles(List<AssetBase> assets, Action<AssetManager.PackDownLoadState> callback, bool flag)
+	public void DownLoadLoseFiles(List<AssetBase> assets, Action<AssetManager.PackDownLoadState> callback, bool toFront)
 	{
 		int finishedCount = 0;
 		int failedCount = 0;
 		int totalCount = assets.Count;
 		DownLoadManager.ErrorCode errorCode = DownLoadManager.ErrorCode.OK;
-		Action<AssetBase> finshCallback = delegate(AssetBase asset)
+		Action<AssetBase> finishCallback = delegate(AssetBase asset)
 		{
 			// Calls flagged by IsPaused are ignored and do not count toward completion.
 			if (asset.IsPaused)
@@ -218,11 +218,11 @@ public class AssetManager : SingletonDontDestoryUnity<AssetManager>
 				// fire synchronously inside this loop.
 				if (assetBase.IsDone)
 				{
-					finshCallback(assetBase);
+					finishCallback(assetBase);
 				}
 				else
 				{
-					assetBase.DownLoad(null, finshCallback, flag);
+					assetBase.DownLoad(null, finishCallback, toFront);
 				}
 			}
 		}
@@ -232,13 +232,13 @@ public class AssetManager : SingletonDontDestoryUnity<AssetManager>
 	/// Same counting rules as DownLoadLoseFiles, but the region name is passed back to the
 	/// callback.
 	/// </summary>
-	public void DownLoadRegionFiles(List<AssetBase> assets, Action<AssetManager.PackDownLoadState, string> callback, bool flag, string region)
+	public void DownLoadRegionFiles(List<AssetBase> assets, Action<AssetManager.PackDownLoadState, string> callback, bool toFront, string region)
 	{
 		int finishedCount = 0;
 		int failedCount = 0;
 		int totalCount = assets.Count;
 		bool canceled = false;
-		Action<AssetBase> finshCallback = delegate(AssetBase asset)
+		Action<AssetBase> finishCallback = delegate(AssetBase asset)
 		{
 			if (asset.IsPaused)
 			{
@@ -279,11 +279,11 @@ public class AssetManager : SingletonDontDestoryUnity<AssetManager>
 			{
 				if (assetBase.IsDone)
 				{
-					finshCallback(assetBase);
+					finishCallback(assetBase);
 				}
 				else
 				{
-					assetBase.DownLoad(null, finshCallback, flag);
+					assetBase.DownLoad(null, finishCallback, toFront);
 				}
 			}
 		}
@@ -337,10 +337,10 @@ public class AssetManager : SingletonDontDestoryUnity<AssetManager>
 	public string GetName(string fileName)
 	{
 		fileName = Path.GetFileNameWithoutExtension(fileName);
-		int num = fileName.LastIndexOf('\\');
-		if (num != -1)
+		int backslashIndex = fileName.LastIndexOf('\\');
+		if (backslashIndex != -1)
 		{
-			fileName = fileName.Substring(num + 1);
+			fileName = fileName.Substring(backslashIndex + 1);
 		}
 		return fileName;
 	}
@@ -351,30 +351,30 @@ public class AssetManager : SingletonDontDestoryUnity<AssetManager>
 	/// </summary>
 	public float GetToTalProgress(List<AssetBase> assets)
 	{
-		float num = 0f;
+		float doneSize = 0f;
 		for (int i = 0; i < assets.Count; i++)
 		{
 			AssetBase assetBase = assets[i];
 			if (assetBase != null)
 			{
-				num += (float)assetBase.Size * assetBase.Progress;
+				doneSize += assetBase.Size * assetBase.Progress;
 			}
 		}
-		return num;
+		return doneSize;
 	}
 
 	public long GetToTalSize(List<AssetBase> assets)
 	{
-		long num = 0L;
+		long totalSize = 0L;
 		for (int i = 0; i < assets.Count; i++)
 		{
 			AssetBase assetBase = assets[i];
 			if (assetBase != null)
 			{
-				num += (long)assetBase.Size;
+				totalSize += assetBase.Size;
 			}
 		}
-		return num;
+		return totalSize;
 	}
 
 	private void InitAssetFileDict()
@@ -383,7 +383,7 @@ public class AssetManager : SingletonDontDestoryUnity<AssetManager>
 		this.assetsByType = new Dictionary<AssetsType, Dictionary<string, AssetBase>>(values.Length);
 		for (int i = 0; i < values.Length; i++)
 		{
-			AssetsType key = (AssetsType)((int)values.GetValue(i));
+			AssetsType key = (AssetsType)values.GetValue(i);
 			Dictionary<string, AssetBase> value = new Dictionary<string, AssetBase>();
 			this.assetsByType.Add(key, value);
 		}

@@ -31,10 +31,10 @@ public class BundleAsset : AssetBase
 		{
 			this.AssetName = Path.GetFileNameWithoutExtension(this.AssetPath);
 			// Also strips a backslash folder prefix where backslash is not the platform separator.
-			int num = this.AssetName.LastIndexOf('\\');
-			if (num != -1)
+			int backslashIndex = this.AssetName.LastIndexOf('\\');
+			if (backslashIndex != -1)
 			{
-				this.AssetName = this.AssetName.Substring(num + 1);
+				this.AssetName = this.AssetName.Substring(backslashIndex + 1);
 			}
 			if (this.AssetName.Contains(ZIP_SUFFIX))
 			{
@@ -63,8 +63,8 @@ public class BundleAsset : AssetBase
 		this.LocalPath = this.LocalPath.Replace('/', Path.DirectorySeparatorChar);
 		if (AssetManager.IsUseLocalVersion)
 		{
-			string text = this.AssetPath.Replace(ZIP_SUFFIX, string.Empty).Replace("Assets", string.Empty);
-			this.LocalPath = Application.dataPath + text;
+			string relativePath = this.AssetPath.Replace(ZIP_SUFFIX, string.Empty).Replace("Assets", string.Empty);
+			this.LocalPath = Application.dataPath + relativePath;
 		}
 		// LocalPath must be absolute here, or the Uri constructor throws.
 		this.LocalUri = new Uri(this.LocalPath);
@@ -82,9 +82,8 @@ public class BundleAsset : AssetBase
 	/// </summary>
 	public override bool Load()
 	{
-		bool loaded = this.IsLoaded;
 		bool result;
-		if (loaded)
+		if (this.IsLoaded)
 		{
 			result = true;
 		}

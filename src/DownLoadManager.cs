@@ -45,7 +45,7 @@ public class DownLoadManager : SingletonDontDestoryUnity<DownLoadManager>
 	
     }
 
-    private static System.Net.Security.RemoteCertificateValidationCallback certificateCheck = (object_2, x509Certificate_0, x509Chain_0, sslPolicyErrors_0)=>{ return sslPolicyErrors_0 == SslPolicyErrors.None; };
+    private static System.Net.Security.RemoteCertificateValidationCallback certificateCheck = (sender, certificate, chain, errors)=>{ return errors == SslPolicyErrors.None; };
 
 	public void CancelAllDownload()
 	{
@@ -57,9 +57,9 @@ public class DownLoadManager : SingletonDontDestoryUnity<DownLoadManager>
 		}
 		lock (this.runningLock)
 		{
-			foreach (KeyValuePair<string, AssetBase> current in this.runningByName)
+			foreach (KeyValuePair<string, AssetBase> entry in this.runningByName)
 			{
-				current.Value.Cancel();
+				entry.Value.Cancel();
 			}
 			this.runningByName.Clear();
 		}
@@ -68,53 +68,53 @@ public class DownLoadManager : SingletonDontDestoryUnity<DownLoadManager>
 	/// <summary>
 	/// A running download is removed and cancelled. A queued one is only dequeued.
 	/// </summary>
-	public void CancelDownload(string string_1)
+	public void CancelDownload(string assetName)
 	{
-		if (!string.IsNullOrEmpty(string_1))
+		if (!string.IsNullOrEmpty(assetName))
 		{
-			AssetBase value = null;
-			if (this.runningByName.TryGetValue(string_1, out value))
+			AssetBase asset = null;
+			if (this.runningByName.TryGetValue(assetName, out asset))
 			{
 				// The lookup happens outside the lock, so the entry may already be gone by the
 				// time it is removed.
 				Monitor.Enter(this.runningLock);
 				try
 				{
-					this.runningByName.Remove(value.AssetName);
+					this.runningByName.Remove(asset.AssetName);
 				}
 				finally
 				{
 					Monitor.Exit(this.runningLock);
 				}
-				value.Cancel();
+				asset.Cancel();
 			}
-			else if (this.queuedByName.TryGetValue(string_1, out value))
+			else if (this.queuedByName.TryGetValue(assetName, out asset))
 			{
 				lock (this.queueLock)
 				{
-					this.queue.Remove(value);
-					this.queuedByName.Remove(value.AssetName);
+					this.queue.Remove(asset);
+					this.queuedByName.Remove(asset.AssetName);
 				}
 			}
 		}
 	}
 	/// <summary>
-	/// Ids already running are ignored. A queued id is moved to the front only when bool_2 is set,
+	/// Ids already running are ignored. A queued id is moved to the front only when toFront is set,
 	/// and its callbacks are not used.
 	/// </summary>
-	public void DownLoad(AssetBase assetBase_0, Action<AssetBase> action_0, Action<AssetBase> action_1, bool bool_2)
+	public void DownLoad(AssetBase asset, Action<AssetBase> onStart, Action<AssetBase> onFinish, bool toFront)
 	{
-		AssetBase assetBase = null;
-		if (!this.runningByName.TryGetValue(assetBase_0.AssetName, out assetBase))
+		AssetBase existing = null;
+		if (!this.runningByName.TryGetValue(asset.AssetName, out existing))
 		{
-			if (this.queuedByName.TryGetValue(assetBase_0.AssetName, out assetBase))
+			if (this.queuedByName.TryGetValue(asset.AssetName, out existing))
 			{
-				if (bool_2)
+				if (toFront)
 				{
 					lock (this.queueLock)
 					{
-						this.queue.Remove(assetBase);
-						this.queue.Insert(0, assetBase);
+						this.queue.Remove(existing);
+						this.queue.Insert(0, existing);
 					}
 				}
 			}
@@ -122,30 +122,30 @@ public class DownLoadManager : SingletonDontDestoryUnity<DownLoadManager>
 			{
 				lock (this.queueLock)
 				{
-					if (bool_2)
+					if (toFront)
 					{
-						this.queue.Insert(0, assetBase_0);
+						this.queue.Insert(0, asset);
 					}
 					else
 					{
-						this.queue.Add(assetBase_0);
+						this.queue.Add(asset);
 					}
-					this.queuedByName.Add(assetBase_0.AssetName, assetBase_0);
+					this.queuedByName.Add(asset.AssetName, asset);
 				}
 			}
 		}
 	}
 
 	/// <summary>
-	/// On Android a pause (bool_2 true) pauses the running downloads; a resume delays restarts by
+	/// On Android a pause (paused true) pauses the running downloads; a resume delays restarts by
 	/// 1 second through resumeTime.
 	/// </summary>
-	private void OnApplicationPause(bool bool_2)
+	private void OnApplicationPause(bool paused)
 	{
 		   
 		if (Application.platform == RuntimePlatform.Android)
 		{
-			if (bool_2)
+			if (paused)
 			{
 				this.isAppActive = false;
 				this.canStart = false;
@@ -170,31 +170,31 @@ public class DownLoadManager : SingletonDontDestoryUnity<DownLoadManager>
 	/// A Decompress error is kept. Otherwise the result is OK, Canceled when IsCanceled is set, or
 	/// Other when the downloader reports error text.
 	/// </summary>
-	public void OnFinishDownload(AssetBase assetBase_0)
+	public void OnFinishDownload(AssetBase asset)
 	{
-		if (assetBase_0.Error != ErrorCode.Decompress)
+		if (asset.Error != ErrorCode.Decompress)
 		{
-			assetBase_0.Error = ErrorCode.OK;
+			asset.Error = ErrorCode.OK;
 
-			if (assetBase_0.IsCanceled)
+			if (asset.IsCanceled)
 			{
-				assetBase_0.Error = ErrorCode.Canceled;
+				asset.Error = ErrorCode.Canceled;
 			}
-			else if (!string.IsNullOrEmpty(assetBase_0.Downloader.Error))
+			else if (!string.IsNullOrEmpty(asset.Downloader.Error))
 			{
-				assetBase_0.Error = ErrorCode.Other;
+				asset.Error = ErrorCode.Other;
 			}
 		}
 		Monitor.Enter(this.runningLock);
 		try
 		{
-			this.runningByName.Remove(assetBase_0.AssetName);
+			this.runningByName.Remove(asset.AssetName);
 		}
 		finally
 		{
 			Monitor.Exit(this.runningLock);
 		}
-		assetBase_0.OnFinishDownLoad();
+		asset.OnFinishDownLoad();
 	}
 
 	/// <summary>
@@ -207,11 +207,11 @@ public class DownLoadManager : SingletonDontDestoryUnity<DownLoadManager>
 		Monitor.Enter(this.runningLock);
 		try
 		{
-			foreach (KeyValuePair<string, AssetBase> current in this.runningByName)
+			foreach (KeyValuePair<string, AssetBase> entry in this.runningByName)
 			{
-				current.Value.PauseCancel();
-				this.queue.Insert(0, current.Value);
-				this.queuedByName.Add(current.Value.AssetName, current.Value);
+				entry.Value.PauseCancel();
+				this.queue.Insert(0, entry.Value);
+				this.queuedByName.Add(entry.Value.AssetName, entry.Value);
 			}
 			this.runningByName.Clear();
 		}
@@ -227,12 +227,11 @@ public class DownLoadManager : SingletonDontDestoryUnity<DownLoadManager>
 		this.canStart = true;
 	}
 
-	private void SetScreenNeverSleep(bool bool_2)
+	private void SetScreenNeverSleep(bool neverSleep)
 	{
-		if (bool_2)
+		if (neverSleep)
 		{
-			// -1 equals SleepTimeout.NeverSleep.
-			Screen.sleepTimeout = -1;
+			Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		}
 		else
 		{
@@ -240,40 +239,40 @@ public class DownLoadManager : SingletonDontDestoryUnity<DownLoadManager>
 		}
 	}
 
-	private IEnumerator StartDecompress(AssetBase assetBase_0)
+	private IEnumerator StartDecompress(AssetBase asset)
 	{
-		assetBase_0.StartDecompress();
-		while (!assetBase_0.DecompressFinished)
+		asset.StartDecompress();
+		while (!asset.DecompressFinished)
 		{
 			yield return null;
 		}
-		this.OnFinishDownload(assetBase_0);
+		this.OnFinishDownload(asset);
 		yield break;
 	}
 
-	private IEnumerator StartDownLoad(AssetBase assetBase_0)
+	private IEnumerator StartDownLoad(AssetBase asset)
 	{
-		assetBase_0.Downloader = new FileDownLoad();
-		assetBase_0.Downloader.DownLoadFile(assetBase_0.ResourcePath, assetBase_0.DownloadPath);
+		asset.Downloader = new FileDownLoad();
+		asset.Downloader.DownLoadFile(asset.ResourcePath, asset.DownloadPath);
 		//预加载
-		assetBase_0.OnStartDownLoad();
-		assetBase_0.IsPaused = false;
+		asset.OnStartDownLoad();
+		asset.IsPaused = false;
 		this.canStart = true;
 		// The loop polls until the download finishes. Decompression runs only for zip files that
 		// succeeded and were not cancelled.
-		while (assetBase_0.Downloader != null && assetBase_0.Downloader.IsDownloading)
+		while (asset.Downloader != null && asset.Downloader.IsDownloading)
 		{
 			yield return null;
 		}
-		if (!assetBase_0.IsCanceled && string.IsNullOrEmpty(assetBase_0.Downloader.Error) && assetBase_0.IsZipFile())
+		if (!asset.IsCanceled && string.IsNullOrEmpty(asset.Downloader.Error) && asset.IsZipFile())
 		{
-			if (assetBase_0.IsZipFile())
+			if (asset.IsZipFile())
 			{
-				base.StartCoroutine(this.StartDecompress(assetBase_0));
+				base.StartCoroutine(this.StartDecompress(asset));
 				yield break;
 			}
 		}
-		this.OnFinishDownload(assetBase_0);
+		this.OnFinishDownload(asset);
 		yield break;
 	}
 	
@@ -281,7 +280,7 @@ public class DownLoadManager : SingletonDontDestoryUnity<DownLoadManager>
 	{
 		// The canStart check inside is always true here, so starting depends only on the resume
 		// delay.
-		if (this.queuedByName.Count > 0 && this.runningByName.Count < 2 && this.canStart)
+		if (this.queuedByName.Count > 0 && this.runningByName.Count < INT_CAN_DOWN_COUNT && this.canStart)
 		{
 			if (!this.canStart || this.resumeTime < Time.realtimeSinceStartup)
 			{

@@ -41,7 +41,7 @@ public class FileDecompress
 
     public void Cancel()
     {
-        if ((object)worker != null && worker.IsBusy)
+        if (worker != null && worker.IsBusy)
         {
             worker.CancelAsync();
         }

@@ -47,7 +47,7 @@ public class FileDownLoad
         if (IsDownloading)
         {
             IsDownloading = false;
-            if ((object)worker != null && worker.IsBusy)
+            if (worker != null && worker.IsBusy)
             {
                 worker.CancelAsync();
                 // Its progress and finish no longer reach this object, which may already run the
@@ -116,7 +116,7 @@ public class FileDownLoad
                     {
                         // Float math keeps large sizes from overflowing; for example 512 of 2048
                         // bytes gives 25.
-                        percentProgress = (int) ((float) downloadedBytes / (float) TotalBytes * 100f);
+                        percentProgress = (int) ((float) downloadedBytes / TotalBytes * 100f);
                     }
 
                     backgroundWorker.ReportProgress(percentProgress);
@@ -131,12 +131,12 @@ public class FileDownLoad
         }
         catch (Exception ex)
         {
-            Debug.Log(((object) ex).ToString());
+            Debug.Log(ex.ToString());
             // Errors are only recorded here; DownLoadFinish runs as usual, so callers must check
             // Error to tell failure from success. A cancelled run leaves it to the next one.
             if (!backgroundWorker.CancellationPending)
             {
-                Error = ((object) ex).ToString();
+                Error = ex.ToString();
             }
         }
     }
