@@ -23,8 +23,8 @@ public static class DataReader{
 			int b = bytes[i];
 			bytes[i] = (byte)((i+5)^b);
 		}
-		string string_ = Encoding.ASCII.GetString(bytes);
-		return string_;
+		string text = Encoding.ASCII.GetString(bytes);
+		return text;
 	}
 
 	/// <summary>
@@ -36,8 +36,8 @@ public static class DataReader{
 			int b = bytes[i];
 			bytes[i] = (byte)((i+5)^b);
 		}
-		string string_ = Encoding.ASCII.GetString(bytes);
-		return string_;
+		string text = Encoding.ASCII.GetString(bytes);
+		return text;
 	}
 
 	public static string GetString(TextAsset textAsset){
@@ -55,30 +55,30 @@ public static class DataReader{
 	/// <summary>
 	/// A missing or empty key returns null, because no default key is given.
 	/// </summary>
-	public static List<T> GetTableList<T>(Dictionary<string , List<T>> dictionary_0, string string_0) where T : class {
-		return GetTableList<T>(dictionary_0, string_0, null);
+	public static List<T> GetTableList<T>(Dictionary<string , List<T>> table, string key) where T : class {
+		return GetTableList<T>(table, key, null);
 	}
 	
 	/// <summary>
 	/// An empty or missing key falls back to the default key, which must exist or the indexer
 	/// throws. With no default the result is null.
 	/// </summary>
-	public static List<T> GetTableList<T>(Dictionary<string , List<T>> dictionary_0, string string_0,string defualt) where T : class {
+	public static List<T> GetTableList<T>(Dictionary<string , List<T>> table, string key,string defaultKey) where T : class {
 		List<T> listRet;
-		if(string.IsNullOrEmpty(string_0) || !dictionary_0.TryGetValue(string_0,out listRet)){
-			return (string.IsNullOrEmpty(defualt)) ? null : dictionary_0[defualt];
+		if(string.IsNullOrEmpty(key) || !table.TryGetValue(key,out listRet)){
+			return (string.IsNullOrEmpty(defaultKey)) ? null : table[defaultKey];
 		}
 		return listRet;
 	}
 
-	public static T GetTableRow<T>(Dictionary<string , T> dictionary_0, string string_0) where T : class{
-		return GetTableRow<T>(dictionary_0, string_0, null);
+	public static T GetTableRow<T>(Dictionary<string , T> table, string key) where T : class{
+		return GetTableRow<T>(table, key, null);
 	}
 
-	public static T GetTableRow<T>(Dictionary<string , T> dictionary_0, string string_0,string defaut) where T : class{
+	public static T GetTableRow<T>(Dictionary<string , T> table, string key,string defaultKey) where T : class{
 		T ret = null;
-		if(string.IsNullOrEmpty(string_0) || !dictionary_0.TryGetValue(string_0,out ret)){
-			return (string.IsNullOrEmpty(defaut)) ? null : dictionary_0[defaut];
+		if(string.IsNullOrEmpty(key) || !table.TryGetValue(key,out ret)){
+			return (string.IsNullOrEmpty(defaultKey)) ? null : table[defaultKey];
 		}
 		return ret;
 	}
@@ -91,11 +91,11 @@ public static class DataReader{
 		Dictionary<string,List<string>> regionDic = new Dictionary<string, List<string>>();
 		TextAsset textAsset = Resources.Load("Data/"+path) as TextAsset;
 		if(textAsset!=null){
-			char[] array = new char[]{'\n'};
+			char[] newLine = new char[]{'\n'};
 			// A file that ends with a newline gives no empty last line.
-			string[] array3 = GetString(textAsset).TrimEnd().Split(array);
-			int num = array3.Length;
-			if(num==0){
+			string[] lines = GetString(textAsset).TrimEnd().Split(newLine);
+			int lineCount = lines.Length;
+			if(lineCount==0){
 				return regionDic;
 			}
 			string regionName = string.Empty;
@@ -103,23 +103,23 @@ public static class DataReader{
 			int assetCount = 0;
 			int i = 0;
 			int j = 0;
-			int curCount = 0;
+			int dependCount = 0;
 			int k = 0;
-			while(i < num){
-				regionName = array3[i++].Trim();
+			while(i < lineCount){
+				regionName = lines[i++].Trim();
 				// A short file indexes past the end.
-				assetCount = int.Parse(array3[i++]);
+				assetCount = int.Parse(lines[i++]);
 				j = 0;
 				while(j < assetCount){
-					assetName = array3[i++].Trim();
-					curCount = int.Parse(array3[i++]);
+					assetName = lines[i++].Trim();
+					dependCount = int.Parse(lines[i++]);
 					// Here j counts lines, not assets. An asset with 3 dependencies adds 2+3=5 to
 					// j, so assetCount is the line count of the block.
 					j+=2;
 					k = 0;
 					List<string> ABDepends = new List<string>();
-					while(k < curCount){
-						ABDepends.Add(array3[i++].Trim());
+					while(k < dependCount){
+						ABDepends.Add(lines[i++].Trim());
 						k++;
 						j++;
 					}
@@ -141,76 +141,75 @@ public static class DataReader{
 			return null;
 		}
 		List<T> list = new List<T>();
-		char[] array = new char[]{'\n'};
-		string[] array3;
+		char[] newLine = new char[]{'\n'};
+		string[] lines;
 		// These four tables are read as plain ASCII with no XOR step. All other tables go through
 		// GetString.
 		if(path == "LevelData" || path == "AnimalData" || path == "WeaponData" || path =="PackageData"){
 			TextAsset asset = resource as TextAsset;
 			string str = Encoding.ASCII.GetString(asset.bytes);
-			array3 = str.Split(array);
+			lines = str.Split(newLine);
 		}else{
-			array3 = GetString(resource).Split(array);
+			lines = GetString(resource).Split(newLine);
 		}
-		int num = array3.Length;
-		if(num==0){
+		int lineCount = lines.Length;
+		if(lineCount==0){
 			return null;
 		}
 		
-		char[] array2 = new char[]{','};
-		string[] array4 = array3[0].Split(array2);
-		int num2 = array4.Length;
-		FieldInfo[] field = new FieldInfo[num2];
+		char[] comma = new char[]{','};
+		string[] headers = lines[0].Split(comma);
+		int columnCount = headers.Length;
+		FieldInfo[] fields = new FieldInfo[columnCount];
 		int i = 0;
-		while(i < num2){
+		while(i < columnCount){
 			// A header name with no matching public field gives null, and that column is then
 			// ignored.
-			field[i] = typeof(T).GetField(array4[i].Trim());
+			fields[i] = typeof(T).GetField(headers[i].Trim());
 			i++;
 		}
 		i = 1;
-		while(i < num){
-			char[] arrayRow = new char[]{','};
-			string[] array6 = array3[i].Split(arrayRow);
-			if(array6.Length!=num2){
-				Debug.Log("1"+array6.Length+"   "+num2+"   "+i);
+		while(i < lineCount){
+			string[] cells = lines[i].Split(comma);
+			if(cells.Length!=columnCount){
+				Debug.Log("1"+cells.Length+"   "+columnCount+"   "+i);
 				Debug.LogError("erro!!!! get Value"+path);
 			}else{
 				// default(T) is null for reference types, so a new instance is made per row. A
 				// value type T keeps its default and is never created.
-				T t = default(T);
-				if(t == null){
-					t = Activator.CreateInstance<T>();
+				T row = default(T);
+				if(row == null){
+					row = Activator.CreateInstance<T>();
 				}
-				for (int j = 0; j < num2; j++){
-					array6[j] = array6[j].Trim();
-					object obj = null;
+				for (int j = 0; j < columnCount; j++){
+					cells[j] = cells[j].Trim();
+					object value = null;
 					// An empty cell leaves the field at its default value.
-					if(!string.IsNullOrEmpty(array6[j]) && field[j]!=null){
-						if(field[j].FieldType.IsEnum){
+					if(!string.IsNullOrEmpty(cells[j]) && fields[j]!=null){
+						if(fields[j].FieldType.IsEnum){
 							try{
-								obj = Enum.Parse(field[j].FieldType,array6[j]);
+								value = Enum.Parse(fields[j].FieldType,cells[j]);
 							}catch(Exception ){
 								Debug.Log("Eroo!!!!!!!!!!"+path);
-								Debug.Log(field[j].Name);
-								Debug.LogError(array6[j]);
+								Debug.Log(fields[j].Name);
+								Debug.LogError(cells[j]);
 							}
 						}else{
 							try{
-								obj = Convert.ChangeType(array6[j],field[j].FieldType);
+								value = Convert.ChangeType(cells[j],fields[j].FieldType);
 							}catch(Exception ){
 								Debug.Log("Eroo!!!!!!!!!!"+path);
-								Debug.Log(field[j].Name);
-								Debug.LogError(array6[j]);
+								Debug.Log(fields[j].Name);
+								Debug.LogError(cells[j]);
 							}
 						}
 						
-						// If parsing failed, obj stays null and null is written, which throws for
+						// If parsing failed, value stays null and null is written, which throws for
 						// value-type fields.
-						field[j].SetValue(t,obj);
+						fields[j].SetValue(row,value);
 					}	
 				}
-				list.Add(t);
+				list.Add(row);
 			}
 			i++;
 		}
@@ -227,53 +226,52 @@ public static class DataReader{
 			return null;
 		}
 		List<T> list = new List<T>();
-		char[] array = new char[]{'\n'};
-		string[] array3 = GetString(resource).Split(array);
-		int num = array3.Length;
-		if(num==0){
+		char[] newLine = new char[]{'\n'};
+		string[] lines = GetString(resource).Split(newLine);
+		int lineCount = lines.Length;
+		if(lineCount==0){
 			return null;
 		}
 		
-		char[] array2 = new char[]{','};
-		string[] array4 = array3[0].Split(array2);
-		int num2 = array4.Length;
-		for (int k = 0; k < num2; k++){
-			array4[k] = array4[k].Trim();
+		char[] comma = new char[]{','};
+		string[] headers = lines[0].Split(comma);
+		int columnCount = headers.Length;
+		for (int k = 0; k < columnCount; k++){
+			headers[k] = headers[k].Trim();
 		}
-		for (int i = 1; i < num; i++){
-			char[] arrayRow = new char[]{','};
-			string[] array6 = array3[i].Split(arrayRow);
-            if (array6.Length != num2)
+		for (int i = 1; i < lineCount; i++){
+			string[] cells = lines[i].Split(comma);
+            if (cells.Length != columnCount)
             { 
                 Debug.LogError("erro!!!! get Value" + path); 
             }
             else
             {
               
-                T t = default(T);
-                if (t == null)
+                T row = default(T);
+                if (row == null)
                 {
-                    t = Activator.CreateInstance<T>();
+                    row = Activator.CreateInstance<T>();
                 }
-                for (int j = 0; j < num2; j++)
+                for (int j = 0; j < columnCount; j++)
                 {
-                    FieldInfo field = typeof(T).GetField(array4[j]);
-                    object obj = null;
-                    if (!string.IsNullOrEmpty(array6[j].Trim()) && field != null)
+                    FieldInfo field = typeof(T).GetField(headers[j]);
+                    object value = null;
+                    if (!string.IsNullOrEmpty(cells[j].Trim()) && field != null)
                     {
                         if (field.FieldType.IsEnum)
                         {
-                            obj = Enum.Parse(field.FieldType, array6[j]);
+                            value = Enum.Parse(field.FieldType, cells[j]);
                         }
                         else
                         {
-                            obj = Convert.ChangeType(array6[j], field.FieldType);
+                            value = Convert.ChangeType(cells[j], field.FieldType);
                         }
 
-                        field.SetValue(t, obj);
+                        field.SetValue(row, value);
                     }
                 }
-                list.Add(t);
+                list.Add(row);
             }
 		}
 		return list;
@@ -288,14 +286,14 @@ public static class DataReader{
 		if (textAsset == null) {
 			return null;
 		}
-		char[] array = new char[]{'\n'};
-		string[] array3 = GetString(textAsset).TrimEnd().Split(array);
-		int num = array3.Length;
+		char[] newLine = new char[]{'\n'};
+		string[] lines = GetString(textAsset).TrimEnd().Split(newLine);
+		int lineCount = lines.Length;
 		List<T> list = new List<T>();
-		for (int i = 0; i < num; i++){
+		for (int i = 0; i < lineCount; i++){
 			// Each line is trimmed, so a trailing '\r' does not reach Convert.ChangeType; a final
 			// newline gives no empty last line.
-			T item = (T)Convert.ChangeType(array3[i].Trim(),typeof(T));
+			T item = (T)Convert.ChangeType(lines[i].Trim(),typeof(T));
 			list.Add(item);
 		}
 		return list;
@@ -311,32 +309,31 @@ public static class DataReader{
 			return null;
 		}
 		List<AssetBase> list = new List<AssetBase>();
-		char[] array = new char[]{'\n'};
+		char[] newLine = new char[]{'\n'};
 		string str = Encoding.ASCII.GetString((resource as TextAsset).bytes);
-		string[] array3 = str.Split(array);
-		int num = array3.Length;
-		if(num==0){
+		string[] lines = str.Split(newLine);
+		int lineCount = lines.Length;
+		if(lineCount==0){
 			return null;
 		}
 		
-		char[] array2 = new char[]{','};
-		int num2 = array3[0].Split(array2).Length;
-		for (int i = 1; i < num; i++){
-			char[] arrayRow = new char[]{','};
-			string[] array6 = array3[i].Split(arrayRow);
-			if(array6.Length==num2){
+		char[] comma = new char[]{','};
+		int columnCount = lines[0].Split(comma).Length;
+		for (int i = 1; i < lineCount; i++){
+			string[] cells = lines[i].Split(comma);
+			if(cells.Length==columnCount){
 				AssetBase asset = null;
-				if(array6[1].Contains("AssetBundles")){
+				if(cells[1].Contains("AssetBundles")){
 					asset = Activator.CreateInstance(typeof(BundleAsset)) as AssetBase;
 				}else{
 					asset = Activator.CreateInstance(typeof(LocalAsset)) as AssetBase;
 				}
-				asset.AssetPath = array6[0].Trim();
-				asset.Kind = (AssetsType)Enum.Parse(typeof(AssetsType), array6[1].Trim());
-				asset.KeepLocalFile = bool.Parse(array6[2]);
-				asset.FolderNumber = int.Parse(array6[3]);
-				asset.Size = int.Parse(array6[4]);
-				asset.Md5 = array6[5].Trim();
+				asset.AssetPath = cells[0].Trim();
+				asset.Kind = (AssetsType)Enum.Parse(typeof(AssetsType), cells[1].Trim());
+				asset.KeepLocalFile = bool.Parse(cells[2]);
+				asset.FolderNumber = int.Parse(cells[3]);
+				asset.Size = int.Parse(cells[4]);
+				asset.Md5 = cells[5].Trim();
 				asset.Init();
 				list.Add(asset);
 			}else{
@@ -356,11 +353,11 @@ public static class DataReader{
 		TextAsset textAsset = Resources.Load("Data/"+path) as TextAsset;
 		list = null;
 		if(textAsset!=null){
-			char[] array = new char[]{'\n'};
+			char[] newLine = new char[]{'\n'};
 			// A file that ends with a newline gives no empty last line.
-			string[] array3 = GetString(textAsset).TrimEnd().Split(array);
-			int num = array3.Length;
-			if(num==0){
+			string[] lines = GetString(textAsset).TrimEnd().Split(newLine);
+			int lineCount = lines.Length;
+			if(lineCount==0){
 				return regionDic;
 			}
 			list = new List<RegionData>();
@@ -369,28 +366,28 @@ public static class DataReader{
 			int assetCount = 0;
 			int i = 0;
 			int j = 0;
-			while(i < num){
-				regionName = array3[i++].Trim();
-				tips = array3[i++];
-				RegionData d = new RegionData();
-				d.RegionName = regionName;
-				d.Tips = tips;
-				list.Add(d);
-				assetCount = int.Parse(array3[i++]);
-				List<string> list2 = new List<string>();
+			while(i < lineCount){
+				regionName = lines[i++].Trim();
+				tips = lines[i++];
+				RegionData region = new RegionData();
+				region.RegionName = regionName;
+				region.Tips = tips;
+				list.Add(region);
+				assetCount = int.Parse(lines[i++]);
+				List<string> assetNames = new List<string>();
 				for (j = 0; j < assetCount; j++){
-					list2.Add(array3[i++].Trim());
+					assetNames.Add(lines[i++].Trim());
 				}
 				// Duplicate region names throw in Add.
-				regionDic.Add(regionName,list2);
+				regionDic.Add(regionName,assetNames);
 			}
 		}
 		return regionDic;
 	}
 
-	public static Dictionary<string, T> LoadTable<T>(string filePath, string string_0) where T : class
+	public static Dictionary<string, T> LoadTable<T>(string filePath, string keyField) where T : class
 	{
-		return LoadTable<T>(LoadImportData<T>(filePath), string_0);
+		return LoadTable<T>(LoadImportData<T>(filePath), keyField);
 	}
 
 	/// <summary>
@@ -403,25 +400,23 @@ public static class DataReader{
 		dic = null;
 		if (resource != null) {
 			TextAsset textAsset = resource as TextAsset;
-			char[] array = new char[]{'\n'};
+			char[] newLine = new char[]{'\n'};
 			// A file that ends with a newline gives no empty last line.
-			string[] array3 = GetString(textAsset).TrimEnd().Split(array);
-			int num = array3.Length;
-			if (num == 0) {
+			string[] lines = GetString(textAsset).TrimEnd().Split(newLine);
+			int lineCount = lines.Length;
+			if (lineCount == 0) {
 				return;
 			}
-			char[] array2 = new char[]{','};
-			// Line 0 is the header: this split result is discarded and the data starts at line 1.
-			array3[0].Split(array2);
+			char[] comma = new char[]{','};
+			// Line 0 is the header: the data starts at line 1.
 			int i = 1;
-			while (i < num) {
+			while (i < lineCount) {
 				if (dic == null)
 					dic = new Dictionary<string,string>();
-                char[] array5 = new char[] { ',' };
-                string[] arrayRow = array3[i].Split(array5);
+                string[] cells = lines[i].Split(comma);
 
 				// Each line needs at least one comma. Duplicate keys throw.
-				dic.Add(arrayRow[0],arrayRow[1]);
+				dic.Add(cells[0],cells[1]);
 				
 				i++;
 			}
@@ -432,26 +427,26 @@ public static class DataReader{
 	/// The key field must be a string or the cast throws. Empty keys are dropped and duplicate keys
 	/// throw.
 	/// </summary>
-	public static Dictionary<string, T> LoadTable<T>(List<T> list_0, string string_0) where T : class
+	public static Dictionary<string, T> LoadTable<T>(List<T> rows, string keyField) where T : class
 	{
-		Dictionary<string, T> dictionary = new Dictionary<string, T>(list_0.Count);
-		FieldInfo field = typeof(T).GetField(string_0);
+		Dictionary<string, T> dictionary = new Dictionary<string, T>(rows.Count);
+		FieldInfo field = typeof(T).GetField(keyField);
 		if (field != null)
 		{
-			for (int i = 0; i < list_0.Count; i++)
+			for (int i = 0; i < rows.Count; i++)
 			{
-				T t = list_0[i];
-				string text = (string)field.GetValue(t);
-				if (!string.IsNullOrEmpty(text))
+				T row = rows[i];
+				string key = (string)field.GetValue(row);
+				if (!string.IsNullOrEmpty(key))
 				{
-					dictionary.Add(text, t);
+					dictionary.Add(key, row);
 				}
 			}
 		}
 		return dictionary;
 	}
 
-	public static Dictionary<string, T> LoadTable<T>(string filePath, string string_0, Func<T, string> func_0) where T : class
+	public static Dictionary<string, T> LoadTable<T>(string filePath, string keyField, Func<T, string> keySelector) where T : class
 	{
 		List<T> list = LoadImportData<T>(filePath);
 		// A missing file gives null; an empty table an empty dictionary.
@@ -462,11 +457,11 @@ public static class DataReader{
 		Dictionary<string, T> dictionary = new Dictionary<string, T>(list.Count);
 		for (int i = 0; i < list.Count; i++)
 		{
-			T t = list[i];
-			string text = func_0.Invoke(t);
-			if (!string.IsNullOrEmpty(text))
+			T row = list[i];
+			string key = keySelector.Invoke(row);
+			if (!string.IsNullOrEmpty(key))
 			{
-				dictionary.Add(text, t);
+				dictionary.Add(key, row);
 			}
 		}
 		return dictionary;
@@ -475,34 +470,34 @@ public static class DataReader{
 	/// <summary>
 	/// Rows that share a key are grouped in file order. Rows with empty keys are left out.
 	/// </summary>
-	public static Dictionary<string, List<T>> LoadTableList<T>(List<T> list_0, string string_0) where T : class
+	public static Dictionary<string, List<T>> LoadTableList<T>(List<T> rows, string keyField) where T : class
 	{
 		Dictionary<string, List<T>> dictionary = new Dictionary<string, List<T>>();
-		FieldInfo field = typeof(T).GetField(string_0);
+		FieldInfo field = typeof(T).GetField(keyField);
 		if (field != null)
 		{
-			for (int i = 0; i < list_0.Count; i++)
+			for (int i = 0; i < rows.Count; i++)
 			{
-				T t = list_0[i];
-				string text = (string)field.GetValue(t);
-				if (!string.IsNullOrEmpty(text))
+				T row = rows[i];
+				string key = (string)field.GetValue(row);
+				if (!string.IsNullOrEmpty(key))
 				{
 					List<T> list = null;
-					if (!dictionary.TryGetValue(text, out list))
+					if (!dictionary.TryGetValue(key, out list))
 					{
 						list = new List<T>();
-						dictionary.Add(text, list);
+						dictionary.Add(key, list);
 					}
-					list.Add(t);
+					list.Add(row);
 				}
 			}
 		}
 		return dictionary;
 	}
 
-	public static Dictionary<string, List<T>> LoadTableList<T>(string filePath, string string_0) where T : class
+	public static Dictionary<string, List<T>> LoadTableList<T>(string filePath, string keyField) where T : class
 	{
-		return LoadTableList<T>(LoadImportData<T>(filePath), string_0);
+		return LoadTableList<T>(LoadImportData<T>(filePath), keyField);
 	}
 
 }
