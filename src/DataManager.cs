@@ -64,7 +64,7 @@ public class DataManager : SingletonDontDestoryUnity<DataManager>
 
 	public static void FilterAchieveMentData(List<AchievementData> list)
 	{
-		// Only VeryLow devices lose these two achievement types. The index moves forward only when
+		// Only Lowest devices lose these two achievement types. The index moves forward only when
 		// nothing was removed, so the element shifted into the gap is still checked.
 		if (Singleton<PerformanceManager>.Instance.GetCurrentPerFormanceLevel() == PerformanceManager.PerformanceLevel.Lowest)
 		{
@@ -96,7 +96,7 @@ public class DataManager : SingletonDontDestoryUnity<DataManager>
 			int index = 0;
 			while (index < list.Count)
 			{
-				// On VeryLow, only tips with isYable set are kept.
+				// On Lowest, only tips with isYable set are kept.
 				if (!list[index].isYable)
 				{
 					list.RemoveAt(index);
@@ -329,13 +329,12 @@ public class DataManager : SingletonDontDestoryUnity<DataManager>
 			bestValue = float.MaxValue;
 		}
 		long weaponState = PlayerDataManager.GetWeaponState(weaponTable.CurrentData.tableName);
-		for (int i = 0; i < 12; i++)
+		for (int i = 0; i < WeaponTableData.PartCount; i++)
 		{
 			int count = weaponTable.GetUpdateWeaponList(i).Count;
 			if (count > 0)
 			{
 				int upgrade = PlayerDataManager.GetUpgrade(weaponState, i);
-				weaponTable.GetUpdateWeaponData(i, 1);
 				// Upgrade levels are 1-based. A slot already at its count has no next level and is
 				// skipped.
 				if (upgrade < count)
@@ -404,7 +403,7 @@ public class DataManager : SingletonDontDestoryUnity<DataManager>
 		if (!IsDataInitialized)
 		{
 			// Low performance means the device ranks below the level set in minPerformanceLevel, so
-			// it is a separate test from the VeryLow and Low branches below.
+			// it is a separate test from the Lowest and Low branches below.
 			isLowPerformance = minPerformanceLevel > Singleton<PerformanceManager>.Instance.GetCurrentPerFormanceLevel();
 			bodyDataList = DataReader.LoadImportData<BodyData>("BodyData");
 			levelDataList = DataReader.LoadImportData<LevelData>("LevelData");
@@ -423,7 +422,7 @@ public class DataManager : SingletonDontDestoryUnity<DataManager>
 					levelDataList[i].attackPlayerValue = -1;
 					if (levelDataList[i].animType == AnimalData.AnimalType.Deer)
 					{
-						// On VeryLow, normal-animal levels are capped at 4 goals and spawns, and
+						// On Lowest, normal-animal levels are capped at 4 goals and spawns, and
 						// all other levels at 2.
 						levelDataList[i].goal = Mathf.Min(levelDataList[i].goal, 4);
 						levelDataList[i].minSpwanCount = Mathf.Min(levelDataList[i].minSpwanCount, 4);
@@ -469,15 +468,15 @@ public class DataManager : SingletonDontDestoryUnity<DataManager>
 			levelDataTable = DataReader.LoadTable<LevelData>(levelDataList, "LevelName");
 			weaponAudioTable = DataReader.LoadTable<WeaponAudioData>("WeaponAudioData", "WeaponAudioName");
 			animalAudioTable = DataReader.LoadTable<AnimalAudioData>("AnimalAudioData", "AnimalAudioName");
-			List<AnimalData> list = DataReader.LoadImportData<AnimalData>("AnimalData");
+			List<AnimalData> animalDataList = DataReader.LoadImportData<AnimalData>("AnimalData");
 			if (isLowPerformance)
 			{
-				for (int k = 0; k < list.Count; k++)
+				for (int k = 0; k < animalDataList.Count; k++)
 				{
-					list[k].attackChance = -1;
+					animalDataList[k].attackChance = -1;
 				}
 			}
-			animalDataTable = DataReader.LoadTable<AnimalData>(list, "AnimalName");
+			animalDataTable = DataReader.LoadTable<AnimalData>(animalDataList, "AnimalName");
 			regionResourceTable = DataReader.LoadRegionResources("RegionData", out regionDataList);
 			// On low-performance devices randomAnimTable is never loaded and stays null.
 			if (!isLowPerformance)
@@ -488,15 +487,15 @@ public class DataManager : SingletonDontDestoryUnity<DataManager>
 			achievementDataList = DataReader.LoadImportData<AchievementData>("AchievementData");
 			FilterAchieveMentData(achievementDataList);
 			dynamicLoadPaths = DataReader.LoadDynamicLoadPath("DynamicLoadPath");
-			List<WeaponData> list2 = DataReader.LoadImportData<WeaponData>("WeaponData");
+			List<WeaponData> weaponDataList = DataReader.LoadImportData<WeaponData>("WeaponData");
 			if (isLowPerformance)
 			{
-				for (int l = 0; l < list2.Count; l++)
+				for (int l = 0; l < weaponDataList.Count; l++)
 				{
-					list2[l].isNeedUpdatePart = false;
+					weaponDataList[l].isNeedUpdatePart = false;
 				}
 			}
-			weaponTables = WeaponTableData.GetAllTables(list2, out weaponNamesByType);
+			weaponTables = WeaponTableData.GetAllTables(weaponDataList, out weaponNamesByType);
 			// Runs after the achievement and weapon data above are loaded.
 			Singleton<AchievementManager>.Instance.InitAchievement();
 			tipsDataList = DataReader.LoadImportData<TipsData>("TipsData");
@@ -515,7 +514,7 @@ public class DataManager : SingletonDontDestoryUnity<DataManager>
 	{
 		if (Singleton<PerformanceManager>.Instance.GetCurrentPerFormanceLevel() == PerformanceManager.PerformanceLevel.Lowest)
 		{
-			// On VeryLow, only the first region is kept.
+			// On Lowest, only the first region is kept.
 			regionDataList.RemoveRange(1, regionDataList.Count - 1);
 		}
 	}
@@ -602,7 +601,7 @@ public class DataManager : SingletonDontDestoryUnity<DataManager>
 					{
 						if (weaponTableData.CurrentData.cost2 > 0)
 						{
-							totalCost += (float)weaponTableData.CurrentData.cost2;
+							totalCost += weaponTableData.CurrentData.cost2;
 							weaponPurchaseCost = weaponTableData.CurrentData.cost2;
 						}
 						else
@@ -619,13 +618,13 @@ public class DataManager : SingletonDontDestoryUnity<DataManager>
 						// cost of 500 with 100 coins left needs 400 more, which is 1 pack.
 						if (purchasedWeaponCount > 2)
 						{
-							if (coinBudget - totalCost < (float)weaponTableData.CurrentData.cost)
+							if (coinBudget - totalCost < weaponTableData.CurrentData.cost)
 							{
-								extraCoinNeeded = (float)weaponTableData.CurrentData.cost - (coinBudget - totalCost);
+								extraCoinNeeded = weaponTableData.CurrentData.cost - (coinBudget - totalCost);
 							}
 							extraPackCount = Mathf.CeilToInt(extraCoinNeeded / 400f);
 						}
-						totalCost += (float)weaponTableData.CurrentData.cost;
+						totalCost += weaponTableData.CurrentData.cost;
 						weaponPurchaseCost = weaponTableData.CurrentData.cost;
 					}
 					else
@@ -661,8 +660,8 @@ public class DataManager : SingletonDontDestoryUnity<DataManager>
 					// A coin cost takes precedence; if there is none, the premium cost is counted.
 					if (updateWeaponData.cost > 0)
 					{
-						levelUpgradeCost += (float)updateWeaponData.cost;
-						totalCost += (float)updateWeaponData.cost;
+						levelUpgradeCost += updateWeaponData.cost;
+						totalCost += updateWeaponData.cost;
 					}
 					else if (updateWeaponData.cost2 > 0)
 					{
@@ -698,7 +697,7 @@ public class DataManager : SingletonDontDestoryUnity<DataManager>
 								weaponTableData = GetWeaponTableData(currentUseVision);
 								if (weaponTableData.CurrentData.cost > 0)
 								{
-									totalCost += (float)weaponTableData.CurrentData.cost;
+									totalCost += weaponTableData.CurrentData.cost;
 								}
 								PlayerDataManager.SaveWeaponState(currentUseVision, 1L);
 							}
@@ -729,7 +728,7 @@ public class DataManager : SingletonDontDestoryUnity<DataManager>
 						otherUpgradeCount++;
 						if (updateWeaponData2.cost > 0)
 						{
-							totalCost += (float)updateWeaponData2.cost;
+							totalCost += updateWeaponData2.cost;
 						}
 						else if (updateWeaponData2.cost2 > 0)
 						{
@@ -773,7 +772,7 @@ public class DataManager : SingletonDontDestoryUnity<DataManager>
 			// The column order is: name, level number, upgrade coins, extra coins, gun upgrades,
 			// upgrade names separated by '#', weapon, purchase cost, premium cost, other item,
 			// other upgrades, over budget, total, budget plus extra, packs, refilled.
-			string line = string.Empty + levelData.LevelName + "," + (i + 1) + "," + levelUpgradeCost + "," + extraCoinNeeded + "," + gunUpgradeCount + "," + upgradeNames + "," + currentWeaponName + "," + weaponPurchaseCost + "," + premiumCost + "," + otherItemName + "," + otherUpgradeCount + "," + isOverBudget + "," + totalCost + "," + (coinBudget + extraCoinNeeded) + "," + extraPackCount + "," + isEnergyRefilled;
+			string line = levelData.LevelName + "," + (i + 1) + "," + levelUpgradeCost + "," + extraCoinNeeded + "," + gunUpgradeCount + "," + upgradeNames + "," + currentWeaponName + "," + weaponPurchaseCost + "," + premiumCost + "," + otherItemName + "," + otherUpgradeCount + "," + isOverBudget + "," + totalCost + "," + (coinBudget + extraCoinNeeded) + "," + extraPackCount + "," + isEnergyRefilled;
 			SaveTxt(Application.dataPath + "/MainFile/levelTest.csv", line);
 		}
 	}
