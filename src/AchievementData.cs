@@ -88,11 +88,11 @@ public class AchievementData
     {
         get
         {
-            string text = LocalizationText.GetLocalizeTextByKey("AchievementDescription" + achievementName.Replace("achie", string.Empty));
+            string template = LocalizationText.GetLocalizeTextByKey("AchievementDescription" + achievementName.Replace("achie", string.Empty));
             // The "*" in the localized text becomes the target of the next tier to claim. With
             // getGrade -1 (nothing claimed) that is index 0, and the clamp keeps it at the top
             // tier once every tier is claimed.
-            return text.Replace("*", GradeValue[Mathf.Clamp(getGrade + 1, 0, achievementGradeCount - 1)].ToString());
+            return template.Replace("*", GradeValue[Mathf.Clamp(getGrade + 1, 0, achievementGradeCount - 1)].ToString());
         }
     }
 

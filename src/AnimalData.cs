@@ -146,15 +146,15 @@ public class AnimalData
     {
         // The localization key is the display name with its spaces removed, e.g. "Red Deer" looks
         // up "RedDeer".
-        string displayName = LocalizationText.GetLocalizeTextByKey(this.displayName.Replace(" ", string.Empty));
+        string localName = LocalizationText.GetLocalizeTextByKey(this.displayName.Replace(" ", string.Empty));
         if (isPlural && LocalizationText.CurLanguage == LocalizationText.GameLanguage.Language_EN)
         {
             // The plural is built only by adding "s", and only for English; other languages keep
             // the singular text.
-            displayName += "s";
+            localName += "s";
         }
 
-        return displayName;
+        return localName;
     }
     #endregion
 }

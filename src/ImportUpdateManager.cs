@@ -59,7 +59,7 @@ public class ImportUpdateManager : Singleton<ImportUpdateManager>
 		{
 			// The threshold is shifted by the server time deviation in milliseconds, but the
 			// returned seconds are measured against the unshifted clock.
-			if (this.updateWeaponList[i].startTime > DateTime.UtcNow.AddMilliseconds((double)PlayerDataManager.ServerTimeDeviation))
+			if (this.updateWeaponList[i].startTime > DateTime.UtcNow.AddMilliseconds(PlayerDataManager.ServerTimeDeviation))
 			{
 				updateWeaponInfo = this.updateWeaponList[i];
 				TimeSpan timeSpan = updateWeaponInfo.startTime - DateTime.UtcNow;
@@ -74,11 +74,11 @@ public class ImportUpdateManager : Singleton<ImportUpdateManager>
 	/// Matches by reference, so only the instance taken from this list is removed; it saves even
 	/// when nothing matched.
 	/// </summary>
-	public void DeletaWeaponInfo(UpdateWeaponInfo wwrookeyInfo)
+	public void DeletaWeaponInfo(UpdateWeaponInfo info)
 	{
 		for (int i = 0; i < this.updateWeaponList.Count; i++)
 		{
-			if (this.updateWeaponList[i] == wwrookeyInfo)
+			if (this.updateWeaponList[i] == info)
 			{
 				this.updateWeaponList.Remove(this.updateWeaponList[i]);
 				break;
@@ -103,18 +103,18 @@ public class ImportUpdateManager : Singleton<ImportUpdateManager>
 		this.Save();
 	}
 
-	public bool isHaveWait(string weaponName, int count, out UpdateWeaponInfo wri)
+	public bool isHaveWait(string weaponName, int count, out UpdateWeaponInfo info)
 	{
 		for (int i = 0; i < this.updateWeaponList.Count; i++)
 		{
 			UpdateWeaponInfo updateWeaponInfo = this.updateWeaponList[i];
 			if (updateWeaponInfo.weaponName == weaponName && updateWeaponInfo.count == count)
 			{
-				wri = updateWeaponInfo;
+				info = updateWeaponInfo;
 				return true;
 			}
 		}
-		wri = null;
+		info = null;
 		return false;
 	}
 
@@ -142,11 +142,11 @@ public class ImportUpdateManager : Singleton<ImportUpdateManager>
 	/// Expects "name#where#count#time"; a '#' inside a name or location breaks the split into four
 	/// parts and rejects the record.
 	/// </summary>
-	public bool ReadWeaponInfo(string wr, out UpdateWeaponInfo wri)
+	public bool ReadWeaponInfo(string record, out UpdateWeaponInfo info)
 	{
 		UpdateWeaponInfo updateWeaponInfo = null;
-		wri = null;
-		if (wr == null)
+		info = null;
+		if (record == null)
 		{
 			return false;
 		}
@@ -154,24 +154,24 @@ public class ImportUpdateManager : Singleton<ImportUpdateManager>
 		{
 			'#'
 		};
-		string[] array = wr.Split(separator);
-		if (array.Length != 4)
+		string[] parts = record.Split(separator);
+		if (parts.Length != 4)
 		{
 			return false;
 		}
 		updateWeaponInfo = new UpdateWeaponInfo();
-		// wri is set before parsing finishes, so on a false return it may hold a partly filled
+		// info is set before parsing finishes, so on a false return it may hold a partly filled
 		// entry.
-		wri = updateWeaponInfo;
-		if (!int.TryParse(array[2], out updateWeaponInfo.count))
+		info = updateWeaponInfo;
+		if (!int.TryParse(parts[2], out updateWeaponInfo.count))
 		{
 			return false;
 		}
-		updateWeaponInfo.weaponName = array[0];
-		updateWeaponInfo.where = array[1];
+		updateWeaponInfo.weaponName = parts[0];
+		updateWeaponInfo.where = parts[1];
 		// The time is read back in the current culture and without a UTC kind, matching the
 		// DateTime.ToString used by Save.
-		if (!DateTime.TryParse(array[3], out updateWeaponInfo.startTime))
+		if (!DateTime.TryParse(parts[3], out updateWeaponInfo.startTime))
 		{
 			return false;
 		}
@@ -188,8 +188,8 @@ public class ImportUpdateManager : Singleton<ImportUpdateManager>
 		PlayerDataManager.UpdateWeaponWaitCount(count);
 		for (int j = 0; j < count; j++)
 		{
-			UpdateWeaponInfo updateWeaponInfo2 = this.updateWeaponList[j];
-			PlayerDataManager.SaveCurrentWeaponUpdateStr(updateWeaponInfo2.weaponName + "#" + updateWeaponInfo2.where + "#" + updateWeaponInfo2.count + "#" + updateWeaponInfo2.startTime, j);
+			UpdateWeaponInfo info = this.updateWeaponList[j];
+			PlayerDataManager.SaveCurrentWeaponUpdateStr(info.weaponName + "#" + info.where + "#" + info.count + "#" + info.startTime, j);
 		}
 	}
 
@@ -197,17 +197,17 @@ public class ImportUpdateManager : Singleton<ImportUpdateManager>
 	/// Scans from the soonest entry and returns the first one already due under the server-adjusted
 	/// clock.
 	/// </summary>
-	public bool UpdateWaitTimeOk(out UpdateWeaponInfo wri)
+	public bool UpdateWaitTimeOk(out UpdateWeaponInfo info)
 	{
 		for (int i = this.updateWeaponList.Count - 1; i > -1; i--)
 		{
-			if (this.updateWeaponList[i].startTime <= DateTime.UtcNow.AddMilliseconds((double)PlayerDataManager.ServerTimeDeviation))
+			if (this.updateWeaponList[i].startTime <= DateTime.UtcNow.AddMilliseconds(PlayerDataManager.ServerTimeDeviation))
 			{
-				wri = this.updateWeaponList[i];
+				info = this.updateWeaponList[i];
 				return true;
 			}
 		}
-		wri = null;
+		info = null;
 		return false;
 	}
 }

@@ -43,17 +43,17 @@ public class LocalizationText
     }
 
     /// <summary>
-    /// Adds every text for lan with Dictionary.Add, which throws on a key that is already present.
+    /// Adds every text for language with Dictionary.Add, which throws on a key that is already present.
     /// So each key may appear only once per branch. A duplicate inside one branch stops the load at
-    /// that point, and every key after it in that branch is missing. A value of lan outside the
+    /// that point, and every key after it in that branch is missing. A value of language outside the
     /// three enum members adds nothing, and every lookup then returns its fallback.
     /// </summary>
-    private static void PutValueInDictionary(LocalizationText.GameLanguage lan)
+    private static void PutValueInDictionary(LocalizationText.GameLanguage language)
     {
         // The three branches do not hold the same key set. A key found in only one branch is
         // missing in the other languages, and lookups for it return the caller's fallback or an
         // empty string. Keep the sets matched when adding texts.
-        if (lan == LocalizationText.GameLanguage.Language_EN)
+        if (language == LocalizationText.GameLanguage.Language_EN)
         {
             // Text in square brackets, such as [65ea37] and closing [-], is a colour markup tag.
             // It has to stay balanced when a translation is edited, or the colour runs on past the
@@ -443,7 +443,7 @@ public class LocalizationText
             LocalizationText.dictionary.Add("Tail", "Tail");
             LocalizationText.dictionary.Add("Antler", "Antler");
         }
-        else if (lan == LocalizationText.GameLanguage.Language_ZH)
+        else if (language == LocalizationText.GameLanguage.Language_ZH)
         {
             // The Chinese branch has keys the other languages lack: Double Reward, RecoilSmall,
             // HighPrecision, LowPrecision, AOE and YoungBear. It also lacks some of theirs:
@@ -832,7 +832,7 @@ public class LocalizationText
             LocalizationText.dictionary.Add("Tail", "尾巴");
             LocalizationText.dictionary.Add("Antler", "角");
         }
-        else if (lan == LocalizationText.GameLanguage.Language_SP)
+        else if (language == LocalizationText.GameLanguage.Language_SP)
         {
             // The Spanish branch has no BtnDailyTask and adds SpeedUpPrice. Some values, such as
             // the Notification texts, are in English.
