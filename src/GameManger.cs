@@ -65,9 +65,9 @@ public class GameManger : SingletonDontDestoryUnity<GameManger>
 
     private string nextSceneName;
 
-    private int count = (int)0;
+    private int count = 0;
 
-    private static int notificationId = (int)0;
+    private static int notificationId = 0;
 
     public MenuUIManager.UIState NeedState;
 
@@ -77,7 +77,7 @@ public class GameManger : SingletonDontDestoryUnity<GameManger>
 
     public string ScenceName = string.Empty;
 
-    public int NumButton = (int)0;
+    public int NumButton = 0;
 
     public static AndroidJavaObject AndroidObject;
 
@@ -326,7 +326,7 @@ public class GameManger : SingletonDontDestoryUnity<GameManger>
         {
             return GameManger.AndroidObject.Call<long>("getElapsedRealTime", new object[0]);
         }
-        return (long)-1;
+        return -1L;
     }
 
     public long GetServerTime()
@@ -335,7 +335,7 @@ public class GameManger : SingletonDontDestoryUnity<GameManger>
         {
             return GameManger.AndroidObject.Call<long>("getServerTime", new object[0]);
         }
-        return (long)-1;
+        return -1L;
     }
 
     public void InitCureve()
@@ -526,8 +526,8 @@ public class GameManger : SingletonDontDestoryUnity<GameManger>
 
     public void RegisterEnergyNotification()
     {
-        long energyFullTimes = PlayerDataManager.GetEnergyFullTimes() * (long)1000;
-        if (energyFullTimes > (long)0)
+        long energyFullTimes = PlayerDataManager.GetEnergyFullTimes() * 1000L;
+        if (energyFullTimes > 0L)
         {
             this.SetNotification(GameManger.notificationId++, energyFullTimes, GameManger.NOTIFICATION_TITLE, LocalizationText.GetLocalizeTextByKey("HuntingPassFull"));
         }
@@ -536,8 +536,8 @@ public class GameManger : SingletonDontDestoryUnity<GameManger>
     public void RegisterImportTimeNotification()
     {
         ImportUpdateManager.UpdateWeaponInfo updateWeaponInfo;
-        long num = Singleton<ImportUpdateManager>.Instance.AlramManagerRegister(out updateWeaponInfo) * (long)1000;
-        if (num > (long)0)
+        long num = Singleton<ImportUpdateManager>.Instance.AlramManagerRegister(out updateWeaponInfo) * 1000L;
+        if (num > 0L)
         {
             this.SetNotification(GameManger.notificationId++, num, GameManger.NOTIFICATION_TITLE, LocalizationText.GetLocalizeTextByKey("GearUpgradeFinished"));
         }
@@ -562,11 +562,11 @@ public class GameManger : SingletonDontDestoryUnity<GameManger>
     public void RegisterReturnGameNotification(int days)
     {
         DateTime now = DateTime.Now;
-        now = now.AddDays((double)days);
+        now = now.AddDays(days);
         DateTime dateTime = new DateTime(now.Year, now.Month, now.Day, 13, 0, 0);
         TimeSpan nowTime = dateTime - DateTime.Now;
-        long totalSeconds = (long)nowTime.TotalSeconds * (long)1000;
-        if (totalSeconds > (long)0)
+        long totalSeconds = (long)nowTime.TotalSeconds * 1000L;
+        if (totalSeconds > 0L)
         {
             this.SetNotification(GameManger.notificationId++, totalSeconds, GameManger.NOTIFICATION_TITLE, LocalizationText.GetLocalizeTextByKey("ComeBack"));
         }
@@ -694,7 +694,7 @@ public class GameManger : SingletonDontDestoryUnity<GameManger>
 
     private IEnumerator StartLoading()
     {
-        yield return (object)Application.LoadLevelAsync("Empty");
+        yield return Application.LoadLevelAsync("Empty");
     }
 
     private IEnumerator StartNextScence(float delay)
