@@ -429,19 +429,19 @@ public class GameManger : SingletonDontDestoryUnity<GameManger>
                     {
                         List<RegionData> regionDataList = DataManager.GetRegionDataList();
                         string currentRegionName = PlayerDataManager.GetCurrentRegionName();
-                        int num = -1;
+                        int regionIndex = -1;
                         for (int i = 0; i < regionDataList.Count; i++)
                         {
                             if (regionDataList[i].RegionName == currentRegionName)
                             {
-                                num = i;
+                                regionIndex = i;
                                 break;
                             }
                         }
-                        num++;
-                        if (num < regionDataList.Count)
+                        regionIndex++;
+                        if (regionIndex < regionDataList.Count)
                         {
-                            PlayerDataManager.SetCurrentRegionState(regionDataList[num].RegionName);
+                            PlayerDataManager.SetCurrentRegionState(regionDataList[regionIndex].RegionName);
                         }
                     }
                 }
@@ -536,10 +536,10 @@ public class GameManger : SingletonDontDestoryUnity<GameManger>
     public void RegisterImportTimeNotification()
     {
         ImportUpdateManager.UpdateWeaponInfo updateWeaponInfo;
-        long num = Singleton<ImportUpdateManager>.Instance.AlramManagerRegister(out updateWeaponInfo) * 1000L;
-        if (num > 0L)
+        long delay = Singleton<ImportUpdateManager>.Instance.AlramManagerRegister(out updateWeaponInfo) * 1000L;
+        if (delay > 0L)
         {
-            this.SetNotification(GameManger.notificationId++, num, GameManger.NOTIFICATION_TITLE, LocalizationText.GetLocalizeTextByKey("GearUpgradeFinished"));
+            this.SetNotification(GameManger.notificationId++, delay, GameManger.NOTIFICATION_TITLE, LocalizationText.GetLocalizeTextByKey("GearUpgradeFinished"));
         }
     }
 
@@ -564,11 +564,11 @@ public class GameManger : SingletonDontDestoryUnity<GameManger>
         DateTime now = DateTime.Now;
         now = now.AddDays(days);
         DateTime dateTime = new DateTime(now.Year, now.Month, now.Day, 13, 0, 0);
-        TimeSpan nowTime = dateTime - DateTime.Now;
-        long totalSeconds = (long)nowTime.TotalSeconds * 1000L;
-        if (totalSeconds > 0L)
+        TimeSpan timeLeft = dateTime - DateTime.Now;
+        long delay = (long)timeLeft.TotalSeconds * 1000L;
+        if (delay > 0L)
         {
-            this.SetNotification(GameManger.notificationId++, totalSeconds, GameManger.NOTIFICATION_TITLE, LocalizationText.GetLocalizeTextByKey("ComeBack"));
+            this.SetNotification(GameManger.notificationId++, delay, GameManger.NOTIFICATION_TITLE, LocalizationText.GetLocalizeTextByKey("ComeBack"));
         }
     }
     public void RemoveRegisterLocalNotification()
@@ -714,12 +714,12 @@ public class GameManger : SingletonDontDestoryUnity<GameManger>
     public void UnloadResources()
     {
         base.CancelInvoke("UnloadResources");
-        List<Animal> list_ = ListedUnity<Animal>.List;
-        for (int i = 0; i < list_.Count; i++)
+        List<Animal> animals = ListedUnity<Animal>.List;
+        for (int i = 0; i < animals.Count; i++)
         {
-            if (list_[i] != null)
+            if (animals[i] != null)
             {
-                UnityEngine.Object.Destroy(list_[i].gameObject);
+                UnityEngine.Object.Destroy(animals[i].gameObject);
             }
         }
         ListedUnity<Animal>.Clear();
