@@ -214,8 +214,7 @@ public class GameManger : SingletonDontDestoryUnity<GameManger>
     {
         if (GameManger.AndroidObject != null)
         {
-            object[] objArray = new object[] { id };
-            GameManger.AndroidObject.Call("CancelNotification", objArray);
+            GameManger.AndroidObject.Call("CancelNotification", new object[] { id });
         }
     }
 
@@ -306,8 +305,7 @@ public class GameManger : SingletonDontDestoryUnity<GameManger>
     {
         if (GameManger.AndroidObject != null)
         {
-            object[] objArray = new object[] { eventName };
-            GameManger.AndroidObject.Call("flurrySend", objArray);
+            GameManger.AndroidObject.Call("flurrySend", new object[] { eventName });
         }
     }
 
@@ -315,8 +313,7 @@ public class GameManger : SingletonDontDestoryUnity<GameManger>
     {
         if (GameManger.AndroidObject != null)
         {
-            object[] objArray = new object[] { eventName, key, value };
-            GameManger.AndroidObject.Call("flurrySendMap", objArray);
+            GameManger.AndroidObject.Call("flurrySendMap", new object[] { eventName, key, value });
         }
     }
 
@@ -623,8 +620,7 @@ public class GameManger : SingletonDontDestoryUnity<GameManger>
     {
         if (GameManger.AndroidObject != null)
         {
-            object[] objArray = new object[] { id, delay, title, message };
-            GameManger.AndroidObject.Call("SetNotification", objArray);
+            GameManger.AndroidObject.Call("SetNotification", new object[] { id, delay, title, message });
         }
     }
     public void showFeatureView(int position)
@@ -633,8 +629,7 @@ public class GameManger : SingletonDontDestoryUnity<GameManger>
         {
             return;
         }
-        object[] objArray = new object[] { position };
-        GameManger.AndroidObject.Call("internalShowFeatureView", objArray);
+        GameManger.AndroidObject.Call("internalShowFeatureView", new object[] { position });
     }
 
     public void ShowFullScreen()
@@ -706,8 +701,7 @@ public class GameManger : SingletonDontDestoryUnity<GameManger>
     {
         if (GameManger.AndroidObject != null)
         {
-            object[] objArray = new object[] { message };
-            GameManger.AndroidObject.Call("internalShowTotal", objArray);
+            GameManger.AndroidObject.Call("internalShowTotal", new object[] { message });
         }
     }
 
