@@ -68,15 +68,15 @@ public class DailyQuestManager
 
     public static void AddProgress(DailyQuestManager.DailyQuestType type)
     {
-        int ntype = (int)type;
+        int questType = (int)type;
         // Progress is counted for every quest type, even one with no current mission.
-        missionProgress[ntype]++;
-        PlayerPrefs.SetInt("DayMissionProgress" + ntype, missionProgress[ntype]);
+        missionProgress[questType]++;
+        PlayerPrefs.SetInt("DayMissionProgress" + questType, missionProgress[questType]);
         for (int i = 0; i < missions.Length; i++)
         {
             // Only missions still at state 0 advance, so a claimed mission is never set back to
             // claimable.
-            if (missions[i][0] == ntype && missions[i][4] == 0 && missionProgress[ntype] >= missions[i][1])
+            if (missions[i][0] == questType && missions[i][4] == 0 && missionProgress[questType] >= missions[i][1])
             {
                 ChangeMissionState(i, 1);
             }
@@ -91,10 +91,10 @@ public class DailyQuestManager
     /// <summary>
     /// Only the state is saved here. The other mission fields are written in SaveMission.
     /// </summary>
-    public static void ChangeMissionState(int indx, int state)
+    public static void ChangeMissionState(int index, int state)
     {
-        missions[indx][4] = state;
-        PlayerPrefs.SetInt("DayMissionState" + indx, state);
+        missions[index][4] = state;
+        PlayerPrefs.SetInt("DayMissionState" + index, state);
     }
 
     public static bool ChackGetTips()
@@ -112,7 +112,7 @@ public class DailyQuestManager
     private static void RandomMission()
     {
         int questType;
-        int randomIndex;
+        int rewardType;
         bool[] hasRandomed = new bool[10];
         for (int i = 0; i < missions.Length; i++)
         {
@@ -125,10 +125,10 @@ public class DailyQuestManager
             hasRandomed[questType] = true;
             // Targets run from 3 to 9, and the reward type runs from 0 to 2.
             int count = NGUITools.RandomRange(3, 10);
-            randomIndex = NGUITools.RandomRange(0, 3);
+            rewardType = NGUITools.RandomRange(0, 3);
             // The reward uses the count drawn before the override below. Mode and boom missions
             // therefore still pay on the 3 to 9 value.
-            int rewardNum = RandomRewardNumByType(randomIndex, count);
+            int rewardNum = RandomRewardNumByType(rewardType, count);
             missions[i] = new int[5];
             missions[i][0] = questType;
             missions[i][1] = count;
@@ -137,7 +137,7 @@ public class DailyQuestManager
             {
                 missions[i][1] = 1;
             }
-            missions[i][2] = randomIndex;
+            missions[i][2] = rewardType;
             missions[i][3] = rewardNum;
             missions[i][4] = 0;
         }
@@ -173,21 +173,21 @@ public class DailyQuestManager
     /// For count 9 the rewards are 900 money, 45 gems, 2 coolant from 1 + 9/6 in integer division,
     /// and 1 boom. An unknown type gives 0.
     /// </summary>
-    private static int RandomRewardNumByType(int type, int mNum)
+    private static int RandomRewardNumByType(int type, int count)
     {
         int result = 0;
         switch (type)
         {
             case 0:
-                result = mNum * 100;
+                result = count * 100;
                 break;
 
             case 1:
-                result = mNum * 5;
+                result = count * 5;
                 break;
 
             case 2:
-                result = 1 + mNum / 6;
+                result = 1 + count / 6;
                 break;
 
             case 3:
@@ -197,24 +197,24 @@ public class DailyQuestManager
         return result;
     }
 
-    public static void GetReward(int type, int num)
+    public static void GetReward(int type, int amount)
     {
         switch (type)
         {
             case 0:
-                PlayerDataManager.AddCoinsOne(num);
+                PlayerDataManager.AddCoinsOne(amount);
                 break;
 
             case 1:
-                PlayerDataManager.AddConisTwo(num);
+                PlayerDataManager.AddConisTwo(amount);
                 break;
 
             case 2:
-                PlayerDataManager.AddBattery(num);
+                PlayerDataManager.AddBattery(amount);
                 break;
 
             case 3:
-                PlayerDataManager.AddDrink(num);
+                PlayerDataManager.AddDrink(amount);
                 break;
         }
     }

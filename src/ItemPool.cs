@@ -16,20 +16,20 @@ public class ItemPool
 
     public GameObject GetItem(string path)
     {
-        GameObject obj = null;
+        GameObject item = null;
         if (itemList.Count > 0)
         {
-            obj = itemList[0];
+            item = itemList[0];
             itemList.RemoveAt(0);
         }
         // Pooled items destroyed elsewhere come back as null here, so a fresh one is loaded
         // instead.
-        if (obj == null)
+        if (item == null)
         {
-            obj = GameObject.Instantiate(Resources.Load(path)) as GameObject;
+            item = GameObject.Instantiate(Resources.Load(path)) as GameObject;
         }
-        NGUITools.SetActive(obj, true);
-        return obj;
+        NGUITools.SetActive(item, true);
+        return item;
     }
 
     public void RecyleItem(List<GameObject> list)

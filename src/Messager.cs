@@ -8,7 +8,7 @@ using UnityEngine;
 public static class Messager
 {
 	/// <summary>
-	/// Raised by onAnimalHit with the animal, its hit results and the caller's flag, passed on
+	/// Raised by onAnimalHit with the animal, its hit results and the fast-playback flag, passed on
 	/// unchanged.
 	/// </summary>
 	public static System.Action<Animal, List<Animal.HitResult>, bool> AnimalHit;
@@ -43,11 +43,11 @@ public static class Messager
 		}
 	}
 
-	public static void onAnimalHit(Animal animal, List<Animal.HitResult> hitResults, bool flag)
+	public static void onAnimalHit(Animal animal, List<Animal.HitResult> hitResults, bool fastPlayback)
 	{
 		if (AnimalHit != null)
 		{
-			AnimalHit(animal, hitResults, flag);
+			AnimalHit(animal, hitResults, fastPlayback);
 		}
 	}
 
@@ -99,11 +99,11 @@ public static class Messager
 		}
 	}
 
-	public static void OnWeaponEffect(Weapon weapon, bool flag, Vector3 position)
+	public static void OnWeaponEffect(Weapon weapon, bool stop, Vector3 position)
 	{
 		if (WeaponEffect != null)
 		{
-			WeaponEffect(weapon, flag, position);
+			WeaponEffect(weapon, stop, position);
 		}
 	}
 

@@ -173,14 +173,14 @@ public class MissionRequireManager : MonoBehaviour
 		WeaponTableData currentWeapon = DataManager.GetWeaponTableData(PlayerDataManager.GetCurrentUseWeapon());
 		Singleton<WeaponIntelligenceCheckManager>.Instance.CheckNeedChangeWeaponNoUpgrade(levelData, currentWeapon);
 		string weaponId = Singleton<WeaponIntelligenceCheckManager>.Instance.WeaponName;
-		bool flag = true;
+		bool openShop = true;
 		if (!string.IsNullOrEmpty(weaponId) && PlayerDataManager.GetWeaponState(weaponId) > 0L)
 		{
 			string weaponName = DataManager.GetWeaponTableData(weaponId).CurrentData.weaponName;
 			if (SingletonDontDestoryUnity<AssetManager>.Instance.IsCanLoadAsset(weaponName))
 			{
 				PlayerDataManager.SetCurrentUseWeapon(weaponId);
-				flag = false;
+				openShop = false;
 				if (onWeaponChanged != null)
 				{
 					onWeaponChanged(levelData);
@@ -188,7 +188,7 @@ public class MissionRequireManager : MonoBehaviour
 				SingletonUnity<MenuUIManager>.Instance.Toast(LocalizationText.GetLocalizeTextByKey("WeaponEquippedTips"), 2f);
 			}
 		}
-		if (flag)
+		if (openShop)
 		{
 			int category = Singleton<WeaponIntelligenceCheckManager>.Instance.WeaponClass;
 			int index = Singleton<WeaponIntelligenceCheckManager>.Instance.WeaponIndex;

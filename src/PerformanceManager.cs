@@ -39,15 +39,15 @@ public class PerformanceManager : Singleton<PerformanceManager> {
             // Screen size is read once; rotating or resizing later does not change the tier.
             int width = Screen.width;
             int height = Screen.height;
-            int memery = SystemInfo.systemMemorySize;
-            int memeryGrahi = SystemInfo.graphicsMemorySize;
+            int systemMemory = SystemInfo.systemMemorySize;
+            int graphicsMemory = SystemInfo.graphicsMemorySize;
             // Starts at the highest tier; each branch below may only lower it.
             performanceLevel = PerformanceLevel.Hight;
             // Width uses <= and height uses <, so 321x240 counts as this smallest band but 320x241
             // does not.
             if (width <= 321 && height < 241)
             {
-                if (memery >= 350 && memeryGrahi >= 140)
+                if (systemMemory >= 350 && graphicsMemory >= 140)
                 {
                     performanceLevel = PerformanceLevel.Low;
                 }
@@ -60,11 +60,11 @@ public class PerformanceManager : Singleton<PerformanceManager> {
             {
                 // Within this band, graphics memory under 65 MB drops to Lowest regardless of
                 // system memory.
-                if (memeryGrahi < 65)
+                if (graphicsMemory < 65)
                 {
                     performanceLevel = PerformanceLevel.Lowest;
                 }
-                else if (memery >= 400 && memeryGrahi >= 125)
+                else if (systemMemory >= 400 && graphicsMemory >= 125)
                 {
 					performanceLevel = PerformanceLevel.Medium;
 				}
@@ -75,13 +75,13 @@ public class PerformanceManager : Singleton<PerformanceManager> {
 			}
 			else if (width <= 900 && height < 500)
 			{
-				 if (memeryGrahi >= 65 && memery >= 250)
+				 if (graphicsMemory >= 65 && systemMemory >= 250)
 				{
-					if (memeryGrahi >= 140 && memery >= 500)
+					if (graphicsMemory >= 140 && systemMemory >= 500)
 					{
 						// Devices meeting 160 MB graphics and 769 MB system memory keep the
 						// starting High tier.
-						if (memeryGrahi >= 160 && memery >= 769)
+						if (graphicsMemory >= 160 && systemMemory >= 769)
 						{
 
 						}
@@ -104,13 +104,13 @@ public class PerformanceManager : Singleton<PerformanceManager> {
 			}
 			else if (width < 1000 && height < 550)
 			{
-				if (memeryGrahi >= 60 && memery >= 250)
+				if (graphicsMemory >= 60 && systemMemory >= 250)
 				{
-					if (memeryGrahi >= 60 && memery >= 500)
+					if (graphicsMemory >= 60 && systemMemory >= 500)
 					{
 						// Passing 500 MB system memory but below 160 MB graphics leaves the
 						// starting High tier unchanged here.
-						if (memeryGrahi >= 160)
+						if (graphicsMemory >= 160)
 						{
 							performanceLevel = PerformanceLevel.Hight;
 						}
@@ -130,7 +130,7 @@ public class PerformanceManager : Singleton<PerformanceManager> {
 			{
 				// Any larger screen is High with at least 60 MB graphics and 400 MB system memory,
 				// otherwise Medium.
-				if (memeryGrahi >= 60 && memery >= 400)
+				if (graphicsMemory >= 60 && systemMemory >= 400)
 				{
 
 				}
