@@ -178,19 +178,19 @@ public class DailyQuestManager
         int result = 0;
         switch (type)
         {
-            case 0:
+            case (int)RewardType.Reward_Money:
                 result = count * 100;
                 break;
 
-            case 1:
+            case (int)RewardType.Reward_Gem:
                 result = count * 5;
                 break;
 
-            case 2:
+            case (int)RewardType.Reward_Coolant:
                 result = 1 + count / 6;
                 break;
 
-            case 3:
+            case (int)RewardType.Reward_Boom:
                 result = 1;
                 break;
         }
@@ -201,19 +201,19 @@ public class DailyQuestManager
     {
         switch (type)
         {
-            case 0:
+            case (int)RewardType.Reward_Money:
                 PlayerDataManager.AddCoinsOne(amount);
                 break;
 
-            case 1:
+            case (int)RewardType.Reward_Gem:
                 PlayerDataManager.AddConisTwo(amount);
                 break;
 
-            case 2:
+            case (int)RewardType.Reward_Coolant:
                 PlayerDataManager.AddBattery(amount);
                 break;
 
-            case 3:
+            case (int)RewardType.Reward_Boom:
                 PlayerDataManager.AddDrink(amount);
                 break;
         }

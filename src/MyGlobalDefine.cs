@@ -54,10 +54,10 @@ public class MyGlobalDefine
 	/// </summary>
 	public static void init()
 	{
-		MyGlobalDefine.ScreenScale.x = Mathf.Clamp(Screen.width / 800f, 0.6f, 1.8f);
-		MyGlobalDefine.ScreenScale.y = Mathf.Clamp(Screen.height / 480f, 0.6f, 1.8f);
-		MyGlobalDefine.ScreenScaleRec.y = Mathf.Clamp(480f / Screen.height, 0.6f, 1.8f);
-		MyGlobalDefine.ScreenScaleRec.x = Mathf.Clamp(800f / Screen.width, 0.6f, 1.8f);
+		MyGlobalDefine.ScreenScale.x = Mathf.Clamp(Screen.width / MyGlobalDefine.ReferenceWidth, 0.6f, 1.8f);
+		MyGlobalDefine.ScreenScale.y = Mathf.Clamp(Screen.height / MyGlobalDefine.ReferenceHeight, 0.6f, 1.8f);
+		MyGlobalDefine.ScreenScaleRec.y = Mathf.Clamp(MyGlobalDefine.ReferenceHeight / Screen.height, 0.6f, 1.8f);
+		MyGlobalDefine.ScreenScaleRec.x = Mathf.Clamp(MyGlobalDefine.ReferenceWidth / Screen.width, 0.6f, 1.8f);
 		MyGlobalDefine.IsInited = true;
 	}
 }
