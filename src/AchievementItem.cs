@@ -37,25 +37,25 @@ public class AchievementItem : MonoBehaviour
         {
             // The row is redrawn from the updated data first. The returned amount is then credited
             // by rewardType, and a type outside this switch credits nothing.
-            int num = Singleton<AchievementManager>.Instance.GetAchievementReward(data);
+            int reward = Singleton<AchievementManager>.Instance.GetAchievementReward(data);
             UpdateItem(data);
 
             switch (data.rewardType)
             {
                 case AchievementData.RewardType.MONEY:
-                    PlayerDataManager.AddCoinsOne(num);
+                    PlayerDataManager.AddCoinsOne(reward);
                     break;
                 case AchievementData.RewardType.DIAMOND:
-                    PlayerDataManager.AddConisTwo(num);
+                    PlayerDataManager.AddConisTwo(reward);
                     break;
                 case AchievementData.RewardType.DRINK:
-                    PlayerDataManager.AddDrink(num);
+                    PlayerDataManager.AddDrink(reward);
                     break;
                 case AchievementData.RewardType.SUMMONER:
-                    PlayerDataManager.AddSummoner(num);
+                    PlayerDataManager.AddSummoner(reward);
                     break;
                 case AchievementData.RewardType.BATTERY:
-                    PlayerDataManager.AddBattery(num);
+                    PlayerDataManager.AddBattery(reward);
                     break;
             }
 

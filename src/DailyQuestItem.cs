@@ -31,10 +31,10 @@ public class DailyQuestItem : MonoBehaviour
 
     }
 
-    public void InitItem(int[] mission, int indx)
+    public void InitItem(int[] mission, int missionIndex)
     {
         missionData = mission;
-        index = indx;
+        index = missionIndex;
         // The Chinese text is shown only when CurLanguage is Chinese. Every other language gets
         // English.
         if (LocalizationText.CurLanguage == LocalizationText.GameLanguage.Language_ZH)
@@ -57,9 +57,9 @@ public class DailyQuestItem : MonoBehaviour
 
     }
 
-    private string GetDescription(int type, int num)
+    private string GetDescription(int type, int targetCount)
     {
-        string[] array = new string[]
+        string[] bodyParts = new string[]
         {
             "brain",
             "heart",
@@ -68,17 +68,17 @@ public class DailyQuestItem : MonoBehaviour
             "neck",
             "body"
         };
-        string text = string.Empty;
+        string description = string.Empty;
         // Types 0 to 5 index the body-part array. Types 6 to 9 use fixed sentences, and any other
         // type leaves the text empty.
-        if (type < array.Length)
+        if (type < bodyParts.Length)
         {
-            text = string.Concat(new object[]
+            description = string.Concat(new object[]
             {
                 "Kill ",
-                num,
+                targetCount,
                 " animal with a ",
-                array[type],
+                bodyParts[type],
                 " shot."
             });
         }
@@ -87,36 +87,35 @@ public class DailyQuestItem : MonoBehaviour
             switch (type)
             {
                 case 6:
-                    text = "Kill " + num + " flying animal.";
+                    description = "Kill " + targetCount + " flying animal.";
                     break;
                 case 7:
-                    text = "Complete once special mode.";
+                    description = "Complete once special mode.";
                     break;
                 case 8:
-                    text = "Complete once challenge mode.";
+                    description = "Complete once challenge mode.";
                     break;
                 case 9:
-                    text = "Use one boom in the game.";
+                    description = "Use one boom in the game.";
                     break;
             }
         }
-        string text2 = text;
         // A green NGUI colour tag shows progress against the target, for example "(2/5)".
-        text = string.Concat(new object[]
+        description = string.Concat(new object[]
         {
-            text2,
+            description,
             " [00ff00](",
             DailyQuestManager.GetProgress(type),
             "/",
             this.missionData[1],
             ")"
         });
-        return text;
+        return description;
     }
 
-    private string GetDescriptionZH(int type, int num)
+    private string GetDescriptionZH(int type, int targetCount)
     {
-        string[] array = new string[]
+        string[] bodyParts = new string[]
         {
             "脑部",
             "心脏",
@@ -125,15 +124,15 @@ public class DailyQuestItem : MonoBehaviour
             "颈部",
             "身体"
         };
-        string text = string.Empty;
-        if (type < array.Length)
+        string description = string.Empty;
+        if (type < bodyParts.Length)
         {
-            text = string.Concat(new object[]
+            description = string.Concat(new object[]
             {
                 "射杀",
-                num,
+                targetCount,
                 "个动物需命中",
-                array[type],
+                bodyParts[type],
                 "。"
             });
         }
@@ -142,30 +141,29 @@ public class DailyQuestItem : MonoBehaviour
             switch (type)
             {
                 case 6:
-                    text = "射杀" + num + "个飞禽。";
+                    description = "射杀" + targetCount + "个飞禽。";
                     break;
                 case 7:
-                    text = "完成一次特殊模式。";
+                    description = "完成一次特殊模式。";
                     break;
                 case 8:
-                    text = "完成一次挑战模式。";
+                    description = "完成一次挑战模式。";
                     break;
                 case 9:
-                    text = "在游戏中使用一个手雷。";
+                    description = "在游戏中使用一个手雷。";
                     break;
             }
         }
-        string text2 = text;
-        text = string.Concat(new object[]
+        description = string.Concat(new object[]
         {
-            text2,
+            description,
             " [00ff00](",
             DailyQuestManager.GetProgress(type),
             "/",
             this.missionData[1],
             ")"
         });
-        return text;
+        return description;
     }
 
 

@@ -33,11 +33,11 @@ public class DailyQuestUI : MonoBehaviour
 
     }
 
-    private void EnterState(MenuUIManager.UIState state, MenuUIManager.UIState state1, object obj1, object obj2)
+    private void EnterState(MenuUIManager.UIState newState, MenuUIManager.UIState oldState, object firstParam, object secondParam)
     {
     }
 
-    private void ExitState(MenuUIManager.UIState state, int indx)
+    private void ExitState(MenuUIManager.UIState state, int param)
     {
     }
 

@@ -102,24 +102,24 @@ public class DrawLine : MonoBehaviour
     /// </summary>
     public Vector3[] GetPos()
     {
-        Vector3[] vectorArray;
+        Vector3[] points;
         Plane plane = new Plane(-this.cameraTransform.forward, (this.cameraTransform.forward * 0.58f) + this.cameraTransform.position);
         Ray ray = Camera.main.ViewportPointToRay(new Vector2(this.TopAnchor.relativeOffset.x + 0.5f, 0.5f + this.TopAnchor.relativeOffset.y));
         float enter = 0f;
         if (plane.Raycast(ray, out enter))
         {
             // Sized by pointCount, so pointCount must be at least 2 here.
-            vectorArray = new Vector3[this.pointCount];
+            points = new Vector3[this.pointCount];
             Vector3 point = ray.GetPoint(enter);
-            Transform transform = SingletonUnity<MenuUIManager>.Instance.weaponObject.transform;
-            Vector3 position = transform.position - (transform.transform.forward * 0.08f);
-            vectorArray[1] = position;
-            vectorArray[0] = point;
+            Transform weaponTransform = SingletonUnity<MenuUIManager>.Instance.weaponObject.transform;
+            Vector3 position = weaponTransform.position - (weaponTransform.forward * 0.08f);
+            points[1] = position;
+            points[0] = point;
             Vector2 screenPoint = Camera.main.WorldToScreenPoint(position);
             // Moves the bottom anchor to the target's screen spot; anchor offsets are centred, so
             // 0.5 is taken off each axis, e.g. x = 960 on a 1920-wide screen gives 0.
             this.BottomAnchor.relativeOffset = new Vector2((screenPoint.x / ((float) Screen.width)) - 0.5f, (screenPoint.y / ((float) Screen.height)) - 0.5f);
-            return vectorArray;
+            return points;
         }
         return null;
     }
@@ -130,7 +130,7 @@ public class DrawLine : MonoBehaviour
     /// </summary>
     public Vector3[] GetThreePos()
     {
-        Vector3[] vectorArray;
+        Vector3[] points;
         Vector3 position;
         Plane plane = new Plane(-this.cameraTransform.forward, (this.cameraTransform.forward * 0.65f) + this.cameraTransform.position);
         Ray ray = Camera.main.ViewportPointToRay(new Vector2(this.TopAnchor.relativeOffset.x + 0.5f, 0.5f + this.TopAnchor.relativeOffset.y));
@@ -139,23 +139,23 @@ public class DrawLine : MonoBehaviour
         {
             return null;
         }
-        vectorArray = new Vector3[this.pointCount];
+        points = new Vector3[this.pointCount];
         Vector3 point = ray.GetPoint(enter);
         Vector3 bottomPosition = this.BottomTransform.position;
-        vectorArray[2] = bottomPosition;
+        points[2] = bottomPosition;
         // The array is new and still zero here, so this sets the middle point to the origin; it
         // only stays that way if the second ray below misses the plane.
-        vectorArray[1] = (vectorArray[0] + vectorArray[1]) * 0.5f;
-        vectorArray[0] = point;
+        points[1] = (points[0] + points[1]) * 0.5f;
+        points[0] = point;
         ray = Camera.main.ViewportPointToRay(new Vector2(this.TopAnchor.relativeOffset.x + 0.5f, 0.45f + this.TopAnchor.relativeOffset.y));
         if (plane.Raycast(ray, out enter))
         {
             position = ray.GetPoint(enter);
-            vectorArray[1] = position;
+            points[1] = position;
         }
         position = Camera.main.WorldToScreenPoint(bottomPosition);
         this.BottomAnchor.relativeOffset = new Vector2((position.x / ((float) Screen.width)) - 0.5f, (position.y / ((float) Screen.height)) - 0.5f);
-        return vectorArray;
+        return points;
     }
 
     private void Start()

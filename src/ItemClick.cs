@@ -29,12 +29,12 @@ public class ItemClick : MonoBehaviour
     {
         if (isCounting)
         {
-            TimeSpan s = TimeSpan.Zero;
+            TimeSpan remaining = TimeSpan.Zero;
             // Once the countdown passes, the button switches to the claim label and the timer
             // stops at 00:00:00.
             if (endTime >= DateTime.UtcNow)
             {
-                s = endTime - DateTime.UtcNow;
+                remaining = endTime - DateTime.UtcNow;
             }
             else
             {
@@ -46,7 +46,7 @@ public class ItemClick : MonoBehaviour
             sb.Length = 0;
             // Days are folded into hours so offers longer than a day show e.g. 26:05:09 instead of
             // wrapping.
-            TimeUILabel.text = sb.AppendFormat("{0:D2}:{1:D2}:{2:D2}", s.Hours + s.Days * 24, s.Minutes, s.Seconds).ToString();
+            TimeUILabel.text = sb.AppendFormat("{0:D2}:{1:D2}:{2:D2}", remaining.Hours + remaining.Days * 24, remaining.Minutes, remaining.Seconds).ToString();
         }
     }
 

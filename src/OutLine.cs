@@ -102,14 +102,14 @@ Fallback off
 		// Tap offset grows with each blur pass; with Spread 0.7, iteration 0 gives 0.5 and
 		// iteration 2 gives 1.9.
 		float off = 0.5f + iteration * Spread;
-		Vector2[] vector2Array = new Vector2[4]
+		Vector2[] offsets = new Vector2[4]
 		{
 			new Vector2 (off, off),
 			new Vector2 (-off, off),
 			new Vector2 (off, -off),
 			new Vector2 (-off, -off)
 		};
-		Graphics.BlitMultiTap(source, dest, BlurMaterial, vector2Array);
+		Graphics.BlitMultiTap(source, dest, BlurMaterial, offsets);
 	}
 
 	public void InitOtherLight()
@@ -125,18 +125,18 @@ Fallback off
 			// The list is rebuilt only when the ID or state changes; otherwise the cached
 			// materials are reused.
 			otherMaterials.Clear();
-			Renderer[] rendererArray = MenuUIManager.Instance.weaponObject.GetComponentsInChildren<Renderer>(true);
+			Renderer[] renderers = MenuUIManager.Instance.weaponObject.GetComponentsInChildren<Renderer>(true);
 
-			for (int i = 0; i < rendererArray.Length; i++)
+			for (int i = 0; i < renderers.Length; i++)
 			{
 				// sharedMaterial is edited, so the shader swap reaches every renderer using that
 				// material, not just this weapon.
-				Material item = rendererArray[i].sharedMaterial;
+				Material material = renderers[i].sharedMaterial;
 				// Only materials whose shader name contains "Diffuse" are collected, so Reset can
 				// later return them to Mobile/Diffuse.
-				if (item.shader.name.Contains("Diffuse"))
+				if (material.shader.name.Contains("Diffuse"))
 				{
-					otherMaterials.Add(item);
+					otherMaterials.Add(material);
 				}
 			}
 

@@ -61,12 +61,12 @@ public class PackageInfoItem : MonoBehaviour {
                 
 				// Expects a prefab at Resources/PackageIcon/<weaponName>_Package; if it is
 				// missing, Instantiate gets null and the row is not built.
-				GameObject ItemView = GameObject.Instantiate(Resources.Load("PackageIcon/" + data.weaponName + "_Package")) as GameObject;
+				GameObject iconObject = GameObject.Instantiate(Resources.Load("PackageIcon/" + data.weaponName + "_Package")) as GameObject;
 				// Reparented with unit scale and zero offset so the icon sits exactly where this
 				// row is under the UI root.
-				ItemView.transform.parent = transform;
-				ItemView.transform.localScale = Vector3.one;
-				ItemView.transform.localPosition = Vector3.zero;
+				iconObject.transform.parent = transform;
+				iconObject.transform.localScale = Vector3.one;
+				iconObject.transform.localPosition = Vector3.zero;
               
 				InfoSprite.enabled = false;
 				NGUITools.SetActive(ShowViewSprite.gameObject, false);

@@ -11,8 +11,8 @@ public class UIBackGroundControl : MonoBehaviour {
         
     }
     
-    private float MyScreenW = 1280;
-	private float MyScreenH = 720;
+    private float designWidth = 1280;
+	private float designHeight = 720;
 
 	void Awake()
 	{
@@ -21,12 +21,12 @@ public class UIBackGroundControl : MonoBehaviour {
 		{
 			// Rescales height by aspect ratio. At 1024x768, h*1.25*1.067 ≈ 1.33h. At 16:9 it stays
 			// h.
-			float temph = MyScreenW / Screen.width * spr.height;
-			int finalH = Mathf.FloorToInt (temph * (Screen.height / MyScreenH));
-			if (finalH != spr.height) {
+			float scaledHeight = designWidth / Screen.width * spr.height;
+			int newHeight = Mathf.FloorToInt (scaledHeight * (Screen.height / designHeight));
+			if (newHeight != spr.height) {
 				// Adds 10 px to both sides to hide edge gaps. This happens only when the height
 				// changed.
-				spr.height = finalH + 10;
+				spr.height = newHeight + 10;
 				spr.width += 10;
 			}
 			return;
@@ -34,10 +34,10 @@ public class UIBackGroundControl : MonoBehaviour {
 
 		UITexture tex = GetComponent<UITexture> ();
 		if (tex != null) {
-			float temp = MyScreenW / Screen.width * tex.height;
-			int final = Mathf.FloorToInt (temp * (Screen.height / MyScreenH));
-			if (final != tex.height) {
-				tex.height = final + 10;
+			float scaledHeight = designWidth / Screen.width * tex.height;
+			int newHeight = Mathf.FloorToInt (scaledHeight * (Screen.height / designHeight));
+			if (newHeight != tex.height) {
+				tex.height = newHeight + 10;
 				tex.width += 10;
 			}
 		}

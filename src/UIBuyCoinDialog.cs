@@ -13,7 +13,7 @@ public class UIBuyCoinDialog : MonoBehaviour {
 
     int mType = 0;
     /// <summary>
-    /// Index 5 is the largest pack and the fallback when no tier exceeds NeedCount.
+    /// Index 5 is the largest pack and the fallback when no tier exceeds needCount.
     /// </summary>
     int mChooseBuy = 5;
     int mChooseEnough = 5;
@@ -46,22 +46,22 @@ public class UIBuyCoinDialog : MonoBehaviour {
     }
 
     /// <summary>
-    /// Type 0 is money, anything else is diamonds. NeedCount is the missing amount, and the first
+    /// Type 0 is money, anything else is diamonds. needCount is the missing amount, and the first
     /// tier strictly greater than it is chosen.
     /// </summary>
-    public void OpenDialog(int Type,int NeedCount)
+    public void OpenDialog(int type,int needCount)
     {
         NGUITools.SetActive(this.gameObject, true);
 
-        mType = Type;
+        mType = type;
 
         mChooseBuy = 5;
         mChooseEnough = 5;
-        if (Type != 0)
+        if (type != 0)
         {
             for (int i = 0; i < 6; i++)
             {
-                if (PlayerDataManager.BuyDiamondValue[i] > NeedCount)
+                if (PlayerDataManager.BuyDiamondValue[i] > needCount)
                 {
                     mChooseBuy = i;
                     break;
@@ -72,7 +72,7 @@ public class UIBuyCoinDialog : MonoBehaviour {
         {
             for (int i = 0; i < 6; i++)
             {
-                if (PlayerDataManager.BuyMoneyValue[i] > NeedCount)
+                if (PlayerDataManager.BuyMoneyValue[i] > needCount)
                 {
                     mChooseBuy = i;
                     break;
@@ -80,10 +80,10 @@ public class UIBuyCoinDialog : MonoBehaviour {
             }
 
             enoughIconSprite.spriteName = moneyIcons[mChooseBuy];
-            UISpriteData tempSpriteData = enoughIconSprite.GetAtlasSprite();
+            UISpriteData moneyIconData = enoughIconSprite.GetAtlasSprite();
             // Resizes the icon to its atlas size, because the icons differ in size.
-            enoughIconSprite.width = tempSpriteData.width;
-            enoughIconSprite.height = tempSpriteData.height;
+            enoughIconSprite.width = moneyIconData.width;
+            enoughIconSprite.height = moneyIconData.height;
 
             enoughCountLabel.text = PlayerDataManager.BuyMoneyValue[mChooseBuy].ToString();
             enoughDollarlabel.text = price[mChooseBuy];
@@ -91,9 +91,9 @@ public class UIBuyCoinDialog : MonoBehaviour {
             return;
         }
         enoughIconSprite.spriteName = gemIcons[mChooseBuy];
-        UISpriteData tempSpriteDataTwo = enoughIconSprite.GetAtlasSprite();
-        enoughIconSprite.width = tempSpriteDataTwo.width;
-        enoughIconSprite.height = tempSpriteDataTwo.height;
+        UISpriteData gemIconData = enoughIconSprite.GetAtlasSprite();
+        enoughIconSprite.width = gemIconData.width;
+        enoughIconSprite.height = gemIconData.height;
         buyNameLabel.text = LocalizationText.GetLocalizeTextByKey("NeedDiamond");
         enoughCountLabel.text = PlayerDataManager.BuyDiamondValue[mChooseBuy].ToString();
         enoughDollarlabel.text = price[mChooseBuy];

@@ -31,22 +31,22 @@ public class UIBuyCoins : MonoBehaviour
         }
     }
 
-    public void ClickDiamondByObject(GameObject obj)
+    public void ClickDiamondByObject(GameObject button)
     {
         // Button names look like "ButtonOne3", and the number is 1-based.
-        int Id = int.Parse(obj.name.Replace("ButtonOne", string.Empty));
+        int buttonNumber = int.Parse(button.name.Replace("ButtonOne", string.Empty));
         // Gem packs are purchase ids 6-11.
-        SingletonDontDestoryUnity<GameManger>.Instance.Purchase(Id + 5);
+        SingletonDontDestoryUnity<GameManger>.Instance.Purchase(buttonNumber + 5);
     }
 
-    public void ClickMoneyByObject(GameObject obj)
+    public void ClickMoneyByObject(GameObject button)
     {
-        int Id = int.Parse(obj.name.Replace("ButtonOne", string.Empty));
+        int buttonNumber = int.Parse(button.name.Replace("ButtonOne", string.Empty));
         // A result of 0 or more means diamonds were spent, and only then are coins granted.
-        int result = PlayerDataManager.UseCoinsTwo(BuyMoneyPrice[Id-1]);
+        int result = PlayerDataManager.UseCoinsTwo(BuyMoneyPrice[buttonNumber-1]);
         if (result >= 0)
         {
-            PlayerDataManager.AddCoinsOne(BuyMoneyValue[Id-1]);
+            PlayerDataManager.AddCoinsOne(BuyMoneyValue[buttonNumber-1]);
         }
     }
 
@@ -66,11 +66,11 @@ public class UIBuyCoins : MonoBehaviour
         mSlideDirection = 1;
     }
 
-    public void OpenDialog(int Me)
+    public void OpenDialog(int page)
     {
         mSlideDirection = 0;
 
-        mCurrentPage = Me;
+        mCurrentPage = page;
         NGUITools.SetActive(this.gameObject, true);
 
         // Only pages 0 and 1 are valid, since 1 - mCurrentPage picks the other page.

@@ -83,10 +83,10 @@ public class UIBuyEnergy : MonoBehaviour {
         if (!PlayerDataManager.isFullEnergy())
         {
             // Remaining time is in TimeSpan ticks.
-            long temp = PlayerDataManager.GetNexRecordTimeOk();
-            if (temp > 0)
+            long ticksLeft = PlayerDataManager.GetNexRecordTimeOk();
+            if (ticksLeft > 0)
             {
-                System.TimeSpan timeSpan = new System.TimeSpan(temp);
+                System.TimeSpan timeSpan = new System.TimeSpan(ticksLeft);
                 mStringBuilder.Length = 0;
                 // Shows hours, minutes and seconds only. Days are dropped.
                 mStringBuilder.AppendFormat("{0:D2}:{1:D2}:{2:D2}",

@@ -6,8 +6,8 @@ using UnityEngine;
 public class UICloseDialog : MonoBehaviour {
 
     bool isISACReady;
-    float zhuanhuanTime = 0f;
-    int zhuanhuanType = -1;
+    float transitionTime = 0f;
+    int transitionType = -1;
 
     public void ClickMoreGame()
     {
@@ -34,14 +34,14 @@ public class UICloseDialog : MonoBehaviour {
 
     public void CloseScreen()
     {
-        zhuanhuanType = 0;   
+        transitionType = 0;   
     }
 
     void ShowExitScreen()
     {
         isISACReady = SingletonDontDestoryUnity<GameManger>.Instance.IsFulScreenSmallReady();
-        zhuanhuanType = -1;
-        zhuanhuanTime = 0f;
+        transitionType = -1;
+        transitionTime = 0f;
     }
 
     // Use this for initialization
@@ -54,7 +54,7 @@ public class UICloseDialog : MonoBehaviour {
     
 	void Update () {
         // Escape is ignored after CloseScreen or while the full-screen item is ready.
-        if (zhuanhuanType == 0)
+        if (transitionType == 0)
         {
             return;
         }

@@ -47,16 +47,16 @@ public class UiDialog : MonoBehaviour
     /// <summary>
     /// A null callback keeps the one set earlier. Types not listed keep the prefab's labels.
     /// </summary>
-    public virtual void InitDialog(Action<object> callback, Action<object> callBack2, params object[] param)
+    public virtual void InitDialog(Action<object> onYes, Action<object> onNo, params object[] param)
     {
-        if (callback != null)
+        if (onYes != null)
         {
-            CallBackEvent = callback;
+            CallBackEvent = onYes;
         }
 
-        if (callBack2 != null)
+        if (onNo != null)
         {
-            CallBackEventFalse = callBack2;
+            CallBackEventFalse = onNo;
         }
 
         // Throws InvalidCastException if param[0] is not an int.

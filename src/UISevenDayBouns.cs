@@ -119,15 +119,15 @@ public class UISevenDayBouns : MonoBehaviour {
 		currentGetInfoLabel.text = "x" + rewards [index];
 		currentGetSpriteIcon.spriteName = currentGetSpriteIconNames [index];
 		
-		UISpriteData spritestudio = currentGetSpriteIcon.GetAtlasSprite ();
+		UISpriteData spriteData = currentGetSpriteIcon.GetAtlasSprite ();
 		// Only the width scales with aspect ratio; for example 1080x1920 gives 720/1920*1080 =
 		// 405, so the scale is about 0.32.
-		float height = 720.0f / Screen.height * Screen.width;
-		float scale = height / 1280.0f;
-		int width1 = Mathf.CeilToInt(spritestudio.width * scale);
-		int height2 = Mathf.CeilToInt ((float)spritestudio.height);
-		currentGetSpriteIcon.width = width1;
-		currentGetSpriteIcon.height = height2;
+		float scaledScreenWidth = 720.0f / Screen.height * Screen.width;
+		float scale = scaledScreenWidth / 1280.0f;
+		int width = Mathf.CeilToInt(spriteData.width * scale);
+		int height = Mathf.CeilToInt ((float)spriteData.height);
+		currentGetSpriteIcon.width = width;
+		currentGetSpriteIcon.height = height;
 	}
 
 	void Start () {

@@ -116,10 +116,10 @@ public class UISpriteAnimationFixed : MonoBehaviour
 			int i = 0;
 			for (int count = spriteList.Count; i < count; i++)
 			{
-				UISpriteData uISpriteData = spriteList[i];
-				if (string.IsNullOrEmpty(mPrefix) || uISpriteData.name.StartsWith(mPrefix))
+				UISpriteData spriteData = spriteList[i];
+				if (string.IsNullOrEmpty(mPrefix) || spriteData.name.StartsWith(mPrefix))
 				{
-					mSpriteNames.Add(uISpriteData.name);
+					mSpriteNames.Add(spriteData.name);
 				}
 			}
 			mSpriteNames.Sort(namePrefixComparer);
@@ -158,10 +158,10 @@ public class UISpriteAnimationFixed : MonoBehaviour
 		else if (Time.time > lastAnimationTime + cycleDelay || lastAnimationTime <= 0f)
 		{
 			mDelta += Time.deltaTime;
-			float num = 1f / (float)mFPS;
-			if (num < mDelta)
+			float frameTime = 1f / (float)mFPS;
+			if (frameTime < mDelta)
 			{
-				mDelta = ((num <= 0f) ? 0f : (mDelta - num));
+				mDelta = ((frameTime <= 0f) ? 0f : (mDelta - frameTime));
 				if (mActive && mIndex < mSpriteNames.Count)
 				{
 					mSprite.alpha = 0.5f;
