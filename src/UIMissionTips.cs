@@ -194,18 +194,18 @@ public class UIMissionTips : MonoBehaviour
             if ((gunRequireFlags & (2 | 32)) != 0)
             {
                 damgeSpecLabel.text = string.Empty;
-                string text;
+                string requireText;
                 if ((gunRequireFlags & 32) != 0)
                 {
-                    text = level.requireTypeOne;
+                    requireText = level.requireTypeOne;
                     damgeSpecLabel.text = level.requireTypeOneValue.ToString();
                 }
                 else
                 {
-                    text = level.requireTypeOneValue.ToString();
+                    requireText = level.requireTypeOneValue.ToString();
                 }
                 NGUITools.SetActive(ItemContainer[itemCount], true);
-                InfoLabel[itemCount].text = text;
+                InfoLabel[itemCount].text = requireText;
                 IconTips[itemCount].spriteName = "icon_2";
                 itemCount++;
             }

@@ -155,8 +155,8 @@ public class UIShowMissionInfo : MonoBehaviour
 
     IEnumerator Load()
     {
-        string s = Application.streamingAssetsPath + "/Second.unity3d";
-        WWW www = new WWW(s);
+        string path = Application.streamingAssetsPath + "/Second.unity3d";
+        WWW www = new WWW(path);
         yield return www;      
         if (www.error == null)
         {
@@ -176,9 +176,8 @@ public class UIShowMissionInfo : MonoBehaviour
     IEnumerator NextFrame()
     {
         yield return null;       
-        UIShowMissionInfo uiShowMissionInfo = this;
-        uiShowMissionInfo.GoHuntingSprite.GetComponent<UIButton>().enabled = false;
-        uiShowMissionInfo.GoHuntingSprite.color = new Color(0.5f, 0.5f, 0.5f, 0.5f);
+        GoHuntingSprite.GetComponent<UIButton>().enabled = false;
+        GoHuntingSprite.color = new Color(0.5f, 0.5f, 0.5f, 0.5f);
     }
 
     void NowLoad()

@@ -86,36 +86,36 @@ public class UIShowMissionMenu : MonoBehaviour
 	{
 		SingletonUnity<MenuUIManager>.Instance.ExitState += this.ExitState;
 		SingletonUnity<MenuUIManager>.Instance.EnterFourParmState += this.EnterState1;
-		int num = this.RegionTipsSprite.Length;
-		this.RegionTipsSpriteClone = new UISprite[num];
-		for (int i = 0; i < num; i++)
+		int dotCount = this.RegionTipsSprite.Length;
+		this.RegionTipsSpriteClone = new UISprite[dotCount];
+		for (int i = 0; i < dotCount; i++)
 		{
 			this.RegionTipsSpriteClone[i] = this.RegionTipsSprite[i];
 		}
 	}
 
-	public void Cancel(object o)
+	public void Cancel(object dialogData)
 	{
-		List<RegionData> currentLevel = DataManager.GetRegionDataList();
+		List<RegionData> regionList = DataManager.GetRegionDataList();
 		string name = PlayerDataManager.GetCurrentRegionName();
 		int index = -1;
-		for (int i = 0; i < currentLevel.Count; i++)
+		for (int i = 0; i < regionList.Count; i++)
 		{
-			if (currentLevel[i].RegionName == name)
+			if (regionList[i].RegionName == name)
 			{
 				index = i;
 				break;
 			}
 		}
 		++index;
-		string tips = currentLevel[index].RegionName;
+		string nextRegionName = regionList[index].RegionName;
 	}
 	/// <summary>
 	/// Keeps the screen awake while a download runs. Otherwise the timeout goes back to 60 seconds.
 	/// </summary>
-	private void SetScreenNeverSleep (bool NeedNeverSleep)
+	private void SetScreenNeverSleep (bool neverSleep)
 	{
-		if (NeedNeverSleep) {
+		if (neverSleep) {
 			Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		} else {
 			Screen.sleepTimeout = 60;
@@ -151,8 +151,8 @@ public class UIShowMissionMenu : MonoBehaviour
 	/// </summary>
 	private void ChangeRegionTips(int count)
 	{
-		int num = RegionTipsSpriteClone.Length;
-		for (int i = 0; i < num; i++)
+		int dotCount = RegionTipsSpriteClone.Length;
+		for (int i = 0; i < dotCount; i++)
 		{
 			RegionTipsSprite[i] = RegionTipsSpriteClone[i];
 			RegionTipsSpriteClone[i].enabled = true;
@@ -160,7 +160,7 @@ public class UIShowMissionMenu : MonoBehaviour
 
 		if (count < 2 || count > 4)
 		{
-			for (int i = 0; i < num; i++)
+			for (int i = 0; i < dotCount; i++)
 			{
 				RegionTipsSprite[i] = RegionTipsSpriteClone[i];
 				RegionTipsSpriteClone[i].enabled = false;
@@ -206,7 +206,7 @@ public class UIShowMissionMenu : MonoBehaviour
 		}
 	}
 
-	private void CancelClick(object obj)
+	private void CancelClick(object dialogData)
 	{
 
 		string name = regionData[regionIndex].RegionName;
@@ -290,13 +290,13 @@ public class UIShowMissionMenu : MonoBehaviour
 
 			SingletonUnity<UITopMenu>.Instance.LockLevel = 2;
 
-			int cSelectMission = pageFirstSlot + PlayerDataManager.GetCurrentSelectMission(PlayerDataManager.GetCurrentRegionName());
+			int selectedSlot = pageFirstSlot + PlayerDataManager.GetCurrentSelectMission(PlayerDataManager.GetCurrentRegionName());
 
-			NGUITools.SetActive(SpritEffect [cSelectMission], true);
+			NGUITools.SetActive(SpritEffect [selectedSlot], true);
 
-			SingletonUnity<GameHelperManager>.Instance.AddPanel(HuntModeParents[cSelectMission], 14);
+			SingletonUnity<GameHelperManager>.Instance.AddPanel(HuntModeParents[selectedSlot], 14);
 
-			NGUITools.SetActive(SpritEffect [cSelectMission], false);
+			NGUITools.SetActive(SpritEffect [selectedSlot], false);
 
 			SingletonUnity<GameHelperManager>.Instance.ShowHelpState(GameHelperManager.HELPINDEXSTATE.SHOT_STATE_CLICK_STATE, false);
 		}
@@ -450,11 +450,11 @@ public class UIShowMissionMenu : MonoBehaviour
 	/// The display is refreshed only when packageName matches the shown region. The DownLoadChk
 	/// entry is always cleared on success.
 	/// </summary>
-	public void DownLoadFinish(AssetManager.PackDownLoadState packDownLoadState_0, string packageName)
+	public void DownLoadFinish(AssetManager.PackDownLoadState downLoadState, string packageName)
 	{
 		string name = regionData[regionIndex].RegionName;
 
-		if (packDownLoadState_0 == AssetManager.PackDownLoadState.SUCCEED)
+		if (downLoadState == AssetManager.PackDownLoadState.SUCCEED)
 		{
 			if (packageName == name)
 			{
@@ -464,15 +464,15 @@ public class UIShowMissionMenu : MonoBehaviour
 			DownLoadChk.Remove(packageName);
 			SetScreenNeverSleep(DownLoadChk.Count > 0);
 		}
-		else if (packDownLoadState_0 == AssetManager.PackDownLoadState.FAIL)
+		else if (downLoadState == AssetManager.PackDownLoadState.FAIL)
 		{
 			// A failure on the shown region keeps its DownLoadChk entry and asks the player.
 			// YesClick restarts the download, relying on that entry still being present.
 			// CancelClick removes it. A failure on a region that is not shown is dropped silently.
 			if (packageName == name)
 			{
-				object[] obj = new object[]{0};
-				SingletonUnity<MenuUIManager>.Instance.OpenDialog(YesClick, CancelClick, obj);
+				object[] dialogParams = new object[]{0};
+				SingletonUnity<MenuUIManager>.Instance.OpenDialog(YesClick, CancelClick, dialogParams);
 			}
 			else
 			{
@@ -488,9 +488,9 @@ public class UIShowMissionMenu : MonoBehaviour
 	/// page state (pageIndex, pageFirstSlot, slideDirection) is reset before the region is drawn into page 0,
 	/// with page 1 parked one width to the right.
 	/// </summary>
-	void EnterState1(MenuUIManager.UIState uistate_0, MenuUIManager.UIState uistate_1, object o_0, object o_1)
+	void EnterState1(MenuUIManager.UIState newState, MenuUIManager.UIState oldState, object firstParam, object secondParam)
 	{
-		if (uistate_0 == MenuUIManager.UIState.ShowMissionState)
+		if (newState == MenuUIManager.UIState.ShowMissionState)
 		{
 			this.UpdateUnlockState();
 			
@@ -516,9 +516,9 @@ public class UIShowMissionMenu : MonoBehaviour
 		}
 	}
 
-	private void ExitState(MenuUIManager.UIState uistate_0, int int_4)
+	private void ExitState(MenuUIManager.UIState state, int param)
 	{
-		if (uistate_0 == MenuUIManager.UIState.ShowMissionState)
+		if (state == MenuUIManager.UIState.ShowMissionState)
 		{
 			CancelAllDownLoad();
 			SetScreenNeverSleep (false);
@@ -556,13 +556,13 @@ public class UIShowMissionMenu : MonoBehaviour
 	/// </summary>
 	private void IconSetting(UISprite iconBk, UISprite iconSprite, UILabel modeLabel, LevelData levelData, LevelData.MissionMode missionMode, bool isUnlock, UISprite lockSprite)
 	{
-		bool isOk = false;
+		bool noMissionLeft = false;
 		if (levelData == null)
 		{
 			List<LevelData> list = DataManager.GetLevelDataList(regionData[regionIndex].RegionName, missionMode);
 			levelData = list[list.Count - 1];
 
-			isOk = true;
+			noMissionLeft = true;
 		}
 
 		if (lockSprite != null)
@@ -577,7 +577,7 @@ public class UIShowMissionMenu : MonoBehaviour
 			}
 		}
 
-		if (isOk || !isUnlock)
+		if (noMissionLeft || !isUnlock)
 		{
 			iconBk.color = new Color(0.4f, 0.4f, 0.4f);
 
@@ -759,16 +759,16 @@ public class UIShowMissionMenu : MonoBehaviour
 	/// </summary>
 	public void IsNewMissionUnlockTips()
 	{
-		List<RegionData> currentLevel = DataManager.GetRegionDataList();
+		List<RegionData> regionList = DataManager.GetRegionDataList();
 		string name = PlayerDataManager.GetCurrentRegionName();
-		string lastRegionName = currentLevel[currentLevel.Count - 1].RegionName;
+		string lastRegionName = regionList[regionList.Count - 1].RegionName;
 		if (name != lastRegionName)
 		{
 			LevelData level = SingletonDontDestoryUnity<GameManger>.Instance.LevelManager.GetCurrentMissionByMode(name, LevelData.MissionMode.LevelMode);
 			if (PlayerDataManager.GetCurrentRegionTips(name) == false && level == null)
 			{
-				object[] obj = new object[]{1};
-				SingletonUnity<MenuUIManager>.Instance.OpenDialog(Yes, Cancel, obj);
+				object[] dialogParams = new object[]{1};
+				SingletonUnity<MenuUIManager>.Instance.OpenDialog(Yes, Cancel, dialogParams);
 
 				PlayerDataManager.SetCurrentRegionTipsOk(name);
 			}
@@ -849,7 +849,7 @@ public class UIShowMissionMenu : MonoBehaviour
 	/// Sizes are converted from bytes to MB for the label. The fill is the downloaded share, for
 	/// example 12.5 of 50 MB gives 0.25.
 	/// </summary>
-	public void ShowLabel(UILabel ul, UISprite us)
+	public void ShowLabel(UILabel label, UISprite progressSprite)
 	{
 		if (assets != null)
 		{
@@ -859,8 +859,8 @@ public class UIShowMissionMenu : MonoBehaviour
 			float down = SingletonDontDestoryUnity<AssetManager>.Instance.GetToTalProgress(assets) / (1024f * 1024f);
 			builder.AppendFormat("{0:F1}MB / {1:F1}MB", down, total);
 
-			ul.text = builder.ToString();
-			us.fillAmount = down / total;
+			label.text = builder.ToString();
+			progressSprite.fillAmount = down / total;
 		}
 	}
 
@@ -874,17 +874,17 @@ public class UIShowMissionMenu : MonoBehaviour
 
 	private void UpdateCurrentMap(string regionName, int currentIndex)
 	{
-		Texture temp = null;
+		Texture mapTexture = null;
 
 		UpdateMapTexture(regionName);
 
-		if (MapTexture.TryGetValue(regionName, out temp))
+		if (MapTexture.TryGetValue(regionName, out mapTexture))
 		{
 			UIStretch stretch = MapBk[currentIndex].GetComponent<UIStretch>();
 			
 			if (MapBk[currentIndex].GetComponent<UITexture>() != null)
 			{
-				MapBk[currentIndex].GetComponent<UITexture>().mainTexture = temp;
+				MapBk[currentIndex].GetComponent<UITexture>().mainTexture = mapTexture;
 			}
 			
 			if (stretch != null)
@@ -893,17 +893,17 @@ public class UIShowMissionMenu : MonoBehaviour
 				// by 0.555 and floored. For example, at 1920x1080: 1.778 * 480 = 853.3, times
 				// 0.555 is 473.6, floored to 473. A 1024 wide texture then gets a relativeSize.x
 				// of about 2.16. The height is always divided by 400.
-				float num = ((float) Screen.width / Screen.height) * 480;
-				num = Mathf.FloorToInt(num * 0.555f);
+				float stretchWidth = ((float) Screen.width / Screen.height) * 480;
+				stretchWidth = Mathf.FloorToInt(stretchWidth * 0.555f);
 				float height = 400;
-				stretch.relativeSize = new Vector2(temp.width / num, temp.height / height);
+				stretch.relativeSize = new Vector2(mapTexture.width / stretchWidth, mapTexture.height / height);
 				stretch.enabled = true;
 			}
 		}
 
 		// Only the anchors of the page being filled (four slots from currentIndex * 4) are moved.
 		// A region that is not found uses the first offset row.
-		int t = currentIndex * 4;
+		int firstSlot = currentIndex * 4;
 		int index = GetIndex(regionName);
 		if (index < 0)
 		{
@@ -911,11 +911,11 @@ public class UIShowMissionMenu : MonoBehaviour
 		}
 		for (int i = 0; i < HuntModeParents.Length / 2; i++)
 		{
-			UIAnchor ancher = HuntModeParents[t + i].GetComponent<UIAnchor>();
-			if (ancher != null)
+			UIAnchor anchor = HuntModeParents[firstSlot + i].GetComponent<UIAnchor>();
+			if (anchor != null)
 			{
-				ancher.relativeOffset = offset[index][i];
-				ancher.enabled = true;
+				anchor.relativeOffset = offset[index][i];
+				anchor.enabled = true;
 			}
 		}
 	}
@@ -940,16 +940,16 @@ public class UIShowMissionMenu : MonoBehaviour
 	/// Map textures are cached per region name, so each one is loaded from its asset only once.
 	/// OnDestroy unloads every cached texture.
 	/// </summary>
-	private void UpdateMapTexture(string regioName)
+	private void UpdateMapTexture(string regionName)
 	{
 		if (MapTexture == null)
 		{
 			MapTexture = new Dictionary<string, Texture>();
 		}
 		
-		if (MapTexture.ContainsKey(regioName) == false)
+		if (MapTexture.ContainsKey(regionName) == false)
 		{
-			string name = DataManager.GetRegionList(regioName)[0];
+			string name = DataManager.GetRegionList(regionName)[0];
 			// Devices below NeedLevel always get the shared default map. A region whose map asset
 			// is missing also falls back to it.
 			if (Singleton<PerformanceManager>.Instance.GetCurrentPerFormanceLevel() < NeedLevel)
@@ -971,10 +971,10 @@ public class UIShowMissionMenu : MonoBehaviour
 					asset.Load();
 				}
 				
-				Texture temp = asset.LoadAsset(name) as Texture;
-				if (temp != null)
+				Texture texture = asset.LoadAsset(name) as Texture;
+				if (texture != null)
 				{
-					MapTexture.Add(regioName, temp);
+					MapTexture.Add(regionName, texture);
 				}
 				// The asset is unloaded with false after the texture is pulled out, so the cached
 				// Texture stays usable.
@@ -1175,7 +1175,7 @@ public class UIShowMissionMenu : MonoBehaviour
 		isUnlock[3] = PlayerDataManager.GetPlayerLevel() >= 4;
 	}
 
-	public void Yes(object o)
+	public void Yes(object dialogData)
 	{
 		ClickRight();
 	}
@@ -1184,7 +1184,7 @@ public class UIShowMissionMenu : MonoBehaviour
 	/// Retry after a failed download. The DownLoadChk entry kept by DownLoadFinish is reused, so
 	/// nothing is added here.
 	/// </summary>
-	private void YesClick(object obj)
+	private void YesClick(object dialogData)
 	{
 		string name = regionData[regionIndex].RegionName;
 		showDownloadProgress = true;

@@ -53,8 +53,7 @@ public class UIShowWeaponMenu : MonoBehaviour
 	/// </summary>
 	private void Awake()
 	{
-		MenuUIManager exitManager = SingletonUnity<MenuUIManager>.Instance;
-		exitManager.ExitState += ExitState;
+		SingletonUnity<MenuUIManager>.Instance.ExitState += ExitState;
 		MenuUIManager enterManager = SingletonUnity<MenuUIManager>.Instance;
 		enterManager.EnterFourParmState = (Action<MenuUIManager.UIState, MenuUIManager.UIState, object, object>)Delegate.Combine(enterManager.EnterFourParmState, new Action<MenuUIManager.UIState, MenuUIManager.UIState, object, object>(EnterState1));
 	}
@@ -75,19 +74,19 @@ public class UIShowWeaponMenu : MonoBehaviour
 	{
 		List<RegionData> regionDataList = DataManager.GetRegionDataList();
 		string currentRegionName = PlayerDataManager.GetCurrentRegionName();
-		int num = -1;
+		int regionIndex = -1;
 		for (int i = 0; i < regionDataList.Count; i++)
 		{
 			if (regionDataList[i].RegionName == currentRegionName)
 			{
-				num = i;
+				regionIndex = i;
 				break;
 			}
 		}
-		// If the current region is not in the list, num goes from -1 to 0 and the first region is
-		// used; if it is the last one, the index equals Count and the lookup throws.
-		num++;
-		string regionName = regionDataList[num].RegionName;
+		// If the current region is not in the list, regionIndex goes from -1 to 0 and the first
+		// region is used; if it is the last one, the index equals Count and the lookup throws.
+		regionIndex++;
+		string nextRegionName = regionDataList[regionIndex].RegionName;
 	}
 
 	/// <summary>
@@ -161,8 +160,8 @@ public class UIShowWeaponMenu : MonoBehaviour
 					{
 						if (touches[i].fingerId == activeFingerId)
 						{
-							int layer;
-							if (pressedTarget != 0 && isClickGameObject(touches[i].position, out layer) && pressedTarget == layer && pressedTarget == 1)
+							int releasedTarget;
+							if (pressedTarget != 0 && isClickGameObject(touches[i].position, out releasedTarget) && pressedTarget == releasedTarget && pressedTarget == 1)
 							{
 								ClickWeaponsButton();
 							}
@@ -182,8 +181,8 @@ public class UIShowWeaponMenu : MonoBehaviour
 			}
 			if (Input.GetMouseButtonUp(0))
 			{
-				int layer2;
-				if (pressedTarget != 0 && isClickGameObject(Input.mousePosition, out layer2) && pressedTarget == layer2 && pressedTarget == 1)
+				int releasedTarget;
+				if (pressedTarget != 0 && isClickGameObject(Input.mousePosition, out releasedTarget) && pressedTarget == releasedTarget && pressedTarget == 1)
 				{
 					ClickWeaponsButton();
 				}
@@ -231,8 +230,7 @@ public class UIShowWeaponMenu : MonoBehaviour
 
 	private void ExitState(MenuUIManager.UIState state, int param)
 	{
-		MenuUIManager.UIState uIState = state;
-		if (uIState == MenuUIManager.UIState.ShowWeaponState && Singleton<PerformanceManager>.Instance.GetCurrentPerFormanceLevel() > PerformanceManager.PerformanceLevel.Lowest)
+		if (state == MenuUIManager.UIState.ShowWeaponState && Singleton<PerformanceManager>.Instance.GetCurrentPerFormanceLevel() > PerformanceManager.PerformanceLevel.Lowest)
 		{
 			DrawLineOne.CloseLiner();
 			DrwaLineTwo.CloseLiner();
@@ -275,16 +273,16 @@ public class UIShowWeaponMenu : MonoBehaviour
 	{
 		RaycastHit hitInfo = default(RaycastHit);
 		target = 0;
-		int num = 13;
-		int num2 = 14;
+		int weaponLayer = 13;
+		int otherLayer = 14;
 		if (Raycast(screenPosition, out hitInfo))
 		{
-			if (hitInfo.collider.gameObject.layer == num)
+			if (hitInfo.collider.gameObject.layer == weaponLayer)
 			{
 				target = 1;
 				return true;
 			}
-			if (hitInfo.collider.gameObject.layer == num2)
+			if (hitInfo.collider.gameObject.layer == otherLayer)
 			{
 				target = 2;
 				return true;
@@ -301,8 +299,8 @@ public class UIShowWeaponMenu : MonoBehaviour
 	{
 		List<RegionData> regionDataList = DataManager.GetRegionDataList();
 		string currentRegionName = PlayerDataManager.GetCurrentRegionName();
-		string regionName = regionDataList[regionDataList.Count - 1].RegionName;
-		if (!(currentRegionName != regionName))
+		string lastRegionName = regionDataList[regionDataList.Count - 1].RegionName;
+		if (!(currentRegionName != lastRegionName))
 		{
 			return;
 		}
@@ -387,17 +385,17 @@ public class UIShowWeaponMenu : MonoBehaviour
 	{
 		List<RegionData> regionDataList = DataManager.GetRegionDataList();
 		string currentRegionName = PlayerDataManager.GetCurrentRegionName();
-		int num = -1;
+		int regionIndex = -1;
 		for (int i = 0; i < regionDataList.Count; i++)
 		{
 			if (regionDataList[i].RegionName == currentRegionName)
 			{
-				num = i;
+				regionIndex = i;
 				break;
 			}
 		}
-		num++;
-		PlayerDataManager.SetCurrentRegion(regionDataList[num].RegionName);
+		regionIndex++;
+		PlayerDataManager.SetCurrentRegion(regionDataList[regionIndex].RegionName);
 		SingletonUnity<MenuUIManager>.Instance.SetState1(MenuUIManager.UIState.ShowMissionState);
 	}
 }
