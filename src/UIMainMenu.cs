@@ -101,10 +101,8 @@ public class UIMainMenu : SingletonUnity<UIMainMenu>
     {
         LimitedOfferBtn.SetActive(false);
         FreeGiftBtn.SetActive(true);
-        MenuUIManager exitManager = SingletonUnity<MenuUIManager>.Instance;
-        exitManager.ExitState += ExitState;
-        MenuUIManager enterManager = SingletonUnity<MenuUIManager>.Instance;
-        enterManager.EnterFourParmState += EnterState1;
+        SingletonUnity<MenuUIManager>.Instance.ExitState += ExitState;
+        SingletonUnity<MenuUIManager>.Instance.EnterFourParmState += EnterState1;
     }
 
     private bool CheckHelper()
@@ -198,12 +196,12 @@ public class UIMainMenu : SingletonUnity<UIMainMenu>
         ShowGiftInfo(2000, 20);
     }
 
-    private void ShowGiftInfo(int Coins, int diamond)
+    private void ShowGiftInfo(int coins, int diamond)
     {
         ShowFreeGiftInfo.SetActive(true);
         // The text joins the numbers with no space before the unit. For example, 2000 and 20 give
         // "Gain: 2000Coins，20diamonds.".
-        FreeGiftInfo.text = "Gain: " + Coins + "Coins，" + diamond + "diamonds.";
+        FreeGiftInfo.text = "Gain: " + coins + "Coins，" + diamond + "diamonds.";
         Invoke("HideGiftInfo", 2f);
     }
 
@@ -489,11 +487,11 @@ public class UIMainMenu : SingletonUnity<UIMainMenu>
     {
         if (MenuCameraPath != null)
         {
-            Vector3 a = Vector3.zero;
-            Quaternion q = Quaternion.identity;
-            MenuCameraPath.Evaluate(position, ref a, ref q);
-            MenuCamera.transform.position = a;
-            MenuCamera.transform.rotation = q;
+            Vector3 cameraPosition = Vector3.zero;
+            Quaternion cameraRotation = Quaternion.identity;
+            MenuCameraPath.Evaluate(position, ref cameraPosition, ref cameraRotation);
+            MenuCamera.transform.position = cameraPosition;
+            MenuCamera.transform.rotation = cameraRotation;
         }
     }
 }

@@ -37,8 +37,8 @@ public class UIPackageInfo : MonoBehaviour
 		{
 			// The package's weapon class is passed so the weapon screen opens on that class, with
 			// the package data as the second parameter.
-			int calssIndex=packageData.weaponClass;
-			MenuUIManager.Instance.SetState1(MenuUIManager.UIState.ShopShowWeaponState,MenuUIManager.UIState.UnknowState,calssIndex,packageData);
+			int classIndex=packageData.weaponClass;
+			MenuUIManager.Instance.SetState1(MenuUIManager.UIState.ShopShowWeaponState,MenuUIManager.UIState.UnknowState,classIndex,packageData);
 		}
 		else if(packageData.dollarCost>-1)
 		{
@@ -53,10 +53,10 @@ public class UIPackageInfo : MonoBehaviour
 		{
 			// A negative result is the shortfall as a negative amount; for example -30 opens the
 			// coin dialog asking for 30.
-			int i = PlayerDataManager.UseCoinsTwo(packageData.diamondCost);
-		   if (i < 0)
+			int left = PlayerDataManager.UseCoinsTwo(packageData.diamondCost);
+		   if (left < 0)
 			{
-				UITopMenu.Instance.OpenBuyCoinDialog(1,-i);
+				UITopMenu.Instance.OpenBuyCoinDialog(1,-left);
 			}
 			else
 			{
@@ -72,12 +72,12 @@ public class UIPackageInfo : MonoBehaviour
 	/// Reacts only to entering the package info state; a null first parameter keeps the previously
 	/// shown package.
 	/// </summary>
-	void EnterState1(MenuUIManager.UIState uistate, MenuUIManager.UIState uistate1, object param1, object param2)
+	void EnterState1(MenuUIManager.UIState newState, MenuUIManager.UIState oldState, object firstParam, object secondParam)
 	{
-		if (uistate == MenuUIManager.UIState.SpecilaPackageInfoState)
+		if (newState == MenuUIManager.UIState.SpecilaPackageInfoState)
 		{
-			if(param1!=null)
-			   packageData = (PackageData)param1;
+			if(firstParam!=null)
+			   packageData = (PackageData)firstParam;
 			
 			UITopMenu.Instance.SetEnableOptions(false);
 			InitInfo();
@@ -88,9 +88,9 @@ public class UIPackageInfo : MonoBehaviour
 	/// <summary>
 	/// Leaving the screen destroys the spawned rows so the next entry starts with an empty grid.
 	/// </summary>
-	void ExitState(MenuUIManager.UIState uistate, int param1)
+	void ExitState(MenuUIManager.UIState state, int param)
 	{
-		if (uistate == MenuUIManager.UIState.SpecilaPackageInfoState)
+		if (state == MenuUIManager.UIState.SpecilaPackageInfoState)
 		{
 			for(int i=0;i<packageItems.Count;i++)
 			{
@@ -157,56 +157,56 @@ public class UIPackageInfo : MonoBehaviour
 	   
 		packageItems.Clear();
 		// The prefab is loaded again on each entry; every row instantiates this same prefab.
-		GameObject child = Resources.Load("PackageInfoItem") as GameObject;
+		GameObject prefab = Resources.Load("PackageInfoItem") as GameObject;
 		int index=0;
 		// A weapon row appears only when a weapon name is set; the other rows appear only for
 		// counts above zero.
 		if(!string.IsNullOrEmpty(packageData.weaponName))
 		{
-			GameObject _child = NGUITools.AddChild(uiGrid.gameObject,child) as GameObject;
-			_child.name="Item"+(index++);
-			packageItems.Add(_child);
-			_child.GetComponent<PackageInfoItem>().Init(packageData,0);
+			GameObject item = NGUITools.AddChild(uiGrid.gameObject,prefab) as GameObject;
+			item.name="Item"+(index++);
+			packageItems.Add(item);
+			item.GetComponent<PackageInfoItem>().Init(packageData,0);
 		}
 		
 		if(packageData.drinkCount>0)
 		{
-			GameObject _child = NGUITools.AddChild(uiGrid.gameObject,child) as GameObject;
-			_child.name="Item"+(index++);
-			packageItems.Add(_child);
-			_child.GetComponent<PackageInfoItem>().Init(packageData,1);
+			GameObject item = NGUITools.AddChild(uiGrid.gameObject,prefab) as GameObject;
+			item.name="Item"+(index++);
+			packageItems.Add(item);
+			item.GetComponent<PackageInfoItem>().Init(packageData,1);
 		}
 		
 		if(packageData.batteryCount>0)
 		{
-			GameObject _child = NGUITools.AddChild(uiGrid.gameObject,child) as GameObject;
-			_child.name="Item"+(index++);
-			packageItems.Add(_child);
-			_child.GetComponent<PackageInfoItem>().Init(packageData,2);
+			GameObject item = NGUITools.AddChild(uiGrid.gameObject,prefab) as GameObject;
+			item.name="Item"+(index++);
+			packageItems.Add(item);
+			item.GetComponent<PackageInfoItem>().Init(packageData,2);
 		}
 		
 		if(packageData.summonerCount>0)
 		{
-			GameObject _child = NGUITools.AddChild(uiGrid.gameObject,child) as GameObject;
-			_child.name="Item"+(index++);
-			packageItems.Add(_child);
-			_child.GetComponent<PackageInfoItem>().Init(packageData,3);
+			GameObject item = NGUITools.AddChild(uiGrid.gameObject,prefab) as GameObject;
+			item.name="Item"+(index++);
+			packageItems.Add(item);
+			item.GetComponent<PackageInfoItem>().Init(packageData,3);
 		}
 		
 		if (packageData.diamondCount > 0)
 		{
-			GameObject _child = NGUITools.AddChild(uiGrid.gameObject, child) as GameObject;
-			_child.name = "Item" + (index++);
-			packageItems.Add(_child);
-			_child.GetComponent<PackageInfoItem>().Init(packageData, 4);
+			GameObject item = NGUITools.AddChild(uiGrid.gameObject, prefab) as GameObject;
+			item.name = "Item" + (index++);
+			packageItems.Add(item);
+			item.GetComponent<PackageInfoItem>().Init(packageData, 4);
 		}
 
       if (packageData.CoinCount > 0)
       {
-         GameObject _child = NGUITools.AddChild(uiGrid.gameObject, child) as GameObject;
-         _child.name = "Item" + (index++);
-         packageItems.Add(_child);
-         _child.GetComponent<PackageInfoItem>().Init(packageData, 5);
+         GameObject item = NGUITools.AddChild(uiGrid.gameObject, prefab) as GameObject;
+         item.name = "Item" + (index++);
+         packageItems.Add(item);
+         item.GetComponent<PackageInfoItem>().Init(packageData, 5);
       }
 		// The grid is repositioned and the scroll view reset after all rows exist, so the layout
 		// counts every row.

@@ -15,13 +15,13 @@ public class UIShopMenu : MonoBehaviour {
    /// Chooses which tutorial hint to show from the helper stage and from the screen it came from;
    /// UITopMenu.state is set together with each hint.
    /// </summary>
-   private void CheckGameHelper(MenuUIManager.UIState uistate)
+   private void CheckGameHelper(MenuUIManager.UIState fromState)
    {
      
       
       if (GameHelperManager.Instance.GetHelperState(GameHelperManager.HelpState.SHOT_STATE))
       {
-         if (uistate==MenuUIManager.UIState.ShopShowWeaponState)
+         if (fromState==MenuUIManager.UIState.ShopShowWeaponState)
          {
             GameHelperManager.Instance.AddPanel(UITopMenu.Instance.BackBtn, 14);
             GameHelperManager.Instance.ShowHelpState(GameHelperManager.HELPINDEXSTATE.SHOT_STATE_EQUIP_WEAPON_RETURN_2_STATE);
@@ -100,16 +100,16 @@ public class UIShopMenu : MonoBehaviour {
 
 
 
-   void EnterState1(MenuUIManager.UIState uistate, MenuUIManager.UIState uistate1, object param1, object param2)
+   void EnterState1(MenuUIManager.UIState newState, MenuUIManager.UIState oldState, object firstParam, object secondParam)
 	{
-      if (uistate == MenuUIManager.UIState.ShopMenuState)
+      if (newState == MenuUIManager.UIState.ShopMenuState)
 		{
 			UITopMenu.Instance.SetEnableOptions(false);
-         CheckGameHelper(uistate1);
+         CheckGameHelper(oldState);
 		}
 	}
 	
-    void ExitState(MenuUIManager.UIState uistate, int param1)
+    void ExitState(MenuUIManager.UIState state, int param)
 	{
 
 	}

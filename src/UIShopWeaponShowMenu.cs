@@ -111,9 +111,9 @@ public class UIShopWeaponShowMenu : MonoBehaviour
 	{
 
 		// Subscribes to state changes here. OnDestroy removes the same two handlers.
-		MenuUIManager mgr2 = SingletonUnity<MenuUIManager>.Instance;
-		mgr2.ExitState += new Action<MenuUIManager.UIState, int>(this.ExitState);
-		mgr2.EnterFourParmState += new Action<MenuUIManager.UIState, MenuUIManager.UIState, object, object>(this.EnterState1);
+		MenuUIManager manager = SingletonUnity<MenuUIManager>.Instance;
+		manager.ExitState += new Action<MenuUIManager.UIState, int>(this.ExitState);
+		manager.EnterFourParmState += new Action<MenuUIManager.UIState, MenuUIManager.UIState, object, object>(this.EnterState1);
 		itemPool = new ItemPool();
 	}
 
@@ -269,10 +269,10 @@ public class UIShopWeaponShowMenu : MonoBehaviour
 			}
 			SingletonUnity<UITopMenu>.Instance.LockLevel = 2;
 			uiScrollView.enabled = false;
-			UICenterOnChild component = uiGridObject.GetComponent<UICenterOnChild>();
-			if (component != null)
+			UICenterOnChild center = uiGridObject.GetComponent<UICenterOnChild>();
+			if (center != null)
 			{
-				component.enabled = false;
+				center.enabled = false;
 			}
 			coinType = 0;
 			// TwoCostSelect holds two highlights. 1 - coinType picks the other one, so coinType
@@ -383,12 +383,12 @@ public class UIShopWeaponShowMenu : MonoBehaviour
 		currentWeaponTable = DataManager.GetWeaponTableData(currentWeaponName);
 		if (PlayerDataManager.GetWeaponState(currentWeaponName) < 1L)
 		{
-			int num = this.UseCoins(this.currentWeaponTable.CurrentData);
+			int left = this.UseCoins(this.currentWeaponTable.CurrentData);
 			// A negative result from UseCoins is the shortfall. It is negated and passed as the
 			// amount to the buy-coins dialog.
-			if (num < 0)
+			if (left < 0)
 			{
-				SingletonUnity<UITopMenu>.Instance.OpenBuyCoinDialog(this.coinType, -num);
+				SingletonUnity<UITopMenu>.Instance.OpenBuyCoinDialog(this.coinType, -left);
 			}
 			else
 			{
@@ -549,16 +549,16 @@ public class UIShopWeaponShowMenu : MonoBehaviour
 			{
 				// Passed as a parameter to the upgrade state: 4 for ordinary weapons, 6 for ORV, 5
 				// for TVG. The upgrade screen returns to ShopShowWeaponState.
-				int num = 4;
+				int upgradeItem = 4;
 				if (currentWeaponTable.BaseData.weaponType == WeaponData.WeaponType.ORV)
 				{
-					num = 6;
+					upgradeItem = 6;
 				}
 				else if (currentWeaponTable.BaseData.weaponType == WeaponData.WeaponType.TVG)
 				{
-					num = 5;
+					upgradeItem = 5;
 				}
-				SingletonUnity<MenuUIManager>.Instance.SetState1(MenuUIManager.UIState.ShopWeaponUpgradeState, MenuUIManager.UIState.ShopShowWeaponState, null, num);
+				SingletonUnity<MenuUIManager>.Instance.SetState1(MenuUIManager.UIState.ShopWeaponUpgradeState, MenuUIManager.UIState.ShopShowWeaponState, null, upgradeItem);
 			}
 		}
 	}
@@ -803,39 +803,39 @@ public class UIShopWeaponShowMenu : MonoBehaviour
 			this.weaponNames = DataManager.GetWeaponNameList((WeaponData.WeaponType)weaponType);
 			this.itemPool.SetActive(false);
 			string itemName = "WeaponUpgradeItem";
-			UIGrid component = this.uiGridObject.GetComponent<UIGrid>();
+			UIGrid grid = this.uiGridObject.GetComponent<UIGrid>();
 			this.centerOnChild = this.uiGridObject.GetComponent<UICenterOnChild>();
 			this.itemObjects.Clear();
 			// Detaches old children so the pooled items can be added back without duplicates under
 			// the grid.
 			this.uiGridObject.transform.DetachChildren();
-			bool flag = false;
+			bool packageWeaponFound = false;
 			for (int i = 0; i < this.weaponNames.Count; i++)
 			{
-				GameObject gameObject = NGUITools.AddMyChild(this.uiGridObject, this.itemPool.GetItem(itemName));
-				gameObject.name = "WeaponItem" + i;
-				this.itemObjects.Add(gameObject);
-				UILabel component2 = gameObject.transform.Find("UIWeaponClassALabel").gameObject.GetComponent<UILabel>();
+				GameObject item = NGUITools.AddMyChild(this.uiGridObject, this.itemPool.GetItem(itemName));
+				item.name = "WeaponItem" + i;
+				this.itemObjects.Add(item);
+				UILabel nameLabel = item.transform.Find("UIWeaponClassALabel").gameObject.GetComponent<UILabel>();
 				WeaponData weaponData = DataManager.GetWeaponTableData(this.weaponNames[i]).CurrentData;
-				component2.text = weaponData.GetGunDisplayName();
+				nameLabel.text = weaponData.GetGunDisplayName();
 				if (PlayerDataManager.GetWeaponState(this.weaponNames[i]) > 0L)
 				{
-					gameObject.transform.Find("OwnedFlag").gameObject.GetComponent<UISprite>().alpha = 0.5f;
-					gameObject.transform.Find("Discount").gameObject.GetComponent<UISprite>().alpha = 0f;
+					item.transform.Find("OwnedFlag").gameObject.GetComponent<UISprite>().alpha = 0.5f;
+					item.transform.Find("Discount").gameObject.GetComponent<UISprite>().alpha = 0f;
 				}
 				else
 				{
-					gameObject.transform.Find("OwnedFlag").gameObject.GetComponent<UISprite>().alpha = 0f;
+					item.transform.Find("OwnedFlag").gameObject.GetComponent<UISprite>().alpha = 0f;
 					if (weaponData.discountType > -1)
 					{
-						gameObject.transform.Find("Discount").gameObject.GetComponent<UISprite>().alpha = 1f;
+						item.transform.Find("Discount").gameObject.GetComponent<UISprite>().alpha = 1f;
 						// discountAmount is the price factor (UseCoins), so 0.8 shows "20 % off", with
 						// spacing set by the current culture.
-						gameObject.transform.Find("Discount/Label").gameObject.GetComponent<UILabel>().text = (1f - weaponData.discountAmount).ToString("p0") + " off";
+						item.transform.Find("Discount/Label").gameObject.GetComponent<UILabel>().text = (1f - weaponData.discountAmount).ToString("p0") + " off";
 					}
 					else
 					{
-						gameObject.transform.Find("Discount").gameObject.GetComponent<UISprite>().alpha = 0f;
+						item.transform.Find("Discount").gameObject.GetComponent<UISprite>().alpha = 0f;
 					}
 				}
 				// Selection priority: the passed index for these source states, then the package
@@ -846,32 +846,32 @@ public class UIShopWeaponShowMenu : MonoBehaviour
 					this.currentIndex = this.enterSelectIndex;
 					if (i == this.currentIndex)
 					{
-						this.selectedItem = gameObject;
+						this.selectedItem = item;
 					}
 				}
 				else if (this.sourceState == MenuUIManager.UIState.UnknowState && this.weaponNames[i] == this.packageWeaponName)
 				{
-					flag = true;
-					this.selectedItem = gameObject;
+					packageWeaponFound = true;
+					this.selectedItem = item;
 					this.currentIndex = i;
 				}
 				if (this.selectedItem == null)
 				{
-					this.selectedItem = gameObject;
+					this.selectedItem = item;
 					this.currentIndex = i;
 				}
 			}
 			NGUITools.MarkParentAsChanged(this.uiGridObject);
 			// A package entry whose weapon is not in this category list falls back to the first
 			// item.
-			if (!flag && this.sourceState == MenuUIManager.UIState.UnknowState)
+			if (!packageWeaponFound && this.sourceState == MenuUIManager.UIState.UnknowState)
 			{
 				UnityEngine.Debug.LogError("Weapon Name Erro!!!!!");
 			}
 			// The handler is assigned before and after Reposition, so it is in place whichever way
 			// centering is triggered.
 			this.centerOnChild.onFinished = new SpringPanel.OnFinished(this.FinishSelect);
-			component.Reposition();
+			grid.Reposition();
 			this.centerOnChild.onFinished = new SpringPanel.OnFinished(this.FinishSelect);
 			this.centerOnChild.CenterOn(this.selectedItem.transform);
 			this.Invoke("Delay", 0.1f);
@@ -907,14 +907,14 @@ public class UIShopWeaponShowMenu : MonoBehaviour
 	private bool isClickGameObject(Vector3 screenPosition, bool useWeaponCamera)
 	{
 		// A hit counts only on layer 13, within the camera's clip range and culling mask.
-		RaycastHit raycastHit = default(RaycastHit);
+		RaycastHit hit = default(RaycastHit);
 		int layer = 13;
 		Camera camera = UnityEngine.Camera.main;
 		if (useWeaponCamera)
 		{
 			camera = SingletonUnity<MenuUIManager>.Instance.WeaponCameraTransform.GetComponent<Camera>();
 		}
-		return this.Raycast(camera, screenPosition, out raycastHit) && raycastHit.collider.gameObject.layer == layer;
+		return this.Raycast(camera, screenPosition, out hit) && hit.collider.gameObject.layer == layer;
 	}
 
 	private bool isGameHelpeOk(int helpType)
@@ -927,10 +927,10 @@ public class UIShopWeaponShowMenu : MonoBehaviour
 		// HasInstance guards against touching the manager after it has been destroyed at shutdown.
 		if (SingletonUnity<MenuUIManager>.HasInstance)
 		{
-			MenuUIManager mgr = SingletonUnity<MenuUIManager>.Instance;
-			mgr.ExitState = (Action<MenuUIManager.UIState, int>)Delegate.Remove(mgr.ExitState, new Action<MenuUIManager.UIState, int>(this.ExitState));
-			MenuUIManager mgr2 = SingletonUnity<MenuUIManager>.Instance;
-			mgr2.EnterFourParmState = (Action<MenuUIManager.UIState, MenuUIManager.UIState, object, object>)Delegate.Remove(mgr2.EnterFourParmState, new Action<MenuUIManager.UIState, MenuUIManager.UIState, object, object>(this.EnterState1));
+			MenuUIManager exitManager = SingletonUnity<MenuUIManager>.Instance;
+			exitManager.ExitState = (Action<MenuUIManager.UIState, int>)Delegate.Remove(exitManager.ExitState, new Action<MenuUIManager.UIState, int>(this.ExitState));
+			MenuUIManager enterManager = SingletonUnity<MenuUIManager>.Instance;
+			enterManager.EnterFourParmState = (Action<MenuUIManager.UIState, MenuUIManager.UIState, object, object>)Delegate.Remove(enterManager.EnterFourParmState, new Action<MenuUIManager.UIState, MenuUIManager.UIState, object, object>(this.EnterState1));
 		}
 		this.itemPool.Destroy();
 	}
@@ -1008,17 +1008,17 @@ public class UIShopWeaponShowMenu : MonoBehaviour
 			// Reload time. External magazine: (loop + rechamber) / speed, e.g. (2 + 0.5) / 1.25 =
 			// 2.00. Otherwise one loop per round: (start + end + loop * capacity + rechamber) /
 			// speed, e.g. (0.5 + 0.5 + 0.4 * 5 + 0.5) / 1 = 3.50.
-			float num = 0f;
+			float reloadTime = 0f;
 			if (weaponData.magazinType == WeaponData.MagazineType.External)
 			{
-				num = (weaponData.loadLoopTime + weaponData.rechamberTime) / weaponData.loadSpeed;
+				reloadTime = (weaponData.loadLoopTime + weaponData.rechamberTime) / weaponData.loadSpeed;
 			}
 			else
 			{
-				num = weaponData.loadStartTime + weaponData.loadEndTime + weaponData.loadLoopTime * weaponData.magazineCapacity + weaponData.rechamberTime;
-				num /= weaponData.loadSpeed;
+				reloadTime = weaponData.loadStartTime + weaponData.loadEndTime + weaponData.loadLoopTime * weaponData.magazineCapacity + weaponData.rechamberTime;
+				reloadTime /= weaponData.loadSpeed;
 			}
-			WeaponItemLabel[5].text = num.ToString("F2") + "S";
+			WeaponItemLabel[5].text = reloadTime.ToString("F2") + "S";
 			WeaponItemLabel[6].text = weaponData.Quality.ToString("p0");
 			weaponDescriptionLable.text = weaponData.DisplayDescription;
 		}
@@ -1052,9 +1052,9 @@ public class UIShopWeaponShowMenu : MonoBehaviour
 		{
 			this.progressBuilder.Length = 0;
 			// Sizes are divided by 1024 to show KB with one decimal.
-			float num = (float)this.downloadAsset.Size / 1024f;
-			float num2 = this.downloadAsset.DownloadedSize / 1024f;
-			this.progressBuilder.AppendFormat("{0:F1}KB / {1:F1}KB", num2, num);
+			float totalKB = (float)this.downloadAsset.Size / 1024f;
+			float doneKB = this.downloadAsset.DownloadedSize / 1024f;
+			this.progressBuilder.AppendFormat("{0:F1}KB / {1:F1}KB", doneKB, totalKB);
 			this.DownLoadProgressTips.text = this.progressBuilder.ToString();
 			this.DownLoadSlider.fillAmount = this.downloadAsset.Progress;
 		}
@@ -1173,12 +1173,12 @@ public class UIShopWeaponShowMenu : MonoBehaviour
 		}
 		if (this.coinType == 2)
 		{
-			int num = PlayerDataManager.UseCoinsOne(weaponData.cost);
-			if (num < 0)
+			int left = PlayerDataManager.UseCoinsOne(weaponData.cost);
+			if (left < 0)
 			{
-				num = PlayerDataManager.UseCoinsTwo(Mathf.CeilToInt((float)weaponData.cost2 * weaponData.discountAmount));
+				left = PlayerDataManager.UseCoinsTwo(Mathf.CeilToInt((float)weaponData.cost2 * weaponData.discountAmount));
 			}
-			return num;
+			return left;
 		}
 		return PlayerDataManager.UseCoinsTwo(Mathf.CeilToInt((float)weaponData.cost2 * weaponData.discountAmount));
 	}

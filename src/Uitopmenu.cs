@@ -173,12 +173,12 @@ public class UITopMenu : SingletonUnity<UITopMenu>
         return string.Format("{0:D2}:{1:D2}:{2:D2}", ts.Hours, ts.Minutes, ts.Seconds);
     }
 
-    public void AddFreeReward(int type,int num)
+    public void AddFreeReward(int type,int amount)
     {
         if (type == 0) {
-            PlayerDataManager.AddCoinsOne(num);
+            PlayerDataManager.AddCoinsOne(amount);
         } else {
-            PlayerDataManager.AddConisTwo(num);
+            PlayerDataManager.AddConisTwo(amount);
         }
 
     }
@@ -249,10 +249,10 @@ public class UITopMenu : SingletonUnity<UITopMenu>
         {
             if (OrganTipsDialog == null)
             {
-                var gameObject = Instantiate(Resources.Load("UIOrganTipsDialog")) as GameObject;
-                gameObject.transform.parent = UIRoot.list[0].transform;
-                gameObject.transform.localScale = Vector3.one;
-                OrganTipsDialog = gameObject.GetComponent<UIOrganTipsDialog>();
+                var dialogObject = Instantiate(Resources.Load("UIOrganTipsDialog")) as GameObject;
+                dialogObject.transform.parent = UIRoot.list[0].transform;
+                dialogObject.transform.localScale = Vector3.one;
+                OrganTipsDialog = dialogObject.GetComponent<UIOrganTipsDialog>();
             }
             OrganTipsDialog.OpenDialog();
             this.wasOptionsActive = false;
@@ -454,10 +454,10 @@ public class UITopMenu : SingletonUnity<UITopMenu>
         {
             if (fiveStarDialog == null)
             {
-                GameObject gameObject = GameObject.Instantiate(Resources.Load("UIFiveStarDialog")) as GameObject;
-                gameObject.transform.parent = UIRoot.list[0].transform;
-                gameObject.transform.localScale = new Vector3(1,1,1);
-                fiveStarDialog = gameObject.GetComponent<UIFiveStarDialog>();
+                GameObject dialogObject = GameObject.Instantiate(Resources.Load("UIFiveStarDialog")) as GameObject;
+                dialogObject.transform.parent = UIRoot.list[0].transform;
+                dialogObject.transform.localScale = new Vector3(1,1,1);
+                fiveStarDialog = dialogObject.GetComponent<UIFiveStarDialog>();
             }
             wasOptionsActive = false;
             SetEnableOptions(false);
@@ -494,10 +494,10 @@ public class UITopMenu : SingletonUnity<UITopMenu>
         {
             if (upgradeTipsDialog == null)
             {
-                GameObject gameObject = Instantiate(Resources.Load("UIUpgradeTipsDialog")) as GameObject;
-                gameObject.transform.parent = UIRoot.list[0].transform;
-                gameObject.transform.localScale = new Vector3(1,1,1);
-                upgradeTipsDialog = gameObject.GetComponent<UIUpgradeTipsDialog>();
+                GameObject dialogObject = Instantiate(Resources.Load("UIUpgradeTipsDialog")) as GameObject;
+                dialogObject.transform.parent = UIRoot.list[0].transform;
+                dialogObject.transform.localScale = new Vector3(1,1,1);
+                upgradeTipsDialog = dialogObject.GetComponent<UIUpgradeTipsDialog>();
             }
             wasOptionsActive = false;
             SetEnableOptions(false);
@@ -584,12 +584,12 @@ public class UITopMenu : SingletonUnity<UITopMenu>
         // notifyType until it is closed.
         if (this.notifyDialog == null)
         {
-            GameObject gameObject = GameObject.Instantiate(Resources.Load("UIDialog")) as GameObject;
-            gameObject.transform.parent = UIRoot.list[0].transform;
-            gameObject.transform.localScale = new Vector3(1, 1, 1);
-            this.notifyDialog = gameObject.GetComponent<UiDialog>();
-            object[] objs = new object[] { notifyType + 11 };
-            notifyDialog.InitDialog(this.YesNotify, this.CancelNotify, objs);
+            GameObject dialogObject = GameObject.Instantiate(Resources.Load("UIDialog")) as GameObject;
+            dialogObject.transform.parent = UIRoot.list[0].transform;
+            dialogObject.transform.localScale = new Vector3(1, 1, 1);
+            this.notifyDialog = dialogObject.GetComponent<UiDialog>();
+            object[] dialogParams = new object[] { notifyType + 11 };
+            notifyDialog.InitDialog(this.YesNotify, this.CancelNotify, dialogParams);
         }
         this.wasOptionsActive = false;
         SetEnableOptions(false);
@@ -618,13 +618,13 @@ public class UITopMenu : SingletonUnity<UITopMenu>
     {
         if (this.shownEnergy != PlayerDataManager.GetPlayerEnergy())
         {
-            int num = this.shownEnergy - PlayerDataManager.GetPlayerEnergy();
+            int energyLost = this.shownEnergy - PlayerDataManager.GetPlayerEnergy();
             // The effect shows only on a loss; 10 to 7 shows "-3", while gains just refresh the
             // icons.
-            if (num > 0)
+            if (energyLost > 0)
             {
                 this.EnergyEff.SetActive(true);
-                EnergyEff.GetComponentInChildren<UILabel>().text = (-num).ToString();
+                EnergyEff.GetComponentInChildren<UILabel>().text = (-energyLost).ToString();
             }
             this.shownEnergy = PlayerDataManager.GetPlayerEnergy();
             for (int i = 0; i < EnergyIcons.Length; ++i)
