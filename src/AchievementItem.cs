@@ -133,7 +133,7 @@ public class AchievementItem : MonoBehaviour
         targetLabel.text = data.Description;
         progressLabel.text = data.count.ToString();
         //进度条长度确认
-        currentFillTarget = Mathf.Clamp01((float)data.count / (float)data.gradeThirdValue);
+        currentFillTarget = Mathf.Clamp01((float)data.count / data.gradeThirdValue);
 
         progressSprite.fillAmount = currentFillTarget;
 

@@ -29,7 +29,7 @@ public class ChangeWeaponDialog : MonoBehaviour
 	{
 		this.weaponType = type;
 		this.weaponId = id;
-		if (this.weaponType == 4)
+		if (this.weaponType == (int)WeaponData.WeaponType.TVG)
 		{
 			this.LabelTitleLabel.text = LocalizationText.GetLocalizeTextByKey("ChangeTVD");
 			this.LabelContentLabel.text = LocalizationText.GetLocalizeTextByKey("ChangeTVDTips");

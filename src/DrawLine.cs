@@ -118,7 +118,7 @@ public class DrawLine : MonoBehaviour
             Vector2 screenPoint = Camera.main.WorldToScreenPoint(position);
             // Moves the bottom anchor to the target's screen spot; anchor offsets are centred, so
             // 0.5 is taken off each axis, e.g. x = 960 on a 1920-wide screen gives 0.
-            this.BottomAnchor.relativeOffset = new Vector2((screenPoint.x / ((float) Screen.width)) - 0.5f, (screenPoint.y / ((float) Screen.height)) - 0.5f);
+            this.BottomAnchor.relativeOffset = new Vector2((screenPoint.x / Screen.width) - 0.5f, (screenPoint.y / Screen.height) - 0.5f);
             return points;
         }
         return null;
@@ -154,7 +154,7 @@ public class DrawLine : MonoBehaviour
             points[1] = position;
         }
         position = Camera.main.WorldToScreenPoint(bottomPosition);
-        this.BottomAnchor.relativeOffset = new Vector2((position.x / ((float) Screen.width)) - 0.5f, (position.y / ((float) Screen.height)) - 0.5f);
+        this.BottomAnchor.relativeOffset = new Vector2((position.x / Screen.width) - 0.5f, (position.y / Screen.height) - 0.5f);
         return points;
     }
 

@@ -74,7 +74,7 @@ public class EnergySlider : MonoBehaviour
         this.effectTweens = this.EnergyEffect.GetComponentsInChildren<UITweener>();
         // Layout width in units of 7 per screen height; e.g. 16:9 gives about 12.44, so scaleX is
         // about 0.0156.
-        this.layoutWidth = (((float) Screen.width) / ((float) Screen.height)) * 7f;
+        this.layoutWidth = (((float) Screen.width) / Screen.height) * 7f;
         this.energySprites = new UISprite[maxEnergy];
         this.scaleX = this.layoutWidth / 800f;
         this.width *= this.scaleX;
@@ -94,7 +94,7 @@ public class EnergySlider : MonoBehaviour
             // starty of a 480-high layout.
             item.SetRect((((this.startx - 0.5f) * this.layoutWidth) + (this.intervalWidth * i)) - (spriteWidth * 0.5f), (this.starty * 480f) - (spriteHeight * 0.5f), spriteWidth, spriteHeight);
             this.currentEnergy = energy;
-            item.depth = 0x10;
+            item.depth = 16;
             // Slots above the current energy start hidden; slot i is lit only when i < energy.
             if ((energy - 1) < i)
             {

@@ -19,7 +19,7 @@ public class ImportTimeOkDialog : UiDialog
     void Start()
     {
         // Low performance levels hide box2.
-        if ((int) Singleton<PerformanceManager>.Instance.GetCurrentPerFormanceLevel() < 1)
+        if (Singleton<PerformanceManager>.Instance.GetCurrentPerFormanceLevel() < PerformanceManager.PerformanceLevel.Low)
         {
             box2.SetActiveRecursively(false);
         }

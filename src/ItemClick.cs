@@ -113,13 +113,13 @@ public class ItemClick : MonoBehaviour
         // A negative limitTime means no countdown, so the button keeps its label until claim.
         if (packageData.limitTime < 0)
         {
-            TimeUILabel.enabled = (false);
-            isCounting = (false);
+            TimeUILabel.enabled = false;
+            isCounting = false;
         }
         else
         {
-            TimeUILabel.enabled = (true);
-            isCounting = (true);
+            TimeUILabel.enabled = true;
+            isCounting = true;
             endTime = PlayerDataManager.GetFirstStartGameTime(packageData.limitTime);
         }
 

@@ -163,7 +163,7 @@ public class UIPackageInfo : MonoBehaviour
 		// counts above zero.
 		if(!string.IsNullOrEmpty(packageData.weaponName))
 		{
-			GameObject item = NGUITools.AddChild(uiGrid.gameObject,prefab) as GameObject;
+			GameObject item = NGUITools.AddChild(uiGrid.gameObject,prefab);
 			item.name="Item"+(index++);
 			packageItems.Add(item);
 			item.GetComponent<PackageInfoItem>().Init(packageData,0);
@@ -171,7 +171,7 @@ public class UIPackageInfo : MonoBehaviour
 		
 		if(packageData.drinkCount>0)
 		{
-			GameObject item = NGUITools.AddChild(uiGrid.gameObject,prefab) as GameObject;
+			GameObject item = NGUITools.AddChild(uiGrid.gameObject,prefab);
 			item.name="Item"+(index++);
 			packageItems.Add(item);
 			item.GetComponent<PackageInfoItem>().Init(packageData,1);
@@ -179,7 +179,7 @@ public class UIPackageInfo : MonoBehaviour
 		
 		if(packageData.batteryCount>0)
 		{
-			GameObject item = NGUITools.AddChild(uiGrid.gameObject,prefab) as GameObject;
+			GameObject item = NGUITools.AddChild(uiGrid.gameObject,prefab);
 			item.name="Item"+(index++);
 			packageItems.Add(item);
 			item.GetComponent<PackageInfoItem>().Init(packageData,2);
@@ -187,7 +187,7 @@ public class UIPackageInfo : MonoBehaviour
 		
 		if(packageData.summonerCount>0)
 		{
-			GameObject item = NGUITools.AddChild(uiGrid.gameObject,prefab) as GameObject;
+			GameObject item = NGUITools.AddChild(uiGrid.gameObject,prefab);
 			item.name="Item"+(index++);
 			packageItems.Add(item);
 			item.GetComponent<PackageInfoItem>().Init(packageData,3);
@@ -195,7 +195,7 @@ public class UIPackageInfo : MonoBehaviour
 		
 		if (packageData.diamondCount > 0)
 		{
-			GameObject item = NGUITools.AddChild(uiGrid.gameObject, prefab) as GameObject;
+			GameObject item = NGUITools.AddChild(uiGrid.gameObject, prefab);
 			item.name = "Item" + (index++);
 			packageItems.Add(item);
 			item.GetComponent<PackageInfoItem>().Init(packageData, 4);
@@ -203,7 +203,7 @@ public class UIPackageInfo : MonoBehaviour
 
       if (packageData.CoinCount > 0)
       {
-         GameObject item = NGUITools.AddChild(uiGrid.gameObject, prefab) as GameObject;
+         GameObject item = NGUITools.AddChild(uiGrid.gameObject, prefab);
          item.name = "Item" + (index++);
          packageItems.Add(item);
          item.GetComponent<PackageInfoItem>().Init(packageData, 5);

@@ -125,7 +125,7 @@ public class UISevenDayBouns : MonoBehaviour {
 		float scaledScreenWidth = 720.0f / Screen.height * Screen.width;
 		float scale = scaledScreenWidth / 1280.0f;
 		int width = Mathf.CeilToInt(spriteData.width * scale);
-		int height = Mathf.CeilToInt ((float)spriteData.height);
+		int height = Mathf.CeilToInt (spriteData.height);
 		currentGetSpriteIcon.width = width;
 		currentGetSpriteIcon.height = height;
 	}

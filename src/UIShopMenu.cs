@@ -58,29 +58,29 @@ public class UIShopMenu : MonoBehaviour {
 	
 	public void ClickWeaponClassB()
 	{
-		// The second argument here is a plain class number, while class A passes a UI state
+		// The second argument here is a weapon type as an int, while class A passes a UI state
 		// instead.
-		MenuUIManager.Instance.SetState1(MenuUIManager.UIState.ShopShowWeaponState,1,0);
+		MenuUIManager.Instance.SetState1(MenuUIManager.UIState.ShopShowWeaponState,(int)WeaponData.WeaponType.AssaultRifles_Special,0);
 	}
 	
 	public void ClickWeaponClassC()
 	{
-		MenuUIManager.Instance.SetState1(MenuUIManager.UIState.ShopShowWeaponState,2,0);
+		MenuUIManager.Instance.SetState1(MenuUIManager.UIState.ShopShowWeaponState,(int)WeaponData.WeaponType.Rifle,0);
 	}
 	
 	public void ClickWeaponClassD()
 	{
-		MenuUIManager.Instance.SetState1(MenuUIManager.UIState.ShopShowWeaponState,3,0);
+		MenuUIManager.Instance.SetState1(MenuUIManager.UIState.ShopShowWeaponState,(int)WeaponData.WeaponType.Rifle_Special,0);
 	}
 	
 	public void ClickWeaponClassE()
 	{
-		MenuUIManager.Instance.SetState1(MenuUIManager.UIState.ShopShowWeaponState,6,0);
+		MenuUIManager.Instance.SetState1(MenuUIManager.UIState.ShopShowWeaponState,(int)WeaponData.WeaponType.Shotgun,0);
 	}
 	
 	public void ClickWeaponClassF()
 	{
-		MenuUIManager.Instance.SetState1(MenuUIManager.UIState.ShopShowWeaponState,4,0);
+		MenuUIManager.Instance.SetState1(MenuUIManager.UIState.ShopShowWeaponState,(int)WeaponData.WeaponType.TVG,0);
       // Selecting this class while its hint is showing removes the hint panel, dialog and hand
       // pointer.
       if (GameHelperManager.Instance.IsHelpIndexState(GameHelperManager.HELPINDEXSTATE.THERMAL_STATE_GO_TVG_STATE))
@@ -94,7 +94,7 @@ public class UIShopMenu : MonoBehaviour {
 	
 	public void ClickWeaponClassG()
 	{
-		MenuUIManager.Instance.SetState1(MenuUIManager.UIState.ShopShowWeaponState,5,0);
+		MenuUIManager.Instance.SetState1(MenuUIManager.UIState.ShopShowWeaponState,(int)WeaponData.WeaponType.ORV,0);
 	}
    
 

@@ -414,7 +414,7 @@ public class UIShopWeaponShowMenu : MonoBehaviour
 						string extend = "Time";
 						if (packageData.limitTime > 0)
 						{
-							DateTime firstStartGameTime = PlayerDataManager.GetFirstStartGameTime((float)packageData.limitTime);
+							DateTime firstStartGameTime = PlayerDataManager.GetFirstStartGameTime(packageData.limitTime);
 							if (firstStartGameTime >= DateTime.UtcNow)
 							{
 								TimeSpan timeSpan = firstStartGameTime - DateTime.UtcNow;
@@ -510,7 +510,7 @@ public class UIShopWeaponShowMenu : MonoBehaviour
 				string extend = "Time";
 				if (packageData.limitTime > 0)
 				{
-					DateTime firstStartGameTime = PlayerDataManager.GetFirstStartGameTime((float)packageData.limitTime);
+					DateTime firstStartGameTime = PlayerDataManager.GetFirstStartGameTime(packageData.limitTime);
 					if (firstStartGameTime >= DateTime.UtcNow)
 					{
 						TimeSpan timeSpan = firstStartGameTime - DateTime.UtcNow;
@@ -1052,7 +1052,7 @@ public class UIShopWeaponShowMenu : MonoBehaviour
 		{
 			this.progressBuilder.Length = 0;
 			// Sizes are divided by 1024 to show KB with one decimal.
-			float totalKB = (float)this.downloadAsset.Size / 1024f;
+			float totalKB = this.downloadAsset.Size / 1024f;
 			float doneKB = this.downloadAsset.DownloadedSize / 1024f;
 			this.progressBuilder.AppendFormat("{0:F1}KB / {1:F1}KB", doneKB, totalKB);
 			this.DownLoadProgressTips.text = this.progressBuilder.ToString();
@@ -1086,7 +1086,7 @@ public class UIShopWeaponShowMenu : MonoBehaviour
 				{
 					// The discounted price is rounded up, e.g. 99 * 0.75 = 74.25 shows as 75.
 					// UseCoins charges the same rounded value.
-					this.TwoCostValueTwoLabel.text = Mathf.CeilToInt((float)weaponData.cost2 * weaponData.discountAmount).ToString();
+					this.TwoCostValueTwoLabel.text = Mathf.CeilToInt(weaponData.cost2 * weaponData.discountAmount).ToString();
 					this.TwoCostOrginLabel.text = weaponData.cost2.ToString();
 					NGUITools.SetActive(this.TwoCostOrginSpriteObject, true);
 				}
@@ -1112,7 +1112,7 @@ public class UIShopWeaponShowMenu : MonoBehaviour
 				this.TwoCostLabelObject.SetActive(false);
 				if (weaponData.discountAmount < 1f)
 				{
-					this.OneCostValueLabel.text = Mathf.CeilToInt((float)weaponData.cost2 * weaponData.discountAmount).ToString();
+					this.OneCostValueLabel.text = Mathf.CeilToInt(weaponData.cost2 * weaponData.discountAmount).ToString();
 					this.OneCostOrginLabel.text = weaponData.cost2.ToString();
 					NGUITools.SetActive(this.OneCostOrginSpriteObject, true);
 				}
@@ -1176,11 +1176,11 @@ public class UIShopWeaponShowMenu : MonoBehaviour
 			int left = PlayerDataManager.UseCoinsOne(weaponData.cost);
 			if (left < 0)
 			{
-				left = PlayerDataManager.UseCoinsTwo(Mathf.CeilToInt((float)weaponData.cost2 * weaponData.discountAmount));
+				left = PlayerDataManager.UseCoinsTwo(Mathf.CeilToInt(weaponData.cost2 * weaponData.discountAmount));
 			}
 			return left;
 		}
-		return PlayerDataManager.UseCoinsTwo(Mathf.CeilToInt((float)weaponData.cost2 * weaponData.discountAmount));
+		return PlayerDataManager.UseCoinsTwo(Mathf.CeilToInt(weaponData.cost2 * weaponData.discountAmount));
 	}
 
 	private void YesClick(object param)

@@ -158,7 +158,7 @@ public class UISpriteAnimationFixed : MonoBehaviour
 		else if (Time.time > lastAnimationTime + cycleDelay || lastAnimationTime <= 0f)
 		{
 			mDelta += Time.deltaTime;
-			float frameTime = 1f / (float)mFPS;
+			float frameTime = 1f / mFPS;
 			if (frameTime < mDelta)
 			{
 				mDelta = ((frameTime <= 0f) ? 0f : (mDelta - frameTime));

@@ -456,7 +456,7 @@ public class UITopMenu : SingletonUnity<UITopMenu>
             {
                 GameObject dialogObject = GameObject.Instantiate(Resources.Load("UIFiveStarDialog")) as GameObject;
                 dialogObject.transform.parent = UIRoot.list[0].transform;
-                dialogObject.transform.localScale = new Vector3(1,1,1);
+                dialogObject.transform.localScale = Vector3.one;
                 fiveStarDialog = dialogObject.GetComponent<UIFiveStarDialog>();
             }
             wasOptionsActive = false;
@@ -496,7 +496,7 @@ public class UITopMenu : SingletonUnity<UITopMenu>
             {
                 GameObject dialogObject = Instantiate(Resources.Load("UIUpgradeTipsDialog")) as GameObject;
                 dialogObject.transform.parent = UIRoot.list[0].transform;
-                dialogObject.transform.localScale = new Vector3(1,1,1);
+                dialogObject.transform.localScale = Vector3.one;
                 upgradeTipsDialog = dialogObject.GetComponent<UIUpgradeTipsDialog>();
             }
             wasOptionsActive = false;
@@ -586,7 +586,7 @@ public class UITopMenu : SingletonUnity<UITopMenu>
         {
             GameObject dialogObject = GameObject.Instantiate(Resources.Load("UIDialog")) as GameObject;
             dialogObject.transform.parent = UIRoot.list[0].transform;
-            dialogObject.transform.localScale = new Vector3(1, 1, 1);
+            dialogObject.transform.localScale = Vector3.one;
             this.notifyDialog = dialogObject.GetComponent<UiDialog>();
             object[] dialogParams = new object[] { notifyType + 11 };
             notifyDialog.InitDialog(this.YesNotify, this.CancelNotify, dialogParams);
@@ -688,7 +688,7 @@ public class UITopMenu : SingletonUnity<UITopMenu>
         {
             toastAchievementObject = Instantiate(Resources.Load("ToastAchievementDialog")) as GameObject;
             toastAchievementObject.transform.parent = UIRoot.list[0].transform;
-            toastAchievementObject.transform.localScale = new Vector3(1, 1, 1);
+            toastAchievementObject.transform.localScale = Vector3.one;
         }
         toastAchievementObject.SetActive(true);
         ToastAchievementDialog toastAchievement = toastAchievementObject.GetComponent<ToastAchievementDialog>();
