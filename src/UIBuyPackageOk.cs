@@ -15,24 +15,24 @@ public class UIBuyPackageOk : MonoBehaviour {
         Destroy(this.gameObject);
     }
 
-    public void InitPackInfo(PackageData packge)
+    public void InitPackInfo(PackageData package)
     {
-        packageData = packge;
-        string pack_prefab_name = packge.packageName;
+        packageData = package;
+        string prefabName = package.packageName;
         // Weapon-only packages have no package name, so the weapon's display name and prefab name
         // are used.
-        if (string.IsNullOrEmpty(pack_prefab_name))
+        if (string.IsNullOrEmpty(prefabName))
         {
-            pack_prefab_name = packge.weaponName;
-            WeaponData weaponData = DataManager.GetWeaponTableData(pack_prefab_name).CurrentData;
+            prefabName = package.weaponName;
+            WeaponData weaponData = DataManager.GetWeaponTableData(prefabName).CurrentData;
             NameLabel.text = weaponData.GetGunDisplayName();
         }
         else
         {
-            NameLabel.text = packge.packageName;
+            NameLabel.text = package.packageName;
         }
 
-        if (string.IsNullOrEmpty(packge.weaponName))
+        if (string.IsNullOrEmpty(package.weaponName))
         {
             buttonLabel.text = LocalizationText.GetLocalizeTextByKey("BtnOk");
         }
@@ -41,7 +41,7 @@ public class UIBuyPackageOk : MonoBehaviour {
             buttonLabel.text = LocalizationText.GetLocalizeTextByKey("BtnView");
         }
         // Loads "PackageIcon/<name>_Package". A missing prefab makes Instantiate fail.
-        GameObject packInstance = Instantiate(Resources.Load("PackageIcon/" + pack_prefab_name + "_Package")) as GameObject;
+        GameObject packInstance = Instantiate(Resources.Load("PackageIcon/" + prefabName + "_Package")) as GameObject;
         packInstance.transform.parent = ChildTrans;
         packInstance.transform.localScale = Vector3.one;
         packInstance.transform.localPosition = Vector3.zero;

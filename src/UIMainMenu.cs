@@ -133,12 +133,12 @@ public class UIMainMenu : SingletonUnity<UIMainMenu>
             return;
         }
         // The dialog parameter array holds the dialog id 5 followed by the reward index.
-        object[] parm = new object[]
+        object[] dialogParams = new object[]
         {
         5,
         sevenDayReward
         };
-        SingletonUnity<MenuUIManager>.Instance.OpenDialog(null, null, parm);
+        SingletonUnity<MenuUIManager>.Instance.OpenDialog(null, null, dialogParams);
     }
 
     public void ClickOpenSpecialOffer()
@@ -361,12 +361,12 @@ public class UIMainMenu : SingletonUnity<UIMainMenu>
             // never ask again.
             if (sevenDayReward > -1)
             {
-                object[] parm = new object[]
+                object[] dialogParams = new object[]
                 {
                 5,
                 sevenDayReward
                 };
-                SingletonUnity<MenuUIManager>.Instance.OpenDialog(null, null, parm);
+                SingletonUnity<MenuUIManager>.Instance.OpenDialog(null, null, dialogParams);
                 return true;
             }
             // Nothing to claim today: the offer that asks for a tip is shown instead, once.

@@ -17,11 +17,11 @@ public class UIOptions : MonoBehaviour
 
     public void ClickCredits()
     {
-        object[] parm = new object[]
+        object[] dialogParams = new object[]
         {
         10
         };
-        SingletonUnity<MenuUIManager>.Instance.OpenDialog(null, null, parm);
+        SingletonUnity<MenuUIManager>.Instance.OpenDialog(null, null, dialogParams);
     }
 
     public void ClickMusic()
