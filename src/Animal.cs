@@ -92,7 +92,7 @@ public class Animal : ListedUnity<Animal>
     {
         // Messages 0 and 2 switch to the chase music once per level in hunt mode, unless the kill
         // camera is playing.
-        if (msgid == 0 || msgid == 2)
+        if (msgid == NotifierEvent.DirectDetection || msgid == 2)
         {
             if (levelManager.ChaseMusicState != 1f && levelManager.CurrentLevelData.gameMode == LevelData.GameMode.Hunt_Mode)
             {

@@ -145,7 +145,7 @@ public class AttackRun : FSMState<Animal>
 				return;
 			}
 		}
-		base.SetState(7);
+		base.SetState((int)Animal.AnimalState.Attack);
 	}
 
 	public override void Notify(int eventId, object[] args)
@@ -153,7 +153,7 @@ public class AttackRun : FSMState<Animal>
 		// Event 2 switches to state 10 only before the camera lock-on starts.
 		if (eventId == 2 && this.attackStep == 0)
 		{
-			base.SetState(10);
+			base.SetState((int)Animal.AnimalState.Stun);
 		}
 	}
 

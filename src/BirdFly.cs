@@ -99,7 +99,7 @@ public class BirdFly : FSMState<Animal>
             {
                 this.velocity
             };
-            this.Owner.AnimalStateMachine.SetState(9, array);
+            this.Owner.AnimalStateMachine.SetState((int)Animal.AnimalState.Bird_Die, array);
         }
     }
 

@@ -51,7 +51,7 @@ public class Flee : FSMState<Animal>
         Owner.SetAdjustor(adjustors);
         Owner.IsAnimSpeedSynced = true;
         // Coming from state 5, the blend is shorter at 0.2 and Speed is taken from MaxSpeed.
-        if (previousState == 5)
+        if (previousState == (int)Animal.AnimalState.Die)
         {
             Owner.PlayAnim(!Owner.HasLegShot ? AnimationType.Run : AnimationType.WoundWalk, WrapMode.Loop, 0.2f);
             Owner.Speed = Owner.MaxSpeed;
@@ -138,7 +138,7 @@ public class Flee : FSMState<Animal>
         }
         else if (eventId == 2)
         {
-            SetState(10);
+            SetState((int)Animal.AnimalState.Stun);
         }
     }
 
@@ -156,7 +156,7 @@ public class Flee : FSMState<Animal>
         // Because && binds tighter than ||, IsMoveLocked alone is enough to return to state 0.
         if (Owner.IsBraking && Owner.Speed == 0f || Owner.IsMoveLocked)
         {
-            SetState(0);
+            SetState((int)Animal.AnimalState.Idle);
         }
 
         if (isHitReacting && Owner.CurrentAnimState.normalizedTime > 0.8f)

@@ -93,7 +93,7 @@ public class Hit : FSMState<Animal>
 	{
 		if( message == 2)
 		{
-			SetState(10);
+			SetState((int)Animal.AnimalState.Stun);
 			return;
 		}
 	}
@@ -122,7 +122,7 @@ public class Hit : FSMState<Animal>
 		        {
 		            if (IsStartAttacking())
 		            {
-		                SetState(6);
+		                SetState((int)Animal.AnimalState.AttackRun);
 		            }
 		            else
 		            {
@@ -143,7 +143,7 @@ public class Hit : FSMState<Animal>
 			// Leaves once the hit clip is 80% done.
 			if( Animal.CurrentAnimState.normalizedTime > 0.80f )
 			{
-				SetState(3);
+				SetState((int)Animal.AnimalState.Flee);
 			}
 		}
 	}

@@ -71,17 +71,17 @@ public class Idle : FSMState<Animal>
 	{
 		switch(message)
 		{
-			case 0:
+			case NotifierEvent.DirectDetection:
 			{
-				SetState(2);
+				SetState((int)Animal.AnimalState.Alert);
 			}break;
 			case 1:
 			{
-				SetState(4);
+				SetState((int)Animal.AnimalState.Hit);
 			}break;
 			case 2:
 			{
-				SetState(10);
+				SetState((int)Animal.AnimalState.Stun);
 			}break;
 		}
 	}
@@ -98,7 +98,7 @@ public class Idle : FSMState<Animal>
 		if(isNearWithOther())
 		{
 			object[]	objectData	=	new object[1]{new WalkNavigation(Animal)};
-			SetState(1,objectData);
+			SetState((int)Animal.AnimalState.Walk,objectData);
 		}
 		else
         {
@@ -150,7 +150,7 @@ public class Idle : FSMState<Animal>
 		                if (Animal.IsAnimDone())
 		                {
                             object[] objectData = new object[1] { new WalkNavigation(Animal) };
-                            SetState(1, objectData);
+                            SetState((int)Animal.AnimalState.Walk, objectData);
 		                }
 		            }
 		                break;

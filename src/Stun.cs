@@ -22,7 +22,7 @@ public class Stun : FSMState<Animal>
     {
         if (eventId == 1)
         {
-            SetState(4);
+            SetState((int)Animal.AnimalState.Hit);
         }
     }
 
@@ -32,13 +32,13 @@ public class Stun : FSMState<Animal>
         {
             return;
         }
-        if (resumeState == 3 || resumeState == 6)
+        if (resumeState == (int)Animal.AnimalState.Flee || resumeState == (int)Animal.AnimalState.AttackRun)
         {
             SetState(resumeState, 1);
         }
         else
         {
-            SetState(3);
+            SetState((int)Animal.AnimalState.Flee);
         }
     }
 }

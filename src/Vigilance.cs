@@ -21,11 +21,11 @@ public class Vigilance : FSMState<Animal>
     {
         if (eventId == 1)
         {
-            SetState(4);
+            SetState((int)Animal.AnimalState.Hit);
         }
         else if (eventId == 2)
         {
-            SetState(10);
+            SetState((int)Animal.AnimalState.Stun);
         }
     }
 
@@ -33,7 +33,7 @@ public class Vigilance : FSMState<Animal>
     {
         if (Owner.IsAnimDone())
         {
-            SetState(Owner.AttackPlayer && !Owner.HasLegShot && Animal.isCanStartAttack(Owner) ? 6 : 3);
+            SetState(Owner.AttackPlayer && !Owner.HasLegShot && Animal.isCanStartAttack(Owner) ? (int)Animal.AnimalState.AttackRun : (int)Animal.AnimalState.Flee);
         }
     }
 }

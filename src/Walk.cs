@@ -25,7 +25,7 @@ public class Walk : FSMState<Animal>
         Owner.SettingMovePar(1, (Navigation)args[0]);
         // The gait follows the ground speed (Animal.UpdateAnimSpeed).
         Owner.IsAnimSpeedSynced = true;
-        if (previousState == 0 && Owner.HasAnim(AnimationType.IdleToWalk))
+        if (previousState == (int)Animal.AnimalState.Idle && Owner.HasAnim(AnimationType.IdleToWalk))
         {
             Owner.PlayAnim(AnimationType.IdleToWalk, 0.2f);
         }
@@ -42,17 +42,17 @@ public class Walk : FSMState<Animal>
 
     public override void Notify(int eventId, params object[] args)
     {
-        if (eventId == 0)
+        if (eventId == NotifierEvent.DirectDetection)
         {
-            SetState(2);
+            SetState((int)Animal.AnimalState.Alert);
         }
         else if (eventId == 1)
         {
-            SetState(4);
+            SetState((int)Animal.AnimalState.Hit);
         }
         else if (eventId == 2)
         {
-            SetState(10);
+            SetState((int)Animal.AnimalState.Stun);
         }
     }
 
@@ -66,11 +66,11 @@ public class Walk : FSMState<Animal>
         {
             if (Owner.HasAnim(AnimationType.WalkToIdle))
             {
-                SetState(0, (int)AnimationType.WalkToIdle);
+                SetState((int)Animal.AnimalState.Idle, (int)AnimationType.WalkToIdle);
             }
             else
             {
-                SetState(0);
+                SetState((int)Animal.AnimalState.Idle);
             }
         }
     }
