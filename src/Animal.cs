@@ -133,87 +133,87 @@ public class Animal : ListedUnity<Animal>
     {
         if (killValue > 0)
         {
-            ShotInfo shotInfo1 = new ShotInfo();
-            shotInfo1.time = Time.time;
-            shotInfo1.damage = 0;
-            shotInfo1.isInfraredView = SingletonUnity<ViewManager>.Instance.Mode == InfraredManager.ViewMode.Infrared;
+            ShotInfo shot = new ShotInfo();
+            shot.time = Time.time;
+            shot.damage = 0;
+            shot.isInfraredView = SingletonUnity<ViewManager>.Instance.Mode == InfraredManager.ViewMode.Infrared;
             List<HitResult> hitResults = shotInfo.hitResults;
-            BodyData tempBodyData = null;
+            BodyData partData = null;
             BodyData hitPartBodyData = null;
             bool isGoalPart = false;
             for (int i = 0; i < hitResults.Count; i++)
             {
-                tempBodyData = DataManager.GetBodyData(hitResults[i].BodyName);
-                if (tempBodyData != null)
+                partData = DataManager.GetBodyData(hitResults[i].BodyName);
+                if (partData != null)
                 {
                     // Outside infrared view, organ parts flagged for infrared are mapped to their
                     // outer part (Brain→Head, Heart→Body), and the hit result is renamed to match.
-                    if (!shotInfo1.isInfraredView && tempBodyData.isUseInfrared == 1)
+                    if (!shot.isInfraredView && partData.isUseInfrared == 1)
                     {
-                        tempBodyData = GetOrganBodyData(tempBodyData.BodyName);
-                        hitResults[i].BodyName = tempBodyData.BodyName;
+                        partData = GetOrganBodyData(partData.BodyName);
+                        hitResults[i].BodyName = partData.BodyName;
                     }
 
                     // Damage is the largest single part's base damage times its multiplier, not
                     // the sum over all parts the ray crossed.
-                    float damage = shotInfo.damage * tempBodyData.DamgeMultiple;
-                    if (damage > shotInfo1.damage)
+                    float damage = shotInfo.damage * partData.DamgeMultiple;
+                    if (damage > shot.damage)
                     {
-                        shotInfo1.damage = damage;
+                        shot.damage = damage;
                     }
 
                     // The first hit on a goal part wins and locks in. After that, a later part
                     // replaces it only if ShouldReplaceBodyData ranks it higher. Before any goal
                     // part, the last valid part seen is kept.
-                    if (levelManager.IsShotGoalPart(tempBodyData.BodyName) && !isGoalPart)
+                    if (levelManager.IsShotGoalPart(partData.BodyName) && !isGoalPart)
                     {
-                        hitPartBodyData = tempBodyData;
+                        hitPartBodyData = partData;
                         isGoalPart = true;
                     }
                     else if (!isGoalPart)
                     {
-                        hitPartBodyData = tempBodyData;
+                        hitPartBodyData = partData;
                     }
-                    else if (ShouldReplaceBodyData(hitPartBodyData, tempBodyData))
+                    else if (ShouldReplaceBodyData(hitPartBodyData, partData))
                     {
-                        hitPartBodyData = tempBodyData;
+                        hitPartBodyData = partData;
                     }
                 }
             }
-            shotInfo1.hitResults = hitResults;
-            shotInfo1.bodyData = hitPartBodyData;
-            killValue -= shotInfo1.damage;
+            shot.hitResults = hitResults;
+            shot.bodyData = hitPartBodyData;
+            killValue -= shot.damage;
             // Points scale with the chosen part's multiplier, and a kill adds the base again.
             // Example: KillValue 100, multiplier 2, killing shot gives 200 + 100 = 300. This line
             // assumes at least one hit resolved to body data.
-            shotInfo1.needKillValue = Data.KillValue * hitPartBodyData.DamgeMultiple;
+            shot.needKillValue = Data.KillValue * hitPartBodyData.DamgeMultiple;
             if (killValue > 0)
             {
                 // Birds die on any hit that does damage, whatever health is left.
                 if (animalData.animalType != AnimalData.AnimalType.Bird)
                 {
-                    shotInfo1.isLastShot = false;
+                    shot.isLastShot = false;
                     startLastCamera = false;
                 }
                 else
                 {
-                    shotInfo1.isLastShot = true;
+                    shot.isLastShot = true;
                     // The kill camera starts only when none is playing and the level manager asks
                     // for it. TryStartLastCamera starts it itself.
-                    startLastCamera = TryStartLastCamera(animals, shotInfo1);
+                    startLastCamera = TryStartLastCamera(animals, shot);
                     killValue = 0;
-                    shotInfo1.needKillValue += Data.KillValue;
+                    shot.needKillValue += Data.KillValue;
                 }
             }
             else
             {
-                shotInfo1.isLastShot = true;
-                startLastCamera = TryStartLastCamera(animals, shotInfo1);
+                shot.isLastShot = true;
+                startLastCamera = TryStartLastCamera(animals, shot);
                 // Health is clamped to 0 on the killing shot so it never stays negative.
                 killValue = 0;
-                shotInfo1.needKillValue += Data.KillValue;
+                shot.needKillValue += Data.KillValue;
             }
-            lst_shotinfo.Add(shotInfo1);
+            lst_shotinfo.Add(shot);
         }
     }
     #endregion
@@ -289,18 +289,18 @@ public class Animal : ListedUnity<Animal>
 
         // Heading is updated before moving, so this frame's step already uses the new forward
         // direction.
-        float num = MathUtil.Heading((Vector3)CalcuDirection());
-        AnimTurn(Heading, num, IsBraking);
+        float targetHeading = MathUtil.Heading((Vector3)CalcuDirection());
+        AnimTurn(Heading, targetHeading, IsBraking);
         // Braking targets speed 0 with the animal's own decel rate, otherwise it accelerates
         // toward MaxSpeed.
         UpdateSpeed((IsBraking) ? 0f : MaxSpeed, DeccSpeed);
-        VectorXZ vectorZX = Forward * speed * Time.deltaTime;
-        Position += vectorZX.toVector3(0f);
+        VectorXZ step = Forward * speed * Time.deltaTime;
+        Position += step.toVector3(0f);
         UpdateAnimSpeed();
         // Ground snap runs after the horizontal move so height and pitch match the new spot.
         // Velocity is sampled last so it sees the final position.
         UpdateGround();
-        UpdateSpeed();
+        UpdateVelocity();
     }
     public void UpdateGround()
     {
@@ -336,15 +336,15 @@ public class Animal : ListedUnity<Animal>
         }
     }
 
-    private void UpdateSpeed()
+    private void UpdateVelocity()
     {
         // A zero prePosition means "no previous frame", so the first sample gives zero velocity
         // instead of a jump from the origin. Recycle and Start reset it for that reason.
-        Vector3 vector = (!(prePosition == Vector3.zero)) ? prePosition : Position;
-        Vector3 vector2 = (Position - vector) / Time.deltaTime;
+        Vector3 lastPosition = (!(prePosition == Vector3.zero)) ? prePosition : Position;
+        Vector3 newVelocity = (Position - lastPosition) / Time.deltaTime;
         // Velocity is horizontal only, so slope climbing does not count as speed.
-        vector2.y = 0f;
-        velocity = vector2;
+        newVelocity.y = 0f;
+        velocity = newVelocity;
         prePosition = Position;
     }
     private void UpdateSpeed(float targetSpeed, float deccel)
@@ -372,35 +372,35 @@ public class Animal : ListedUnity<Animal>
         Vector3 position = Position;
         // The display anchor is two body heights above the feet.
         position.y += height * 2f;
-        Camera component = SingletonUnity<PlayerCamera>.Instance.GetComponent<Camera>();
-        Vector3 screen = component.WorldToScreenPoint(position);
+        Camera camera = SingletonUnity<PlayerCamera>.Instance.GetComponent<Camera>();
+        Vector3 screen = camera.WorldToScreenPoint(position);
         // Bar scale is 6/depth, capped at 1. Full size up to 6 units from the camera, half at 12.
-        float num = Mathf.Clamp01(6f / screen.z);
+        float barScale = Mathf.Clamp01(6f / screen.z);
                                                     //得到的屏幕宽的一半
-        float sX = component.pixelWidth / 2f, sY = component.pixelHeight / 2F;
+        float sX = camera.pixelWidth / 2f, sY = camera.pixelHeight / 2F;
         // Screen pixels are mapped to −1..1 around the centre. Example: x 960 on a 1920 wide
         // screen gives 0.
-        Vector2 position2 = new Vector2(screen.x / sX - 1f, screen.y / sY - 1f);
+        Vector2 viewportPoint = new Vector2(screen.x / sX - 1f, screen.y / sY - 1f);
         // Scaled by the UI camera's orthographic half extents so the display sits over the animal
         // in UI world space. z −4 keeps it in front.
-        Vector2 vector = new Vector2(position2.x * UICamera.mainCamera.orthographicSize * (UICamera.mainCamera.aspect), position2.y * UICamera.mainCamera.orthographicSize);
-        displayTransform.position = new Vector3(vector.x, vector.y, -4f);
-        healthTransform.localScale = Vector3.one * num;
+        Vector2 uiPosition = new Vector2(viewportPoint.x * UICamera.mainCamera.orthographicSize * (UICamera.mainCamera.aspect), viewportPoint.y * UICamera.mainCamera.orthographicSize);
+        displayTransform.position = new Vector3(uiPosition.x, uiPosition.y, -4f);
+        healthTransform.localScale = Vector3.one * barScale;
     }
     #endregion
     #region AnimTurn
     private void AnimTurn(float headingF, float destHeadingF, bool isCrossZero)//动物的转向
     {
-        float removeHeadingF = MathUtil.WrapDegrees(destHeadingF - headingF);
+        float deltaHeading = MathUtil.WrapDegrees(destHeadingF - headingF);
         // Already facing the target: drop any leftover turn speed so the next turn starts from
         // rest.
-        if (Mathf.Abs(removeHeadingF) < float.Epsilon)
+        if (Mathf.Abs(deltaHeading) < float.Epsilon)
         {
             this.turnSpeed = 0f;
         }
-        else if (removeHeadingF > 0f)
+        else if (deltaHeading > 0f)
         {
-            if (IsNeedChangeTurnAcc(removeHeadingF, this.turnSpeed, this.turnAcc, isCrossZero))
+            if (IsNeedChangeTurnAcc(deltaHeading, this.turnSpeed, this.turnAcc, isCrossZero))
             {
                 // Braking uses 0.9 of the accel, so the stop is slightly softer than the speed-up.
                 this.turnSpeed -= this.turnAcc * Time.deltaTime * 0.9f;
@@ -410,7 +410,7 @@ public class Animal : ListedUnity<Animal>
                 this.turnSpeed += this.turnAcc * Time.deltaTime;
             }
         }
-        else if (!IsNeedChangeTurnAcc(removeHeadingF, this.turnSpeed, this.turnAcc, isCrossZero))
+        else if (!IsNeedChangeTurnAcc(deltaHeading, this.turnSpeed, this.turnAcc, isCrossZero))
         {
             this.turnSpeed -= this.turnAcc * Time.deltaTime;
         }
@@ -421,11 +421,11 @@ public class Animal : ListedUnity<Animal>
 
         // Remember which side the target lies on before stepping, so an overshoot can be detected
         // afterwards.
-        float num3 = MathUtil.RotationDir(headingF, destHeadingF);
+        float sideBefore = MathUtil.RotationDir(headingF, destHeadingF);
         headingF += this.turnSpeed * Time.deltaTime;
         // The side flipped or reached zero, meaning this frame's step passed the target. Snap onto
         // it and kill the turn speed so it does not oscillate.
-        if (MathUtil.RotationDir(headingF, destHeadingF) * num3 <= 0f)
+        if (MathUtil.RotationDir(headingF, destHeadingF) * sideBefore <= 0f)
         {
             headingF = destHeadingF;
             this.turnSpeed = 0f;
@@ -538,37 +538,37 @@ public class Animal : ListedUnity<Animal>
 
     public AnimationState PlayAnim(AnimationType animationType, WrapMode wrapMode, float fadeLength)
     {
-        int num = (int)animationType;
+        int index = (int)animationType;
         // The enum value is used directly as an index into aniStrs, so AnimationType order must
         // match this array.
-        string state = this.aniStrs[num];
+        string clipName = this.aniStrs[index];
         if (this.animationComponent == null)
         {
             return null;
         }
-        AnimationState state1 = animationComponent[state];
-        if (state1 != null)
+        AnimationState animState = animationComponent[clipName];
+        if (animState != null)
         {
             if (fadeLength > 0f)
             {
-                this.animationComponent.CrossFade(state, fadeLength);
+                this.animationComponent.CrossFade(clipName, fadeLength);
             }
             else
             {
-                this.animationComponent.Play(state);
+                this.animationComponent.Play(clipName);
             }
             // Wrap mode, speed and time are reset on every play, so a replay starts from frame 0
             // at normal speed.
-            state1.wrapMode = wrapMode;
-            state1.speed = 1f;
-            state1.time = 0f;
-            this.currentAnimState = state1;
-            this.currentAnimName = state;
+            animState.wrapMode = wrapMode;
+            animState.speed = 1f;
+            animState.time = 0f;
+            this.currentAnimState = animState;
+            this.currentAnimName = clipName;
             this.currentAnimType = animationType;
-            return state1;
+            return animState;
         }
-        Debug.LogError("no Animal animation " + this.aniStrs[num]);
-        return state1;
+        Debug.LogError("no Animal animation " + this.aniStrs[index]);
+        return animState;
     }
     /*========================播放动画  end==========================*/
 
@@ -586,12 +586,12 @@ public class Animal : ListedUnity<Animal>
     }
     public float GetAnimLength(AnimationType animationType)
     {
-        string text = this.aniStrs[(int)animationType];
-        if (this.animationComponent == null || string.IsNullOrEmpty(text))
+        string clipName = this.aniStrs[(int)animationType];
+        if (this.animationComponent == null || string.IsNullOrEmpty(clipName))
         {
             return 0f;
         }
-        AnimationState state = this.animationComponent[text];
+        AnimationState state = this.animationComponent[clipName];
         if (state == null)
         {
             return 0f;
@@ -662,48 +662,47 @@ public class Animal : ListedUnity<Animal>
 		};
         this.stateMachine.Notify(1, args);
     }
-    public bool DoMoreDetect(Ray ray_0, ref List<HitResult> List_HitResult)//射线检测动物
+    public bool DoMoreDetect(Ray ray, ref List<HitResult> hitResults)//射线检测动物
     {
-        int num = skinnedCollisionHelpers.Length;
-        List<SkinnedCollisionHelper.HitInfo> List_HitInfo = new List<SkinnedCollisionHelper.HitInfo>();
+        int helperCount = skinnedCollisionHelpers.Length;
+        List<SkinnedCollisionHelper.HitInfo> hitInfos = new List<SkinnedCollisionHelper.HitInfo>();
         if (this.Data.animalType == AnimalData.AnimalType.Bird)
         {
             HitResult item = new HitResult();
             item.BodyName = "Body";
-            this.AddUniqList(List_HitResult, item);
+            this.AddUniqList(hitResults, item);
             return true;
         }
         // Skinned hits replace whatever the caller passed in.
-        List_HitResult.Clear();
-        for (int i = 0; i < num; i++)
+        hitResults.Clear();
+        for (int i = 0; i < helperCount; i++)
         {
             SkinnedCollisionHelper skinnedCollisionHelper = skinnedCollisionHelpers[i];
-            List_HitInfo.Clear();
-            if (skinnedCollisionHelper.RayCast(ray_0, ref List_HitInfo))
+            hitInfos.Clear();
+            if (skinnedCollisionHelper.RayCast(ray, ref hitInfos))
             {
                 int j = 0;
-                for (int count = List_HitInfo.Count; j < count; j++)
+                for (int count = hitInfos.Count; j < count; j++)
                 {
                     HitResult item = new HitResult();
                     // The region name comes from the hit's texture coordinate, so the body part
                     // follows the texture layout.
-                    string name = skinnedCollisionHelper.FindRegionByTextureCoordinate(List_HitInfo[j].vector2_0);
-                    item.hitInfo = List_HitInfo[j];
+                    string name = skinnedCollisionHelper.FindRegionByTextureCoordinate(hitInfos[j].vector2_0);
+                    item.hitInfo = hitInfos[j];
                     item.BodyName = name;
-                    this.AddUniqList(List_HitResult, item);
+                    this.AddUniqList(hitResults, item);
                 }
             }
         }
         // Antler colliders are tried only when no skin region was hit, and only the first antler
         // collider hit is used.
-        if (List_HitResult.Count == 0 && this.antlerColliderArray != null)
+        if (hitResults.Count == 0 && this.antlerColliderArray != null)
         {
             RaycastHit raycastHit = default(RaycastHit);
-            Collider[] array = this.antlerColliderArray;
-            for (int j = 0; j < array.Length; j++)
+            for (int j = 0; j < this.antlerColliderArray.Length; j++)
             {
-                Collider x = array[j];
-                if (x.Raycast(ray_0, out raycastHit, float.MaxValue))
+                Collider antlerCollider = this.antlerColliderArray[j];
+                if (antlerCollider.Raycast(ray, out raycastHit, float.MaxValue))
                 {
                     HitResult item2 = new HitResult();
                     item2.BodyName = "Antler";
@@ -712,14 +711,14 @@ public class Animal : ListedUnity<Animal>
                     antlerHitInfo.float_0 = raycastHit.distance;
                     antlerHitInfo.vector3_0 = raycastHit.point;
                     item2.hitInfo = antlerHitInfo;
-                    this.AddUniqList(List_HitResult, item2);
+                    this.AddUniqList(hitResults, item2);
                     break;
                 }
             }
         }
-        return List_HitResult.Count != 0;
+        return hitResults.Count != 0;
     }
-    private void AddUniqList(List<HitResult> hitResults, HitResult hitResult)//List_HitResult添加不重复的
+    private void AddUniqList(List<HitResult> hitResults, HitResult hitResult)//hitResults添加不重复的
     {
         int i = 0;
         int count = hitResults.Count;
@@ -816,7 +815,7 @@ public class Animal : ListedUnity<Animal>
     public static Vector3 GetShowBloodHitPoint(List<HitResult> hitResults)
     {
         Vector3 result = Vector3.zero;
-        float num = float.MaxValue;
+        float nearestSqrDistance = float.MaxValue;
         Vector3 cameraPosition = SingletonUnity<PlayerCamera>.Instance.Position;
         int i = 0;
         List<HitResult> usedResults = new List<HitResult>();
@@ -837,10 +836,10 @@ public class Animal : ListedUnity<Animal>
             {
                 if (Animal.IsOuterBodyPart(usedResults[i].BodyName))
                 {
-                    float num2 = Vector3.SqrMagnitude(cameraPosition - usedResults[i].hitInfo.vector3_0);
-                    if (num2 < num)
+                    float sqrDistance = Vector3.SqrMagnitude(cameraPosition - usedResults[i].hitInfo.vector3_0);
+                    if (sqrDistance < nearestSqrDistance)
                     {
-                        num = num2;
+                        nearestSqrDistance = sqrDistance;
                         result = usedResults[i].hitInfo.vector3_0;
                     }
                 }
@@ -849,10 +848,10 @@ public class Animal : ListedUnity<Animal>
         }
         for (i = 0; i < usedResults.Count; i++)
         {
-            float num3 = Vector3.SqrMagnitude(cameraPosition - usedResults[i].hitInfo.vector3_0);
-            if (num3 < num)
+            float sqrDistance = Vector3.SqrMagnitude(cameraPosition - usedResults[i].hitInfo.vector3_0);
+            if (sqrDistance < nearestSqrDistance)
             {
-                num = num3;
+                nearestSqrDistance = sqrDistance;
                 result = usedResults[i].hitInfo.vector3_0;
             }
         }
@@ -860,17 +859,15 @@ public class Animal : ListedUnity<Animal>
     }
     public BodyData GetTargetBodyData(string bodyName)
     {
-        string realName = "Body";
-        BodyData bodyData = DataManager.GetBodyData(realName);
-        return bodyData;
+        return DataManager.GetBodyData("Body");
     }
 
     /*========================播放动画相关 start========================*/
     public bool HasAnim(AnimationType animationType)
     {
-        int num = (int)animationType;
+        int index = (int)animationType;
         // Guards the index first, since aniStrs has 35 entries and lookups beyond it would throw.
-        return num < this.aniStrs.Length && animationComponent[this.aniStrs[num]] != null;
+        return index < this.aniStrs.Length && animationComponent[this.aniStrs[index]] != null;
     }
     public bool IsAnimDone()
     {
@@ -897,9 +894,8 @@ public class Animal : ListedUnity<Animal>
 
     public static bool isCanStartAttack(Animal animal)
     {
-        Vector3 position = SingletonUnity<PlayerCamera>.Instance.transform.position;
-        Vector3 vector = position - animal.Position;
-        float sqrMagnitude = vector.sqrMagnitude;
+        Vector3 cameraPosition = SingletonUnity<PlayerCamera>.Instance.transform.position;
+        float sqrDistance = (cameraPosition - animal.Position).sqrMagnitude;
         List<Animal> animals = ListedUnity<Animal>.List;
         for (int i = 0; i < animals.Count; i++)
         {
@@ -911,10 +907,9 @@ public class Animal : ListedUnity<Animal>
                 {
                     return false;
                 }
-                Vector3 vector2 = position - other.Position;
-                float sqrMagnitude2 = vector2.sqrMagnitude;
+                float otherSqrDistance = (cameraPosition - other.Position).sqrMagnitude;
                 // Only the closest living animal that may attack the player is allowed to start.
-                if (sqrMagnitude > sqrMagnitude2 && other.AttackPlayer && other.IsAlive)
+                if (sqrDistance > otherSqrDistance && other.AttackPlayer && other.IsAlive)
                 {
                     return false;
                 }
@@ -922,27 +917,27 @@ public class Animal : ListedUnity<Animal>
         }
         return true;
     }
-    public bool ShouldReplaceBodyData(BodyData bodyData_0, BodyData bodyData_1)
+    public bool ShouldReplaceBodyData(BodyData current, BodyData candidate)
     {
-        // True when bodyData_1 should replace bodyData_0 as the shown part. Organs rank over each
+        // True when candidate should replace current as the shown part. Organs rank over each
         // other as Brain < Heart/Lung rules. Outer trunk parts only beat Leg, Tail or Antler.
-        if (bodyData_1.BodyName.Contains("Brain"))
+        if (candidate.BodyName.Contains("Brain"))
         {
-            return !bodyData_0.BodyName.Contains("Heart") && !bodyData_0.BodyName.Contains("Lung");
+            return !current.BodyName.Contains("Heart") && !current.BodyName.Contains("Lung");
         }
-        if (bodyData_1.BodyName.Contains("Heart"))
+        if (candidate.BodyName.Contains("Heart"))
         {
-            return !bodyData_0.BodyName.Contains("Head") && !bodyData_0.BodyName.Contains("Brain") && !bodyData_0.BodyName.Contains("Lung");
+            return !current.BodyName.Contains("Head") && !current.BodyName.Contains("Brain") && !current.BodyName.Contains("Lung");
         }
-        if (bodyData_1.BodyName.Contains("Lung"))
+        if (candidate.BodyName.Contains("Lung"))
         {
-            return !bodyData_0.BodyName.Contains("Head") && !bodyData_0.BodyName.Contains("Brain") && !bodyData_0.BodyName.Contains("Heart");
+            return !current.BodyName.Contains("Head") && !current.BodyName.Contains("Brain") && !current.BodyName.Contains("Heart");
         }
-        if (!bodyData_1.BodyName.Contains("Body") && !bodyData_1.BodyName.Contains("Neck") && !bodyData_1.BodyName.Contains("Head"))
+        if (!candidate.BodyName.Contains("Body") && !candidate.BodyName.Contains("Neck") && !candidate.BodyName.Contains("Head"))
         {
             return false;
         }
-        return bodyData_0.BodyName.Contains("Leg") || bodyData_0.BodyName.Contains("Tail") || bodyData_0.BodyName.Contains("Antler");
+        return current.BodyName.Contains("Leg") || current.BodyName.Contains("Tail") || current.BodyName.Contains("Antler");
     }
 
     private bool isGetGoal()
@@ -1212,26 +1207,26 @@ public class Animal : ListedUnity<Animal>
     }
     private void SetSpecialAnimalDir(Node firstNode)
     {
-        Node[] array = firstNode.Neighbours;
-        float num = 100000000f;
+        Node[] neighbours = firstNode.Neighbours;
+        float bestCost = 100000000f;
         Node node = null;
-        for (int i = 0; i < array.Length; i++)
+        for (int i = 0; i < neighbours.Length; i++)
         {
             // lastNode is firstNode here, since SetNode ran just before in SetPlace.
-            float traverseCost = this.lastNode.GetTraverseCost(array[i]);
-            if (traverseCost < num)
+            float traverseCost = this.lastNode.GetTraverseCost(neighbours[i]);
+            if (traverseCost < bestCost)
             {
-                num = traverseCost;
-                node = array[i];
+                bestCost = traverseCost;
+                node = neighbours[i];
             }
         }
         if (node != null)
         {
             Vector3 eulerAngles = base.transform.eulerAngles;
             base.transform.LookAt(node.transform.localPosition);
-            Vector3 eulerAngles2 = base.transform.eulerAngles;
+            Vector3 lookAngles = base.transform.eulerAngles;
             // LookAt may tilt the body, so only the new yaw is kept, with the old pitch and roll.
-            base.transform.eulerAngles = new Vector3(eulerAngles.x, eulerAngles2.y, eulerAngles.z);
+            base.transform.eulerAngles = new Vector3(eulerAngles.x, lookAngles.y, eulerAngles.z);
         }
     }
     public void SetPlayAnimSpeed(float animSpeed)
@@ -1245,16 +1240,16 @@ public class Animal : ListedUnity<Animal>
     public static void SettingBoundEnable(bool enable)
     {
         List<Animal> animals = ListedUnity<Animal>.List;
-        int num = 0;
-        num = 0;
-        while (num < animals.Count)
+        int i = 0;
+        i = 0;
+        while (i < animals.Count)
         {
             // Only colliders whose state differs are written.
-            if (animals[num].BoundCollider != null && animals[num].BoundCollider.enabled != enable)
+            if (animals[i].BoundCollider != null && animals[i].BoundCollider.enabled != enable)
             {
-                animals[num].BoundCollider.enabled = enable;
+                animals[i].BoundCollider.enabled = enable;
             }
-            num++;
+            i++;
         }
     }
     public void SettingMovePar(int moveType)//动物的行为逻辑
@@ -1372,8 +1367,8 @@ public class Animal : ListedUnity<Animal>
     public void InitDisplay()
     {
         this.DisplayGameObject = Instantiate(Resources.Load("AnimDisplay")) as GameObject;
-        GameObject gameObject = UIRoot.list[0].gameObject;
-        this.DisplayGameObject.transform.parent = gameObject.transform;
+        GameObject uiRoot = UIRoot.list[0].gameObject;
+        this.DisplayGameObject.transform.parent = uiRoot.transform;
         this.DisplayGameObject.transform.localScale = Vector3.one;
         if (DisplayGameObject != null)
         {
@@ -1474,17 +1469,17 @@ public class Animal : ListedUnity<Animal>
         // locked phase keeps it locked.
         bool lastMoveLocked = this.IsMoveLocked;
         this.IsMoveLocked = true;
-        float lastTemp = 0f;
+        float savedSpeed = 0f;
         if (CurrentAnimState != null)
         {
-            lastTemp = CurrentAnimState.speed;
+            savedSpeed = CurrentAnimState.speed;
             CurrentAnimState.speed = 0f;
         }
         yield return new WaitForSeconds(stopTime);
         this.IsMoveLocked = lastMoveLocked;
         if (CurrentAnimState != null)
         {
-            CurrentAnimState.speed = lastTemp ;
+            CurrentAnimState.speed = savedSpeed ;
         }
     }
 
