@@ -27,10 +27,10 @@ public class AnimalFactroy : Singleton<AnimalFactroy>
 
         if (Singleton<PerformanceManager>.Instance.GetCurrentPerFormanceLevel() != PerformanceManager.PerformanceLevel.Low && !string.IsNullOrEmpty(animalData.hornType))
         {
-            Transform transform = this.FindChild(animalObject.transform, animalData.resName + "_horn");
-            if (transform != null)
+            Transform hornNode = this.FindChild(animalObject.transform, animalData.resName + "_horn");
+            if (hornNode != null)
             {
-                this.DestroyChildren(transform);
+                this.DestroyChildren(hornNode);
                 // A hornType holding "null" clears the horn node and attaches nothing, so the
                 // animal ends up hornless.
                 if (!animalData.hornType.Contains("null"))
@@ -48,11 +48,11 @@ public class AnimalFactroy : Singleton<AnimalFactroy>
                         {
                             asset.Load();
                         }
-                        GameObject gameObject = this.LoadAsset(animalData.hornType);
-                        gameObject.transform.parent = transform;
-                        gameObject.transform.localPosition = Vector3.zero;
-                        gameObject.transform.localEulerAngles = Vector3.zero;
-                        gameObject.transform.localScale = Vector3.one;
+                        GameObject horn = this.LoadAsset(animalData.hornType);
+                        horn.transform.parent = hornNode;
+                        horn.transform.localPosition = Vector3.zero;
+                        horn.transform.localEulerAngles = Vector3.zero;
+                        horn.transform.localScale = Vector3.one;
                     }
                 }
             }
@@ -85,12 +85,12 @@ public class AnimalFactroy : Singleton<AnimalFactroy>
                 Texture texture = asset.LoadAsset(animalData.texture) as Texture;
                 if (texture != null)
                 {
-                    Transform transform = animalObject.transform.Find(animalData.resName);
-                    if (transform != null)
+                    Transform model = animalObject.transform.Find(animalData.resName);
+                    if (model != null)
                     {
                         // Renderer.material creates a per-instance material copy, so the new skin
                         // affects only this animal.
-                        transform.gameObject.GetComponent<Renderer>().material.mainTexture = texture;
+                        model.gameObject.GetComponent<Renderer>().material.mainTexture = texture;
                     }
                 }
             }
@@ -113,14 +113,14 @@ public class AnimalFactroy : Singleton<AnimalFactroy>
         string resName = animalData.resName;
 
         //new 这个文件的资源
-        GameObject gameObject = this.LoadAsset(resName);
+        GameObject animalObject = this.LoadAsset(resName);
 
         //换动物模型的皮肤
-        this.ChangeAnimalTexture(gameObject, animalData);
+        this.ChangeAnimalTexture(animalObject, animalData);
 
         //换动物模型的角
-        this.ChangeAnimalHorn(gameObject, animalData);
-        return gameObject.GetComponent<Animal>();
+        this.ChangeAnimalHorn(animalObject, animalData);
+        return animalObject.GetComponent<Animal>();
     }
 
     public Animal CreateAnim(AnimalData animalData, Node node)
@@ -129,30 +129,30 @@ public class AnimalFactroy : Singleton<AnimalFactroy>
     }
 
     /// <summary>
-    /// Takes an instance from the pool when there is one, otherwise builds a new model; id is
-    /// stored on the animal.
+    /// Takes an instance from the pool when there is one, otherwise builds a new model; regionIndex
+    /// is stored on the animal.
     /// </summary>
-    public Animal CreateAnim(AnimalData animalData, Node node, int id)
+    public Animal CreateAnim(AnimalData animalData, Node node, int regionIndex)
     {
         if (animalData == null)
         {
             return null;
         }
-        List<Animal> list = null;
+        List<Animal> pool = null;
         Animal animal = null;
         // Runs first so that animals dead for more than 5 seconds return to the pool and can be
         // reused by this same call.
         this.RecyleDieAnimal();
-        if (this.animalPool.TryGetValue(animalData.AnimalName, out list) && list != null)
+        if (this.animalPool.TryGetValue(animalData.AnimalName, out pool) && pool != null)
         {
-            int num = 0;
-            int num2 = list.Count;
+            int taken = 0;
+            int poolCount = pool.Count;
             // Removes at most the pool's starting count of entries from the front, dropping null
             // entries (destroyed objects) until a live animal is found.
-            while (num++ < num2)
+            while (taken++ < poolCount)
             {
-                animal = list[0];
-                list.RemoveAt(0);
+                animal = pool[0];
+                pool.RemoveAt(0);
                 if (animal != null)
                 {
                     animal.Recycle();
@@ -163,8 +163,8 @@ public class AnimalFactroy : Singleton<AnimalFactroy>
         if (animal == null)
         {
             string resName = animalData.resName;
-            GameObject gameObject = this.LoadAsset(resName);
-            animal = gameObject.GetComponent<Animal>();
+            GameObject animalObject = this.LoadAsset(resName);
+            animal = animalObject.GetComponent<Animal>();
         }
         this.ChangeAnimalTexture(animal.gameObject, animalData);
         this.ChangeAnimalHorn(animal.gameObject, animalData);
@@ -172,12 +172,12 @@ public class AnimalFactroy : Singleton<AnimalFactroy>
         // instance may have been skinned for another AnimalData with the same AnimalName.
         animal.SetAnimalData(animalData);
         animal.SetPlace(node);
-        animal.RegionIndex = id;
+        animal.RegionIndex = regionIndex;
         return animal;
     }
 
     //考虑到最大的值
-    public Animal CreateAnim(AnimalData animalData, Node node, int id, int maxCount)
+    public Animal CreateAnim(AnimalData animalData, Node node, int regionIndex, int maxCount)
     {
         // maxCount limits only new instantiation; a pooled animal is still handed out when the
         // live count has reached the limit.
@@ -192,17 +192,17 @@ public class AnimalFactroy : Singleton<AnimalFactroy>
         {
             return null;
         }
-        List<Animal> list = null;
+        List<Animal> pool = null;
         Animal animal = null;
         this.RecyleDieAnimal();
-        if (this.animalPool.TryGetValue(animalData.AnimalName, out list) && list != null)
+        if (this.animalPool.TryGetValue(animalData.AnimalName, out pool) && pool != null)
         {
-            int num = 0;
-            int num2 = list.Count;
-            while (num++ < num2)
+            int taken = 0;
+            int poolCount = pool.Count;
+            while (taken++ < poolCount)
             {
-                animal = list[0];
-                list.RemoveAt(0);
+                animal = pool[0];
+                pool.RemoveAt(0);
                 if (animal != null)
                 {
                     animal.Recycle();
@@ -217,14 +217,14 @@ public class AnimalFactroy : Singleton<AnimalFactroy>
                 return null;
             }
             string resName = animalData.resName;
-            GameObject gameObject = this.LoadAsset(resName);
-            animal = gameObject.GetComponent<Animal>();
+            GameObject animalObject = this.LoadAsset(resName);
+            animal = animalObject.GetComponent<Animal>();
         }
         this.ChangeAnimalTexture(animal.gameObject, animalData);
         this.ChangeAnimalHorn(animal.gameObject, animalData);
         animal.SetAnimalData(animalData);
         animal.SetPlace(node);
-        animal.RegionIndex = id;
+        animal.RegionIndex = regionIndex;
         return animal;
     }
 
@@ -250,24 +250,24 @@ public class AnimalFactroy : Singleton<AnimalFactroy>
     public void DestroyAnimal(Animal animal, bool moveDown)
     {
         string animalName = animal.Data.AnimalName;
-        List<Animal> list = null;
-        if (this.animalPool.TryGetValue(animalName, out list))
+        List<Animal> pool = null;
+        if (this.animalPool.TryGetValue(animalName, out pool))
         {
-            if (!list.Contains(animal))
+            if (!pool.Contains(animal))
             {
-                list.Add(animal);
+                pool.Add(animal);
             }
         }
         else
         {
-            list = new List<Animal>();
-            list.Add(animal);
-            this.animalPool.Add(animalName, list);
+            pool = new List<Animal>();
+            pool.Add(animal);
+            this.animalPool.Add(animalName, pool);
         }
-        InfraredManager component = animal.GetComponent<InfraredManager>();
-        if (component != null)
+        InfraredManager infrared = animal.GetComponent<InfraredManager>();
+        if (infrared != null)
         {
-            component.SetInfrared(false);
+            infrared.SetInfrared(false);
         }
 
         //移除动物死亡的阴影
@@ -281,15 +281,15 @@ public class AnimalFactroy : Singleton<AnimalFactroy>
         // moveDown false, go to a fixed point far below the scene.
         if (animal.Data.animalType != AnimalData.AnimalType.Bird && moveDown)
         {
-            var t = ((Component)animal).gameObject.transform;
-            t.position += Vector3.down * 100f;
+            var animalTransform = animal.gameObject.transform;
+            animalTransform.position += Vector3.down * 100f;
         }
         else
         {
-            ((Component)animal).gameObject.transform.position = new Vector3(0f, -80000f, 0f);
+            animal.gameObject.transform.position = new Vector3(0f, -80000f, 0f);
         }
         //将动物模型不显示
-        ((Component)animal).gameObject.active = false;
+        animal.gameObject.active = false;
     }
 
     //清理子节点
@@ -309,20 +309,20 @@ public class AnimalFactroy : Singleton<AnimalFactroy>
     {
         // Breadth-first search by name substring, so the match nearest the root wins, and root
         // itself can match.
-        List<Transform> list = new List<Transform>();
-        list.Add(root);
-        while (list.Count != 0)
+        List<Transform> queue = new List<Transform>();
+        queue.Add(root);
+        while (queue.Count != 0)
         {
-            Transform transform = list[0];
-            list.RemoveAt(0);
-            if (((Component)transform).gameObject.name.Contains(childName))
+            Transform current = queue[0];
+            queue.RemoveAt(0);
+            if (current.gameObject.name.Contains(childName))
             {
-                list.Clear();
-                return transform;
+                queue.Clear();
+                return current;
             }
-            for (int i = 0; i < transform.childCount; i++)
+            for (int i = 0; i < current.childCount; i++)
             {
-                list.Add(transform.GetChild(i));
+                queue.Add(current.GetChild(i));
             }
         }
         return null;
@@ -372,15 +372,15 @@ public class AnimalFactroy : Singleton<AnimalFactroy>
     /// </summary>
     public void RecyleLiveTimeLongestAnimal()
     {
-        List<Animal> list = ListedUnity<Animal>.List;
+        List<Animal> animals = ListedUnity<Animal>.List;
         Animal animal = null;
-        float num = 5f;
-        for (int i = 0; i < list.Count; i++)
+        float longestAge = 5f;
+        for (int i = 0; i < animals.Count; i++)
         {
-            if (Time.time - list[i].SpawnTime > num)
+            if (Time.time - animals[i].SpawnTime > longestAge)
             {
-                num = Time.time - list[i].SpawnTime;
-                animal = list[i];
+                longestAge = Time.time - animals[i].SpawnTime;
+                animal = animals[i];
             }
         }
         if (animal != null)
