@@ -30,15 +30,15 @@ public class Attack : FSMState<Animal>
 		Player player = SingletonDontDestoryUnity<GameManger>.Instance.CurrentPlayer;
 		player.NearWeapon.SetState(2);
 		base.Owner.SetPlayAnimSpeed(1f);
-		float num = 3.5f;
+		float clipLength = 3.5f;
 		SingletonDontDestoryUnity<GameManger>.Instance.CurrentPlayer.IsDead = true;
 		// The camera is parented to the animal's head so the camera clip plays relative to the
 		// attacking animal.
 		SingletonUnity<PlayerCamera>.Instance.transform.parent = base.Owner.HeadTransform;
 		player.PlayCameraAnim(base.Owner.Data);
-		num = SingletonUnity<PlayerCamera>.Instance.GetComponent<Animation>()["attackCamera_" + base.Owner.Data.resName].length;
-		SingletonDontDestoryUnity<GameManger>.Instance.LevelManager.SetLevelEnd(LevelManager.LevelState.Lost, num);
-		this.PlayerDieFX(num);
+		clipLength = SingletonUnity<PlayerCamera>.Instance.GetComponent<Animation>()["attackCamera_" + base.Owner.Data.resName].length;
+		SingletonDontDestoryUnity<GameManger>.Instance.LevelManager.SetLevelEnd(LevelManager.LevelState.Lost, clipLength);
+		this.PlayerDieFX(clipLength);
 	}
 
 	public void AttackSucceed()
@@ -49,7 +49,7 @@ public class Attack : FSMState<Animal>
 		this.step = 2;
 	}
 
-	public override void Enter(int stateId)
+	public override void Enter(int previousState)
 	{
 		base.Owner.IsMoveLocked = true;
 		base.Owner.PlayAnim(AnimationType.AttackIng, 0.2f);
@@ -63,15 +63,15 @@ public class Attack : FSMState<Animal>
 		this.riseHeight = camera.transform.position.y - base.Owner.Position.y - 1.2f;
 		this.riseTimer = 0f;
 		this.riseDuration = base.Owner.Data.attackStartTime;
-		Vector3 v = SingletonUnity<PlayerCamera>.Instance.transform.position - base.Owner.Position;
-		v.y = 0f;
-		this.targetRotation = Quaternion.LookRotation(v);
+		Vector3 toCamera = SingletonUnity<PlayerCamera>.Instance.transform.position - base.Owner.Position;
+		toCamera.y = 0f;
+		this.targetRotation = Quaternion.LookRotation(toCamera);
 		this.startRotation = base.Owner.transform.rotation;
 		this.startPosition = base.Owner.Position;
 		SingletonDontDestoryUnity<GameManger>.Instance.StartAttack(base.Owner);
 	}
 
-	public override void Exit(int stateId)
+	public override void Exit(int nextState)
 	{
 	}
 
@@ -83,16 +83,16 @@ public class Attack : FSMState<Animal>
 
 	public void PlayerDieFX(float duration)
 	{
-		string text = "FX/BloodEffect";
-		GameObject gameObject = SingletonUnity<PoolManager>.Instance.ActiveGameObject(text);
-		if (gameObject != null)
+		string path = "FX/BloodEffect";
+		GameObject effect = SingletonUnity<PoolManager>.Instance.ActiveGameObject(path);
+		if (effect != null)
 		{
-			gameObject.SetActiveRecursively(true);
-			BloodEffect component = gameObject.GetComponent<BloodEffect>();
+			effect.SetActiveRecursively(true);
+			BloodEffect bloodEffect = effect.GetComponent<BloodEffect>();
 			// Effect timings scale with duration. For example 2s gives 0, 0.7, 1.6 and 2.5; the
 			// object is recycled at 3s, after the effect ends.
-			component.SetTime(0f, duration * 0.35f, duration * 0.8f, duration + 0.5f);
-			this.RecyleObject(duration + 1f, gameObject, text);
+			bloodEffect.SetTime(0f, duration * 0.35f, duration * 0.8f, duration + 0.5f);
+			this.RecyleObject(duration + 1f, effect, path);
 		}
 	}
 
@@ -108,14 +108,14 @@ public class Attack : FSMState<Animal>
 
 	public void ReturnAnimaSpeed()
 	{
-		float num = base.Owner.Data.attackEndTime - base.Owner.Data.attackStartTime;
+		float attackClipTime = base.Owner.Data.attackEndTime - base.Owner.Data.attackStartTime;
 		// NumButton minus 1 hang intervals span the remaining attack clip. With NumButton at 1 or
 		// less, the speed stays at 1.
-		float num2 = SingletonDontDestoryUnity<GameManger>.Instance.LevelManager.CurrentLevelData.attackHangTime * (float)(SingletonDontDestoryUnity<GameManger>.Instance.NumButton - 1);
+		float hangTime = SingletonDontDestoryUnity<GameManger>.Instance.LevelManager.CurrentLevelData.attackHangTime * (SingletonDontDestoryUnity<GameManger>.Instance.NumButton - 1);
 		float playAnimSpeed = 1f;
-		if (num2 > 0f)
+		if (hangTime > 0f)
 		{
-			playAnimSpeed = num / num2;
+			playAnimSpeed = attackClipTime / hangTime;
 		}
 		base.Owner.SetPlayAnimSpeed(playAnimSpeed);
 	}
@@ -131,21 +131,21 @@ public class Attack : FSMState<Animal>
 			if (base.Owner.CurrentAnimState.time < base.Owner.Data.attackStartTime)
 			{
 				this.riseTimer += Time.deltaTime;
-				float value = this.riseTimer / this.riseDuration;
-				float value2 = Mathf.Clamp01(value);
-				Vector3 vector_ = base.Owner.Position;
-				vector_.y = this.startPosition.y + Mathf.Lerp(0f, this.riseHeight, value2);
-				base.Owner.transform.position = vector_;
-				base.Owner.transform.rotation = Quaternion.Slerp(this.startRotation, this.targetRotation, value2);
+				float t = this.riseTimer / this.riseDuration;
+				float clampedT = Mathf.Clamp01(t);
+				Vector3 position = base.Owner.Position;
+				position.y = this.startPosition.y + Mathf.Lerp(0f, this.riseHeight, clampedT);
+				base.Owner.transform.position = position;
+				base.Owner.transform.rotation = Quaternion.Slerp(this.startRotation, this.targetRotation, clampedT);
 			}
 			else
 			{
-				float num = base.Owner.Data.attackEndTime - base.Owner.Data.attackStartTime;
-				float num2 = SingletonDontDestoryUnity<GameManger>.Instance.LevelManager.CurrentLevelData.attackHangTime;
+				float attackClipTime = base.Owner.Data.attackEndTime - base.Owner.Data.attackStartTime;
+				float hangTime = SingletonDontDestoryUnity<GameManger>.Instance.LevelManager.CurrentLevelData.attackHangTime;
 				// The Drink prop doubles the hang time, which slows the clip.
 				if (SingletonDontDestoryUnity<GameManger>.Instance.CurrentPlayer.IsUseProp(Player.PropType.Drink))
 				{
-					num2 *= 2f;
+					hangTime *= 2f;
 				}
 				if (SingletonUnity<GameHelperManager>.Instance.GetAttackState())
 				{
@@ -157,8 +157,8 @@ public class Attack : FSMState<Animal>
 				{
 					// Speed is the attack clip length divided by the total hang time. For example
 					// 1.0s over 0.5×4 gives 0.5.
-					num2 *= (float)SingletonDontDestoryUnity<GameManger>.Instance.NumButton;
-					float playAnimSpeed = num / num2;
+					hangTime *= SingletonDontDestoryUnity<GameManger>.Instance.NumButton;
+					float playAnimSpeed = attackClipTime / hangTime;
 					base.Owner.SetPlayAnimSpeed(playAnimSpeed);
 				}
 				this.step = 1;

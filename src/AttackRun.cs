@@ -41,7 +41,7 @@ public class AttackRun : FSMState<Animal>
 		base.Owner = animal;
 	}
 
-	public override void Enter(int stateId)
+	public override void Enter(int previousState)
 	{
 		Node nearWithCameraNode = this.GetNearWithCameraNode();
 		// When a better node exists and AnimGo succeeds, steering goes by node first (moveStep 0);
@@ -82,10 +82,10 @@ public class AttackRun : FSMState<Animal>
 		this.attackDistance = base.Owner.Data.attackDistanceFromCamera;
 	}
 
-	public override void Enter(int stateId, object[] args)
+	public override void Enter(int previousState, object[] args)
 	{
-		int num = (int)args[0];
-		if (num == 1)
+		int mode = (int)args[0];
+		if (mode == 1)
 		{
 			base.Owner.SettingMovePar(0);
 			base.Owner.PlayAnim(AnimationType.Run, WrapMode.Loop, 0.333f);
@@ -98,7 +98,7 @@ public class AttackRun : FSMState<Animal>
 		base.Owner.IsMoveLocked = true;
 	}
 
-	public override void Exit(int stateId)
+	public override void Exit(int nextState)
 	{
 	}
 
@@ -107,19 +107,19 @@ public class AttackRun : FSMState<Animal>
 		Node node = null;
 		System.Collections.Generic.List<Node> nodes = ListedUnity<Node>.List;
 		// Starts at float.MaxValue. Returns null when no node has isAttackNode set.
-		float num = 3.40282347E+38f;
-		Vector3 position = SingletonUnity<PlayerCamera>.Instance.transform.position;
+		float nearestSqrDistance = float.MaxValue;
+		Vector3 cameraPosition = SingletonUnity<PlayerCamera>.Instance.transform.position;
 		for (int i = 0; i < nodes.Count; i++)
 		{
-			Node node2 = nodes[i];
-			if (node2.isAttackNode)
+			Node candidate = nodes[i];
+			if (candidate.isAttackNode)
 			{
-				Vector3 vector = position - node2.transform.position;
-				float sqrMagnitude = vector.sqrMagnitude;
-				if (num > sqrMagnitude)
+				Vector3 offset = cameraPosition - candidate.transform.position;
+				float sqrMagnitude = offset.sqrMagnitude;
+				if (nearestSqrDistance > sqrMagnitude)
 				{
-					num = sqrMagnitude;
-					node = node2;
+					nearestSqrDistance = sqrMagnitude;
+					node = candidate;
 				}
 			}
 		}
@@ -176,19 +176,19 @@ public class AttackRun : FSMState<Animal>
 			}
 			else if (this.moveStep == 1)
 			{
-				Vector3 position = this.cameraTransform.position;
+				Vector3 cameraPosition = this.cameraTransform.position;
 				// The range check uses the XZ plane only, so height differences are ignored.
-				if (VectorXZ.SqrMagnitude((VectorXZ)(base.Owner.Position - position)) <= this.attackDistance * this.attackDistance)
+				if (VectorXZ.SqrMagnitude((VectorXZ)(base.Owner.Position - cameraPosition)) <= this.attackDistance * this.attackDistance)
 				{
 					this.StartAttackOrWait();
 				}
 				if (this.attackStep < 2)
 				{
-					Vector3 position2 = this.cameraTransform.position;
-					float num = VectorXZ.Distance((VectorXZ)base.Owner.Position, (VectorXZ)position2);
+					Vector3 currentCameraPosition = this.cameraTransform.position;
+					float distance = VectorXZ.Distance((VectorXZ)base.Owner.Position, (VectorXZ)currentCameraPosition);
 					// Seconds until the animal is within range at speed ReferenceSpeed. For example 5 −
 					// 2.2 at 2.8 gives 1.0, so lock-on starts now.
-					this.remainTime = (num - this.attackDistance) / base.Owner.ReferenceSpeed;
+					this.remainTime = (distance - this.attackDistance) / base.Owner.ReferenceSpeed;
 					if (this.remainTime <= 1f && this.attackStep == 0)
 					{
 						SingletonUnity<PlayerCamera>.Instance.LookAttackAnimal(base.Owner.HeadTransform.position, this.remainTime * 0.7f);

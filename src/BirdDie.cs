@@ -35,7 +35,7 @@ public class BirdDie : FSMState<Animal>
         this.Owner = animal;
     }
 
-    public override void Enter(int stateId, params object[] args)
+    public override void Enter(int previousState, params object[] args)
     {
         // args[0] must be a boxed Vector3 (the flight velocity passed by BirdFly), or the cast
         // throws.
@@ -43,7 +43,7 @@ public class BirdDie : FSMState<Animal>
         this.dieTime = Time.time;
         // Integer Range(-2, 2) yields -2..1, and Sign(0) is 1, so the spin is clockwise three
         // times in four.
-        this.spinAxis = new Vector3(0f, Mathf.Sign((float)UnityEngine.Random.Range(-2, 2)), 0f);
+        this.spinAxis = new Vector3(0f, Mathf.Sign(UnityEngine.Random.Range(-2, 2)), 0f);
         this.Owner.PlayAnim(AnimationType.HitToDrop);
         this.spinSpeed = UnityEngine.Random.Range(20, 35);
         this.isDropping = false;
@@ -69,8 +69,7 @@ public class BirdDie : FSMState<Animal>
             // Per-axis drag slows horizontal motion (1.5) faster than vertical (1).
             this.velocity -= Vector3.Scale(this.velocity, this.drag * Time.deltaTime);
             this.velocity.y -= this.gravity * Time.deltaTime;
-            Animal animal = this.Owner;
-            animal.Position += this.velocity * Time.deltaTime;
+            this.Owner.Position += this.velocity * Time.deltaTime;
             // Terrain layer 11 only, probed 1.5 units below. On a hit the bird is placed half of
             // Height above the ground point.
             if (Physics.Raycast(this.Owner.Position, Vector3.down, out this.groundHit, 1.5f, this.terrainMask))

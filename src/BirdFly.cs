@@ -66,7 +66,7 @@ public class BirdFly : FSMState<Animal>
         this.Owner = animal;
     }
 
-    public override void Enter(int stateId)
+    public override void Enter(int previousState)
     {
         this.flyTime = 0f;
         this.startPosition = this.Owner.Position;
@@ -95,11 +95,11 @@ public class BirdFly : FSMState<Animal>
         if (eventId == 1)
         {
             SingletonDontDestoryUnity<AudioManager>.Instance.PlaySound(this.Owner.AnimalAudio.animalDieAudio);
-            object[] array = new object[]
+            object[] dieArgs = new object[]
             {
                 this.velocity
             };
-            this.Owner.AnimalStateMachine.SetState((int)Animal.AnimalState.Bird_Die, array);
+            this.Owner.AnimalStateMachine.SetState((int)Animal.AnimalState.Bird_Die, dieArgs);
         }
     }
 
@@ -119,11 +119,11 @@ public class BirdFly : FSMState<Animal>
     private void PlayFlyAnim()
     {
         this.Owner.PlayAnim(AnimationType.fly, WrapMode.Loop, 0.33f);
-        float num = 3.25f;
-        float num2 = 11.25f;
+        float minForwardSpeed = 3.25f;
+        float maxForwardSpeed = 11.25f;
         // Maps endForwardSpeed from the 3.25..11.25 range to an animation speed of 0.65..1.4, so
         // faster birds flap faster.
-        this.Owner.SetPlayAnimSpeed(MathUtil.ClampScale(this.endForwardSpeed, num, num2, 0.65f, 1.4f));
+        this.Owner.SetPlayAnimSpeed(MathUtil.ClampScale(this.endForwardSpeed, minForwardSpeed, maxForwardSpeed, 0.65f, 1.4f));
     }
 
     private void StartGliding()
@@ -162,22 +162,22 @@ public class BirdFly : FSMState<Animal>
         // velocity is rebuilt from zero each frame, so it holds only the current climb plus
         // forward speed. BirdDie inherits exactly this value.
         this.velocity.y = Mathf.Lerp(this.startClimbSpeed, this.endClimbSpeed, Mathf.Clamp01(this.flyTime / this.climbDuration));
-        Vector3 vector = this.Owner.transform.forward;
-        vector.y = 0f;
-        vector *= Mathf.Lerp(this.startForwardSpeed, this.endForwardSpeed, Mathf.Clamp01(this.flyTime / this.accelerateDuration));
-        this.velocity += vector;
+        Vector3 forwardVelocity = this.Owner.transform.forward;
+        forwardVelocity.y = 0f;
+        forwardVelocity *= Mathf.Lerp(this.startForwardSpeed, this.endForwardSpeed, Mathf.Clamp01(this.flyTime / this.accelerateDuration));
+        this.velocity += forwardVelocity;
         this.Owner.transform.position += this.velocity * Time.deltaTime;
-        float num = MathUtil.Heading(this.flyDirection);
-        float y = this.Owner.transform.rotation.eulerAngles.y;
-        num = Mathf.SmoothDampAngle(y, num, ref this.headingVelocity, 2f);
-        float num2 = MathUtil.RotationDir(y, num);
+        float heading = MathUtil.Heading(this.flyDirection);
+        float currentHeading = this.Owner.transform.rotation.eulerAngles.y;
+        heading = Mathf.SmoothDampAngle(currentHeading, heading, ref this.headingVelocity, 2f);
+        float turn = MathUtil.RotationDir(currentHeading, heading);
         // Bank angle is ten times the turn size. The sign is dropped, so the bird rolls the same
         // way whichever way it turns.
-        float z = (num2 <= 0f) ? (-num2 * 10f) : (num2 * 10f);
-        Quaternion quaternion = Quaternion.AngleAxis(num, Vector3.up) * Quaternion.AngleAxis(z, Vector3.forward);
-        if (quaternion != this.Owner.transform.rotation)
+        float bankAngle = (turn <= 0f) ? (-turn * 10f) : (turn * 10f);
+        Quaternion rotation = Quaternion.AngleAxis(heading, Vector3.up) * Quaternion.AngleAxis(bankAngle, Vector3.forward);
+        if (rotation != this.Owner.transform.rotation)
         {
-            this.Owner.transform.rotation = quaternion;
+            this.Owner.transform.rotation = rotation;
         }
         this.UpdateBirdAnim();
         this.PlayBirdSound();
@@ -220,41 +220,41 @@ public class BirdFly : FSMState<Animal>
         this.flyDirection = Vector3.zero;
         if (biasEndTime > Time.time)
         {
-            Vector3 a = SingletonUnity<PlayerCamera>.Instance.transform.position - this.Owner.transform.position;
-            a.y = 0f;
-            this.targetDistance = a.magnitude;
+            Vector3 toCamera = SingletonUnity<PlayerCamera>.Instance.transform.position - this.Owner.transform.position;
+            toCamera.y = 0f;
+            this.targetDistance = toCamera.magnitude;
             if (this.targetDistance > 0.5f)
             {
-                this.flyDirection += a.normalized;
+                this.flyDirection += toCamera.normalized;
             }
         }
         // The pull toward the camera lasts until biasEndTime, the one toward a point circling it at
         // radius 20 until orbitEndTime.
         if (orbitEndTime > Time.time)
         {
-            Vector3 zero = Vector3.zero;
-            Vector3 position = SingletonUnity<PlayerCamera>.Instance.transform.position;
-            zero.x = Mathf.Cos(Time.time * this.orbitSpeed);
-            zero.z = Mathf.Sin(Time.time * this.orbitSpeed);
-            position += zero * this.orbitRadius;
-            Vector3 b = position - this.Owner.transform.position;
-            b.y = 0f;
-            this.targetDistance = b.magnitude;
+            Vector3 orbitOffset = Vector3.zero;
+            Vector3 orbitPoint = SingletonUnity<PlayerCamera>.Instance.transform.position;
+            orbitOffset.x = Mathf.Cos(Time.time * this.orbitSpeed);
+            orbitOffset.z = Mathf.Sin(Time.time * this.orbitSpeed);
+            orbitPoint += orbitOffset * this.orbitRadius;
+            Vector3 toOrbitPoint = orbitPoint - this.Owner.transform.position;
+            toOrbitPoint.y = 0f;
+            this.targetDistance = toOrbitPoint.magnitude;
             if (this.targetDistance > 0.5f)
             {
-                this.flyDirection += b.normalized;
+                this.flyDirection += toOrbitPoint.normalized;
             }
         }
         float radians = UnityEngine.Random.value * 2 * Mathf.PI;
         // A random point 1000 units from the camera adds a strong pull outward in a random
         // direction, which is what carries the bird away after leaveTime.
-        Vector3 outterCirlclePos = SingletonUnity<PlayerCamera>.Instance.transform.position + new Vector3(Mathf.Cos(radians), 0f, Mathf.Sin(radians)) * 1000f;
-        Vector3 b2 = outterCirlclePos - this.Owner.transform.position;
-        b2.y = 0f;
-        this.targetDistance = b2.magnitude;
+        Vector3 outerPoint = SingletonUnity<PlayerCamera>.Instance.transform.position + new Vector3(Mathf.Cos(radians), 0f, Mathf.Sin(radians)) * 1000f;
+        Vector3 toOuterPoint = outerPoint - this.Owner.transform.position;
+        toOuterPoint.y = 0f;
+        this.targetDistance = toOuterPoint.magnitude;
         if (this.targetDistance > 0.5f)
         {
-            this.flyDirection += b2.normalized;
+            this.flyDirection += toOuterPoint.normalized;
         }
     }
 }

@@ -12,12 +12,12 @@ public class Die : FSMState<Animal>
     /// The previous state picks the death animation. Every choice falls back to DeathFront or
     /// RunDeath when the model lacks the side variant.
     /// </summary>
-    public override void Enter(Int32 nextState)
+    public override void Enter(Int32 previousState)
     {
         // drop is reset on each entry, so only the Attack path schedules a recycle.
         drop = false;
         Owner.IsMoveLocked = true;
-        Animal.AnimalState state = (Animal.AnimalState)nextState;
+        Animal.AnimalState state = (Animal.AnimalState)previousState;
         switch (state)
         {
             case Animal.AnimalState.Idle:
@@ -27,8 +27,8 @@ public class Die : FSMState<Animal>
                 {
                     // Hits on Head or Neck return 0 and are treated as shot kills. Any other body
                     // part is treated as a capture.
-                    Int32 intHitTpye = GetHitType();
-                    if (intHitTpye != 0)
+                    Int32 hitType = GetHitType();
+                    if (hitType != 0)
                     {
                         //抓捕
                         if (IsCameraInFront())
@@ -160,9 +160,9 @@ public class Die : FSMState<Animal>
     {
         Vector3 cameraPos = SingletonUnity<PlayerCamera>.Instance.transform.position;
         // A negative dot means the camera lies on the animal's right side.
-        Vector3 flatCameraAndAnimal = Owner.Position - cameraPos;
-        Vector3 animalRoght = Owner.transform.right;
-        return Vector3.Dot(flatCameraAndAnimal, animalRoght)<0;
+        Vector3 toAnimal = Owner.Position - cameraPos;
+        Vector3 animalRight = Owner.transform.right;
+        return Vector3.Dot(toAnimal, animalRight)<0;
     }
 
     /// <summary>
@@ -172,12 +172,12 @@ public class Die : FSMState<Animal>
     private bool IsCameraInFront()
     {
         Vector3 cameraPos = SingletonUnity<PlayerCamera>.Instance.transform.position;
-        Vector3 flatCameraAndAnimal = cameraPos - Owner.Position;
-        flatCameraAndAnimal.Normalize();
-        Vector3 animalForword = Owner.transform.forward;
+        Vector3 toCamera = cameraPos - Owner.Position;
+        toCamera.Normalize();
+        Vector3 animalForward = Owner.transform.forward;
         // The dot of unit vectors is above 0.7, so the camera is within about 45 degrees of the
         // animal's forward direction.
-        return  Vector3.Dot(flatCameraAndAnimal, animalForword) >0.7f;
+        return  Vector3.Dot(toCamera, animalForward) >0.7f;
     }
 
     bool drop;

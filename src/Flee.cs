@@ -108,10 +108,10 @@ public class Flee : FSMState<Animal>
 
     private bool IsCameraBehind()
     {
-        Vector3 position = SingletonUnity<PlayerCamera>.Instance.transform.position;
-        Vector3 vector = Owner.Position - position;
+        Vector3 cameraPosition = SingletonUnity<PlayerCamera>.Instance.transform.position;
+        Vector3 toAnimal = Owner.Position - cameraPosition;
         Vector3 forward = Owner.transform.forward;
-        return Vector3.Dot(vector, forward) > 0f;
+        return Vector3.Dot(toAnimal, forward) > 0f;
     }
 
     public override void Notify(int eventId, object[] args)

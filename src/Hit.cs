@@ -32,15 +32,15 @@ public class Hit : FSMState<Animal>
 			mIsPlayTurning	=	true;
 			mOldRotation	=	Animal.transform.rotation;
 
-			Vector3	tdirection	=	SingletonUnity<PlayerCamera>.Instance.transform.position - Animal.HeadPosition;
-			mDesRotation		=	Quaternion.LookRotation(tdirection,Vector3.up);
+			Vector3	toCamera	=	SingletonUnity<PlayerCamera>.Instance.transform.position - Animal.HeadPosition;
+			mDesRotation		=	Quaternion.LookRotation(toCamera,Vector3.up);
 
 			// Turn time is the angle over 180, at least 0.5 s; e.g. 90 degrees gives 0.5 s and 180
 			// degrees gives 1 s.
 			mMaxRotationTime	=	Mathf.Max(Quaternion.Angle(mOldRotation,mDesRotation) / 180,0.5f);
 
-			Vector3 targetVec = Vector3.Cross(Animal.transform.forward, tdirection);
-			if (targetVec.y < 0)
+			Vector3 cross = Vector3.Cross(Animal.transform.forward, toCamera);
+			if (cross.y < 0)
 			{	
                 Animal.PlayAnim(AnimationType.TurnLeft, WrapMode.ClampForever, 0.2f);
 			}
@@ -51,9 +51,9 @@ public class Hit : FSMState<Animal>
 
 			// Scales playback so the turn clip ends when the rotation does; a 1 s clip over 0.5 s
 			// plays at speed 2.
-			float	rspeed	=	Animal.GetAnimLength() / mMaxRotationTime;
+			float	turnAnimSpeed	=	Animal.GetAnimLength() / mMaxRotationTime;
 			
-			Animal.SetPlayAnimSpeed(rspeed);
+			Animal.SetPlayAnimSpeed(turnAnimSpeed);
 			
 			mRotationTime	=	0;
 		}

@@ -40,24 +40,24 @@ public class Idle : FSMState<Animal>
 	
 	bool	isNearWithOther()
 	{
-		int	tcount	=	0;
+		int	i	=	0;
 		// Animals in a node only check their node's list; others check every listed animal.
-		List<Animal>	tlist	=	Animal.LastNode ==null ?ListedUnity<Animal>.List :Animal.LastNode.AnimalList;
+		List<Animal>	animals	=	Animal.LastNode ==null ?ListedUnity<Animal>.List :Animal.LastNode.AnimalList;
 
-        tcount = 0;
-		for(;tcount < tlist.Count;tcount ++)
+        i = 0;
+		for(;i < animals.Count;i ++)
 		{
-			if(tlist[tcount] != Animal)
+			if(animals[i] != Animal)
 			{
-				Vector3	difvec	=	tlist[tcount].HeadPosition - Animal.HeadPosition;
-				float	lenth	=	difvec.sqrMagnitude;
+				Vector3	offset	=	animals[i].HeadPosition - Animal.HeadPosition;
+				float	sqrDistance	=	offset.sqrMagnitude;
 				// Counts as near when eye positions are closer than 75% of the summed radii;
 				// squared values avoid a square root, e.g. radii 2 and 2 give a limit of 3,
 				// compared as 9.
-				float	tradis	=	(tlist[tcount].Radius + Animal.Radius)*0.75f;
-				float	vv		=	tradis*tradis;
+				float	nearDistance	=	(animals[i].Radius + Animal.Radius)*0.75f;
+				float	sqrNearDistance		=	nearDistance*nearDistance;
 				
-				if(lenth < vv)
+				if(sqrDistance < sqrNearDistance)
 				{
 					return	true;	
 				}
@@ -103,8 +103,8 @@ public class Idle : FSMState<Animal>
 		else
         {
             // Range max is exclusive: 3 picks cases 0 to 2 and never starts a walk; 4 adds case 3.
-            int random = 3;
-            if (!Animal.IsStay && !Animal.isShowCaseAnimal) random = 4;
+            int choiceCount = 3;
+            if (!Animal.IsStay && !Animal.isShowCaseAnimal) choiceCount = 4;
 		    // After a variant idle finishes, Idle1 plays once before another random pick.
 		    if (mIdleTime)
 		    {
@@ -116,7 +116,7 @@ public class Idle : FSMState<Animal>
 		    }
 		    else
 		    {
-		        switch (UnityEngine.Random.Range(0,random))
+		        switch (UnityEngine.Random.Range(0,choiceCount))
 		        {
 		            case 0:
 		            {
