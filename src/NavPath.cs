@@ -37,10 +37,10 @@ public static class NavPath
 			current = current.parent;
 		}
 		Node[] nodeArray = new Node[count];
-		for (NavPath.PathNode i = endNode; i != null; i = i.parent)
+		for (NavPath.PathNode entry = endNode; entry != null; entry = entry.parent)
 		{
 			count--;
-			nodeArray[count] = i.node;
+			nodeArray[count] = entry.node;
 		}
 		return nodeArray;
 	}
@@ -61,60 +61,60 @@ public static class NavPath
 	/// </summary>
 	public static Node[] GetPath(List<Node> allNodes, Node startNode, int targetId)
 	{
-		Dictionary<Node, int> nodes = new Dictionary<Node, int>();
+		Dictionary<Node, int> settled = new Dictionary<Node, int>();
 		List<NavPath.PathNode> pathNodes = new List<NavPath.PathNode>();
 		// The start node is settled (1) at cost 0. Every other node begins unsettled (0) with its
 		// direct cost from start and start as parent.
-		NavPath.PathNode pathNode = new NavPath.PathNode(startNode, 0f, null);
-		nodes.Add(startNode, 1);
-		pathNodes.Add(pathNode);
+		NavPath.PathNode start = new NavPath.PathNode(startNode, 0f, null);
+		settled.Add(startNode, 1);
+		pathNodes.Add(start);
 		for (int i = 0; i < allNodes.Count; i++)
 		{
 			if (allNodes[i] != startNode)
 			{
-				float single = float.MaxValue;
-				single = startNode.GetTraverseCost(allNodes[i]);
-				NavPath.PathNode pathNode1 = new NavPath.PathNode(allNodes[i], single, pathNode);
-				pathNodes.Add(pathNode1);
+				float cost = float.MaxValue;
+				cost = startNode.GetTraverseCost(allNodes[i]);
+				NavPath.PathNode entry = new NavPath.PathNode(allNodes[i], cost, start);
+				pathNodes.Add(entry);
 				// A node listed twice in allNodes makes Dictionary.Add throw.
-				nodes.Add(allNodes[i], 0);
+				settled.Add(allNodes[i], 0);
 			}
 		}
 		// Each pass settles the cheapest unsettled node, and with <= the last of equal costs wins.
 		// There are at most allNodes.Count - 1 passes.
 		for (int j = 1; j < allNodes.Count; j++)
 		{
-			NavPath.PathNode pathNode2 = null;
-			int num = -1;
-			float single1 = float.MaxValue;
+			NavPath.PathNode current = null;
+			int settledFlag = -1;
+			float bestCost = float.MaxValue;
 			for (int k = 0; k < allNodes.Count; k++)
 			{
-				if (nodes.TryGetValue(pathNodes[k].node, out num) && num == 0 && pathNodes[k].cost <= single1)
+				if (settled.TryGetValue(pathNodes[k].node, out settledFlag) && settledFlag == 0 && pathNodes[k].cost <= bestCost)
 				{
-					single1 = pathNodes[k].cost;
-					pathNode2 = pathNodes[k];
+					bestCost = pathNodes[k].cost;
+					current = pathNodes[k];
 				}
 			}
-			nodes[pathNode2.node] = 1;
-			if (pathNode2.node.Level == targetId && pathNode2.cost < float.MaxValue)
+			settled[current.node] = 1;
+			if (current.node.Level == targetId && current.cost < float.MaxValue)
 			{
-				return NavPath.BulidPath(pathNode2);
+				return NavPath.BulidPath(current);
 			}
 			for (int l = 0; l < allNodes.Count; l++)
 			{
-				if (nodes.TryGetValue(allNodes[l], out num) && num == 0 && pathNode2.cost < float.MaxValue && pathNode2.node.GetTraverseCost(allNodes[l]) < float.MaxValue)
+				if (settled.TryGetValue(allNodes[l], out settledFlag) && settledFlag == 0 && current.cost < float.MaxValue && current.node.GetTraverseCost(allNodes[l]) < float.MaxValue)
 				{
-					float newCost = pathNode2.cost + pathNode2.node.GetTraverseCost(allNodes[l]);
+					float newCost = current.cost + current.node.GetTraverseCost(allNodes[l]);
 					int index = NavPath.IndexOf(pathNodes, allNodes[l]);
-					NavPath.PathNode pathNode3 = pathNodes[index];
-					if (newCost < pathNode3.cost)
+					NavPath.PathNode entry = pathNodes[index];
+					if (newCost < entry.cost)
 					{
-						pathNode3.cost = newCost;
-						pathNode3.parent = pathNode2;
+						entry.cost = newCost;
+						entry.parent = current;
 						// The improved entry moves to the end of the list, so entries are always
 						// looked up by node through IndexOf, never by a stored index.
 						pathNodes.RemoveAt(index);
-						pathNodes.Add(pathNode3);
+						pathNodes.Add(entry);
 					}
 				}
 			}
@@ -132,53 +132,53 @@ public static class NavPath
 
 	public static Node[] GetPath(List<Node> allNodes, Node startNode, Node endNode)
 	{
-		Dictionary<Node, int> nodes = new Dictionary<Node, int>();
+		Dictionary<Node, int> settled = new Dictionary<Node, int>();
 		List<NavPath.PathNode> pathNodes = new List<NavPath.PathNode>();
-		NavPath.PathNode pathNode = new NavPath.PathNode(startNode, 0f, null);
-		nodes.Add(startNode, 1);
-		pathNodes.Add(pathNode);
+		NavPath.PathNode start = new NavPath.PathNode(startNode, 0f, null);
+		settled.Add(startNode, 1);
+		pathNodes.Add(start);
 		for (int i = 0; i < allNodes.Count; i++)
 		{
 			if (allNodes[i] != startNode)
 			{
-				float single = float.MaxValue;
-				single = startNode.GetTraverseCost(allNodes[i]);
-				NavPath.PathNode pathNode1 = new NavPath.PathNode(allNodes[i], single, pathNode);
-				pathNodes.Add(pathNode1);
-				nodes.Add(allNodes[i], 0);
+				float cost = float.MaxValue;
+				cost = startNode.GetTraverseCost(allNodes[i]);
+				NavPath.PathNode entry = new NavPath.PathNode(allNodes[i], cost, start);
+				pathNodes.Add(entry);
+				settled.Add(allNodes[i], 0);
 			}
 		}
 		for (int j = 1; j < allNodes.Count; j++)
 		{
-			NavPath.PathNode pathNode2 = null;
-			int num = -1;
-			float single1 = float.MaxValue;
+			NavPath.PathNode current = null;
+			int settledFlag = -1;
+			float bestCost = float.MaxValue;
 			for (int k = 0; k < allNodes.Count; k++)
 			{
-				if (nodes.TryGetValue(pathNodes[k].node, out num) && num == 0 && pathNodes[k].cost <= single1)
+				if (settled.TryGetValue(pathNodes[k].node, out settledFlag) && settledFlag == 0 && pathNodes[k].cost <= bestCost)
 				{
-					single1 = pathNodes[k].cost;
-					pathNode2 = pathNodes[k];
+					bestCost = pathNodes[k].cost;
+					current = pathNodes[k];
 				}
 			}
-			nodes[pathNode2.node] = 1;
-			if (pathNode2.node == endNode && pathNode2.cost < float.MaxValue)
+			settled[current.node] = 1;
+			if (current.node == endNode && current.cost < float.MaxValue)
 			{
-				return NavPath.BulidPath(pathNode2);
+				return NavPath.BulidPath(current);
 			}
 			for (int l = 0; l < allNodes.Count; l++)
 			{
-				if (nodes.TryGetValue(allNodes[l], out num) && num == 0 && pathNode2.cost < float.MaxValue && pathNode2.node.GetTraverseCost(allNodes[l]) < float.MaxValue)
+				if (settled.TryGetValue(allNodes[l], out settledFlag) && settledFlag == 0 && current.cost < float.MaxValue && current.node.GetTraverseCost(allNodes[l]) < float.MaxValue)
 				{
-					float newCost = pathNode2.cost + pathNode2.node.GetTraverseCost(allNodes[l]);
+					float newCost = current.cost + current.node.GetTraverseCost(allNodes[l]);
 					int index = NavPath.IndexOf(pathNodes, allNodes[l]);
-					NavPath.PathNode pathNode3 = pathNodes[index];
-					if (newCost < pathNode3.cost)
+					NavPath.PathNode entry = pathNodes[index];
+					if (newCost < entry.cost)
 					{
-						pathNode3.cost = newCost;
-						pathNode3.parent = pathNode2;
+						entry.cost = newCost;
+						entry.parent = current;
 						pathNodes.RemoveAt(index);
-						pathNodes.Add(pathNode3);
+						pathNodes.Add(entry);
 					}
 				}
 			}

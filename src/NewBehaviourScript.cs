@@ -12,8 +12,8 @@ public class NewBehaviourScript : MonoBehaviour
 	/// </summary>
 	private void OnDrawGizmosSelected()
 	{
-		Vector3 vector3 = Camera.main.ViewportToWorldPoint(new Vector3(0.5f, 0.5f, Camera.main.nearClipPlane));
+		Vector3 viewCentre = Camera.main.ViewportToWorldPoint(new Vector3(0.5f, 0.5f, Camera.main.nearClipPlane));
 		Gizmos.color = Color.yellow;
-		Gizmos.DrawSphere(vector3, 0.1f);
+		Gizmos.DrawSphere(viewCentre, 0.1f);
 	}
 }
