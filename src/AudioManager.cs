@@ -138,16 +138,16 @@ public class AudioManager : SingletonDontDestoryUnity<AudioManager>
     /// </summary>
     public void AddClipsLoad(AssetBase asset)
     {
-        int num = this.loadedAssets.IndexOf(asset);
-        if (num != -1)
+        int index = this.loadedAssets.IndexOf(asset);
+        if (index != -1)
         {
-            this.loadedAssets.RemoveAt(num);
+            this.loadedAssets.RemoveAt(index);
         }
         else
         {
             // Eviction runs only when more than 10 are already held, so the list can grow to 12
             // before the oldest is unloaded.
-            if (this.loadedAssets.Count > 10)
+            if (this.loadedAssets.Count > MaxLoadedAssets)
             {
                 this.loadedAssets[0].UnLoad(true);
                 this.loadedAssets.RemoveAt(0);
@@ -175,18 +175,18 @@ public class AudioManager : SingletonDontDestoryUnity<AudioManager>
     /// </summary>
     public void CanCelDelay()
     {
-        int num = 0;
-        while (num < this.activeEvents.Count)
+        int i = 0;
+        while (i < this.activeEvents.Count)
         {
-            AudioEvent item = this.activeEvents[num];
-            if (item.eventType == AudioEventType.DelayIn)
+            AudioEvent audioEvent = this.activeEvents[i];
+            if (audioEvent.eventType == AudioEventType.DelayIn)
             {
-                this.activeEvents.RemoveAt(num);
-                this.RecyleAudioEvent(item);
+                this.activeEvents.RemoveAt(i);
+                this.RecyleAudioEvent(audioEvent);
             }
             else
             {
-                num++;
+                i++;
             }
         }
     }
@@ -243,8 +243,7 @@ public class AudioManager : SingletonDontDestoryUnity<AudioManager>
         if (result == null)
         {
             Debug.LogWarning("Audios Has Max");
-            // Hard-coded 9 assumes the pool holds exactly SourceCount (10) sources.
-            result = this.audioSources[9];
+            result = this.audioSources[SourceCount - 1];
             result.Stop();
         }
         this.DeleteFadeOut(result);
@@ -301,7 +300,7 @@ public class AudioManager : SingletonDontDestoryUnity<AudioManager>
 
     private void InitSources()
     {
-        for (int i = 0; i < 10; i++)
+        for (int i = 0; i < SourceCount; i++)
         {
             GameObject gameObject = new GameObject();
             gameObject.name = "Audios_" + i;
@@ -383,15 +382,15 @@ public class AudioManager : SingletonDontDestoryUnity<AudioManager>
             return;
         }
 
-        AudioClip clips = this.GetClips(clipName);
-        if (clips == null)
+        AudioClip clip = this.GetClips(clipName);
+        if (clip == null)
         {
             return;
         }
         // A source is taken and stopped at once even when delay > 0, though the delayed play later
         // takes a source of its own.
         AudioSource audioSource = this.GetAudioSource();
-        audioSource.clip = clips;
+        audioSource.clip = clip;
         audioSource.volume = 1f;
         audioSource.pitch = 1f;
         audioSource.loop = loop;
@@ -414,32 +413,32 @@ public class AudioManager : SingletonDontDestoryUnity<AudioManager>
             if (fadeIn > 0f)
             {
                 audioSource.volume = 0f;
-                AudioEvent audioEvent2 = this.GetAudioEvent();
-                audioEvent2.delay = 0f;
-                audioEvent2.duration = fadeIn;
-                audioEvent2.timer = 0f;
-                audioEvent2.eventType = AudioEventType.FadeIn;
-                audioEvent2.source = audioSource;
-                audioEvent2.isMusic = true;
-                audioEvent2.loop = loop;
-                this.activeEvents.Add(audioEvent2);
+                AudioEvent fadeInEvent = this.GetAudioEvent();
+                fadeInEvent.delay = 0f;
+                fadeInEvent.duration = fadeIn;
+                fadeInEvent.timer = 0f;
+                fadeInEvent.eventType = AudioEventType.FadeIn;
+                fadeInEvent.source = audioSource;
+                fadeInEvent.isMusic = true;
+                fadeInEvent.loop = loop;
+                this.activeEvents.Add(fadeInEvent);
             }
             if (fadeOut > 0f)
             {
-                float length = clips.length;
+                float length = clip.length;
                 // Fades over the last N seconds: timer counts down the clip's length and the
                 // FadeOut event lowers the volume once less than fadeOut is left. Example: a 10 s
                 // clip with fadeOut 3 plays at full volume for 7 s, then fades to 0 over 3 s.
                 fadeOut = Mathf.Clamp(fadeOut, 0f, length);
-                AudioEvent audioEvent3 = this.GetAudioEvent();
-                audioEvent3.delay = 0f;
-                audioEvent3.duration = fadeOut;
-                audioEvent3.timer = length;
-                audioEvent3.eventType = AudioEventType.FadeOut;
-                audioEvent3.source = audioSource;
-                audioEvent3.isMusic = true;
-                audioEvent3.loop = loop;
-                this.activeEvents.Add(audioEvent3);
+                AudioEvent fadeOutEvent = this.GetAudioEvent();
+                fadeOutEvent.delay = 0f;
+                fadeOutEvent.duration = fadeOut;
+                fadeOutEvent.timer = length;
+                fadeOutEvent.eventType = AudioEventType.FadeOut;
+                fadeOutEvent.source = audioSource;
+                fadeOutEvent.isMusic = true;
+                fadeOutEvent.loop = loop;
+                this.activeEvents.Add(fadeOutEvent);
             }
             audioSource.Play();
         }
@@ -490,13 +489,13 @@ public class AudioManager : SingletonDontDestoryUnity<AudioManager>
             return;
         }
 
-        AudioClip clips = this.GetClips(clipName);
-        if (clips == null)
+        AudioClip clip = this.GetClips(clipName);
+        if (clip == null)
         {
             return;
         }
         AudioSource audioSource = this.GetAudioSource();
-        audioSource.clip = clips;
+        audioSource.clip = clip;
         audioSource.volume = 1f;
         audioSource.pitch = 1f;
         audioSource.loop = loop;
@@ -518,29 +517,29 @@ public class AudioManager : SingletonDontDestoryUnity<AudioManager>
             if (fadeIn > 0f)
             {
                 audioSource.volume = 0f;
-                AudioEvent audioEvent2 = this.GetAudioEvent();
-                audioEvent2.delay = 0f;
-                audioEvent2.duration = fadeIn;
-                audioEvent2.timer = 0f;
-                audioEvent2.eventType = AudioEventType.FadeIn;
-                audioEvent2.source = audioSource;
-                audioEvent2.isMusic = false;
-                audioEvent2.loop = loop;
-                this.activeEvents.Add(audioEvent2);
+                AudioEvent fadeInEvent = this.GetAudioEvent();
+                fadeInEvent.delay = 0f;
+                fadeInEvent.duration = fadeIn;
+                fadeInEvent.timer = 0f;
+                fadeInEvent.eventType = AudioEventType.FadeIn;
+                fadeInEvent.source = audioSource;
+                fadeInEvent.isMusic = false;
+                fadeInEvent.loop = loop;
+                this.activeEvents.Add(fadeInEvent);
             }
             if (fadeOut > 0f)
             {
-                float length = clips.length;
+                float length = clip.length;
                 fadeOut = Mathf.Clamp(fadeOut, 0f, length);
-                AudioEvent audioEvent3 = this.GetAudioEvent();
-                audioEvent3.delay = 0f;
-                audioEvent3.duration = fadeOut;
-                audioEvent3.timer = length;
-                audioEvent3.eventType = AudioEventType.FadeOut;
-                audioEvent3.source = audioSource;
-                audioEvent3.isMusic = false;
-                audioEvent3.loop = loop;
-                this.activeEvents.Add(audioEvent3);
+                AudioEvent fadeOutEvent = this.GetAudioEvent();
+                fadeOutEvent.delay = 0f;
+                fadeOutEvent.duration = fadeOut;
+                fadeOutEvent.timer = length;
+                fadeOutEvent.eventType = AudioEventType.FadeOut;
+                fadeOutEvent.source = audioSource;
+                fadeOutEvent.isMusic = false;
+                fadeOutEvent.loop = loop;
+                this.activeEvents.Add(fadeOutEvent);
             }
             audioSource.Play();
         }
@@ -557,13 +556,13 @@ public class AudioManager : SingletonDontDestoryUnity<AudioManager>
             return;
         }
 
-        AudioClip clips = this.GetClips(clipName);
-        if (clips == null)
+        AudioClip clip = this.GetClips(clipName);
+        if (clip == null)
         {
             return;
         }
         AudioSource audioSource = this.GetAudioSource();
-        audioSource.clip = clips;
+        audioSource.clip = clip;
         audioSource.volume = 1f;
         if (duration > 0f)
         {
@@ -588,18 +587,18 @@ public class AudioManager : SingletonDontDestoryUnity<AudioManager>
             return;
         }
 
-        AudioClip clips = this.GetClips(clipName);
-        if (clips == null)
+        AudioClip clip = this.GetClips(clipName);
+        if (clip == null)
         {
             return;
         }
         AudioSource audioSource = this.GetAudioSource();
-        audioSource.clip = clips;
+        audioSource.clip = clip;
         audioSource.loop = false;
         audioSource.pitch = pitch;
         // PlayOneShot sets the pitch on the shared source; the clip assignment does not drive what
         // the one-shot plays.
-        audioSource.PlayOneShot(clips, volumeScale);
+        audioSource.PlayOneShot(clip, volumeScale);
     }
 
     public void PreLoadAudio(List<string> clipNames)
@@ -670,8 +669,7 @@ public class AudioManager : SingletonDontDestoryUnity<AudioManager>
         }
         for (int j = 0; j < this.activeEvents.Count; j++)
         {
-            AudioEvent item = this.activeEvents[j];
-            this.RecyleAudioEvent(item);
+            this.RecyleAudioEvent(this.activeEvents[j]);
         }
         this.activeEvents.Clear();
     }
@@ -685,8 +683,7 @@ public class AudioManager : SingletonDontDestoryUnity<AudioManager>
     {
         for (int i = 0; i < this.activeEvents.Count; i++)
         {
-            AudioEvent item = this.activeEvents[i];
-            this.RecyleAudioEvent(item);
+            this.RecyleAudioEvent(this.activeEvents[i]);
         }
         this.activeEvents.Clear();
         for (int j = 0; j < this.audioSources.Count; j++)
@@ -753,9 +750,9 @@ public class AudioManager : SingletonDontDestoryUnity<AudioManager>
                     if (this.activeEvents[i].timer <= 0f)
                     {
                         this.activeEvents[i].source.Stop();
-                        AudioEvent item = this.activeEvents[i];
+                        AudioEvent fadeOutEvent = this.activeEvents[i];
                         this.activeEvents.RemoveAt(i);
-                        this.RecyleAudioEvent(item);
+                        this.RecyleAudioEvent(fadeOutEvent);
                     }
                     break;
                 case AudioEventType.FadeIn:
@@ -763,27 +760,27 @@ public class AudioManager : SingletonDontDestoryUnity<AudioManager>
                     this.activeEvents[i].timer += Time.deltaTime;
                     if (this.activeEvents[i].timer >= this.activeEvents[i].duration)
                     {
-                        AudioEvent item2 = this.activeEvents[i];
+                        AudioEvent fadeInEvent = this.activeEvents[i];
                         this.activeEvents.RemoveAt(i);
-                        this.RecyleAudioEvent(item2);
+                        this.RecyleAudioEvent(fadeInEvent);
                     }
                     break;
                 case AudioEventType.DelayIn:
                     this.activeEvents[i].timer -= Time.deltaTime;
                     if (this.activeEvents[i].timer <= 0f)
                     {
-                        AudioEvent audioEvent = this.activeEvents[i];
+                        AudioEvent delayEvent = this.activeEvents[i];
                         this.activeEvents.RemoveAt(i);
-                        this.RecyleAudioEvent(audioEvent);
-                        if (audioEvent.isMusic)
+                        this.RecyleAudioEvent(delayEvent);
+                        if (delayEvent.isMusic)
                         {
                             // The delay argument is 0 so the replay plays at once instead of
                             // queueing a new delay.
-                            this.PlayMusic(audioEvent.clipName, audioEvent.loop, audioEvent.fadeIn, audioEvent.fadeOut, 0f);
+                            this.PlayMusic(delayEvent.clipName, delayEvent.loop, delayEvent.fadeIn, delayEvent.fadeOut, 0f);
                         }
                         else
                         {
-                            this.PlaySound(audioEvent.clipName, audioEvent.loop, audioEvent.fadeIn, audioEvent.fadeOut, 0f);
+                            this.PlaySound(delayEvent.clipName, delayEvent.loop, delayEvent.fadeIn, delayEvent.fadeOut, 0f);
                         }
                     }
                     break;
@@ -791,34 +788,34 @@ public class AudioManager : SingletonDontDestoryUnity<AudioManager>
                     this.activeEvents[i].timer -= Time.deltaTime;
                     if (this.activeEvents[i].timer <= 0f)
                     {
-                        AudioEvent audioEvent2 = this.activeEvents[i];
+                        AudioEvent clockEvent = this.activeEvents[i];
                         // Rearmed with jitter: an interval of 10 gives the next play between 7.5
                         // and 12.5 s later.
                         this.activeEvents[i].timer = this.activeEvents[i].duration + UnityEngine.Random.Range(-2.5f, 2.5f);
                         if (this.activeEvents[i].isMusic)
                         {
-                            this.PlayMusic(audioEvent2.clipName, audioEvent2.loop, audioEvent2.fadeIn, audioEvent2.fadeOut, 0f);
+                            this.PlayMusic(clockEvent.clipName, clockEvent.loop, clockEvent.fadeIn, clockEvent.fadeOut, 0f);
                         }
                         else
                         {
-                            this.PlaySound(audioEvent2.clipName, audioEvent2.loop, audioEvent2.fadeIn, audioEvent2.fadeOut, 0f);
+                            this.PlaySound(clockEvent.clipName, clockEvent.loop, clockEvent.fadeIn, clockEvent.fadeOut, 0f);
                         }
                     }
                     break;
                 case AudioEventType.PitchOut:
                     {
-                        AudioEvent item3 = this.activeEvents[i];
-                        item3.timer += Time.deltaTime;
-                        float num = item3.timer / item3.duration;
-                        if (num >= 1f)
+                        AudioEvent pitchEvent = this.activeEvents[i];
+                        pitchEvent.timer += Time.deltaTime;
+                        float progress = pitchEvent.timer / pitchEvent.duration;
+                        if (progress >= 1f)
                         {
-                            num = 1f;
+                            progress = 1f;
                             this.activeEvents.RemoveAt(i);
-                            this.RecyleAudioEvent(item3);
+                            this.RecyleAudioEvent(pitchEvent);
                         }
                         // Applied even on the final frame after removal, so the last pitch is
                         // exactly endPitch.
-                        item3.source.pitch = Mathf.Lerp(item3.fadeIn, item3.fadeOut, num);
+                        pitchEvent.source.pitch = Mathf.Lerp(pitchEvent.fadeIn, pitchEvent.fadeOut, progress);
                         break;
                     }
             }
