@@ -47,14 +47,14 @@ public class BloodEffect : MonoBehaviour
 	private void Update()
 	{
 		this.elapsed += Time.deltaTime;
-		int num = this.stage;
-		if (num != 0)
+		int currentStage = this.stage;
+		if (currentStage != 0)
 		{
-			if (num != 1)
+			if (currentStage != 1)
 			{
-				if (num != 2)
+				if (currentStage != 2)
 				{
-					if (num == 3 && this.elapsed >= this.widgetDelay)
+					if (currentStage == 3 && this.elapsed >= this.widgetDelay)
 					{
 						this.UIWidgerTweener.Play();
 						this.stage = 4;

@@ -27,10 +27,10 @@ public class CameraPath : MonoBehaviour
 		position.x = this.curves[0].Evaluate(time);
 		position.y = this.curves[1].Evaluate(time);
 		position.z = this.curves[2].Evaluate(time);
-		Vector3 zero = Vector3.zero;
-		zero.x = this.curves[3].Evaluate(time);
-		zero.y = this.curves[4].Evaluate(time);
-		rotation = Quaternion.Euler(zero);
+		Vector3 euler = Vector3.zero;
+		euler.x = this.curves[3].Evaluate(time);
+		euler.y = this.curves[4].Evaluate(time);
+		rotation = Quaternion.Euler(euler);
 	}
 
 	/// <summary>
@@ -41,10 +41,10 @@ public class CameraPath : MonoBehaviour
 		position.x = this.curves[0].Evaluate(time);
 		position.y = this.curves[1].Evaluate(time);
 		position.z = this.curves[2].Evaluate(time);
-		Vector3 zero = Vector3.zero;
-		zero.x = this.curves[3].Evaluate(time);
-		zero.y = this.curves[4].Evaluate(time);
-		rotation = Quaternion.Euler(zero);
+		Vector3 euler = Vector3.zero;
+		euler.x = this.curves[3].Evaluate(time);
+		euler.y = this.curves[4].Evaluate(time);
+		rotation = Quaternion.Euler(euler);
 		angles[0] = this.curves[5].Evaluate(time);
 		angles[1] = this.curves[6].Evaluate(time);
 		angles[2] = this.curves[7].Evaluate(time);
@@ -57,22 +57,22 @@ public class CameraPath : MonoBehaviour
 	/// </summary>
 	public void InitCurve(bool wrapYaw)
 	{
-		float num = 0f;
+		float totalLength = 0f;
 		for (int i = 1; i < this.lookNodes.Count; i++)
 		{
 			Vector3 offset = this.lookNodes[i].transform.position - this.lookNodes[i - 1].transform.position;
 			float magnitude = offset.magnitude;
-			num += magnitude;
-			this.lookNodes[i].time = num;
+			totalLength += magnitude;
+			this.lookNodes[i].time = totalLength;
 		}
 		// The loop above starts at index 1, so the first node is set explicitly to time 0.
 		this.lookNodes[0].time = 0f;
 		for (int i = 1; i < this.lookNodes.Count; i++)
 		{
 			LookNode lookNode = this.lookNodes[i];
-			lookNode.time /= num;
+			lookNode.time /= totalLength;
 		}
-		this.PathLength = num;
+		this.PathLength = totalLength;
 		this.curves = null;
 		this.curves = new AnimationCurve[9];
 		for (int j = 0; j < 9; j++)

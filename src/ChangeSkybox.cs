@@ -9,10 +9,10 @@ public class ChangeSkybox : MonoBehaviour
 		// Camera must be on the same object.
 		if (this.NeedLevel > Singleton<PerformanceManager>.Instance.GetCurrentPerFormanceLevel())
 		{
-			Skybox component = base.GetComponent<Skybox>();
-			if (component != null)
+			Skybox skybox = base.GetComponent<Skybox>();
+			if (skybox != null)
 			{
-				UnityEngine.Object.Destroy(component);
+				UnityEngine.Object.Destroy(skybox);
 				base.GetComponent<Camera>().backgroundColor = this.color;
 			}
 		}

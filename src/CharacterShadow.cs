@@ -170,14 +170,14 @@ public class CharacterShadow : SingletonUnity<CharacterShadow>
             shadowMap.hideFlags = HideFlags.DontSave;
             shadowMap.name = " Shadowmap";
             shadowMap.useMipMap = false;
-            GameObject gameObject = new GameObject("ShadowProjector");
-            gameObject.hideFlags = HideFlags.DontSave;
-            projectorTransform = gameObject.transform;
+            GameObject projectorObject = new GameObject("ShadowProjector");
+            projectorObject.hideFlags = HideFlags.DontSave;
+            projectorTransform = projectorObject.transform;
             // Pointing 90 degrees about X makes the camera and projector look straight down.
             // LateUpdate overwrites this rotation whenever lightTransform is set.
             projectorTransform.localRotation = Quaternion.AngleAxis(90f, Vector3.right);
             shadowShader = ShadowMaterial.shader;
-            shadowCamera = gameObject.AddComponent<Camera>();
+            shadowCamera = projectorObject.AddComponent<Camera>();
             shadowCamera.clearFlags = CameraClearFlags.SolidColor;
             shadowCamera.backgroundColor = Color.white;
             shadowCamera.cullingMask = this.casterLayers;
@@ -203,7 +203,7 @@ public class CharacterShadow : SingletonUnity<CharacterShadow>
             {
                 material.SetTexture("_FalloffTex", falloffTexture);
             }
-            shadowProjector = gameObject.AddComponent<Projector>();
+            shadowProjector = projectorObject.AddComponent<Projector>();
             shadowProjector.orthographic = true;
             // Projector.ignoreLayers takes the layers to skip, so the receiver mask is inverted.
             shadowProjector.ignoreLayers = ~this.receiverLayers;

@@ -40,22 +40,22 @@ public class EffectManager : SingletonUnity<EffectManager>
                 effect.transform.position = showBloodHitPoint;
                 effect.transform.forward = SingletonUnity<PlayerCamera>.Instance.transform.position - showBloodHitPoint;
                 effect.SetActiveRecursively(true);
-                ParticleSystem[] componentsInChildren = effect.GetComponentsInChildren<ParticleSystem>();
+                ParticleSystem[] particles = effect.GetComponentsInChildren<ParticleSystem>();
                 // Fast playback runs the particles six times faster; the speed is set both ways
                 // because pooled objects keep their last value.
                 if (fastPlayback)
                 {
-                    for (index = 0; index < componentsInChildren.Length;)
+                    for (index = 0; index < particles.Length;)
                     {
-                        componentsInChildren[index].playbackSpeed = 6f;
+                        particles[index].playbackSpeed = 6f;
                         index++;
                     }
                 }
                 else
                 {
-                    for (index = 0; index < componentsInChildren.Length;)
+                    for (index = 0; index < particles.Length;)
                     {
-                        componentsInChildren[index].playbackSpeed = 1f;
+                        particles[index].playbackSpeed = 1f;
                         index++;
                     }
                 }
@@ -86,13 +86,13 @@ public class EffectManager : SingletonUnity<EffectManager>
             {
                 objectName = "Environment/groundImpact";
             }
-            GameObject gameObject = SingletonUnity<PoolManager>.Instance.ActiveGameObject(objectName);
-            if (gameObject != null)
+            GameObject effect = SingletonUnity<PoolManager>.Instance.ActiveGameObject(objectName);
+            if (effect != null)
             {
                 // Lifted 5 cm off the surface so the impact is not hidden inside it.
-                gameObject.transform.position = hit.point + new Vector3(0f, 0.05f, 0f);
-                gameObject.SetActiveRecursively(true);
-                this.RecyleObject(0.7f, gameObject, objectName);
+                effect.transform.position = hit.point + new Vector3(0f, 0.05f, 0f);
+                effect.SetActiveRecursively(true);
+                this.RecyleObject(0.7f, effect, objectName);
             }
         }
     }
@@ -101,12 +101,12 @@ public class EffectManager : SingletonUnity<EffectManager>
     {
         // Stops the rocket flight sound before the explosion sound plays.
         SingletonDontDestoryUnity<AudioManager>.Instance.Stop(AudioManager.ROCKET_SHOT_LOOP);
-        GameObject gameObject = SingletonUnity<PoolManager>.Instance.ActiveGameObject(effectName);
-        if (gameObject != null)
+        GameObject effect = SingletonUnity<PoolManager>.Instance.ActiveGameObject(effectName);
+        if (effect != null)
         {
-            gameObject.transform.position = position;
-            gameObject.SetActiveRecursively(true);
-            this.RecyleObject(2f, gameObject, effectName);
+            effect.transform.position = position;
+            effect.SetActiveRecursively(true);
+            this.RecyleObject(2f, effect, effectName);
             SingletonDontDestoryUnity<AudioManager>.Instance.PlaySound(AudioManager.ROCKET_BLAST);
         }
         // Every animal is alerted, even when no effect could be taken from the pool.
@@ -144,15 +144,15 @@ public class EffectManager : SingletonUnity<EffectManager>
             }
             else if (!weapon.InScope || (weapon.CurrentSightType == SightType.NORMAL))
             {
-                GameObject gameObject = SingletonUnity<PoolManager>.Instance.ActiveGameObject(objectName);
-                if (gameObject != null)
+                GameObject effect = SingletonUnity<PoolManager>.Instance.ActiveGameObject(objectName);
+                if (effect != null)
                 {
-                    gameObject.transform.parent = weapon.BulletTransform;
-                    gameObject.transform.localPosition = Vector3.zero;
-                    gameObject.transform.localEulerAngles = Vector3.zero;
-                    gameObject.SetActiveRecursively(true);
-                    this.currentFireEffect = gameObject;
-                    this.RecyleObject(0.7f, gameObject, objectName);
+                    effect.transform.parent = weapon.BulletTransform;
+                    effect.transform.localPosition = Vector3.zero;
+                    effect.transform.localEulerAngles = Vector3.zero;
+                    effect.SetActiveRecursively(true);
+                    this.currentFireEffect = effect;
+                    this.RecyleObject(0.7f, effect, objectName);
                 }
             }
         }

@@ -13,9 +13,9 @@ public class FadeOutDecals : MonoBehaviour {
 		// Starting fully opaque, alpha falls by one per second after ten seconds, reaching zero
 		// about eleven seconds in.
 		if (startTime + 10 < Time.time) {
-			Vector4 v=(Vector4)GetComponent<Renderer>().material.color;
-			v.w-=1*Time.deltaTime;
-			GetComponent<Renderer>().material.color=v;
+			Vector4 color=(Vector4)GetComponent<Renderer>().material.color;
+			color.w-=1*Time.deltaTime;
+			GetComponent<Renderer>().material.color=color;
 		}
 	}
 }

@@ -11,14 +11,14 @@ public class Hand : MonoBehaviour {
     private bool bIsShow = true;
 	private string ModelPath = "NeedRecord/Weapon/juji_hand";
 	
-	public void AttachToWeapon (GameObject obj)
+	public void AttachToWeapon (GameObject weapon)
 	{
-		if(obj != null)
+		if(weapon != null)
 		{
 			mHand.SetActiveRecursively(true);
 			mSkinnedMeshRenderer.enabled = true;
 			bIsShow = true;
-			RebuildWeaponBonesToRenderer (mSkinnedMeshRenderer, obj);
+			RebuildWeaponBonesToRenderer (mSkinnedMeshRenderer, weapon);
 		}
 	}
 	
@@ -27,12 +27,12 @@ public class Hand : MonoBehaviour {
 		Init(ModelPath);
 	}
 	
-	public void Init(string HandPath)
+	public void Init(string handPath)
 	{
 		if (mHand == null)
 		{
 			// Loads the default model only when no hand was assigned in the inspector.
-			mHand = Instantiate(Resources.Load(HandPath)) as GameObject;
+			mHand = Instantiate(Resources.Load(handPath)) as GameObject;
 		}
 		
 		InfraredManager infraredManager = mHand.GetComponent<InfraredManager>();
@@ -53,21 +53,21 @@ public class Hand : MonoBehaviour {
 	/// </summary>
 	private bool RebuildWeaponBonesToRenderer (SkinnedMeshRenderer renderer, GameObject newWeapon)
 	{
-		List<Transform> list = new List<Transform>();
+		List<Transform> newBones = new List<Transform>();
 		foreach (Transform trans in renderer.bones)
         {
             string name = trans.name;
             GameObject go = TranformUtil.FindChildGameObject(newWeapon, name);
             if (go != null)
-                list.Add(go.transform);
+                newBones.Add(go.transform);
         }
 
 		// A partial match would leave the bones array shorter than the mesh expects, so it counts
 		// as failure.
-		bool bRebuildSuccessful = list.Count == renderer.bones.Length;
+		bool bRebuildSuccessful = newBones.Count == renderer.bones.Length;
 		if (bRebuildSuccessful)
 		{
-			renderer.bones = list.ToArray ();
+			renderer.bones = newBones.ToArray ();
 		}
         return bRebuildSuccessful;
 	}

@@ -300,27 +300,27 @@ public class InfraredManager : MonoBehaviour
 		if (this.viewMode != InfraredManager.ViewMode.Default)
 		{
 			this.viewMode = InfraredManager.ViewMode.Default;
-			using (Dictionary<Renderer, InfraredManager.MaterialMap>.KeyCollection.Enumerator enumerator2 = this.mRenderMap.Keys.GetEnumerator())
+			using (Dictionary<Renderer, InfraredManager.MaterialMap>.KeyCollection.Enumerator enumerator = this.mRenderMap.Keys.GetEnumerator())
 			{
-				while (enumerator2.MoveNext())
+				while (enumerator.MoveNext())
 				{
-					Renderer current2 = enumerator2.Current;
-					if (!(current2 == null))
+					Renderer current = enumerator.Current;
+					if (!(current == null))
 					{
-						InfraredManager.MaterialMap materialMap2 = this.mRenderMap[current2];
+						InfraredManager.MaterialMap materialMap = this.mRenderMap[current];
 						if (this.IsShare)
 						{
-							current2.sharedMaterials = materialMap2.originalMaterial;
+							current.sharedMaterials = materialMap.originalMaterial;
 						}
 						else
 						{
-							current2.materials = materialMap2.originalMaterial;
+							current.materials = materialMap.originalMaterial;
 						}
 						// Only animal setups restore the enabled flag captured in Start, undoing
 						// the forced enable in infrared view.
 						if (this.mCurrentShader == InfraredManager.ShaderType.AnimalShader)
 						{
-							current2.enabled = materialMap2.isEnabled;
+							current.enabled = materialMap.isEnabled;
 						}
 					}
 				}
@@ -341,16 +341,16 @@ public class InfraredManager : MonoBehaviour
 			// objects sharing the same material.
 			this.IsShare = false;
 		}
-		Renderer[] componentsInChildren = base.GetComponentsInChildren<Renderer>();
-		if (componentsInChildren != null)
+		Renderer[] renderers = base.GetComponentsInChildren<Renderer>();
+		if (renderers != null)
 		{
 			if (this.IsShare)
 			{
-				Renderer[] array = componentsInChildren;
+				Renderer[] array = renderers;
 				for (int i = 0; i < array.Length; i++)
 				{
 					Renderer renderer = array[i];
-					bool flag = false;
+					bool isParticles = false;
 					if (renderer.sharedMaterials != null)
 					{
 						// Only the first shared material is checked; an empty material array would
@@ -358,10 +358,10 @@ public class InfraredManager : MonoBehaviour
 						Material material = renderer.sharedMaterials[0];
 						if (material != null && material.shader.name.Contains("Particles"))
 						{
-							flag = true;
+							isParticles = true;
 						}
 					}
-					if (!flag)
+					if (!isParticles)
 					{
 						InfraredManager.MaterialMap materialMap = new InfraredManager.MaterialMap();
 						materialMap.originalMaterial = renderer.sharedMaterials;
@@ -373,17 +373,17 @@ public class InfraredManager : MonoBehaviour
 			}
 			else
 			{
-				Renderer[] array2 = componentsInChildren;
+				Renderer[] array2 = renderers;
 				for (int j = 0; j < array2.Length; j++)
 				{
-					Renderer renderer2 = array2[j];
-					InfraredManager.MaterialMap materialMap2 = new InfraredManager.MaterialMap();
+					Renderer renderer = array2[j];
+					InfraredManager.MaterialMap materialMap = new InfraredManager.MaterialMap();
 					// Reading renderer.materials makes per-renderer copies, which then count as
 					// the originals to restore.
-					materialMap2.originalMaterial = renderer2.materials;
-					materialMap2.infraredMaterial = new Material[materialMap2.originalMaterial.Length];
-					materialMap2.isEnabled = renderer2.enabled;
-					this.mRenderMap.Add(renderer2, materialMap2);
+					materialMap.originalMaterial = renderer.materials;
+					materialMap.infraredMaterial = new Material[materialMap.originalMaterial.Length];
+					materialMap.isEnabled = renderer.enabled;
+					this.mRenderMap.Add(renderer, materialMap);
 				}
 			}
 		}

@@ -28,12 +28,12 @@ public class NearWeaponSuccess : FSMState<NearWeapon>
 		// seconds.
 		if (Singleton<PerformanceManager>.Instance.GetCurrentPerFormanceLevel() > PerformanceManager.PerformanceLevel.Lowest)
 		{
-			string str = "FX/AnimalBloodEffect";
-			GameObject gameObject = SingletonUnity<PoolManager>.Instance.ActiveGameObject(str);
-			if (gameObject != null)
+			string poolName = "FX/AnimalBloodEffect";
+			GameObject effect = SingletonUnity<PoolManager>.Instance.ActiveGameObject(poolName);
+			if (effect != null)
 			{
-				gameObject.SetActiveRecursively(true);
-				this.RecyleObject(1.5f, gameObject, str);
+				effect.SetActiveRecursively(true);
+				this.RecyleObject(1.5f, effect, poolName);
 			}
 		}
 	}

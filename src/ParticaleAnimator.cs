@@ -20,9 +20,9 @@ public class ParticaleAnimator : MonoBehaviour
 	void Update ()
 	{
 		// Real time is used, so the effect keeps moving when Time.timeScale is 0 or low.
-		var expected = Time.realtimeSinceStartup - (float)mLastFrameTime;
+		var delta = Time.realtimeSinceStartup - (float)mLastFrameTime;
 		// restart is false, so each frame advances the effect by this frame's delta.
-		particle.Simulate(expected, true, false);
+		particle.Simulate(delta, true, false);
 		mLastFrameTime = Time.realtimeSinceStartup;
 	}
 }
