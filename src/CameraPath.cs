@@ -61,16 +61,14 @@ public class CameraPath : MonoBehaviour
 		for (int i = 1; i < this.lookNodes.Count; i++)
 		{
 			Vector3 offset = this.lookNodes[i].transform.position - this.lookNodes[i - 1].transform.position;
-			float magnitude = offset.magnitude;
-			totalLength += magnitude;
+			totalLength += offset.magnitude;
 			this.lookNodes[i].time = totalLength;
 		}
 		// The loop above starts at index 1, so the first node is set explicitly to time 0.
 		this.lookNodes[0].time = 0f;
 		for (int i = 1; i < this.lookNodes.Count; i++)
 		{
-			LookNode lookNode = this.lookNodes[i];
-			lookNode.time /= totalLength;
+			this.lookNodes[i].time /= totalLength;
 		}
 		this.PathLength = totalLength;
 		this.curves = null;

@@ -90,8 +90,8 @@ public class CharacterShadow : SingletonUnity<CharacterShadow>
         bool found = false;
         // The min and max start at float.MaxValue and its negation, so the first real renderer
         // always replaces them.
-        Vector3 min = new Vector3(3.40282347E+38f, 3.40282347E+38f, 3.40282347E+38f);
-        Vector3 max = new Vector3(-3.40282347E+38f, -3.40282347E+38f, -3.40282347E+38f);
+        Vector3 min = new Vector3(float.MaxValue, float.MaxValue, float.MaxValue);
+        Vector3 max = new Vector3(-float.MaxValue, -float.MaxValue, -float.MaxValue);
         for (int i = 0; i < count; i++)
         {
             Renderer renderer = shadowRenderers[i];

@@ -26,7 +26,7 @@ public class InfrarSkyboxManager : MonoBehaviour
 
 	private void OnEnable()
 	{
-		if ((int)Singleton<PerformanceManager>.Instance.GetCurrentPerFormanceLevel() < (int)this.NeedLevel)
+		if (Singleton<PerformanceManager>.Instance.GetCurrentPerFormanceLevel() < this.NeedLevel)
 		{
 			base.enabled = false;
 			return;

@@ -83,8 +83,7 @@ public class InfraredManager : MonoBehaviour
 			if (current != null)
 			{
 				InfraredManager.MaterialMap materialMap = this.mRenderMap[current];
-				Material[] infraredMaterial = materialMap.infraredMaterial;
-				for (int i = 0; i < infraredMaterial.Length; i++)
+				for (int i = 0; i < materialMap.infraredMaterial.Length; i++)
 				{
 					if (materialMap.infraredMaterial[i] == null)
 					{
@@ -159,8 +158,7 @@ public class InfraredManager : MonoBehaviour
 		foreach (Renderer current in this.mRenderMap.Keys)
 		{
 			InfraredManager.MaterialMap materialMap = this.mRenderMap[current];
-			Material[] infraredMaterial = materialMap.infraredMaterial;
-			for (int i = 0; i < infraredMaterial.Length; i++)
+			for (int i = 0; i < materialMap.infraredMaterial.Length; i++)
 			{
 				if (materialMap.infraredMaterial[i] != null)
 				{
@@ -182,9 +180,9 @@ public class InfraredManager : MonoBehaviour
 
 	private void OnEnable()
 	{
-		// Compares enum order as ints, so a lower current level leaves this component off and
+		// Compares enum order, so a lower current level leaves this component off and
 		// unsubscribed.
-		if ((int)Singleton<PerformanceManager>.Instance.GetCurrentPerFormanceLevel() < (int)this.NeedLevel)
+		if (Singleton<PerformanceManager>.Instance.GetCurrentPerFormanceLevel() < this.NeedLevel)
 		{
 			base.enabled = false;
 			return;
@@ -204,7 +202,7 @@ public class InfraredManager : MonoBehaviour
 
 	public void SetInfrared(bool _infrared)
 	{
-		if ((int)Singleton<PerformanceManager>.Instance.GetCurrentPerFormanceLevel() < (int)this.NeedLevel)
+		if (Singleton<PerformanceManager>.Instance.GetCurrentPerFormanceLevel() < this.NeedLevel)
 		{
 			base.enabled = false;
 			return;
@@ -233,8 +231,7 @@ public class InfraredManager : MonoBehaviour
 							current.enabled = true;
 						}
 						InfraredManager.MaterialMap materialMap = this.mRenderMap[current];
-						Material[] infraredMaterial = materialMap.infraredMaterial;
-						for (int i = 0; i < infraredMaterial.Length; i++)
+						for (int i = 0; i < materialMap.infraredMaterial.Length; i++)
 						{
 							if (materialMap.infraredMaterial[i] == null)
 							{
@@ -330,7 +327,7 @@ public class InfraredManager : MonoBehaviour
 
 	private void Start()
 	{
-		if ((int)Singleton<PerformanceManager>.Instance.GetCurrentPerFormanceLevel() < (int)this.NeedLevel)
+		if (Singleton<PerformanceManager>.Instance.GetCurrentPerFormanceLevel() < this.NeedLevel)
 		{
 			base.enabled = false;
 			return;
@@ -346,10 +343,9 @@ public class InfraredManager : MonoBehaviour
 		{
 			if (this.IsShare)
 			{
-				Renderer[] array = renderers;
-				for (int i = 0; i < array.Length; i++)
+				for (int i = 0; i < renderers.Length; i++)
 				{
-					Renderer renderer = array[i];
+					Renderer renderer = renderers[i];
 					bool isParticles = false;
 					if (renderer.sharedMaterials != null)
 					{
@@ -373,10 +369,9 @@ public class InfraredManager : MonoBehaviour
 			}
 			else
 			{
-				Renderer[] array2 = renderers;
-				for (int j = 0; j < array2.Length; j++)
+				for (int j = 0; j < renderers.Length; j++)
 				{
-					Renderer renderer = array2[j];
+					Renderer renderer = renderers[j];
 					InfraredManager.MaterialMap materialMap = new InfraredManager.MaterialMap();
 					// Reading renderer.materials makes per-renderer copies, which then count as
 					// the originals to restore.
