@@ -29,10 +29,10 @@ public class GameBuyControl : MonoBehaviour
     {
         if (SingletonUnity<GameInUIManager>.HasInstance)
         {
-            GameInUIManager obj = SingletonUnity<GameInUIManager>.Instance;
+            GameInUIManager uiManager = SingletonUnity<GameInUIManager>.Instance;
             // Remove must match the delegate added in OnEnable; without it the disabled object
             // would keep getting state changes.
-            obj.EnterState = (System.Action<GameInUIManager.State>) System.Delegate.Remove(obj.EnterState,
+            uiManager.EnterState = (System.Action<GameInUIManager.State>) System.Delegate.Remove(uiManager.EnterState,
                 new System.Action<GameInUIManager.State>(EnterState));
         }
     }
@@ -43,8 +43,8 @@ public class GameBuyControl : MonoBehaviour
         // panel never reacts.
         if (SingletonUnity<GameInUIManager>.HasInstance)
         {
-            GameInUIManager obj = SingletonUnity<GameInUIManager>.Instance;
-            obj.EnterState = (System.Action<GameInUIManager.State>) System.Delegate.Combine(obj.EnterState,
+            GameInUIManager uiManager = SingletonUnity<GameInUIManager>.Instance;
+            uiManager.EnterState = (System.Action<GameInUIManager.State>) System.Delegate.Combine(uiManager.EnterState,
                 new System.Action<GameInUIManager.State>(EnterState));
         }
     }

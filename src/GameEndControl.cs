@@ -37,9 +37,7 @@ public class GameEndControl : MonoBehaviour
     /// </summary>
     IEnumerator AddTarget(float delay, int reward)
     {
-        float wait;
-        wait = delay;
-        yield return new WaitForSeconds(wait);
+        yield return new WaitForSeconds(delay);
         targetScore += reward;
         // The step is recomputed from the remaining gap so each addition takes about 30 frames.
         // Example: a gap of 45 gives 45/30 = 1 by integer division. The floor of 1 keeps gaps
@@ -233,10 +231,7 @@ public class GameEndControl : MonoBehaviour
     }
     public void ShowInfo()
     {
-        LevelManager levelManager;
-
-        levelManager = currentLevelManager;
-        if (levelManager.CurrentLeveState != LevelManager.LevelState.Normal)
+        if (currentLevelManager.CurrentLeveState != LevelManager.LevelState.Normal)
         {
             UIResoultTitleLabel.text = LocalizationText.GetLocalizeTextByKey("MissionFail");
             UIResoultTitleLabel.gradientTop = Color.red;
@@ -380,18 +375,18 @@ public class GameEndControl : MonoBehaviour
                     {
                         SingletonUnity<UITopMenu>.Instance.ShowPlayerProgress();
                     }
-                    int i1 = PlayerDataManager.GetRegionLevelProgress(PlayerDataManager.GetCurrentRegionName() + LevelData.MissionMode.LevelMode);
+                    int regionProgress = PlayerDataManager.GetRegionLevelProgress(PlayerDataManager.GetCurrentRegionName() + LevelData.MissionMode.LevelMode);
                     // The rating prompt is only considered after more than 4 levels in the current
                     // region. It is skipped on screens where the counter has just reset to 0.
                     // Index 1 is only tried when index 0 is no longer pending and more than 8
                     // levels are done.
-                    if (i1 > 4 && PlayerDataManager.ResultScreenCount !=0)
+                    if (regionProgress > 4 && PlayerDataManager.ResultScreenCount !=0)
                     {
                         if (PlayerDataManager.GetShowFiveStarState(0))
                         {
                             StartCoroutine(WaitTimeShowFiveStar(1f, 0));
                         }
-                        else if (i1 > 8 && PlayerDataManager.GetShowFiveStarState(1))
+                        else if (regionProgress > 8 && PlayerDataManager.GetShowFiveStarState(1))
                         {
                             StartCoroutine(WaitTimeShowFiveStar(1f, 1));
                         }
@@ -450,11 +445,9 @@ public class GameEndControl : MonoBehaviour
     /// </summary>
     private IEnumerator WaitTimeShowFiveStar(float delay, int starIndex)
     {
-        float wait;
-        wait = delay;
         SingletonUnity<UITopMenu>.Instance.TopMenuState = UITopMenu.TopMenuGameState.SHOT_NONE_BTN;
         isBusy = true;
-        yield return new WaitForSeconds(wait);
+        yield return new WaitForSeconds(delay);
         SingletonUnity<UITopMenu>.Instance.OpenFiveStarTips();
         isBusy = false;
         SingletonUnity<UITopMenu>.Instance.TopMenuState = UITopMenu.TopMenuGameState.NONE;
@@ -462,11 +455,9 @@ public class GameEndControl : MonoBehaviour
     }
     private IEnumerator WaitTimeShowLevelUp(float delay)
     {
-        float wait;
-        wait = delay;
         isBusy = true;
         SingletonUnity<UITopMenu>.Instance.TopMenuState = UITopMenu.TopMenuGameState.SHOT_NONE_BTN;
-        yield return new WaitForSeconds(wait);
+        yield return new WaitForSeconds(delay);
         
         SingletonUnity<UITopMenu>.Instance.OpenLevelUpDialog();
         // Energy and level-up rewards are only granted 0.8 s after the dialog opens, and the
@@ -480,11 +471,9 @@ public class GameEndControl : MonoBehaviour
     }
     private IEnumerator WaitTimeShowUpgrade(float delay)
     {
-        float wait;
-        wait = delay;
         SingletonUnity<UITopMenu>.Instance.TopMenuState = UITopMenu.TopMenuGameState.SHOT_NONE_BTN;
         isBusy = true;
-        yield return new WaitForSeconds(wait);
+        yield return new WaitForSeconds(delay);
         SingletonUnity<UITopMenu>.Instance.OpenUpgradeTips();
         PlayerDataManager.RemoveGameFaiure();
         isBusy = false;

@@ -170,11 +170,11 @@ public class GameInAttackControl : MonoBehaviour {
             {
                 index = 4;
             }
-            int randomValue = pos[index];
+            int slot = pos[index];
             pos.RemoveAt(index);
             // Slot 4 gives column 4 % 3 = 1 (x 0) and row 4 / 3 = 1 (y 100), each shifted by a
             // random integer from -10 to 9.
-            Vector3 buttonPos = new Vector3(xSetValue[randomValue % 3] + Random.Range(-10, 10), ySetValue[randomValue / 3] + Random.Range(-10, 10), 0);
+            Vector3 buttonPos = new Vector3(xSetValue[slot % 3] + Random.Range(-10, 10), ySetValue[slot / 3] + Random.Range(-10, 10), 0);
             uiAttackButtons[i].ShowDialog(buttonPos, prevPlayTime, holdTime * 0.5f, (holdTime * 0.5f));
             // Later buttons start 0.5 to 1 seconds after the one before, so their appearances
             // overlap.

@@ -84,7 +84,7 @@ public class GameInUIManager : SingletonUnity<GameInUIManager>
 		NGUITools.SetActive(HelpOverPanel, false);
 	}
 
-	public void BackState(bool bool_3)
+	public void BackState(bool fromButton)
 	{
 		// Once SetClickEnable has run, both the back key and ClickBackState are ignored for the
 		// rest of this object's life; nothing shown sets clickEnabled back to true.
@@ -185,29 +185,29 @@ public class GameInUIManager : SingletonUnity<GameInUIManager>
 		SetState(previousState);
 	}
 
-	public void SendGameInSightMessage(string string_0)
+	public void SendGameInSightMessage(string methodName)
 	{
 		if (SightPanel != null)
 		{
-			SightPanel.SendMessage(string_0, SendMessageOptions.DontRequireReceiver);
+			SightPanel.SendMessage(methodName, SendMessageOptions.DontRequireReceiver);
 		}
 	}
 
-	public void SendGameInUIMessage(string string_0)
+	public void SendGameInUIMessage(string methodName)
 	{
 		if (PlayPanel != null)
 		{
-			PlayPanel.SendMessage(string_0, SendMessageOptions.DontRequireReceiver);
+			PlayPanel.SendMessage(methodName, SendMessageOptions.DontRequireReceiver);
 		}
 	}
 
-	public void SetBkGameObject(bool bool_3)
+	public void SetBkGameObject(bool show)
 	{
-		if (bool_3)
+		if (show)
 		{
 			Flash.GetComponent<UISprite>().color = Color.black;
 		}
-		NGUITools.SetActive(Flash, bool_3);
+		NGUITools.SetActive(Flash, show);
 	}
 
 	public void SetClickEnable()
@@ -223,30 +223,30 @@ public class GameInUIManager : SingletonUnity<GameInUIManager>
 
 	public void SetFlashObject()
 	{
-		UISprite component = Flash.GetComponent<UISprite>();
-		component.color = Color.white;
+		UISprite sprite = Flash.GetComponent<UISprite>();
+		sprite.color = Color.white;
 		// The flash starts fully transparent so that the tween controls how it fades in.
-		component.alpha = 0f;
+		sprite.alpha = 0f;
 		NGUITools.SetActive(Flash, true);
-		UITweener component2 = Flash.GetComponent<UITweener>();
-		if (component2 != null)
+		UITweener tweener = Flash.GetComponent<UITweener>();
+		if (tweener != null)
 		{
-			component2.ResetToBeginning();
-			component2.PlayForward();
+			tweener.ResetToBeginning();
+			tweener.PlayForward();
 			// The finish handler hides the flash sprite again; each call adds the handler to
 			// onFinished once more.
-			EventDelegate.Add(component2.onFinished, FlashFinish);
+			EventDelegate.Add(tweener.onFinished, FlashFinish);
 		}
 	}
 
-	public void SetState(State state_2)
+	public void SetState(State state)
 	{
-		switch (state_2)
+		switch (state)
 		{
 		case State.GamePreViewState:
 			NGUITools.SetActive(PreviewPanel, true);
 			NGUITools.SetActive(Background, false);
-			InternalEnterState(state_2);
+			InternalEnterState(state);
 			break;
 		case State.GamePlayState:
 			NGUITools.SetActive(PausePanel, false);
@@ -256,7 +256,7 @@ public class GameInUIManager : SingletonUnity<GameInUIManager>
 			NGUITools.SetActive(Background, false);
 			NGUITools.SetActive(AttackPanel, false);
 			NGUITools.SetActive(BuyPanel, false);
-			InternalEnterState(state_2);
+			InternalEnterState(state);
 			break;
 		case State.GamePauseState:
 			Time.timeScale = 0f;
@@ -268,7 +268,7 @@ public class GameInUIManager : SingletonUnity<GameInUIManager>
 			NGUITools.SetActive(SightPanel, false);
 			NGUITools.SetActive(PausePanel, true);
 			NGUITools.SetActive(Background, true);
-			InternalEnterState(state_2);
+			InternalEnterState(state);
 			break;
 		case State.GamePreOverState:
 			NGUITools.SetActive(PreOverPanel, true);
@@ -276,7 +276,7 @@ public class GameInUIManager : SingletonUnity<GameInUIManager>
 			NGUITools.SetActive(SightPanel, false);
 			NGUITools.SetActive(PausePanel, false);
 			NGUITools.SetActive(Background, true);
-			InternalEnterState(state_2);
+			InternalEnterState(state);
 			break;
 		case State.GameHelpOverState:
 			NGUITools.SetActive(HelpOverPanel, true);
@@ -285,7 +285,7 @@ public class GameInUIManager : SingletonUnity<GameInUIManager>
 			NGUITools.SetActive(SightPanel, false);
 			NGUITools.SetActive(PausePanel, false);
 			NGUITools.SetActive(Background, true);
-			InternalEnterState(state_2);
+			InternalEnterState(state);
 			break;
 		case State.GameAttackState:
 			// Time is forced back to normal speed here, so attacking from a paused or buy state
@@ -299,7 +299,7 @@ public class GameInUIManager : SingletonUnity<GameInUIManager>
 			NGUITools.SetActive(PausePanel, false);
 			NGUITools.SetActive(AttackPanel, true);
 			NGUITools.SetActive(Background, false);
-			InternalEnterState(state_2);
+			InternalEnterState(state);
 			break;
 		case State.GameOverState:
 			// At game over a trial weapon is taken back: the current weapon is reset if it is the
@@ -322,7 +322,7 @@ public class GameInUIManager : SingletonUnity<GameInUIManager>
 			NGUITools.SetActive(AttackPanel, false);
 			NGUITools.SetActive(EndPanel, true);
 			NGUITools.SetActive(Background, true);
-			InternalEnterState(state_2);
+			InternalEnterState(state);
 			break;
 		case State.GameBuyState:
 			Time.timeScale = 0f;
@@ -332,7 +332,7 @@ public class GameInUIManager : SingletonUnity<GameInUIManager>
 			NGUITools.SetActive(PausePanel, false);
 			NGUITools.SetActive(Background, true);
 			NGUITools.SetActive(BuyPanel, true);
-			InternalEnterState(state_2);
+			InternalEnterState(state);
 			break;
 		// GameLastShowState hides the main and sight panels but does not raise EnterState.
 		case State.GameLastShowState:
@@ -344,7 +344,7 @@ public class GameInUIManager : SingletonUnity<GameInUIManager>
 		// whatever state was current just before the most recent SetState call, not necessarily
 		// the state before pausing.
 		previousState = currentState;
-		currentState = state_2;
+		currentState = state;
 	}
 
 	private void Start()

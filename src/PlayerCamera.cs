@@ -233,8 +233,8 @@ public class PlayerCamera : SingletonUnity<PlayerCamera>
             this.UpdateTurn();
             this.UpdateTruck();
             // The sway drifts slowly on two axes, like a breathing hold.
-            float t = Time.time;
-            base.transform.rotation = Quaternion.Euler(this.pitch + Mathf.Sin(t * 0.9f) * this.Sway, this.yaw + Mathf.Sin(t * 1.3f + 1f) * this.Sway, 0f);
+            float now = Time.time;
+            base.transform.rotation = Quaternion.Euler(this.pitch + Mathf.Sin(now * 0.9f) * this.Sway, this.yaw + Mathf.Sin(now * 1.3f + 1f) * this.Sway, 0f);
             break;
         case State.AttackRun:
         case State.Attack:
@@ -248,13 +248,13 @@ public class PlayerCamera : SingletonUnity<PlayerCamera>
             break;
         case State.LastShow:
             this.lastTime += Time.deltaTime;
-            float k = Mathf.Clamp01(this.lastTime / this.LastShowTime);
+            float progress = Mathf.Clamp01(this.lastTime / this.LastShowTime);
             AnimationCurve curve = SingletonDontDestoryUnity<GameManger>.Instance.BulletMotionCurve;
-            Vector3 along = Vector3.Lerp(this.bulletFrom, this.bulletTo, (curve != null && curve.length > 0) ? curve.Evaluate(k) : k);
+            Vector3 along = Vector3.Lerp(this.bulletFrom, this.bulletTo, (curve != null && curve.length > 0) ? curve.Evaluate(progress) : progress);
             Vector3 direction = (this.bulletTo - this.bulletFrom).normalized;
             base.transform.position = along - direction * 1.5f + Vector3.up * 0.3f;
             base.transform.rotation = Quaternion.LookRotation(this.bulletTo - base.transform.position);
-            if (k >= 1f)
+            if (progress >= 1f)
             {
                 this.EndLastShow();
             }

@@ -24,7 +24,7 @@ public class UIAttackButton : MonoBehaviour {
     float mAcceleration;
     float mBeginScale = 1f;
     float mEndScale = 0.62f;
-    float mTempAlaph;
+    float mTimer;
     float mTempScale;
     float mAlpha = 1f;
     bool hasAimState = false;
@@ -49,10 +49,10 @@ public class UIAttackButton : MonoBehaviour {
             if (SingletonUnity<GameHelperManager>.Instance.GetAttackState()&&
                 hasAimState)
             {
-                Attack tempAttack = SingletonUnity<GameInUIManager>.Instance.AttackAnimal.CurrentState as Attack;
-                if (tempAttack != null)
+                Attack attack = SingletonUnity<GameInUIManager>.Instance.AttackAnimal.CurrentState as Attack;
+                if (attack != null)
                 {
-                    tempAttack.ReturnAnimaSpeed();
+                    attack.ReturnAnimaSpeed();
                 }
             }  
             buttonClickOkParticle.gameObject.SetActive(true);
@@ -61,10 +61,10 @@ public class UIAttackButton : MonoBehaviour {
             State = 3;
             gameInAttackControl.ButtonClick();
             gameInAttackControl.AttackSucceed();
-            // Mirrors the hidden inner widget. mTempAlaph restarts at 0 so state 3 can grow it
+            // Mirrors the hidden inner widget. mTimer restarts at 0 so state 3 can grow it
             // from 0 to 1.
             Container[1].alpha = 0f;
-            mTempAlaph = 0f;
+            mTimer = 0f;
         }
         else if ((State == 0))
         {
@@ -135,19 +135,19 @@ public class UIAttackButton : MonoBehaviour {
                 {
                     Container[0].alpha = 1f;
                     Container[1].alpha = 1f;
-                    mTempAlaph = 0;
+                    mTimer = 0;
                     State = 0;
                 }
                 break;
             case 0:
-                mTempAlaph += Time.deltaTime;
+                mTimer += Time.deltaTime;
                 // s = s0 - a·t²/2, so the shrink speeds up over time.
-                mTempScale = mBeginScale - 0.5f * mTempAlaph * mTempAlaph * mAcceleration;
+                mTempScale = mBeginScale - 0.5f * mTimer * mTimer * mAcceleration;
                 ChangeTransform.transform.localScale = new Vector3(mTempScale, mTempScale, mTempScale);
                 // Alpha falls from 1 to 0.6 across the hold time.
-                mAlpha = 1f - Mathf.Clamp01(mTempAlaph / changeMaxTime) * 0.4f;
+                mAlpha = 1f - Mathf.Clamp01(mTimer / changeMaxTime) * 0.4f;
                 Container[0].alpha = mAlpha;
-                if ((mTempAlaph >= changeMaxTime) || (mTempScale <= mEndScale))
+                if ((mTimer >= changeMaxTime) || (mTempScale <= mEndScale))
                 {
                     ChangeTransform.transform.localScale = new Vector3(mEndScale, mEndScale, mEndScale);
                     // Linear speed that reaches CircleScale when mLineTime runs out. For example,
@@ -161,19 +161,19 @@ public class UIAttackButton : MonoBehaviour {
                     {
                         State = 1;
                     }
-                    mTempAlaph = 0f;
+                    mTimer = 0f;
                 }
                 break;
             case 1:
-                mTempAlaph += Time.deltaTime;
+                mTimer += Time.deltaTime;
                 mLineTime -= Time.deltaTime;
-                mTempScale = mEndScale - mChangeScale * mTempAlaph;
+                mTempScale = mEndScale - mChangeScale * mTimer;
                 ChangeTransform.transform.localScale = new Vector3(mTempScale, mTempScale, mTempScale);
                 if ((mLineTime <= 0f) || (mTempScale <= CircleScale))
                 {
                     State = 2;
                     // Starts at 1 so the break fade lasts one second.
-                    mTempAlaph = 1f;
+                    mTimer = 1f;
                     ShowSprite[0].spriteName = "UI_touchring_break";
                     mAlpha = Container[0].alpha;
                     Container[1].alpha = 0f;
@@ -183,9 +183,9 @@ public class UIAttackButton : MonoBehaviour {
                 }
                 break;
             case 2:
-                mTempAlaph -= Time.deltaTime;
-                Container[0].alpha = mAlpha * mTempAlaph;
-                if (mTempAlaph <= 0f)
+                mTimer -= Time.deltaTime;
+                Container[0].alpha = mAlpha * mTimer;
+                if (mTimer <= 0f)
                 {
                     // Failure is reported once, on entering state 4, which Update ignores.
                     gameInAttackControl.AttackFailure();
@@ -193,15 +193,15 @@ public class UIAttackButton : MonoBehaviour {
                 }
                 break;
             case 3:
-                mTempAlaph += Time.deltaTime;
-                if (mTempAlaph > 1f)
+                mTimer += Time.deltaTime;
+                if (mTimer > 1f)
                 {
-                    mTempAlaph = 1f;
+                    mTimer = 1f;
                     State = -2;
                 }
                 // Outer ring grows from 1x to 2x over one second while alpha drops by 0.6.
-                ShowTransform.localScale = new Vector3(mTempAlaph + 1f, mTempAlaph + 1f, mTempAlaph + 1f);
-                Container[0].alpha = mAlpha - mTempAlaph * 0.6f;
+                ShowTransform.localScale = new Vector3(mTimer + 1f, mTimer + 1f, mTimer + 1f);
+                Container[0].alpha = mAlpha - mTimer * 0.6f;
                 break;
             case 5:
                 // Runs every frame until ClickButton moves the state on.

@@ -23,7 +23,7 @@ public class UIGameInBuy : MonoBehaviour {
         }
         else
         {
-            LevelData mCurrentLevelData = SingletonDontDestoryUnity<GameManger>.Instance.LevelManager.CurrentLevelData;
+            LevelData levelData = SingletonDontDestoryUnity<GameManger>.Instance.LevelManager.CurrentLevelData;
             // Closes the dialog first, then uses the item right away.
             SingletonUnity<UITopMenu>.Instance.CloseDialog();
             if (mType == 0)
@@ -31,13 +31,13 @@ public class UIGameInBuy : MonoBehaviour {
                 PlayerDataManager.AddDrink(1);
                 SingletonUnity<GameInUIManager>.Instance.SendGameInUIMessage("ClickUseDrink");
                 Debug.Log("11111111111111111111SingletonUnity<GameInUIManager>.Prop_0.SendGameInUIMessage");
-                SingletonDontDestoryUnity<GameManger>.Instance.FlurrySend(GameManger.EVENT_GAMEIN, GameManger.PARAM_BUYDRINK, mCurrentLevelData.LevelName);
+                SingletonDontDestoryUnity<GameManger>.Instance.FlurrySend(GameManger.EVENT_GAMEIN, GameManger.PARAM_BUYDRINK, levelData.LevelName);
            }
             else
             {
                 PlayerDataManager.AddBattery(1);
                 SingletonUnity<GameInUIManager>.Instance.SendGameInUIMessage("ClickUseBattery");
-                SingletonDontDestoryUnity<GameManger>.Instance.FlurrySend(GameManger.EVENT_GAMEIN, GameManger.PARAM_BUYBATTERY, mCurrentLevelData.LevelName);
+                SingletonDontDestoryUnity<GameManger>.Instance.FlurrySend(GameManger.EVENT_GAMEIN, GameManger.PARAM_BUYBATTERY, levelData.LevelName);
             }
         }
     }

@@ -21,16 +21,16 @@ public class UILoadControl : MonoBehaviour {
 
     public void LoadScrits()
     {
-        GameObject mScritsObj = null;
-        if (mScritsObj == null)
+        GameObject scriptsObject = null;
+        if (scriptsObject == null)
         {
             // Always instantiates a new GameScripts object.
-            mScritsObj = Instantiate(Resources.Load("GameScripts")) as GameObject;
+            scriptsObject = Instantiate(Resources.Load("GameScripts")) as GameObject;
         }
         
         if (base.gameObject.GetComponent<ViewManager>() == null)
         {
-            ViewManager tt = base.gameObject.AddComponent<ViewManager>();
+            base.gameObject.AddComponent<ViewManager>();
         }
 
         InfraredManager infraredManager = base.gameObject.GetComponent<InfraredManager>();

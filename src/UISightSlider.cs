@@ -72,10 +72,10 @@ public class UISightSlider : MonoBehaviour
 			}
 			touchId = UICamera.currentTouchID;
 			isDragging = true;
-			Transform transform = UICamera.currentCamera.transform;
+			Transform cameraTransform = UICamera.currentCamera.transform;
 			// The plane goes through the first hit point and faces the camera, so later drags
 			// project onto the same depth.
-			dragPlane = new Plane(transform.rotation * Vector3.back, UICamera.lastHit.point);
+			dragPlane = new Plane(cameraTransform.rotation * Vector3.back, UICamera.lastHit.point);
 			Ray ray = UICamera.currentCamera.ScreenPointToRay(UICamera.currentTouch.pos);
 			float enter = 0f;
 			if (dragPlane.Raycast(ray, out enter))
@@ -123,14 +123,14 @@ public class UISightSlider : MonoBehaviour
 	{
 		get
 		{
-			float num = maxY - currentY;
-			return Mathf.Clamp01(num / range);
+			float belowTop = maxY - currentY;
+			return Mathf.Clamp01(belowTop / range);
 		}
 		set
 		{
 			value = Mathf.Clamp01(value);
-			float num = maxY - value * range;
-			UpdatePosition(num + dragOffset);
+			float y = maxY - value * range;
+			UpdatePosition(y + dragOffset);
 		}
 	}
 }
