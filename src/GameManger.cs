@@ -65,9 +65,9 @@ public class GameManger : SingletonDontDestoryUnity<GameManger>
 
     private string nextSceneName;
 
-    private int count = (int)0;
+    private int count = 0;
 
-    private static int notificationId = (int)0;
+    private static int notificationId = 0;
 
     public MenuUIManager.UIState NeedState;
 
@@ -77,7 +77,7 @@ public class GameManger : SingletonDontDestoryUnity<GameManger>
 
     public string ScenceName = string.Empty;
 
-    public int NumButton = (int)0;
+    public int NumButton = 0;
 
     public static AndroidJavaObject AndroidObject;
 
@@ -214,8 +214,7 @@ public class GameManger : SingletonDontDestoryUnity<GameManger>
     {
         if (GameManger.AndroidObject != null)
         {
-            object[] objArray = new object[] { id };
-            GameManger.AndroidObject.Call("CancelNotification", objArray);
+            GameManger.AndroidObject.Call("CancelNotification", new object[] { id });
         }
     }
 
@@ -306,8 +305,7 @@ public class GameManger : SingletonDontDestoryUnity<GameManger>
     {
         if (GameManger.AndroidObject != null)
         {
-            object[] objArray = new object[] { eventName };
-            GameManger.AndroidObject.Call("flurrySend", objArray);
+            GameManger.AndroidObject.Call("flurrySend", new object[] { eventName });
         }
     }
 
@@ -315,8 +313,7 @@ public class GameManger : SingletonDontDestoryUnity<GameManger>
     {
         if (GameManger.AndroidObject != null)
         {
-            object[] objArray = new object[] { eventName, key, value };
-            GameManger.AndroidObject.Call("flurrySendMap", objArray);
+            GameManger.AndroidObject.Call("flurrySendMap", new object[] { eventName, key, value });
         }
     }
 
@@ -326,7 +323,7 @@ public class GameManger : SingletonDontDestoryUnity<GameManger>
         {
             return GameManger.AndroidObject.Call<long>("getElapsedRealTime", new object[0]);
         }
-        return (long)-1;
+        return -1L;
     }
 
     public long GetServerTime()
@@ -335,7 +332,7 @@ public class GameManger : SingletonDontDestoryUnity<GameManger>
         {
             return GameManger.AndroidObject.Call<long>("getServerTime", new object[0]);
         }
-        return (long)-1;
+        return -1L;
     }
 
     public void InitCureve()
@@ -429,19 +426,19 @@ public class GameManger : SingletonDontDestoryUnity<GameManger>
                     {
                         List<RegionData> regionDataList = DataManager.GetRegionDataList();
                         string currentRegionName = PlayerDataManager.GetCurrentRegionName();
-                        int num = -1;
+                        int regionIndex = -1;
                         for (int i = 0; i < regionDataList.Count; i++)
                         {
                             if (regionDataList[i].RegionName == currentRegionName)
                             {
-                                num = i;
+                                regionIndex = i;
                                 break;
                             }
                         }
-                        num++;
-                        if (num < regionDataList.Count)
+                        regionIndex++;
+                        if (regionIndex < regionDataList.Count)
                         {
-                            PlayerDataManager.SetCurrentRegionState(regionDataList[num].RegionName);
+                            PlayerDataManager.SetCurrentRegionState(regionDataList[regionIndex].RegionName);
                         }
                     }
                 }
@@ -526,8 +523,8 @@ public class GameManger : SingletonDontDestoryUnity<GameManger>
 
     public void RegisterEnergyNotification()
     {
-        long energyFullTimes = PlayerDataManager.GetEnergyFullTimes() * (long)1000;
-        if (energyFullTimes > (long)0)
+        long energyFullTimes = PlayerDataManager.GetEnergyFullTimes() * 1000L;
+        if (energyFullTimes > 0L)
         {
             this.SetNotification(GameManger.notificationId++, energyFullTimes, GameManger.NOTIFICATION_TITLE, LocalizationText.GetLocalizeTextByKey("HuntingPassFull"));
         }
@@ -536,10 +533,10 @@ public class GameManger : SingletonDontDestoryUnity<GameManger>
     public void RegisterImportTimeNotification()
     {
         ImportUpdateManager.UpdateWeaponInfo updateWeaponInfo;
-        long num = Singleton<ImportUpdateManager>.Instance.AlramManagerRegister(out updateWeaponInfo) * (long)1000;
-        if (num > (long)0)
+        long delay = Singleton<ImportUpdateManager>.Instance.AlramManagerRegister(out updateWeaponInfo) * 1000L;
+        if (delay > 0L)
         {
-            this.SetNotification(GameManger.notificationId++, num, GameManger.NOTIFICATION_TITLE, LocalizationText.GetLocalizeTextByKey("GearUpgradeFinished"));
+            this.SetNotification(GameManger.notificationId++, delay, GameManger.NOTIFICATION_TITLE, LocalizationText.GetLocalizeTextByKey("GearUpgradeFinished"));
         }
     }
 
@@ -562,13 +559,13 @@ public class GameManger : SingletonDontDestoryUnity<GameManger>
     public void RegisterReturnGameNotification(int days)
     {
         DateTime now = DateTime.Now;
-        now = now.AddDays((double)days);
+        now = now.AddDays(days);
         DateTime dateTime = new DateTime(now.Year, now.Month, now.Day, 13, 0, 0);
-        TimeSpan nowTime = dateTime - DateTime.Now;
-        long totalSeconds = (long)nowTime.TotalSeconds * (long)1000;
-        if (totalSeconds > (long)0)
+        TimeSpan timeLeft = dateTime - DateTime.Now;
+        long delay = (long)timeLeft.TotalSeconds * 1000L;
+        if (delay > 0L)
         {
-            this.SetNotification(GameManger.notificationId++, totalSeconds, GameManger.NOTIFICATION_TITLE, LocalizationText.GetLocalizeTextByKey("ComeBack"));
+            this.SetNotification(GameManger.notificationId++, delay, GameManger.NOTIFICATION_TITLE, LocalizationText.GetLocalizeTextByKey("ComeBack"));
         }
     }
     public void RemoveRegisterLocalNotification()
@@ -623,8 +620,7 @@ public class GameManger : SingletonDontDestoryUnity<GameManger>
     {
         if (GameManger.AndroidObject != null)
         {
-            object[] objArray = new object[] { id, delay, title, message };
-            GameManger.AndroidObject.Call("SetNotification", objArray);
+            GameManger.AndroidObject.Call("SetNotification", new object[] { id, delay, title, message });
         }
     }
     public void showFeatureView(int position)
@@ -633,8 +629,7 @@ public class GameManger : SingletonDontDestoryUnity<GameManger>
         {
             return;
         }
-        object[] objArray = new object[] { position };
-        GameManger.AndroidObject.Call("internalShowFeatureView", objArray);
+        GameManger.AndroidObject.Call("internalShowFeatureView", new object[] { position });
     }
 
     public void ShowFullScreen()
@@ -694,7 +689,7 @@ public class GameManger : SingletonDontDestoryUnity<GameManger>
 
     private IEnumerator StartLoading()
     {
-        yield return (object)Application.LoadLevelAsync("Empty");
+        yield return Application.LoadLevelAsync("Empty");
     }
 
     private IEnumerator StartNextScence(float delay)
@@ -706,20 +701,19 @@ public class GameManger : SingletonDontDestoryUnity<GameManger>
     {
         if (GameManger.AndroidObject != null)
         {
-            object[] objArray = new object[] { message };
-            GameManger.AndroidObject.Call("internalShowTotal", objArray);
+            GameManger.AndroidObject.Call("internalShowTotal", new object[] { message });
         }
     }
 
     public void UnloadResources()
     {
         base.CancelInvoke("UnloadResources");
-        List<Animal> list_ = ListedUnity<Animal>.List;
-        for (int i = 0; i < list_.Count; i++)
+        List<Animal> animals = ListedUnity<Animal>.List;
+        for (int i = 0; i < animals.Count; i++)
         {
-            if (list_[i] != null)
+            if (animals[i] != null)
             {
-                UnityEngine.Object.Destroy(list_[i].gameObject);
+                UnityEngine.Object.Destroy(animals[i].gameObject);
             }
         }
         ListedUnity<Animal>.Clear();

@@ -83,8 +83,7 @@ public class InfraredManager : MonoBehaviour
 			if (current != null)
 			{
 				InfraredManager.MaterialMap materialMap = this.mRenderMap[current];
-				Material[] infraredMaterial = materialMap.infraredMaterial;
-				for (int i = 0; i < infraredMaterial.Length; i++)
+				for (int i = 0; i < materialMap.infraredMaterial.Length; i++)
 				{
 					if (materialMap.infraredMaterial[i] == null)
 					{
@@ -159,8 +158,7 @@ public class InfraredManager : MonoBehaviour
 		foreach (Renderer current in this.mRenderMap.Keys)
 		{
 			InfraredManager.MaterialMap materialMap = this.mRenderMap[current];
-			Material[] infraredMaterial = materialMap.infraredMaterial;
-			for (int i = 0; i < infraredMaterial.Length; i++)
+			for (int i = 0; i < materialMap.infraredMaterial.Length; i++)
 			{
 				if (materialMap.infraredMaterial[i] != null)
 				{
@@ -182,9 +180,9 @@ public class InfraredManager : MonoBehaviour
 
 	private void OnEnable()
 	{
-		// Compares enum order as ints, so a lower current level leaves this component off and
+		// Compares enum order, so a lower current level leaves this component off and
 		// unsubscribed.
-		if ((int)Singleton<PerformanceManager>.Instance.GetCurrentPerFormanceLevel() < (int)this.NeedLevel)
+		if (Singleton<PerformanceManager>.Instance.GetCurrentPerFormanceLevel() < this.NeedLevel)
 		{
 			base.enabled = false;
 			return;
@@ -204,7 +202,7 @@ public class InfraredManager : MonoBehaviour
 
 	public void SetInfrared(bool _infrared)
 	{
-		if ((int)Singleton<PerformanceManager>.Instance.GetCurrentPerFormanceLevel() < (int)this.NeedLevel)
+		if (Singleton<PerformanceManager>.Instance.GetCurrentPerFormanceLevel() < this.NeedLevel)
 		{
 			base.enabled = false;
 			return;
@@ -233,8 +231,7 @@ public class InfraredManager : MonoBehaviour
 							current.enabled = true;
 						}
 						InfraredManager.MaterialMap materialMap = this.mRenderMap[current];
-						Material[] infraredMaterial = materialMap.infraredMaterial;
-						for (int i = 0; i < infraredMaterial.Length; i++)
+						for (int i = 0; i < materialMap.infraredMaterial.Length; i++)
 						{
 							if (materialMap.infraredMaterial[i] == null)
 							{
@@ -300,27 +297,27 @@ public class InfraredManager : MonoBehaviour
 		if (this.viewMode != InfraredManager.ViewMode.Default)
 		{
 			this.viewMode = InfraredManager.ViewMode.Default;
-			using (Dictionary<Renderer, InfraredManager.MaterialMap>.KeyCollection.Enumerator enumerator2 = this.mRenderMap.Keys.GetEnumerator())
+			using (Dictionary<Renderer, InfraredManager.MaterialMap>.KeyCollection.Enumerator enumerator = this.mRenderMap.Keys.GetEnumerator())
 			{
-				while (enumerator2.MoveNext())
+				while (enumerator.MoveNext())
 				{
-					Renderer current2 = enumerator2.Current;
-					if (!(current2 == null))
+					Renderer current = enumerator.Current;
+					if (!(current == null))
 					{
-						InfraredManager.MaterialMap materialMap2 = this.mRenderMap[current2];
+						InfraredManager.MaterialMap materialMap = this.mRenderMap[current];
 						if (this.IsShare)
 						{
-							current2.sharedMaterials = materialMap2.originalMaterial;
+							current.sharedMaterials = materialMap.originalMaterial;
 						}
 						else
 						{
-							current2.materials = materialMap2.originalMaterial;
+							current.materials = materialMap.originalMaterial;
 						}
 						// Only animal setups restore the enabled flag captured in Start, undoing
 						// the forced enable in infrared view.
 						if (this.mCurrentShader == InfraredManager.ShaderType.AnimalShader)
 						{
-							current2.enabled = materialMap2.isEnabled;
+							current.enabled = materialMap.isEnabled;
 						}
 					}
 				}
@@ -330,7 +327,7 @@ public class InfraredManager : MonoBehaviour
 
 	private void Start()
 	{
-		if ((int)Singleton<PerformanceManager>.Instance.GetCurrentPerFormanceLevel() < (int)this.NeedLevel)
+		if (Singleton<PerformanceManager>.Instance.GetCurrentPerFormanceLevel() < this.NeedLevel)
 		{
 			base.enabled = false;
 			return;
@@ -341,16 +338,15 @@ public class InfraredManager : MonoBehaviour
 			// objects sharing the same material.
 			this.IsShare = false;
 		}
-		Renderer[] componentsInChildren = base.GetComponentsInChildren<Renderer>();
-		if (componentsInChildren != null)
+		Renderer[] renderers = base.GetComponentsInChildren<Renderer>();
+		if (renderers != null)
 		{
 			if (this.IsShare)
 			{
-				Renderer[] array = componentsInChildren;
-				for (int i = 0; i < array.Length; i++)
+				for (int i = 0; i < renderers.Length; i++)
 				{
-					Renderer renderer = array[i];
-					bool flag = false;
+					Renderer renderer = renderers[i];
+					bool isParticles = false;
 					if (renderer.sharedMaterials != null)
 					{
 						// Only the first shared material is checked; an empty material array would
@@ -358,10 +354,10 @@ public class InfraredManager : MonoBehaviour
 						Material material = renderer.sharedMaterials[0];
 						if (material != null && material.shader.name.Contains("Particles"))
 						{
-							flag = true;
+							isParticles = true;
 						}
 					}
-					if (!flag)
+					if (!isParticles)
 					{
 						InfraredManager.MaterialMap materialMap = new InfraredManager.MaterialMap();
 						materialMap.originalMaterial = renderer.sharedMaterials;
@@ -373,17 +369,16 @@ public class InfraredManager : MonoBehaviour
 			}
 			else
 			{
-				Renderer[] array2 = componentsInChildren;
-				for (int j = 0; j < array2.Length; j++)
+				for (int j = 0; j < renderers.Length; j++)
 				{
-					Renderer renderer2 = array2[j];
-					InfraredManager.MaterialMap materialMap2 = new InfraredManager.MaterialMap();
+					Renderer renderer = renderers[j];
+					InfraredManager.MaterialMap materialMap = new InfraredManager.MaterialMap();
 					// Reading renderer.materials makes per-renderer copies, which then count as
 					// the originals to restore.
-					materialMap2.originalMaterial = renderer2.materials;
-					materialMap2.infraredMaterial = new Material[materialMap2.originalMaterial.Length];
-					materialMap2.isEnabled = renderer2.enabled;
-					this.mRenderMap.Add(renderer2, materialMap2);
+					materialMap.originalMaterial = renderer.materials;
+					materialMap.infraredMaterial = new Material[materialMap.originalMaterial.Length];
+					materialMap.isEnabled = renderer.enabled;
+					this.mRenderMap.Add(renderer, materialMap);
 				}
 			}
 		}

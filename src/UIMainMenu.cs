@@ -101,10 +101,8 @@ public class UIMainMenu : SingletonUnity<UIMainMenu>
     {
         LimitedOfferBtn.SetActive(false);
         FreeGiftBtn.SetActive(true);
-        MenuUIManager exitManager = SingletonUnity<MenuUIManager>.Instance;
-        exitManager.ExitState += ExitState;
-        MenuUIManager enterManager = SingletonUnity<MenuUIManager>.Instance;
-        enterManager.EnterFourParmState += EnterState1;
+        SingletonUnity<MenuUIManager>.Instance.ExitState += ExitState;
+        SingletonUnity<MenuUIManager>.Instance.EnterFourParmState += EnterState1;
     }
 
     private bool CheckHelper()
@@ -135,12 +133,12 @@ public class UIMainMenu : SingletonUnity<UIMainMenu>
             return;
         }
         // The dialog parameter array holds the dialog id 5 followed by the reward index.
-        object[] parm = new object[]
+        object[] dialogParams = new object[]
         {
         5,
         sevenDayReward
         };
-        SingletonUnity<MenuUIManager>.Instance.OpenDialog(null, null, parm);
+        SingletonUnity<MenuUIManager>.Instance.OpenDialog(null, null, dialogParams);
     }
 
     public void ClickOpenSpecialOffer()
@@ -198,12 +196,12 @@ public class UIMainMenu : SingletonUnity<UIMainMenu>
         ShowGiftInfo(2000, 20);
     }
 
-    private void ShowGiftInfo(int Coins, int diamond)
+    private void ShowGiftInfo(int coins, int diamond)
     {
         ShowFreeGiftInfo.SetActive(true);
         // The text joins the numbers with no space before the unit. For example, 2000 and 20 give
         // "Gain: 2000Coins，20diamonds.".
-        FreeGiftInfo.text = "Gain: " + Coins + "Coins，" + diamond + "diamonds.";
+        FreeGiftInfo.text = "Gain: " + coins + "Coins，" + diamond + "diamonds.";
         Invoke("HideGiftInfo", 2f);
     }
 
@@ -363,12 +361,12 @@ public class UIMainMenu : SingletonUnity<UIMainMenu>
             // never ask again.
             if (sevenDayReward > -1)
             {
-                object[] parm = new object[]
+                object[] dialogParams = new object[]
                 {
                 5,
                 sevenDayReward
                 };
-                SingletonUnity<MenuUIManager>.Instance.OpenDialog(null, null, parm);
+                SingletonUnity<MenuUIManager>.Instance.OpenDialog(null, null, dialogParams);
                 return true;
             }
             // Nothing to claim today: the offer that asks for a tip is shown instead, once.
@@ -489,11 +487,11 @@ public class UIMainMenu : SingletonUnity<UIMainMenu>
     {
         if (MenuCameraPath != null)
         {
-            Vector3 a = Vector3.zero;
-            Quaternion q = Quaternion.identity;
-            MenuCameraPath.Evaluate(position, ref a, ref q);
-            MenuCamera.transform.position = a;
-            MenuCamera.transform.rotation = q;
+            Vector3 cameraPosition = Vector3.zero;
+            Quaternion cameraRotation = Quaternion.identity;
+            MenuCameraPath.Evaluate(position, ref cameraPosition, ref cameraRotation);
+            MenuCamera.transform.position = cameraPosition;
+            MenuCamera.transform.rotation = cameraRotation;
         }
     }
 }

@@ -15,13 +15,13 @@ public class UIShopMenu : MonoBehaviour {
    /// Chooses which tutorial hint to show from the helper stage and from the screen it came from;
    /// UITopMenu.state is set together with each hint.
    /// </summary>
-   private void CheckGameHelper(MenuUIManager.UIState uistate)
+   private void CheckGameHelper(MenuUIManager.UIState fromState)
    {
      
       
       if (GameHelperManager.Instance.GetHelperState(GameHelperManager.HelpState.SHOT_STATE))
       {
-         if (uistate==MenuUIManager.UIState.ShopShowWeaponState)
+         if (fromState==MenuUIManager.UIState.ShopShowWeaponState)
          {
             GameHelperManager.Instance.AddPanel(UITopMenu.Instance.BackBtn, 14);
             GameHelperManager.Instance.ShowHelpState(GameHelperManager.HELPINDEXSTATE.SHOT_STATE_EQUIP_WEAPON_RETURN_2_STATE);
@@ -58,29 +58,29 @@ public class UIShopMenu : MonoBehaviour {
 	
 	public void ClickWeaponClassB()
 	{
-		// The second argument here is a plain class number, while class A passes a UI state
+		// The second argument here is a weapon type as an int, while class A passes a UI state
 		// instead.
-		MenuUIManager.Instance.SetState1(MenuUIManager.UIState.ShopShowWeaponState,1,0);
+		MenuUIManager.Instance.SetState1(MenuUIManager.UIState.ShopShowWeaponState,(int)WeaponData.WeaponType.AssaultRifles_Special,0);
 	}
 	
 	public void ClickWeaponClassC()
 	{
-		MenuUIManager.Instance.SetState1(MenuUIManager.UIState.ShopShowWeaponState,2,0);
+		MenuUIManager.Instance.SetState1(MenuUIManager.UIState.ShopShowWeaponState,(int)WeaponData.WeaponType.Rifle,0);
 	}
 	
 	public void ClickWeaponClassD()
 	{
-		MenuUIManager.Instance.SetState1(MenuUIManager.UIState.ShopShowWeaponState,3,0);
+		MenuUIManager.Instance.SetState1(MenuUIManager.UIState.ShopShowWeaponState,(int)WeaponData.WeaponType.Rifle_Special,0);
 	}
 	
 	public void ClickWeaponClassE()
 	{
-		MenuUIManager.Instance.SetState1(MenuUIManager.UIState.ShopShowWeaponState,6,0);
+		MenuUIManager.Instance.SetState1(MenuUIManager.UIState.ShopShowWeaponState,(int)WeaponData.WeaponType.Shotgun,0);
 	}
 	
 	public void ClickWeaponClassF()
 	{
-		MenuUIManager.Instance.SetState1(MenuUIManager.UIState.ShopShowWeaponState,4,0);
+		MenuUIManager.Instance.SetState1(MenuUIManager.UIState.ShopShowWeaponState,(int)WeaponData.WeaponType.TVG,0);
       // Selecting this class while its hint is showing removes the hint panel, dialog and hand
       // pointer.
       if (GameHelperManager.Instance.IsHelpIndexState(GameHelperManager.HELPINDEXSTATE.THERMAL_STATE_GO_TVG_STATE))
@@ -94,22 +94,22 @@ public class UIShopMenu : MonoBehaviour {
 	
 	public void ClickWeaponClassG()
 	{
-		MenuUIManager.Instance.SetState1(MenuUIManager.UIState.ShopShowWeaponState,5,0);
+		MenuUIManager.Instance.SetState1(MenuUIManager.UIState.ShopShowWeaponState,(int)WeaponData.WeaponType.ORV,0);
 	}
    
 
 
 
-   void EnterState1(MenuUIManager.UIState uistate, MenuUIManager.UIState uistate1, object param1, object param2)
+   void EnterState1(MenuUIManager.UIState newState, MenuUIManager.UIState oldState, object firstParam, object secondParam)
 	{
-      if (uistate == MenuUIManager.UIState.ShopMenuState)
+      if (newState == MenuUIManager.UIState.ShopMenuState)
 		{
 			UITopMenu.Instance.SetEnableOptions(false);
-         CheckGameHelper(uistate1);
+         CheckGameHelper(oldState);
 		}
 	}
 	
-    void ExitState(MenuUIManager.UIState uistate, int param1)
+    void ExitState(MenuUIManager.UIState state, int param)
 	{
 
 	}
